@@ -1,0 +1,18 @@
+using Common;
+
+namespace Assets.External.Match3.scripts._api.Celebrations
+{
+    /// <summary>
+    /// Timers keyed by tag; DoTick advances them all.
+    /// </summary>
+    public interface IComplexTimersStorage
+    {
+        void RegisterTimer(Tag tag);
+
+        IComplexTimer GetTimer(Tag tag);
+
+        bool HasTimer(Tag tag);
+
+        void DoTick();
+    }
+}

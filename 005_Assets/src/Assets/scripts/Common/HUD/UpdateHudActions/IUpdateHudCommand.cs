@@ -1,0 +1,10 @@
+namespace Assets.scripts.Common.HUD.UpdateHudActions
+{
+    /// <summary>
+    /// A single HUD update step.
+    /// </summary>
+    public interface IUpdateHudCommand
+    {
+        void Do();
+    }
+}

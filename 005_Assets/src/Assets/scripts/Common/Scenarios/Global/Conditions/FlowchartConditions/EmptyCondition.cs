@@ -1,0 +1,17 @@
+namespace Assets.scripts.Common.Scenarios.Global.Conditions.FlowchartConditions
+{
+    /// <summary>
+    /// Always passes. It has no events, so its status never changes.
+    /// </summary>
+    public class EmptyCondition : ScenarioCondition
+    {
+        public EmptyCondition()
+        {
+        }
+
+        protected override void CheckExecuteStatus()
+        {
+            CanExecute = true;
+        }
+    }
+}

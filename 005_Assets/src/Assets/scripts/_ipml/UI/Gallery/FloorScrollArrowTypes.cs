@@ -1,0 +1,7 @@
+namespace Assets.scripts._ipml.UI.Gallery {
+	public enum FloorScrollArrowTypes {
+		Unknown,
+		Left,
+		Right
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// No members are declared here.
+/// </summary>
+public class CalcDepth : MonoBehaviour
+{
+	
+}

@@ -1,0 +1,37 @@
+using Assets.External.Match3.scripts._api.Celebrations;
+using Assets.External.Match3.scripts._impl.CelebrationsManager;
+using Assets.scripts.Common.States;
+
+using Common;
+
+using Match3;
+using Match3Museum;
+
+namespace Common
+{
+public class AddParamsCommand : Command
+{
+    private readonly CelebrationTypeInfo _celebrationTypeInfo;
+    private readonly IParamsStorage _paramsStorage;
+    private readonly ICelebrationTagManager _tagManager;
+
+    public AddParamsCommand(IParamsStorage paramsStorage, CelebrationTypeInfo celebrationTypeInfo, ICelebrationTagManager tagManager)
+    {
+        _paramsStorage = paramsStorage;
+        _celebrationTypeInfo = celebrationTypeInfo;
+        _tagManager = tagManager;
+    }
+
+    /// <summary>
+    /// Copies the params currently stored under the tag in as an override. RemoveParamsCommand
+    /// later drops that override in Ending.
+    /// </summary>
+    public override void Do()
+    {
+        Tag paramsTag = _tagManager.GetTag(_celebrationTypeInfo, TagNames.Params);
+        _paramsStorage.SetParamsOverride(paramsTag, _paramsStorage.GetParams(paramsTag));
+
+        OnDone();
+    }
+}
+}

@@ -1,0 +1,29 @@
+using Assets.External.Match3.scripts._impl;
+using Match3Museum;
+
+namespace Common
+{
+    /// <summary>
+    /// Completes synchronously after deactivating the rewards tied to the given celebration type
+    /// info.
+    /// </summary>
+    public class DeactivateCelebrationRewardsCommand : Command
+    {
+        private readonly ICelebrationRewardsManager _celebrationRewardsManager;
+        private readonly CelebrationsManager.CelebrationTypeInfo _celebrationTypeInfo;
+
+        public DeactivateCelebrationRewardsCommand(ICelebrationRewardsManager celebrationRewardsManager, CelebrationsManager.CelebrationTypeInfo celebrationTypeInfo)
+        {
+            _celebrationRewardsManager = celebrationRewardsManager;
+            _celebrationTypeInfo = celebrationTypeInfo;
+        }
+
+        public override void Do()
+        {
+            // Rewards are deactivated before OnDone so later steps never hand out this
+            // celebration's rewards.
+            _celebrationRewardsManager.DeactivateRewards(_celebrationTypeInfo);
+            OnDone();
+        }
+    }
+}

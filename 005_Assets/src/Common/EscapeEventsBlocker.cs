@@ -1,0 +1,8 @@
+namespace Common {
+	public enum EscapeEventsBlocker {
+		/// <summary>
+		/// Pinned to 0 explicitly.
+		/// </summary>
+		GDPR = 0
+	}
+}

@@ -1,0 +1,26 @@
+using System;
+
+namespace Common
+{
+    /// <summary>
+    /// Event args carrying four typed values set once at construction.
+    /// </summary>
+    public class EventArgsGeneric<T1, T2, T3, T4> : EventArgs
+    {
+        public EventArgsGeneric(T1 object1, T2 object2, T3 object3, T4 object4)
+        {
+            Object1 = object1;
+            Object2 = object2;
+            Object3 = object3;
+            Object4 = object4;
+        }
+
+        public T1 Object1 { get; private set; }
+
+        public T2 Object2 { get; private set; }
+
+        public T3 Object3 { get; private set; }
+
+        public T4 Object4 { get; private set; }
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace Common {
+	/// <summary>
+	/// Hands out a Unity AudioSource on request.
+	/// </summary>
+	public interface IAudioSourcesHolder {
+		AudioSource GetAudioSource();
+	}
+}

@@ -1,0 +1,8 @@
+namespace Common {
+	/// <summary>
+	/// Init is the single member.
+	/// </summary>
+	public interface IIngaCollector {
+		void Init();
+	}
+}

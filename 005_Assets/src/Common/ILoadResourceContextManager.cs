@@ -1,0 +1,8 @@
+namespace Common {
+	public interface ILoadResourceContextManager {
+		/// <summary>
+		/// The single query this manager exposes.
+		/// </summary>
+		bool HasCollectionsToLoad();
+	}
+}

@@ -1,0 +1,42 @@
+using Assets.scripts.Common.States.Narrative;
+using Match3Museum;
+
+namespace Common {
+    /// <summary>
+    /// Popup is allowed only while the current narrative state equals the state given at
+    /// construction; the flag is recomputed on every state change.
+    /// </summary>
+    public class NarrativeStateCondition : ShowPopupCondition {
+        private readonly INarrativeStatesModel _narrativeStatesModel;
+        private readonly NarrativeStateTypes _state;
+
+        public NarrativeStateCondition(INarrativeStatesModel narrativeStatesModel, NarrativeStateTypes state) {
+            _narrativeStatesModel = narrativeStatesModel;
+            _state = state;
+        }
+
+        public override void StartListen() {
+            base.StartListen();
+
+            _narrativeStatesModel.Changed += HandleNarrativeStateChanged;
+            // Evaluates once right away, since Changed fires only on later transitions and the
+            // flag would otherwise stay stale until then.
+            UpdateExecuteFlag();
+        }
+
+        public override void StopListen() {
+            base.StopListen();
+            // Unsubscribing keeps the model from holding this condition alive and updating it
+            // after listening stops.
+            _narrativeStatesModel.Changed -= HandleNarrativeStateChanged;
+        }
+
+        private void HandleNarrativeStateChanged(object sender, EventArgsGeneric<NarrativeStateTypes> e) {
+            UpdateExecuteFlag();
+        }
+
+        private void UpdateExecuteFlag() {
+            CanExecute = _narrativeStatesModel.CurrentType == _state;
+        }
+    }
+}

@@ -1,0 +1,48 @@
+using System.Collections;
+using Common;
+using UnityEngine;
+
+namespace Match3
+{
+    /// <summary>
+    /// Queues a win once every objective is met; the step itself always ends, whether or not the
+    /// level is won.
+    /// </summary>
+    public class CheckAllObjectivesDoneWorker : Worker
+    {
+        private WorkersManager _worker;
+
+        private readonly IMatch3ObjectivesManager _match3ObjectivesManager;
+        private readonly ITimersManager _timersManager;
+        private readonly IPoolManager _poolManager;
+
+        public CheckAllObjectivesDoneWorker(WorkersManager worker, IMatch3ObjectivesManager match3ObjectivesManager, ITimersManager timersManager, IPoolManager poolManager)
+        {
+            _worker = worker;
+            _match3ObjectivesManager = match3ObjectivesManager;
+            _timersManager = timersManager;
+            _poolManager = poolManager;
+        }
+
+        public override bool WaitFinish
+        {
+            get { return _waitFinish; }
+        }
+
+        public override IEnumerator Start()
+        {
+            if (_match3ObjectivesManager.IsAllObjectivesDone)
+            {
+                // Half-second pause before the finish step is queued, so the last move can play
+                // out first.
+                yield return new WaitForSeconds(0.5f);
+                // The result is passed to FinishLevelWorker.Initialize as args[0] through the
+                // pool.
+                _worker.AddWorker(_poolManager.Create<FinishLevelWorker>(GameResultType.Win));
+            }
+
+            _waitFinish = false;
+            OnEndWork(null);
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Match3
+{
+	/// <summary>
+	/// Adds nothing to M3Effect; all playback behaviour comes from the base class.
+	/// </summary>
+	public class EffectItemSwitch : M3Effect
+	{
+	}
+}

@@ -1,0 +1,65 @@
+using Common;
+using LocalizationSystem;
+
+namespace Match3
+{
+    /// <summary>
+    /// Counts down the remaining items of one type; becomes done once collected amounts reach or
+    /// pass zero.
+    /// </summary>
+    public class MoveItemsObjective : Match3Objective
+    {
+        private readonly IMatch3LevelManager _levelManager;
+        private readonly IMatchingHandler _mathingHandler;
+
+        public MoveItemsObjective(int count,
+            ItemType itemType,
+            IMatch3LevelManager levelManager,
+            IMatchingHandler mathingHandler,
+            ILocalizationManager localizationManager,
+            IResourcesManager resourcesManager)
+            : base(localizationManager, resourcesManager)
+        {
+            TotalAmount = count;
+            Amount = count;
+            ItemType = itemType;
+            _mathingHandler = mathingHandler;
+            _levelManager = levelManager;
+        }
+
+        public override void Run()
+        {
+            _levelManager.ItemsCollected += OnItemsCollected;
+        }
+
+        public override void Stop()
+        {
+            _levelManager.ItemsCollected -= OnItemsCollected;
+        }
+
+        public override TypeObjective TypeObjective => TypeObjective.weight;
+
+        private void OnItemsCollected(object sender, EventArgsGeneric<ItemType, int> e)
+        {
+            // Ignores events after completion, so a finished objective never reports changes
+            // again.
+            if (Amount == 0)
+                return;
+            if (e.SomeFirstObject == ItemType)
+            {
+                // A batch can overshoot: with 3 left and 5 collected, Amount drops to -2 before
+                // clamping.
+                Amount -= e.SomeSecondObject;
+                // Changed fires before the clamp, so listeners may briefly see a negative Amount.
+                OnChanged();
+                if (Amount <= 0)
+                {
+                    // Unsubscribes itself so a later Stop only removes an absent handler.
+                    _levelManager.ItemsCollected -= OnItemsCollected;
+                    Amount = 0;
+                    OnObjectiveDone();
+                }
+            }
+        }
+    }
+}

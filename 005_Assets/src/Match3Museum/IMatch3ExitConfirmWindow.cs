@@ -1,0 +1,9 @@
+namespace Match3Museum
+{
+	using UnityEngine;
+
+	public interface IMatch3ExitConfirmWindow
+    {
+        void AddObjective(GameObject go);
+    }
+}

@@ -1,0 +1,12 @@
+namespace Match3Museum
+{
+	public interface IPointsConfig
+    {
+        /// <summary>
+        /// Must run before GetData.
+        /// </summary>
+        void Initialize();
+
+        PointData GetData(string pointName);
+    }
+}

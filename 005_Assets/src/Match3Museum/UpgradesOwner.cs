@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Match3Museum
+{
+    /// <summary>
+    /// Implements IUpgradesOwner with no members.
+    /// </summary>
+    public class UpgradesOwner : IUpgradesOwner
+    {
+    }
+}

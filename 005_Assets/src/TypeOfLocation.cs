@@ -1,0 +1,9 @@
+/// <summary>
+/// Undefined is zero; count stays last as the number of real locations.
+/// </summary>
+public enum TypeOfLocation
+{
+    Undefined = 0,
+
+    count
+}
