@@ -4,6 +4,7 @@ using System.Linq;
 using Assets.scripts.Common;
 using Common;
 using Vector2 = UnityEngine.Vector2;
+using Vector2Int = UnityEngine.Vector2Int;
 
 namespace Match3Museum
 {

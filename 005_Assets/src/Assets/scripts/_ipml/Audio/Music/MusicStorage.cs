@@ -78,7 +78,7 @@ namespace Assets.scripts._ipml.Audio.Music
 			{
 				// Type is stored as its int value under "t"; renumbering BackgroundMusicTypes
 				// would remap saved overrides.
-				var type = (BackgroundMusicTypes) repo.Get("t");
+				var type = (BackgroundMusicTypes) repo.Get("t", 0);
 				var list = new List<BackgroundMusicInfo>(); 
 				var nestedList = repo.GetNestedRepositories("m");
 				foreach (var nestedInfo in nestedList)

@@ -1,0 +1,8 @@
+namespace Common
+{
+    public enum LoaderMode
+    {
+        Narrative,
+        Match3
+    }
+}

@@ -1,0 +1,113 @@
+using System;
+using System.Collections.Generic;
+using Common;
+using Zenject;
+
+namespace Match3Museum
+{
+    /// <summary>
+    /// Runs the boot list through the loader. Its load step reads the save (a new game when there
+    /// is none) and raises the state events once every pending operation has finished.
+    /// </summary>
+    public class GameInitializator : IGameInitializator, IInitializable
+    {
+        private readonly IPoolManager _poolManager;
+        private readonly ILoaderManager _loaderManager;
+        private readonly ISaveManager _saveManager;
+        private readonly IGameLoop _gameLoop;
+        private PendingOperationsContainer _pendingOperations;
+        private IDataRepository _repository;
+        private Action _loadDone;
+
+        public GameInitializator(IPoolManager poolManager, ILoaderManager loaderManager, ISaveManager saveManager, IGameLoop gameLoop)
+        {
+            _poolManager = poolManager;
+            _loaderManager = loaderManager;
+            _saveManager = saveManager;
+            _gameLoop = gameLoop;
+        }
+
+        public event EventHandler<EventArgsGeneric<bool, IPendingOperationsContainer>> BeforeOverwriteGameState;
+        public event EventHandler<EventArgsGeneric<IDataRepository>> UpdateGameStateFromRepositoryOrder0;
+        public event EventHandler<EventArgsGeneric<IDataRepository>> UpdateGameStateFromRepositoryOrder1;
+        public event EventHandler<EventArgsGeneric<IDataRepository>> UpdateGameStateFromRepository;
+        public event EventHandler<EventArgsGeneric<Dictionary<string, object>>> UpdateGameState;
+        public event EventHandler<EventArgsGeneric<bool>> AfterOverwriteGameState;
+        public event EventHandler GameInitialized;
+
+        public bool IsUpdateInProgress { get; private set; }
+
+        public void Initialize()
+        {
+            foreach (var command in CreateBootCommands())
+            {
+                _loaderManager.AddCommand(command);
+            }
+            _loaderManager.LoaderDone += HandleLoaderDone;
+            _loaderManager.StartLoader(LoaderMode.Narrative);
+        }
+
+        /// <summary>
+        /// The boot list, in the order the commands need.
+        /// </summary>
+        private IEnumerable<ICommand> CreateBootCommands()
+        {
+            yield return new CommandCallMethod("load_game_state", LoadGameState);
+        }
+
+        private void LoadGameState(Action done)
+        {
+            IsUpdateInProgress = true;
+            _loadDone = done;
+            _repository = _saveManager.Load() ?? new DataRepository();
+            _pendingOperations = new PendingOperationsContainer();
+            Raise(BeforeOverwriteGameState, new EventArgsGeneric<bool, IPendingOperationsContainer>(false, _pendingOperations));
+            _gameLoop.Tick += HandleTick;
+            HandleTick(this, EventArgs.Empty);
+        }
+
+        private void HandleTick(object sender, EventArgs e)
+        {
+            _pendingOperations.Check();
+            if (_pendingOperations.IsInProgress || _loadDone == null)
+            {
+                return;
+            }
+            _gameLoop.Tick -= HandleTick;
+
+            var args = new EventArgsGeneric<IDataRepository>(_repository);
+            Raise(UpdateGameStateFromRepositoryOrder0, args);
+            Raise(UpdateGameStateFromRepositoryOrder1, args);
+            Raise(UpdateGameStateFromRepository, args);
+            Raise(UpdateGameState, new EventArgsGeneric<Dictionary<string, object>>(_repository.GetRawDictionary()));
+            IsUpdateInProgress = false;
+            Raise(AfterOverwriteGameState, new EventArgsGeneric<bool>(false));
+
+            var loadDone = _loadDone;
+            _loadDone = null;
+            loadDone();
+        }
+
+        private void HandleLoaderDone(object sender, EventArgs e)
+        {
+            _loaderManager.LoaderDone -= HandleLoaderDone;
+            Raise(GameInitialized, EventArgs.Empty);
+        }
+
+        private void Raise<T>(EventHandler<T> handler, T args)
+        {
+            if (handler != null)
+            {
+                handler(this, args);
+            }
+        }
+
+        private void Raise(EventHandler handler, EventArgs args)
+        {
+            if (handler != null)
+            {
+                handler(this, args);
+            }
+        }
+    }
+}

@@ -1,0 +1,54 @@
+using Assets.External.Match3.scripts._impl.CelebrationsManager;
+using Assets.scripts._ipml.Audio.Music;
+using Assets.scripts.Common.Gallery.Floors;
+using Assets.scripts.Common.HUD;
+using Assets.scripts.Common.NewItemsNotifications;
+using Assets.scripts.Common.ResourcesManager;
+using Assets.scripts.Common.Rewards;
+using Assets.scripts.Common.Scenarios.Global.Locks;
+using Assets.scripts.Common.Scenarios.Tutorial;
+using Assets.scripts.Common.States.Narrative;
+using Assets.scripts.Common.Tablet;
+using Assets.scripts.Common.UnlockableContent;
+using Common;
+using Match3;
+using Zenject;
+
+namespace Match3Museum
+{
+    /// <summary>
+    /// The scene's composition root: binds every service of the game in the build. Services that
+    /// subscribe in their constructor are NonLazy, so they are there before the boot.
+    /// </summary>
+    public class GameInstaller : MonoInstaller
+    {
+        public override void InstallBindings()
+        {
+            Container.Bind<IGameLoop>().FromInstance(GetComponent<GameLoop>());
+            Container.Bind<IPoolManager>().To<PoolManager>().AsSingle();
+            Container.Bind<ILoaderManager>().To<LoaderManager>().AsSingle();
+            Container.Bind<ISaveManager>().To<SaveManager>().AsSingle();
+            Container.BindInterfacesAndSelfTo<GameInitializator>().AsSingle().NonLazy();
+
+            Container.BindInterfacesTo<FinishedTutorialsManager>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<ParallelsController>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<CompletedFloorsStorage>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<UnlockedFloorsStorage>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<MusicStorage>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<NewItemsManager>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<NecessaryBundlesStorage>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<CelebrationGuids>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<HudModel>().AsSingle();
+            Container.BindInterfacesTo<HudCommandsExecuter>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<RewardsMultiplierManager>().AsSingle();
+            Container.BindInterfacesTo<NarrativeStatesModel>().AsSingle();
+            Container.BindInterfacesTo<ScenariosLocker>().AsSingle();
+            Container.BindInterfacesTo<LoadedResourcesStorage>().AsSingle();
+            Container.BindInterfacesTo<UnlockableContentFactory>().AsSingle();
+            Container.BindInterfacesTo<TabletWindowModel>().AsSingle();
+            Container.BindInterfacesTo<UserInteractionBlocker>().AsSingle();
+            Container.BindInterfacesTo<ConditionsManager>().AsSingle();
+            Container.BindInterfacesTo<M3TransactionsHolder>().AsSingle();
+        }
+    }
+}

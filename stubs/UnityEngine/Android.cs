@@ -1,0 +1,59 @@
+// Stand-in for UnityEngine's Android bridge (Unity engine, not rebuilt): plain objects that call nothing, since native Android SDKs are not rebuilt here.
+using System;
+
+namespace UnityEngine
+{
+    public static class AndroidJNI
+    {
+        public static int PushLocalFrame(int capacity) => 0;
+        public static IntPtr PopLocalFrame(IntPtr ptr) => IntPtr.Zero;
+    }
+
+    public class AndroidJavaObject : IDisposable
+    {
+        public AndroidJavaObject(string className, params object[] args) => this.className = className;
+
+        public string className { get; }
+        public T Call<T>(string methodName, params object[] args) => Default<T>();
+        public T CallStatic<T>(string methodName, params object[] args) => Default<T>();
+        public T Get<T>(string fieldName) => Default<T>();
+        public T GetStatic<T>(string fieldName) => Default<T>();
+        private static T Default<T>() => typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(null) : default(T);
+
+        public void Call(string methodName, params object[] args)
+        {
+        }
+
+        public void CallStatic(string methodName, params object[] args)
+        {
+        }
+
+        public void Set<T>(string fieldName, T val)
+        {
+        }
+
+        public void SetStatic<T>(string fieldName, T val)
+        {
+        }
+
+        public void Dispose()
+        {
+        }
+    }
+
+    public class AndroidJavaClass : AndroidJavaObject
+    {
+        public AndroidJavaClass(string className) : base(className)
+        {
+        }
+    }
+
+    public class AndroidJavaProxy
+    {
+        public readonly string javaInterfaceName;
+
+        public AndroidJavaProxy(string javaInterface) => javaInterfaceName = javaInterface;
+
+        public virtual AndroidJavaObject Invoke(string methodName, object[] args) => null;
+    }
+}

@@ -1,0 +1,96 @@
+// Stand-in for UnityEngine's Random (Unity engine, not rebuilt): seedable random values over System.Random.
+using System;
+
+namespace UnityEngine
+{
+    public static class Random
+    {
+        // The state is the seed plus the number of draws taken from it, so it can be replayed.
+        [Serializable]
+        public struct State
+        {
+            [SerializeField] internal int seed;
+            [SerializeField] internal long draws;
+        }
+
+        private static System.Random s_Rng;
+        private static State s_State;
+
+        static Random() => ResetState();
+
+        internal static void ResetState() => InitState(Environment.TickCount ^ Guid.NewGuid().GetHashCode());
+
+        public static void InitState(int seed)
+        {
+            s_State = new State { seed = seed };
+            s_Rng = new System.Random(seed);
+        }
+
+        public static State state
+        {
+            get => s_State;
+            set
+            {
+                InitState(value.seed);
+                while (s_State.draws < value.draws)
+                {
+                    Next();
+                }
+            }
+        }
+
+        private static int Next()
+        {
+            s_State.draws++;
+            return s_Rng.Next();
+        }
+
+        public static float value => Next() / (float)(int.MaxValue - 1);
+        public static float Range(float minInclusive, float maxInclusive) => minInclusive + (maxInclusive - minInclusive) * value;
+        public static Quaternion rotation => rotationUniform;
+        public static Vector3 insideUnitSphere => onUnitSphere * Mathf.Pow(value, 1f / 3f);
+
+        public static Vector2 insideUnitCircle
+        {
+            get
+            {
+                float angle = value * 2f * Mathf.PI, radius = Mathf.Sqrt(value);
+                return new Vector2(Mathf.Cos(angle) * radius, Mathf.Sin(angle) * radius);
+            }
+        }
+
+        public static Vector3 onUnitSphere
+        {
+            get
+            {
+                float z = Range(-1f, 1f), angle = value * 2f * Mathf.PI, r = Mathf.Sqrt(1f - z * z);
+                return new Vector3(Mathf.Cos(angle) * r, Mathf.Sin(angle) * r, z);
+            }
+        }
+
+        public static int Range(int minInclusive, int maxExclusive)
+        {
+            long range = Math.Abs((long)maxExclusive - minInclusive);
+            long r = range <= int.MaxValue ? ((long)Next() * range) >> 31 : (((long)Next() << 31) | (uint)Next()) % range;
+            return minInclusive < maxExclusive ? (int)(minInclusive + r) : (int)(minInclusive - r);
+        }
+
+        public static Quaternion rotationUniform
+        {
+            get
+            {
+                float u1 = value, u2 = value * 2f * Mathf.PI, u3 = value * 2f * Mathf.PI, a = Mathf.Sqrt(1f - u1), b = Mathf.Sqrt(u1);
+                return new Quaternion(a * Mathf.Sin(u2), a * Mathf.Cos(u2), b * Mathf.Sin(u3), b * Mathf.Cos(u3));
+            }
+        }
+
+        public static Color ColorHSV() => ColorHSV(0f, 1f, 0f, 1f, 0f, 1f, 1f, 1f);
+
+        public static Color ColorHSV(float hueMin, float hueMax, float saturationMin, float saturationMax, float valueMin, float valueMax, float alphaMin = 1f, float alphaMax = 1f)
+        {
+            Color c = Color.HSVToRGB(Mathf.Lerp(hueMin, hueMax, value), Mathf.Lerp(saturationMin, saturationMax, value), Mathf.Lerp(valueMin, valueMax, value));
+            c.a = Mathf.Lerp(alphaMin, alphaMax, value);
+            return c;
+        }
+    }
+}

@@ -1,0 +1,120 @@
+// Stand-in for Zenject's fluent binder classes (outside library): one binder for To/From/As/WithId/NonLazy.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using ModestTree;
+
+namespace Zenject
+{
+    public class BindingBuilder
+    {
+        internal enum ScopeKind
+        {
+            None,
+            Transient,
+            Single,
+            Cached
+        }
+
+        internal readonly List<Type> Contracts;
+        internal readonly Dictionary<(Type, bool), object> Cache = new Dictionary<(Type, bool), object>();
+        internal Type Concrete;
+        internal object Id;
+        internal ScopeKind Scope;
+        internal bool HasInstance;
+        internal object Instance;
+        internal Func<DiContainer, object> Method;
+        internal bool OnNewGameObject;
+        internal bool ResolveConcrete;
+        internal object[] Arguments = new object[0];
+        internal bool IsNonLazy;
+
+        internal BindingBuilder(IEnumerable<Type> contracts)
+        {
+            Contracts = contracts.ToList();
+        }
+
+        public BindingBuilder To<TConcrete>() => To(typeof(TConcrete));
+
+        public BindingBuilder To(Type concreteType)
+        {
+            CheckDerives(concreteType);
+            Concrete = concreteType;
+            return this;
+        }
+
+        public BindingBuilder ToSelf()
+        {
+            Concrete = null;
+            return this;
+        }
+
+        public BindingBuilder FromInstance(object instance)
+        {
+            if (instance != null)
+            {
+                CheckDerives(instance.GetType());
+            }
+            HasInstance = true;
+            Instance = instance;
+            return this;
+        }
+
+        public BindingBuilder FromMethod<T>(Func<DiContainer, T> method)
+        {
+            CheckDerives(typeof(T));
+            Method = container => method(container);
+            return this;
+        }
+
+        public BindingBuilder FromResolve()
+        {
+            ResolveConcrete = true;
+            return this;
+        }
+
+        public BindingBuilder FromNewComponentOnNewGameObject()
+        {
+            OnNewGameObject = true;
+            return this;
+        }
+
+        public BindingBuilder AsSingle() => SetScope(ScopeKind.Single);
+
+        public BindingBuilder AsTransient() => SetScope(ScopeKind.Transient);
+
+        public BindingBuilder AsCached() => SetScope(ScopeKind.Cached);
+
+        public BindingBuilder WithId(object id)
+        {
+            Id = id;
+            return this;
+        }
+
+        public BindingBuilder WithArguments(params object[] args)
+        {
+            Arguments = args ?? new object[0];
+            return this;
+        }
+
+        public BindingBuilder NonLazy()
+        {
+            IsNonLazy = true;
+            return this;
+        }
+
+        private BindingBuilder SetScope(ScopeKind scope)
+        {
+            Scope = scope;
+            return this;
+        }
+
+        private void CheckDerives(Type type)
+        {
+            foreach (var contract in Contracts.Where(c => !c.IsAssignableFrom(type)))
+            {
+                throw new ZenjectException($"'{type.PrettyName()}' does not derive from '{contract.PrettyName()}'");
+            }
+        }
+    }
+}

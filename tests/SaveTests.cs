@@ -1,0 +1,60 @@
+using System.IO;
+using Assets.scripts._ipml.Audio.Music;
+using Xunit;
+
+namespace Match3Museum.Tests
+{
+    public class SaveTests
+    {
+        [Fact]
+        public void AValueSavedByAServiceIsBackAfterANewStartFromTheSameSave()
+        {
+            var folder = Game.NewSaveFolder();
+            var container = Game.Start(folder).Container;
+            container.Resolve<ISaveManager>().Activate();
+            container.Resolve<IMusicStorage>().AddMusic(BackgroundMusicTypes.Game, new BackgroundMusicInfo("museum_theme", 3));
+
+            var music = Game.Start(folder).Container.Resolve<IMusicStorage>().GetCurrentMusic(BackgroundMusicTypes.Game);
+
+            Assert.Equal("museum_theme", music.Key);
+            Assert.Equal(3, music.Priority);
+        }
+
+        [Fact]
+        public void WithNoSaveFileTheGameStartsNew()
+        {
+            var folder = Game.NewSaveFolder();
+            var context = Game.Load(folder);
+            IDataRepository loaded = null;
+            context.Container.Resolve<IGameInitializator>().UpdateGameStateFromRepository += (s, e) => loaded = e.SomeObject;
+
+            Assert.True(Program.RunUntilBooted(context, Program.FrameLimit));
+
+            Assert.NotNull(loaded);
+            Assert.Empty(loaded.Keys);
+            Assert.False(File.Exists(Path.Combine(folder, "save.json")));
+        }
+
+        [Fact]
+        public void ASaveRequestedDuringATransactionHappensWhenTheLastOneStops()
+        {
+            var folder = Game.NewSaveFolder();
+            var saveManager = Game.Start(folder).Container.Resolve<ISaveManager>();
+            var path = Path.Combine(folder, "save.json");
+            saveManager.Save();
+            Assert.False(File.Exists(path));
+
+            saveManager.Activate();
+            var first = new EmptyTransactionHolder();
+            var second = new EmptyTransactionHolder();
+            saveManager.StartTransaction(first);
+            saveManager.StartTransaction(second);
+            saveManager.Save();
+            saveManager.StopTransaction(first);
+            Assert.False(File.Exists(path));
+
+            saveManager.StopTransaction(second);
+            Assert.True(File.Exists(path));
+        }
+    }
+}
