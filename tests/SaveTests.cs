@@ -56,5 +56,21 @@ namespace Match3Museum.Tests
             saveManager.StopTransaction(second);
             Assert.True(File.Exists(path));
         }
+
+        [Fact]
+        public void AnUnreadableSaveFallsBackToItsBackupCopy()
+        {
+            var folder = Game.NewSaveFolder();
+            var container = Game.Start(folder).Container;
+            var saveManager = container.Resolve<ISaveManager>();
+            saveManager.Activate();
+            container.Resolve<IMusicStorage>().AddMusic(BackgroundMusicTypes.Main, new BackgroundMusicInfo("lobby", 1));
+            saveManager.Save(doCleanup: false);
+            File.WriteAllText(Path.Combine(folder, "save.json"), "{\"music\": [");
+
+            var music = Game.Start(folder).Container.Resolve<IMusicStorage>().GetCurrentMusic(BackgroundMusicTypes.Main);
+
+            Assert.Equal("lobby", music.Key);
+        }
     }
 }

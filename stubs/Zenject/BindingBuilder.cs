@@ -1,4 +1,4 @@
-// Stand-in for Zenject's fluent binder classes (outside library): one binder for To/From/As/WithId/NonLazy.
+// Stand-in for Zenject's fluent binder classes (outside library): one binder for To/FromInstance/As/WithId/NonLazy.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,21 +12,15 @@ namespace Zenject
         {
             None,
             Transient,
-            Single,
-            Cached
+            Single
         }
 
         internal readonly List<Type> Contracts;
-        internal readonly Dictionary<(Type, bool), object> Cache = new Dictionary<(Type, bool), object>();
         internal Type Concrete;
         internal object Id;
         internal ScopeKind Scope;
         internal bool HasInstance;
         internal object Instance;
-        internal Func<DiContainer, object> Method;
-        internal bool OnNewGameObject;
-        internal bool ResolveConcrete;
-        internal object[] Arguments = new object[0];
         internal bool IsNonLazy;
 
         internal BindingBuilder(IEnumerable<Type> contracts)
@@ -43,12 +37,6 @@ namespace Zenject
             return this;
         }
 
-        public BindingBuilder ToSelf()
-        {
-            Concrete = null;
-            return this;
-        }
-
         public BindingBuilder FromInstance(object instance)
         {
             if (instance != null)
@@ -60,40 +48,13 @@ namespace Zenject
             return this;
         }
 
-        public BindingBuilder FromMethod<T>(Func<DiContainer, T> method)
-        {
-            CheckDerives(typeof(T));
-            Method = container => method(container);
-            return this;
-        }
-
-        public BindingBuilder FromResolve()
-        {
-            ResolveConcrete = true;
-            return this;
-        }
-
-        public BindingBuilder FromNewComponentOnNewGameObject()
-        {
-            OnNewGameObject = true;
-            return this;
-        }
-
         public BindingBuilder AsSingle() => SetScope(ScopeKind.Single);
 
         public BindingBuilder AsTransient() => SetScope(ScopeKind.Transient);
 
-        public BindingBuilder AsCached() => SetScope(ScopeKind.Cached);
-
         public BindingBuilder WithId(object id)
         {
             Id = id;
-            return this;
-        }
-
-        public BindingBuilder WithArguments(params object[] args)
-        {
-            Arguments = args ?? new object[0];
             return this;
         }
 

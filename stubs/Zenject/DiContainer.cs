@@ -13,7 +13,7 @@ namespace Zenject
     {
         private const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
         private readonly List<BindingBuilder> _bindings = new List<BindingBuilder>();
-        private readonly Dictionary<(Type, bool), object> _singletons = new Dictionary<(Type, bool), object>();
+        private readonly Dictionary<Type, object> _singletons = new Dictionary<Type, object>();
         private readonly List<Type> _building = new List<Type>();
 
         public DiContainer()
@@ -40,29 +40,9 @@ namespace Zenject
 
         public BindingBuilder BindInterfacesAndSelfTo(Type type) => Bind(type.GetInterfaces().Append(type).ToArray()).To(type);
 
-        public void Unbind<TContract>()
-        {
-            _bindings.ForEach(b => b.Contracts.Remove(typeof(TContract)));
-            _bindings.RemoveAll(b => b.Contracts.Count == 0);
-        }
-
-        public BindingBuilder Rebind<TContract>()
-        {
-            Unbind<TContract>();
-            return Bind<TContract>();
-        }
-
-        public bool HasBinding<T>() => HasBinding(typeof(T));
-
-        public bool HasBinding(Type type) => Find(type, null).Count > 0;
-
         public T Resolve<T>() => (T)Resolve(typeof(T));
 
-        public object Resolve(Type type) => ResolveId(type, null);
-
-        public T ResolveId<T>(object id) => (T)ResolveId(typeof(T), id);
-
-        public object ResolveId(Type type, object id) => Get(type, id, null, false, out _);
+        public object Resolve(Type type) => Get(type, null, null, false, out _);
 
         public T TryResolve<T>() where T : class => (T)TryResolve(typeof(T));
 
@@ -77,15 +57,6 @@ namespace Zenject
         public object Instantiate(Type type, params object[] extraArgs) => Instantiate(type, (IEnumerable<object>)extraArgs);
 
         public object Instantiate(Type type, IEnumerable<object> extraArgs) => Build(type, ToPairs(extraArgs), null);
-
-        public T InstantiateComponent<T>(GameObject gameObject) where T : Component
-        {
-            var component = (T)gameObject.AddComponent(typeof(T));
-            Inject(component);
-            return component;
-        }
-
-        public T InstantiateComponentOnNewGameObject<T>() where T : Component => InstantiateComponent<T>(new GameObject(typeof(T).Name));
 
         public void Inject(object instance) => Inject(instance, null);
 
@@ -150,45 +121,15 @@ namespace Zenject
                 return binding.Instance;
             }
             var concrete = binding.Concrete ?? contract;
-            if (binding.ResolveConcrete)
+            if (binding.Scope != BindingBuilder.ScopeKind.Single)
             {
-                if (binding.Concrete == null)
-                {
-                    throw new ZenjectException($"FromResolve of '{contract.PrettyName()}' needs a To<T>() type");
-                }
-                return Get(concrete, null, owner, false, out _);
+                return Build(concrete, new List<TypeValuePair>(), null);
             }
-            if (binding.Scope == BindingBuilder.ScopeKind.None || binding.Scope == BindingBuilder.ScopeKind.Transient)
-            {
-                return Create(binding, concrete, null);
-            }
-            var cache = binding.Scope == BindingBuilder.ScopeKind.Single && binding.Method == null ? _singletons : binding.Cache;
-            var key = (concrete, binding.OnNewGameObject);
-            if (cache.TryGetValue(key, out var existing))
+            if (_singletons.TryGetValue(concrete, out var existing))
             {
                 return existing;
             }
-            return Create(binding, concrete, instance => cache[key] = instance);
-        }
-
-        private object Create(BindingBuilder binding, Type concrete, Action<object> store)
-        {
-            if (binding.Method != null)
-            {
-                var result = binding.Method(this);
-                store?.Invoke(result);
-                return result;
-            }
-            var args = ToPairs(binding.Arguments);
-            if (!binding.OnNewGameObject)
-            {
-                return Build(concrete, args, store);
-            }
-            var component = new GameObject(concrete.Name).AddComponent(concrete);
-            store?.Invoke(component);
-            InjectMembers(component, args);
-            CheckUsed(concrete, args);
-            return component;
+            return Build(concrete, new List<TypeValuePair>(), instance => _singletons[concrete] = instance);
         }
 
         private object Build(Type type, List<TypeValuePair> args, Action<object> store)
@@ -199,7 +140,7 @@ namespace Zenject
             }
             if (typeof(Component).IsAssignableFrom(type))
             {
-                throw new ZenjectException($"'{type.PrettyName()}' is a Component and cannot be created with new: use InstantiateComponent");
+                throw new ZenjectException($"'{type.PrettyName()}' is a Component and cannot be created with new: add it as a component");
             }
             if (_building.Contains(type))
             {

@@ -1,4 +1,4 @@
-// Stand-in for Zenject's MonoInstaller and Installer<T> (outside library).
+// Stand-in for Zenject's MonoInstaller (outside library).
 using UnityEngine;
 
 namespace Zenject
@@ -10,23 +10,6 @@ namespace Zenject
 
         public virtual void InstallBindings()
         {
-        }
-    }
-
-    public abstract class InstallerBase
-    {
-        [Inject]
-        protected DiContainer Container { get; private set; }
-
-        public abstract void InstallBindings();
-    }
-
-    public abstract class Installer<TDerived> : InstallerBase
-        where TDerived : Installer<TDerived>
-    {
-        public static void Install(DiContainer container)
-        {
-            container.Instantiate<TDerived>().InstallBindings();
         }
     }
 }

@@ -69,7 +69,7 @@ namespace Match3Museum
         private void HandleTick(object sender, EventArgs e)
         {
             _pendingOperations.Check();
-            if (_pendingOperations.IsInProgress || _loadDone == null)
+            if (_pendingOperations.IsInProgress)
             {
                 return;
             }
