@@ -13,6 +13,7 @@ namespace Common {
 		RemoveCharacter,
 		CharacterCommand,
 		ChangeCharacterPosition,
-		UpdateIdleAnimationState
+		UpdateIdleAnimationState,
+		NonValid
 	}
 }

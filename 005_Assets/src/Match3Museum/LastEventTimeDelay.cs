@@ -59,7 +59,7 @@ namespace Match3Museum
             List<IImprovedCelebration> celebrations = _celebrationsManager.Celebrations
                 .Where(c => _celebrationType == CelebrationType.Unknown || c.Type == _celebrationType).ToList();
 
-            if (_eventTimeType == EventTimeTypes.Start)
+            if (_eventTimeType == EventTimeTypes.StartTime)
             {
                 // Uses the most recent start among timers that have one; with none, MinValue makes
                 // the delay huge so it counts as long past.

@@ -57,7 +57,7 @@ namespace Match3Museum
             List<IImprovedCelebration> celebrations = _celebrationsManager.Celebrations
                 .Where(c => _celebrationType == CelebrationType.Unknown || c.Type == _celebrationType).ToList();
 
-            if (_eventTimeType == EventTimeTypes.Start)
+            if (_eventTimeType == EventTimeTypes.StartTime)
             {
                 if (celebrations.Any(c => GetCelebrationTimer(c).StartTime != null))
                 {

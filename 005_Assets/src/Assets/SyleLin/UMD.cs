@@ -110,7 +110,7 @@ namespace Assets.SyleLin
         public void LogEvent(UMDDefaultEventTypes eventType)
         {
             // None is rejected. Every other value is sent under its enum name.
-            if (eventType == UMDDefaultEventTypes.None)
+            if (eventType == UMDDefaultEventTypes.NotSet)
                 throw new ArgumentException("eventType");
 
             LogEvent(eventType.ToString());
@@ -132,7 +132,7 @@ namespace Assets.SyleLin
 
         public void LogEvent(UMDDefaultEventTypes eventType, Dictionary<string, object> parameters)
         {
-            if (eventType == UMDDefaultEventTypes.None)
+            if (eventType == UMDDefaultEventTypes.NotSet)
                 throw new ArgumentException("eventType");
 
             LogEvent(eventType.ToString(), parameters);
@@ -145,7 +145,7 @@ namespace Assets.SyleLin
             if (mdEventArgs == null)
                 throw new ArgumentNullException("mdEventArgs");
 
-            if (eventType == UMDDefaultEventTypes.None)
+            if (eventType == UMDDefaultEventTypes.NotSet)
                 throw new ArgumentException("eventType");
 
             LogEvent(eventType, UMDEventParametersExtractorService.ExtractParameters(eventType, mdEventArgs));
@@ -156,7 +156,7 @@ namespace Assets.SyleLin
             if (mdEvent == null)
                 throw new ArgumentNullException("mdEvent");
 
-            if (mdEvent.EventType == UMDDefaultEventTypes.None)
+            if (mdEvent.EventType == UMDDefaultEventTypes.NotSet)
                 throw new ArgumentException("mdEvent");
 
             LogEvent(mdEvent.EventType, UMDEventParametersExtractorService.ExtractParameters(mdEvent));

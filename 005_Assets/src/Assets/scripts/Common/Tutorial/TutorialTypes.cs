@@ -5,5 +5,10 @@ namespace Assets.scripts.Common.Tutorial {
 		/// </summary>
 		Undefined = 0,
 		Celebration,
+		OneTime,
+		PreInGame,
+		Simple,
+		Story,
+		Auto,
 	}
 }

@@ -12,7 +12,12 @@ namespace Assets.scripts.Common.Gallery.Configs
         Common,
         Bronze,
         Silver,
-        Gold
+        Gold,
+        Empty,
+        First,
+        Second,
+        Third,
+        Top10
     }
 
     public interface IGalleryLeaderboardConfig

@@ -1,0 +1,35 @@
+namespace Match3Museum
+{
+    public enum TutorialSteps
+    {
+        M3_First,
+        M3_CollectItems,
+        M3_CreateBomb01,
+        M3_UseBomb01,
+        MUSEUM_SelectBoost,
+        MUSEUM_ChangeArtefact,
+        MUSEUM_UpgradeArtefact,
+        MUSEUM_Social,
+        MUSEUM_RewardChapter,
+        M3_Ground,
+        M3_Cap,
+        M3_Border,
+        M3_Chest,
+        M3_Ice,
+        M3_Chain,
+        M3_Weight,
+        M3_Crate,
+        M3_ShowBomb04,
+        M3_UseShowel,
+        M3_ShowHidden,
+        M3_ShowBomb03,
+        M3_Lightning,
+        M3_UseLightning,
+        M3_LightningProgress,
+        M3_TurnCount,
+        M3_UseBomb02,
+        M3_CreateBomb02,
+        MUSEUM_TakeFirstObjective,
+        MUSEUM_TakeFirstObjectiveSelect
+    }
+}

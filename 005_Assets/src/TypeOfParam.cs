@@ -1,0 +1,24 @@
+public enum TypeOfParam
+{
+    Action,
+    Item,
+    Character,
+    AnalyticsType,
+    Celebration,
+    Object,
+    Position,
+    IsCloseWhenTopWindowChanged,
+    Reward,
+    Text,
+    Path,
+    Animations,
+    Direction,
+    CurrentMoney,
+    Reason,
+    Mode,
+    AdditionalItem,
+    IsCloseWhenAnyWindowClosed,
+    ChestType,
+    CollectedGalleryPicturePieces,
+    LocalizationParams
+}
