@@ -10,11 +10,11 @@ namespace Assets.scripts.Common.Scenarios.Global.Commands
     public class ShowWindowScenarioCommand : AbstractBaseScenarioCommand
     {
         private readonly Match3Museum.IUIManager _uiManager;
-        private readonly Match3Museum.LogicAtomWindow _type;
-        private readonly System.Collections.Generic.Dictionary<Match3Museum.TypeOfParam, object> _args;
+        private readonly Match3Museum.Popup.LogicAtomWindow _type;
+        private readonly System.Collections.Generic.Dictionary<TypeOfParam, object> _args;
         private readonly bool _isModal;
 
-        public ShowWindowScenarioCommand(Match3Museum.IUIManager uiManager, Match3Museum.LogicAtomWindow type, System.Collections.Generic.Dictionary<Match3Museum.TypeOfParam, object> args, bool isModal)
+        public ShowWindowScenarioCommand(Match3Museum.IUIManager uiManager, Match3Museum.Popup.LogicAtomWindow type, System.Collections.Generic.Dictionary<TypeOfParam, object> args, bool isModal)
         {
             _uiManager = uiManager;
             _type = type;

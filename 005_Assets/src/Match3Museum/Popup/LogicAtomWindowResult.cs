@@ -1,0 +1,7 @@
+namespace Match3Museum.Popup
+{
+    public enum LogicAtomWindowResult
+    {
+        Undefined
+    }
+}
