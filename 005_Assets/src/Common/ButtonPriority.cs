@@ -1,0 +1,7 @@
+namespace Common
+{
+    public static class ButtonPriority
+    {
+        public const int BaseCelebrationButtons = 2;
+    }
+}
