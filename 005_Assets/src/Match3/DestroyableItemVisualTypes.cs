@@ -1,0 +1,9 @@
+namespace Match3
+{
+    public enum DestroyableItemVisualTypes
+    {
+        Unknown,
+        Sprite,
+        Prefab
+    }
+}

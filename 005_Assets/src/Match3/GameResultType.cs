@@ -1,0 +1,11 @@
+namespace Match3
+{
+    public enum GameResultType
+    {
+        Win,
+        OutOfMoves,
+        OutOfTime,
+        Retry,
+        Cancel
+    }
+}

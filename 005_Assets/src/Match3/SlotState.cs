@@ -1,0 +1,7 @@
+namespace Match3
+{
+    public enum SlotState
+    {
+        Normal
+    }
+}

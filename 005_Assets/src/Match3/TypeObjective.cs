@@ -1,0 +1,8 @@
+namespace Match3
+{
+    public enum TypeObjective
+    {
+        accumulate,
+        weight
+    }
+}

@@ -1,0 +1,8 @@
+namespace Match3Museum
+{
+    public enum AIActionID
+    {
+        MoveToPointAction,
+        DestroyEntityAction
+    }
+}

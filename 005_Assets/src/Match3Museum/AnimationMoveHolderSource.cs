@@ -1,0 +1,10 @@
+namespace Match3Museum
+{
+    public enum AnimationMoveHolderSource
+    {
+        MoneyAfterVideo,
+        RewardsAfterM3Bats,
+        RewardForBeingInvitedFriend,
+        RewardsForGetSocialFriends
+    }
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Goal action lists store these as ints; no member is named in code.
+/// </summary>
+public enum TypeOfAIAction
+{
+}

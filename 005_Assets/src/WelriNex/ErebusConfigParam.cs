@@ -1,0 +1,7 @@
+namespace WelriNex
+{
+    public enum ErebusConfigParam
+    {
+        IsSandbox
+    }
+}
