@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Match3.Scripts.View.Animation;
 using UnityEngine;
 
 /// <summary>
@@ -97,4 +96,15 @@ public class IsoGroup : IsoTools.IsoObject, IIsoGroup
         _isoObjects.Clear();
         DestroyImmediate(gameObject);
     }
+}
+
+public interface IIsoGroup
+{
+    bool IsEmpty { get; }
+
+    void AddIsoObject(IsoTools.IsoObject isoObject);
+
+    void RemoveIsoObject(IsoTools.IsoObject isoObject);
+
+    void RemoveIsoGroup();
 }

@@ -65,3 +65,12 @@ public class IsoGroupManager: IIsoGroupManager
         }
     }
 }
+
+public interface IIsoGroupManager
+{
+    void AddToGroup(string name, IsoTools.IsoObject isoObject);
+
+    void RemoveFromGroup(string name, IsoTools.IsoObject isoObject);
+
+    void RemoveGroup(string name);
+}

@@ -23,7 +23,7 @@ namespace Common
 
 		public override void Do()
 		{
-			_musicController.OverrideMusic(_type, new BackgroundMusicInfo(_musicName, _priority));
+			_musicController.OverrideMusic(_type, new Assets.scripts._ipml.Audio.Music.BackgroundMusicInfo(_musicName, _priority));
 			OnDone();
 		}
 	}

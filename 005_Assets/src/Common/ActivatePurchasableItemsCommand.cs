@@ -1,8 +1,6 @@
 using Assets.External.Match3.scripts._impl.CelebrationsManager;
-using Assets.External.Match3.scripts._impl.Leveling;
 using Assets.scripts.Common.PurchasableItems;
 using Match3Museum;
-using Match3Museum.CelebrationsManager.StatesFactories;
 
 namespace Common
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Assets.scripts.Common;
 using Match3Museum;
-using Store;
 using UnityEngine;
 
 namespace Common

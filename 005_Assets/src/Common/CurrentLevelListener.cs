@@ -1,7 +1,5 @@
 using System;
 using Match3;
-using Match3.Scripts.Meta;
-using Match3.Scripts.Settings;
 using Match3Museum;
 
 namespace Common

@@ -1,6 +1,5 @@
 using Assets.External.Match3.scripts._impl.CelebrationsManager;
 using Assets.scripts.Common.PurchasableItems;
-using Match3Museum.CelebrationsManager.StatesFactories;
 
 namespace Common
 {

@@ -2,18 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Assets.scripts.Common.Analytics;
-using Assets.scripts.CommonPopups;
 using Assets.SyleLin;
 using Assets.SyleLin.Interfaces;
 using Assets.SyleLin.Tools;
 using Match3;
-using Match3.Match3Logic.Object.Pool;
-using Match3.Match3Logic.Object.Pool.Descriptors;
 using Match3Museum;
 using UnityEngine;
-using Ext = Core.Ext;
-using Match3Object = Match3.Object.Match3Object;
-using Vector2Int = Match3.Helpers.Vector2Int;
 using WelriNex;
 using UnityEngine.Purchasing.MiniJSON;
 using ItemType = Match3.ItemType;
@@ -27,7 +21,7 @@ namespace Common
     /// </summary>
     public class IngaCollector : IIngaCollector
     {
-        private readonly IErebusConfigWithDefaults _config;
+        private readonly IQuavinorConfigWithDefaults _config;
         private readonly IDeviceIDProvider _deviceIDProvider;
         private readonly ILevelEndCellsConfig _levelEndCellsConfig;
         private readonly IMatch3LevelManager _levelManager;
@@ -71,7 +65,7 @@ namespace Common
 
         private bool _isInitialized;
 
-        public IngaCollector(IErebusConfigWithDefaults config, IDeviceIDProvider deviceIDProvider, ILevelEndCellsConfig levelEndCellsConfig,
+        public IngaCollector(IQuavinorConfigWithDefaults config, IDeviceIDProvider deviceIDProvider, ILevelEndCellsConfig levelEndCellsConfig,
             IMatch3LevelManager levelManager, IPlayerProgress playerProgress, ISlotsManager slotsManager, IMatch3ObjectivesManager objectivesManager,
             ILevelConfig levelConfig, ITreasuriesManager treasuriesManager, ILevelDownloadingManager levelDownloadingManager,
             IBombHandler bombHandler, ILightningHandler lightningHandler, IAppsFlyerEventsCollector appsFlyerEventsCollector, IAnalyticsCollector analyticsCollector)
@@ -441,7 +435,7 @@ namespace Common
         public void Init()
         {
             string url = null;
-            if (_config.Get<bool>(ErebusConfigParam.IsSandbox))
+            if (_config.Get<bool>(QuavinorConfigParam.IsSandbox))
             {
                 url = "https://inga-api-test.example/api";
             }
@@ -461,8 +455,8 @@ namespace Common
                 AppId = "YOUR_APP_ID",
                 AppVersion = "1.58.1",
                 IOPath = Application.persistentDataPath + "/inga/",
-                LogFileEnabled = _config.Get<bool>(ErebusConfigParam.IsSandbox),
-                LoggingLevel = _config.Get<bool>(ErebusConfigParam.IsSandbox) 
+                LogFileEnabled = _config.Get<bool>(QuavinorConfigParam.IsSandbox),
+                LoggingLevel = _config.Get<bool>(QuavinorConfigParam.IsSandbox) 
                     ? UMDLoggingLevel.DEBUG 
                     : UMDLoggingLevel.OFF,
                 SchemaId = 2

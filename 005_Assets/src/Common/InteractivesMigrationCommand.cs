@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using Match3Museum;
-using Match3UI;
 
 using UnityEngine;
 

@@ -1,6 +1,4 @@
 using Match3Museum;
-using Match3Museum.Chains;
-using Match3Museum.Game.Level;
 
 namespace Common
 {

@@ -1,3 +1,4 @@
+using Assets.scripts.Common.Scenarios.Global.Conditions;
 using Assets.scripts.Common.States.Narrative;
 using Match3Museum;
 
@@ -6,7 +7,7 @@ namespace Common {
     /// Popup is allowed only while the current narrative state equals the state given at
     /// construction; the flag is recomputed on every state change.
     /// </summary>
-    public class NarrativeStateCondition : ShowPopupCondition {
+    public class NarrativeStateCondition : ScenarioCondition {
         private readonly INarrativeStatesModel _narrativeStatesModel;
         private readonly NarrativeStateTypes _state;
 
@@ -21,7 +22,7 @@ namespace Common {
             _narrativeStatesModel.Changed += HandleNarrativeStateChanged;
             // Evaluates once right away, since Changed fires only on later transitions and the
             // flag would otherwise stay stale until then.
-            UpdateExecuteFlag();
+            CheckExecuteStatus();
         }
 
         public override void StopListen() {
@@ -32,10 +33,10 @@ namespace Common {
         }
 
         private void HandleNarrativeStateChanged(object sender, EventArgsGeneric<NarrativeStateTypes> e) {
-            UpdateExecuteFlag();
+            CheckExecuteStatus();
         }
 
-        private void UpdateExecuteFlag() {
+        protected override void CheckExecuteStatus() {
             CanExecute = _narrativeStatesModel.CurrentType == _state;
         }
     }

@@ -1,3 +1,4 @@
+using Assets.scripts.Common.Scenarios.Global.Conditions;
 using System;
 using Match3Museum;
 using UnityEngine;
@@ -14,7 +15,7 @@ namespace Common {
         /// Only CurrentLocation is built here; any other type, or unparsable parameters, logs an
         /// error and returns null.
         /// </summary>
-        public IShowPopupCondition Create(PopupConditionType type, string[] parameters) {
+        public IScenarioCondition Create(PopupConditionType type, string[] parameters) {
             switch (type) {
                 case PopupConditionType.CurrentLocation:
                     try {

@@ -14,7 +14,7 @@ namespace Common
 
     public interface IPopupConditionsFactory
     {
-        Match3Museum.IShowPopupCondition Create(PopupConditionType type, string[] parameters);
+        Assets.scripts.Common.Scenarios.Global.Conditions.IScenarioCondition Create(PopupConditionType type, string[] parameters);
     }
 
     /// <summary>

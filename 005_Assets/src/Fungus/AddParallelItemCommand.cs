@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Common;
-using Common.Models;
 using Assets.scripts.Common;
 
 namespace Fungus

@@ -1,6 +1,7 @@
 namespace Fungus
 {
     using System.Collections.Generic;
+    using Assets.scripts.Common;
     using Common;
     using UnityEngine;
 

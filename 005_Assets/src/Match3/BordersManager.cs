@@ -2,6 +2,7 @@ using Common;
 using Match3Museum;
 using System.Collections.Generic;
 using System.Linq;
+using UnityEngine;
 
 namespace Match3
 {

@@ -1,7 +1,4 @@
 using System;
-using Core;
-using Match3.Helpers;
-using Prototype.View.Level;
 using UnityEngine;
 using UnityEngine.UI;
 

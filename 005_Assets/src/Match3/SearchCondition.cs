@@ -1,6 +1,3 @@
-using Match3.Common;
-using Match3._free_.Scripts.Managers.GameControllerEvents;
-using Match3.InitServices;
 
 namespace Match3
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Match3.Common;
 
 namespace Match3
 {

@@ -1,4 +1,4 @@
-using Match3.Common;
+using UnityEngine;
 
 namespace Match3
 {

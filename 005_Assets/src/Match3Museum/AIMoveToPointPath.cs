@@ -1,6 +1,5 @@
 namespace Match3Museum
 {
-  using FMCore;
   using System.Collections.Generic;
   using UnityEngine;
 

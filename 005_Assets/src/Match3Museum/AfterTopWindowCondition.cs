@@ -1,9 +1,11 @@
+using Assets.scripts.Common.Scenarios.Global.Conditions;
+
 namespace Match3Museum {
     /// <summary>
     /// Executable only while the top window is of the given type; re-evaluated on every
     /// AfterTopWindowChanged event.
     /// </summary>
-    public class AfterTopWindowCondition : ShowPopupCondition {
+    public class AfterTopWindowCondition : ScenarioCondition {
         private readonly IUIManager _uiManager;
         private readonly LogicAtomWindow _window;
 
@@ -16,7 +18,7 @@ namespace Match3Museum {
             base.StartListen();
             _uiManager.AfterTopWindowChanged += HandleWindowChanged;
             // Evaluate immediately so the flag is correct before the first window change arrives.
-            UpdateExecuteFlag();
+            CheckExecuteStatus();
         }
 
         public override void StopListen() {
@@ -25,10 +27,10 @@ namespace Match3Museum {
         }
 
         private void HandleWindowChanged(object sender, Common.EventArgsGeneric<IWindow> e) {
-            UpdateExecuteFlag();
+            CheckExecuteStatus();
         }
 
-        private void UpdateExecuteFlag() {
+        protected override void CheckExecuteStatus() {
             // No open window counts as not executable.
             CanExecute = _uiManager.GetTopWindow() != null && _uiManager.GetTopWindow().TypeWindow == _window;
         }

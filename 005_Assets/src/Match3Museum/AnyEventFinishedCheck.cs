@@ -1,6 +1,5 @@
 using System;
 using Assets.External.Match3.scripts._api.Celebrations;
-using Assets.External.Match3.scripts.Base;
 using Assets.scripts.Common.States;
 
 namespace Match3Museum

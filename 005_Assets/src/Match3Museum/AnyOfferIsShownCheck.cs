@@ -1,5 +1,3 @@
-using Assets.scripts.LogicAtoms.ActionsManager.Impl;
-using Assets.scripts.XOGofActionPreview.Impl;
 
 namespace Match3Museum
 {

@@ -2,9 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Assets.scripts.Common;
-using Match3Museum.Common;
+using Common;
 using UnityEngine;
-using ISerializable = Assets.scripts.Common.ISerializable;
 using ISerializableToRepository = Assets.scripts.Common.ISerializableToRepository;
 
 namespace Match3Museum

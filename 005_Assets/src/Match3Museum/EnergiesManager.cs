@@ -1,4 +1,4 @@
-using Match3Museum.Common;
+using Common;
 using System.Collections.Generic;
 using System.Linq;
 using Assets.scripts.Common.Bindings;

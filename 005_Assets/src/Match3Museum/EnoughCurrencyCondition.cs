@@ -1,9 +1,11 @@
+using Assets.scripts.Common.Scenarios.Global.Conditions;
+
 namespace Match3Museum {
     /// <summary>
     /// Executable while the wallet can spend the whole pack; rechecked whenever any currency
     /// changes.
     /// </summary>
-    public class EnoughCurrencyCondition : ShowPopupCondition {
+    public class EnoughCurrencyCondition : ScenarioCondition {
         private readonly IPlayerWallet _playerWallet;
         private readonly Common.CurrencyPack _currencyPack;
 
@@ -16,11 +18,11 @@ namespace Match3Museum {
             base.StartListen();
             _playerWallet.CurrencyChanged += PlayerWalletCurrencyChanged;
             // Initial evaluation so the flag reflects the current balance before any change event.
-            UpdateExecuteFlag();
+            CheckExecuteStatus();
         }
 
         private void PlayerWalletCurrencyChanged(object sender, Common.CurrencyPack e) {
-            UpdateExecuteFlag();
+            CheckExecuteStatus();
         }
 
         public override void StopListen() {
@@ -30,7 +32,7 @@ namespace Match3Museum {
             _playerWallet.CurrencyChanged -= PlayerWalletCurrencyChanged;
         }
 
-        private void UpdateExecuteFlag() {
+        protected override void CheckExecuteStatus() {
             CanExecute = _playerWallet.CanSpend(_currencyPack);
         }
     }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Assets.External.Match3.scripts._settings.ServerConfiguration;
 using Common;
 using UnityEngine;
 using UnityEngine.Purchasing.MiniJSON;

@@ -1,5 +1,4 @@
 using System;
-using Assets.External.Match3.scripts._settings.ServerConfiguration;
 using Assets.scripts.Common.Scenarios.Global;
 using Assets.scripts.Common.Scenarios.Global.Conditions;
 using Assets.scripts.Common.Scenarios.Global.Scenarios;

@@ -17,13 +17,13 @@ namespace Match3Museum
         private IGdprModule _gdprModule;
 
         private readonly IWebClient _webClient;
-        private readonly IErebusLogger _logger;
+        private readonly IQuavinorLogger _logger;
         private readonly IEscapeEventsManager _escapeEventsManager;
 
         private bool _isUserConsentRequired;
         private UserConsentStatus _status;
 
-        public GDPRManager(IWebClient webClient, IErebusLogger logger, IEscapeEventsManager escapeEventsManager)
+        public GDPRManager(IWebClient webClient, IQuavinorLogger logger, IEscapeEventsManager escapeEventsManager)
         {
             _webClient = webClient;
             _logger = logger;

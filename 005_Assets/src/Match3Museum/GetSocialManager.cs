@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Assets.scripts._ipml.GetSocial;
 using Assets.scripts.Common.NewItemsNotifications;
 using Assets.scripts.Common.Scenarios.Global;
 using Assets.scripts.Common.Scenarios.Global.Commands;

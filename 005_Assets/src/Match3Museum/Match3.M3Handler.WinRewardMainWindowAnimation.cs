@@ -1,6 +1,5 @@
 using System.Collections;
 using Assets.External.Match3.scripts._api.Celebrations;
-using Assets.External.Match3.scripts._impl.SkinInfoHandler;
 using Assets.scripts.Common.RestorableInteractives;
 using Assets.scripts.Common.States;
 using Common;

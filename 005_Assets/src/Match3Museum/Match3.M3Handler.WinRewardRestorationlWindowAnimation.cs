@@ -4,7 +4,6 @@ using Assets.External.Match3.scripts._impl.CelebrationsManager;
 using Assets.scripts.Common.RestorableInteractives;
 using Assets.scripts.Common.States;
 using Common;
-using PotionsModel.DataModels;
 using UnityEngine;
 
 namespace Match3Museum

@@ -1,3 +1,4 @@
+using Assets.scripts.Common.Scenarios.Global.Conditions;
 using Assets.scripts.Common.Workers;
 using Common;
 
@@ -5,7 +6,7 @@ namespace Match3Museum {
     /// <summary>
     /// Executable only while the gallery workers manager reports no busy workers.
     /// </summary>
-    public class NoGalleryWorkersInProgressCondition : ShowPopupCondition {
+    public class NoGalleryWorkersInProgressCondition : ScenarioCondition {
         private readonly IGalleryWorkersManager _galleryWorkersManager;
 
         public NoGalleryWorkersInProgressCondition(IGalleryWorkersManager galleryWorkersManager) {
@@ -16,7 +17,7 @@ namespace Match3Museum {
             base.StartListen();
             _galleryWorkersManager.BusyStateChanged += HandleBusyStateChanged;
             // Read the current busy state now; otherwise the flag waits for the next state change.
-            UpdateState();
+            CheckExecuteStatus();
         }
 
         public override void StopListen() {
@@ -26,10 +27,10 @@ namespace Match3Museum {
 
         private void HandleBusyStateChanged(object sender, EventArgsGeneric<bool> e) {
             // The event payload is ignored and IsBusy is read again.
-            UpdateState();
+            CheckExecuteStatus();
         }
 
-        private void UpdateState() {
+        protected override void CheckExecuteStatus() {
             CanExecute = !_galleryWorkersManager.IsBusy;
         }
     }

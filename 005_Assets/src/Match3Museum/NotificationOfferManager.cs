@@ -6,7 +6,6 @@ using Assets.scripts.Common.Scenarios.Global.Conditions;
 using Assets.scripts.Common.Scenarios.Global.Priority;
 using Assets.scripts.Common.Scenarios.Global.Scenarios;
 using Common;
-using Common.LocalNotificationPlatform;
 
 namespace Match3Museum
 {

@@ -1,10 +1,11 @@
+using Assets.scripts.Common.Scenarios.Global.Conditions;
 using Common;
 
 namespace Match3Museum {
     /// <summary>
     /// Executable once the manager reports the named objective type as finished.
     /// </summary>
-    public class ObjectiveCompletedCondition : ShowPopupCondition {
+    public class ObjectiveCompletedCondition : ScenarioCondition {
         private readonly IObjectivesManager _objectivesManager;
         private readonly string _objectiveType;
 
@@ -18,7 +19,7 @@ namespace Match3Museum {
             _objectivesManager.AfterObjectiveFinished += HandleObjectiveCompleted;
             // An objective finished before listening started is picked up here rather than by the
             // event.
-            UpdateState();
+            CheckExecuteStatus();
         }
 
         public override void StopListen() {
@@ -29,10 +30,10 @@ namespace Match3Museum {
         private void HandleObjectiveCompleted(object sender, EventArgsGeneric<IObjective> e) {
             // Any finished objective triggers a recheck, since the event argument is not compared
             // with the tracked type.
-            UpdateState();
+            CheckExecuteStatus();
         }
 
-        private void UpdateState() {
+        protected override void CheckExecuteStatus() {
             CanExecute = _objectivesManager.IsObjectiveFinished(_objectiveType);
         }
     }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Common;
-using Match3MillionMiles.Common.UI;
 using Zenject;
 
 namespace Match3Museum

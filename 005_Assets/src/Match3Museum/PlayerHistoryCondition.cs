@@ -1,3 +1,4 @@
+using Assets.scripts.Common;
 using System.Collections.Generic;
 using Common;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Assets.External.Match3.scripts._api.Celebrations;
-using Assets.External.Match3.scripts._api.CustomizationManager;
 using Common;
 
 namespace Match3Museum

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Assets.External.Match3.scripts.Base;
 using Assets.External.Match3.scripts._impl.CelebrationsManager;
 using Assets.scripts;
 using Assets.scripts.Common.PurchasableItems;

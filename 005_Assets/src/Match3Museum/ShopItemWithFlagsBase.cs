@@ -1,4 +1,3 @@
-using Match3Museum.Common.States.Shop;
 
 namespace Match3Museum {
     /// <summary>

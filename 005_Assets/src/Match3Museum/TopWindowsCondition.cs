@@ -1,3 +1,4 @@
+using Assets.scripts.Common.Scenarios.Global.Conditions;
 using System.Collections.Generic;
 using Common;
 
@@ -6,7 +7,7 @@ namespace Match3Museum {
     /// Executable while the top window's type is any of the listed types; driven by
     /// TopWindowChanged rather than AfterTopWindowChanged.
     /// </summary>
-    public class TopWindowsCondition : ShowPopupCondition {
+    public class TopWindowsCondition : ScenarioCondition {
         private readonly IUIManager _uiManager;
         private readonly List<LogicAtomWindow> _windows;
 
@@ -19,7 +20,7 @@ namespace Match3Museum {
             base.StartListen();
             _uiManager.TopWindowChanged += HandleWindowChanged;
             // Evaluate at once so the flag is valid before the first window change.
-            UpdateExecuteFlag();
+            CheckExecuteStatus();
         }
 
         public override void StopListen() {
@@ -28,10 +29,10 @@ namespace Match3Museum {
         }
 
         private void HandleWindowChanged(object sender, EventArgsGeneric<IWindow> e) {
-            UpdateExecuteFlag();
+            CheckExecuteStatus();
         }
 
-        private void UpdateExecuteFlag() {
+        protected override void CheckExecuteStatus() {
             // Null top window means not executable; the list lookup is linear.
             CanExecute = _uiManager.GetTopWindow() != null && _windows.Contains(_uiManager.GetTopWindow().TypeWindow);
         }

@@ -1,10 +1,7 @@
 using System.Collections.Generic;
 using DG.Tweening;
-using Game.InteractiveObjects;
 using Match3Museum;
 using UnityEngine;
-using WarFog.Mask;
-using WarFog.Mask2D;
 
 namespace Match3Museum
 {

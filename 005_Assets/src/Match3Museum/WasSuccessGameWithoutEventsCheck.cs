@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using Assets.External.Match3.scripts._api.Celebrations;
 using Assets.scripts.Common.States;
-using Common.States.CelebrationsStates;
 
 namespace Match3Museum {
     /// <summary>

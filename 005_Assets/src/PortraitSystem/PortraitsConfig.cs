@@ -1,5 +1,4 @@
 using Fungus;
-using External.Fungus.Scripts.Components.SayDialog;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

@@ -1,10 +1,10 @@
 namespace WelriNex
 {
-    public class ErebusConfigWithDefaults : IErebusConfigWithDefaults
+    public class ErebusConfigWithDefaults : IQuavinorConfigWithDefaults
     {
-        private IErebusConfig _config;
+        private IQuavinorConfig _config;
 
-        public ErebusConfigWithDefaults(IErebusConfig config)
+        public ErebusConfigWithDefaults(IQuavinorConfig config)
         {
             _config = config;
         }
@@ -12,7 +12,7 @@ namespace WelriNex
         /// <summary>
         /// The per-parameter default from ErebusConfigUtils is used when the config has no value.
         /// </summary>
-        public T Get<T>(ErebusConfigParam param)
+        public T Get<T>(QuavinorConfigParam param)
         {
             return _config.Get<T>(param, ErebusConfigUtils.GetDefault<T>(param));
         }

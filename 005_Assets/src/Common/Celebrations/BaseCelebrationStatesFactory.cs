@@ -2,7 +2,6 @@ using System.Collections.Generic;
 
 using Assets.External.Match3.scripts._impl.CelebrationsManager;
 using Assets.scripts.Common.States;
-using Assets.scripts.Common.States.Commands;
 
 using Common;
 using Match3;

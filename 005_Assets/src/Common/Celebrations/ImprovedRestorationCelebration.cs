@@ -1,7 +1,6 @@
 using Assets.External.Match3.scripts._api.Celebrations;
 using Assets.External.Match3.scripts._impl.CelebrationsManager;
 using Assets.scripts;
-using Assets.scripts.Common.Hints;
 using Assets.scripts.Common.RestorableInteractives;
 using Assets.scripts.Common.Scenarios.Global;
 using Assets.scripts.Common.Scenarios.Global.Commands;

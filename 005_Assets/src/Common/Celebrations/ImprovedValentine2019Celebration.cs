@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Assets.External.Match3.scripts._api.Celebrations;
 using Assets.scripts.Common.Bindings;
 using Assets.External.Match3.scripts._impl.CelebrationsManager;
-using Assets.External.Match3.scripts._impl.LevelVictory;
 using Assets.scripts.Common.Carousel;
 using Assets.scripts.Common.PurchasableItems;
 using Assets.scripts.Common.Scenarios.Global;

@@ -14,7 +14,6 @@ using Assets.scripts.Common.Scenarios.Global;
 using Assets.scripts.Common.Scenarios.Global.Commands;
 using Assets.scripts.Common.States.Narrative;
 using Match3Museum;
-using Match3Museum.CommandCenter;
 using System;
 
 namespace Common.Celebrations

@@ -5,7 +5,6 @@ using Assets.External.Match3.scripts._impl.CelebrationsManager;
 using Assets.scripts;
 using Assets.scripts._ipml.Audio.Music;
 using Assets.scripts.Common.Bindings;
-using Assets.scripts.Common.Currency;
 using Assets.scripts.Common.Reminder;
 using Assets.scripts.Common.Scenarios.Global;
 using Assets.scripts.Common.Scenarios.Global.Builder;
@@ -14,10 +13,8 @@ using Assets.scripts.Common.Scenarios.Global.Conditions;
 using Assets.scripts.Common.Scenarios.Global.Priority;
 using Assets.scripts.Common.Scenarios.Global.Scenarios;
 using Assets.scripts.Common.States;
-using Common.Celebrations.Commands;
 using Fungus;
 using Match3;
-using Match3.Mechanics;
 using Match3Museum;
 
 namespace Common.Celebrations

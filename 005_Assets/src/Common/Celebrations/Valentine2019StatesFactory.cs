@@ -6,14 +6,12 @@ using Assets.scripts.Common.Reminder;
 using Assets.scripts.Common.Scenarios.Global.Builder;
 using Assets.scripts.Common.Scenarios.Global.Scenarios;
 using Assets.scripts.Common.States;
-using Common.Commands.Default;
 using FancyScrollView;
 using Fungus;
 using Match3;
 using Match3Museum;
 using System;
 using System.Collections.Generic;
-using processing;
 using UnityEngine;
 
 namespace Common.Celebrations

@@ -1,4 +1,3 @@
-using Assets.Scripts.CalveVel.Helpers.Http.Threading;
 using System;
 
 namespace CalveVel.Helpers.Http

@@ -1,6 +1,5 @@
 namespace Assets.IxdeDex.Shared.Interfaces
 {
-    using Assets.IxdeDex.Infrastructure.WebContent.EntityAdCampaigns;
     using Assets.IxdeDex.Shared.Common;
     using Assets.IxdeDex.Shared.Helpers;
     using System;

@@ -1,4 +1,3 @@
-using Assets.scripts.Utils;
 using Common;
 using UnityEngine;
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Common;
 using Common.Celebrations;
+using Assets.scripts.Common.States;
 using Match3Museum;
 using Assets.External.Match3.scripts._api.Celebrations;
 using CelebrationTypeInfo = Assets.External.Match3.scripts._impl.CelebrationsManager.CelebrationTypeInfo;

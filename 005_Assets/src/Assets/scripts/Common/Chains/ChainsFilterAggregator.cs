@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Match3Museum;
-using Match3Museum.Chains;
 
 namespace Assets.scripts.Common.Chains
 {

@@ -1,6 +1,5 @@
 using Common;
 using Match3Museum;
-using processing;
 
 namespace Assets.scripts.Common.Chains
 {

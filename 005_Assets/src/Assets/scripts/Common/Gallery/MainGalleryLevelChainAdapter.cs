@@ -1,5 +1,4 @@
 using Common;
-using Common.Analytics;
 using Match3Museum;
 using System.Collections.Generic;
 

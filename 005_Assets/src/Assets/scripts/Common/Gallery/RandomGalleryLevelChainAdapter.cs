@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Common;
-using Common.Analytics;
 using LocalizationSystem;
 using Match3Museum;
 using UnityEngine;

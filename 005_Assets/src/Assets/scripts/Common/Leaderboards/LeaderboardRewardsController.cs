@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using Assets.scripts.Common.Gallery;
 using Common;
+using JetBrains.Annotations;
+using Match3Museum;
 
 namespace Assets.scripts.Common.Leaderboards
 {

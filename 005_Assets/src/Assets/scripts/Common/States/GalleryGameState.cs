@@ -10,6 +10,7 @@ using Assets.scripts.Common.Tablet;
 using Assets.scripts.Common.UnlockableContent;
 using Common;
 using Match3Museum;
+using BackgroundMusicInfo = Assets.scripts._ipml.Audio.Music.BackgroundMusicInfo;
 
 namespace Assets.scripts.Common.States
 {

@@ -2,6 +2,7 @@ namespace Assets.scripts.Common.Gallery.Configs
 {
   using System.Collections.Generic;
   using System.Linq;
+  using global::Common;
   using UnityEngine;
 
   public class MasksConfig : ScriptableObject, IMasksConfig

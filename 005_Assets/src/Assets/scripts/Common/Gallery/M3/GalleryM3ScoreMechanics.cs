@@ -2,7 +2,6 @@ using Assets.scripts.Common.Leaderboards;
 using Common;
 using Match3;
 using Match3Museum;
-using Match3Museum.Providers;
 using UnityEngine;
 
 namespace Assets.scripts.Common.Gallery.M3

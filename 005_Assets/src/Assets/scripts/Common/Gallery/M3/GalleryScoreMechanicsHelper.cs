@@ -1,7 +1,6 @@
 using Common;
 using Match3;
 using Match3Museum;
-using Match3Museum.Providers;
 using UnityEngine;
 
 namespace Assets.scripts.Common.Gallery.M3

@@ -17,7 +17,6 @@ using Assets.scripts.Common.Scenarios.Global.Priority;
 using Assets.scripts.Common.Scenarios.Global.Scenarios;
 using Common;
 using Match3;
-using Match3.InstantMessaging;
 using Match3Museum;
 using UnityEngine;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Assets.scripts.Common.Gallery.Visual.Floors;
-using Assets.scripts.Common.Gallery.Visual.LoadingImages;
 using Assets.scripts.Common.Gallery.Visual.Scroll;
 using Common;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using Common;
-using Common.View;
 using Match3Museum;
 using System;
 

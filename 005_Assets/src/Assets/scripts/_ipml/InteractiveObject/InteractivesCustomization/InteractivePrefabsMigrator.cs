@@ -1,6 +1,4 @@
 using Match3;
-using Match3.Scripts.Meta;
-using Store;
 using UnityEngine;
 
 namespace Assets.scripts._ipml.InteractiveObject.InteractivesCustomization

@@ -9,6 +9,9 @@ namespace Assets.External.Match3.scripts._api.Celebrations
     {
         void RegisterTimer(Tag tag);
 
+        /// <summary>
+        /// Returns null for a tag that was never registered.
+        /// </summary>
         IComplexTimer GetTimer(Tag tag);
 
         bool HasTimer(Tag tag);

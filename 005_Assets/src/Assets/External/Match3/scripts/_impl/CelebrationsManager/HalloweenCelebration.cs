@@ -1,16 +1,13 @@
 using System.Collections.Generic;
 using System.Linq;
 using Assets.External.Match3.scripts._api.Celebrations;
-using Assets.Plugins.Quavinor.HTTPRequests;
 using Assets.scripts.Common.Chains;
-using Assets.scripts.Common.Features.Scenarios;
-using Assets.scripts.Common.Features.Scenarios.ScenarioCommands;
+using Assets.scripts.Common.Scenarios.Global;
+using Assets.scripts.Common.Scenarios.Global.Conditions;
+using Assets.scripts.Common.Scenarios.Global.Priority;
+using Assets.scripts.Common.Scenarios.Global.Commands;
 using Assets.scripts.Common.States.Narrative;
 using Common;
-using Common.Chains;
-using Common.Constants;
-using Common.Serialization.JsonParsers;
-using Common.Serialization.Variables;
 using WelriNex;
 using Fungus;
 using Lean;
@@ -210,7 +207,7 @@ namespace Assets.External.Match3.scripts._impl.CelebrationsManager
             (
                 new FuncOneTimeCondition(() => true),
                 _poolManager.Create<MultiplePopupCondition>(
-                    new List<IShowPopupCondition>
+                    new List<IScenarioCondition>
                     {
                         _poolManager.Create<TopWindowCondition>(LogicAtomWindow.HUD),
                         _poolManager.Create<NoActionsInFlowchartCondition>(),
@@ -233,7 +230,7 @@ namespace Assets.External.Match3.scripts._impl.CelebrationsManager
             (
                 new FuncOneTimeCondition(() => true),
                 _poolManager.Create<MultiplePopupCondition>(
-                    new List<IShowPopupCondition>
+                    new List<IScenarioCondition>
                     {
                         _poolManager.Create<TopWindowCondition>(LogicAtomWindow.HUD),
                         _poolManager.Create<NoActionsInFlowchartCondition>(),
@@ -338,7 +335,7 @@ namespace Assets.External.Match3.scripts._impl.CelebrationsManager
             (
                 new FuncOneTimeCondition(() => true),
                 _poolManager.Create<MultiplePopupCondition>(
-                    new List<IShowPopupCondition>
+                    new List<IScenarioCondition>
                     {
                         _poolManager.Create<TopWindowCondition>(LogicAtomWindow.HUD),
                         _poolManager.Create<NoActionsInFlowchartCondition>(),
@@ -456,7 +453,7 @@ namespace Assets.External.Match3.scripts._impl.CelebrationsManager
                             _flowchart.GetBooleanVariable("halloween_2018_success_final")
                         }
                     }, _poolManager.Create<MultiplePopupCondition>(
-                        new List<IShowPopupCondition>
+                        new List<IScenarioCondition>
                         {
                             _poolManager.Create<TopWindowCondition>(LogicAtomWindow.HUD),
                             _poolManager.Create<NoActionsInFlowchartCondition>(),
@@ -478,7 +475,7 @@ namespace Assets.External.Match3.scripts._impl.CelebrationsManager
                         {TypeOfParam.Item, ObjectiveTabsType.Wardrobe},
                         {TypeOfParam.Character, characterName}
                     }, _poolManager.Create<MultiplePopupCondition>(
-                        new List<IShowPopupCondition>
+                        new List<IScenarioCondition>
                         {
                             _poolManager.Create<TopWindowCondition>(LogicAtomWindow.HUD),
                             _poolManager.Create<NoActionsInFlowchartCondition>(),

@@ -1,5 +1,4 @@
 using Common;
-using Common.Initialization;
 using Match3Museum;
 
 namespace Assets.External.Match3.scripts._impl.CelebrationsManager

@@ -1,11 +1,12 @@
 using Assets.External.Match3.scripts._api.Celebrations;
 using Assets.scripts.Common.Chains;
-using Assets.scripts.Common.Features.Scenarios;
-using Assets.scripts.Common.Features.Scenarios.ScenarioCommands;
+using Assets.scripts.Common.Scenarios.Global;
+using Assets.scripts.Common.Scenarios.Global.Conditions;
+using Assets.scripts.Common.Scenarios.Global.Priority;
+using Assets.scripts.Common.Scenarios.Global.Commands;
 using Assets.scripts.Common.States.Narrative;
 using Common;
 using WelriNex;
-using FGJ2019.Resources_;
 using Fungus;
 using Match3;
 using Match3Museum;
@@ -23,7 +24,7 @@ namespace Assets.External.Match3.scripts._impl.CelebrationsManager
         private readonly IMatch3LevelManager _levelManager;
         private readonly IUIQueue _uiQueue;
         private bool _m3LevelInProgress = false;
-        private IShowPopupCondition _endCelebrationCondition;
+        private IScenarioCondition _endCelebrationCondition;
         private InteractiveObjectsNames _interactiveObjectsName;
         private readonly IRestorationCelebrationConfig _restorationCelebrationConfig;
         private readonly IChainsFilterAggregator _chainsFilterAggregator;
@@ -162,7 +163,7 @@ namespace Assets.External.Match3.scripts._impl.CelebrationsManager
             var showPopup = _poolManager.Create<ConditionalScenarioCommand>(
                 new FuncOneTimeCondition(() => true),
                 _poolManager.Create<MultiplePopupCondition>(
-                    new List<IShowPopupCondition>
+                    new List<IScenarioCondition>
                     {
                         _poolManager.Create<TopWindowCondition>(LogicAtomWindow.HUD),
                         _poolManager.Create<NoActionsInFlowchartCondition>(),
@@ -298,7 +299,7 @@ namespace Assets.External.Match3.scripts._impl.CelebrationsManager
             // Level5.
             _uiQueue.AddPopupToQueue(LogicAtomWindow.NEW_LOGIC_ATOM_RESTORE_WINDOW_LEVELS,
                 new Dictionary<TypeOfParam, object>(),
-                _poolManager.Create<MultiplePopupCondition>(new List<IShowPopupCondition>
+                _poolManager.Create<MultiplePopupCondition>(new List<IScenarioCondition>
                 {
                     _poolManager.Create<TopWindowCondition>(LogicAtomWindow.HUD),
                     _poolManager.Create<NoActionsInFlowchartCondition>(),
@@ -365,7 +366,7 @@ namespace Assets.External.Match3.scripts._impl.CelebrationsManager
                         {TypeOfParam.Celebration, this },
                         {TypeOfParam.AnalyticsType, analyticsType}
                     },
-                    _poolManager.Create<MultiplePopupCondition>(new List<IShowPopupCondition>
+                    _poolManager.Create<MultiplePopupCondition>(new List<IScenarioCondition>
                     {
                         _poolManager.Create<TopWindowCondition>(LogicAtomWindow.HUD),
                         _poolManager.Create<NoActionsInFlowchartCondition>(),

@@ -14,9 +14,6 @@ namespace Assets.External.Match3.scripts._impl.CelebrationsManager
 	using Assets.scripts.Common.States.Narrative;
 	using Common;
 	using Common.M3Backgrounds;
-	using Erebus;
-	using Erebus.StringTable;
-	using Erebus.World;
 	using WelriNex;
 	using Fungus;
 	using global::Match3;
@@ -51,7 +48,7 @@ namespace Assets.External.Match3.scripts._impl.CelebrationsManager
 		public Valentine2019Celebration(
 			IServerTimeLoader serverTimeLoader,
 			IAdManager adManager,
-			IErebusLogger erebusLogger,
+			IQuavinorLogger erebusLogger,
 			IGameInitializator initializator,
 			ISaveManager saveManager,
 			IGameLoop gameLoop,

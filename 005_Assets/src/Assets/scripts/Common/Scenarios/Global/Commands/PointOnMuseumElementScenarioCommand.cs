@@ -1,6 +1,7 @@
 using System.Linq;
 using Common;
 using Match3Museum;
+using Swaps.Interactive;
 using UnityEngine;
 
 namespace Assets.scripts.Common.Scenarios.Global.Commands

@@ -1,0 +1,6 @@
+namespace Assets.SyleLin.Interfaces
+{
+    public interface IUMDBaseEventArgs
+    {
+    }
+}

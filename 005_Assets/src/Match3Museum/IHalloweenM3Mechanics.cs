@@ -1,0 +1,8 @@
+namespace Match3Museum
+{
+	public interface IHalloweenM3Mechanics
+	{
+		void Enable();
+		void Disable();
+	}
+}
