@@ -1,9 +1,7 @@
 namespace WelriNex
 {
-    /// <summary>
-    /// No member is named in code.
-    /// </summary>
     public enum QuavinorConfigParam
     {
+        IsSandbox
     }
 }

@@ -1,7 +1,0 @@
-namespace WelriNex
-{
-    public enum ErebusConfigParam
-    {
-        IsSandbox
-    }
-}
