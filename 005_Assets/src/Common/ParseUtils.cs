@@ -115,6 +115,27 @@ namespace Common
             dic.Add(key, value.Select(v => (object) v.Serialize().GetRawDictionary()).ToList());
         }
 
+        public static void SerializeArray<T>(string key, Dictionary<string, object> dic, IEnumerable<T> value) where T : IDataSerializable
+        {
+            dic.Add(key, value.Select(v => (object) v.Serialize()).ToList());
+        }
+
+        public static List<T> ParseSerializeArray<T>(string key, Dictionary<string, object> dic) where T : IDataSerializable, new()
+        {
+            var result = new List<T>();
+            foreach (var item in ParseList(key, dic, new List<object>()))
+            {
+                var dictionary = item as Dictionary<string, object>;
+                if (dictionary != null)
+                {
+                    var value = new T();
+                    value.DeSerialize(dictionary);
+                    result.Add(value);
+                }
+            }
+            return result;
+        }
+
         private static T Convert<T>(object value, T defaultValue)
         {
             T converted;
