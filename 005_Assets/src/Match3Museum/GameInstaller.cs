@@ -38,6 +38,7 @@ namespace Match3Museum
             Container.BindInterfacesTo<NewItemsManager>().AsSingle().NonLazy();
             Container.BindInterfacesTo<NecessaryBundlesStorage>().AsSingle().NonLazy();
             Container.BindInterfacesTo<CelebrationGuids>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<ItemsCounter>().AsSingle().NonLazy();
             Container.BindInterfacesTo<HudModel>().AsSingle();
             Container.BindInterfacesTo<HudCommandsExecuter>().AsSingle().NonLazy();
             Container.BindInterfacesTo<RewardsMultiplierManager>().AsSingle();
