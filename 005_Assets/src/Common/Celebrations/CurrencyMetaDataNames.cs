@@ -1,0 +1,7 @@
+namespace Common.Celebrations
+{
+    public static class CurrencyMetaDataNames
+    {
+        public const string JurassicHallInitialReward = "jurassic_hall_initial_reward";
+    }
+}

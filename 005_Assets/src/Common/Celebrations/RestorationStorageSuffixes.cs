@@ -1,0 +1,7 @@
+namespace Common.Celebrations
+{
+    public static class RestorationStorageSuffixes
+    {
+        public const string Restoration = "_restoration";
+    }
+}
