@@ -20,6 +20,8 @@ namespace Assets.SyleLin.Interfaces
         /// 4 plus 3 is 7, all bits; adding a level here needs a new bit.
         /// </summary>
         All                  = Logs + ErrorsAndWarnings,
+        OFF                  = None,
+        DEBUG                = All,
 
     }
 }
