@@ -21,11 +21,3 @@ public class CelebrationConfigItem: ICelebrationConfigItem
 	public List<CheckData> CheckData { get; private set; }
 	public List<CheckData> RestartCheckData { get; private set; }
 }
-
-public interface ICelebrationConfigItem
-{
-	Dictionary<string, object> Params { get; }
-	string EventId { get; }
-	List<CheckData> CheckData { get; }
-	List<CheckData> RestartCheckData { get; }
-}

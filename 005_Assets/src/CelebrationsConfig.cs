@@ -80,10 +80,3 @@ public class CelebrationsConfig : ICelebrationsConfig
         Loaded(this, EventArgs.Empty);
     }
 }
-
-public interface ICelebrationsConfig
-{
-    List<ICelebrationConfigItem> Items { get; }
-
-    event EventHandler Loaded;
-}

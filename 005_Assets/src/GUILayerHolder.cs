@@ -51,12 +51,3 @@ public class GUILayerHolder : MonoBehaviour, IGUILayerHolder
 
 	#endregion
 }
-
-public interface IGUILayerHolder
-{
-    Transform Transform { get; }
-
-    void AddLayer(GUILayer layer, Transform tr);
-
-    Transform GetLayer(GUILayer layer);
-}

@@ -1,0 +1,9 @@
+using System;
+using System.Collections.Generic;
+
+public interface ICelebrationsConfig
+{
+    List<ICelebrationConfigItem> Items { get; }
+
+    event EventHandler Loaded;
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public interface IGUILayerHolder
+{
+    Transform Transform { get; }
+
+    void AddLayer(GUILayer layer, Transform tr);
+
+    Transform GetLayer(GUILayer layer);
+}
