@@ -1,0 +1,20 @@
+using Assets.External.Match3.scripts._impl.CelebrationsManager;
+
+namespace Assets.scripts.Common.PurchasableItems
+{
+    /// <summary>
+    /// A purchasable item together with the celebration it belongs to.
+    /// </summary>
+    public class ObjectiveHandlerInfo
+    {
+        public ObjectiveHandlerInfo(CelebrationTypeInfo celebrationTypeInfo, ICelebrationPurchasableItem celebrationPurchasableItem)
+        {
+            CelebrationTypeInfo = celebrationTypeInfo;
+            CelebrationPurchasableItem = celebrationPurchasableItem;
+        }
+
+        public CelebrationTypeInfo CelebrationTypeInfo { get; private set; }
+
+        public ICelebrationPurchasableItem CelebrationPurchasableItem { get; private set; }
+    }
+}

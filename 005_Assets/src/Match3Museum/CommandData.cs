@@ -1,0 +1,9 @@
+namespace Match3Museum
+{
+    /// <summary>
+    /// Command settings of one character action.
+    /// </summary>
+    public class CommandData
+    {
+    }
+}
