@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Common;
-using SimpleAssets;
 using UnityEngine;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Common;
-using SimpleAssets;
 using UnityEngine;
 using Object = System.Object;
 

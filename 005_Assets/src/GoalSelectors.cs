@@ -1,5 +1,4 @@
 using System;
-using SimpleAssets;
 using UnityEngine;
 
 public abstract class GoalSelector : IGoalSelector

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Assets.scripts.Common.Gallery;
 using Assets.scripts.Common.Gallery.Configs;
 using Common;
+using JetBrains.Annotations;
 
 namespace Match3Museum
 {

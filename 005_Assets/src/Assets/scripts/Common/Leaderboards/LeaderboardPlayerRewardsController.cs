@@ -1,5 +1,6 @@
 using System;
 using Common;
+using JetBrains.Annotations;
 
 namespace Assets.scripts.Common.Leaderboards
 {

@@ -1,4 +1,5 @@
 using Common;
+using JetBrains.Annotations;
 using Match3Museum;
 
 namespace Assets.scripts.Common.Leaderboards

@@ -1,4 +1,5 @@
 using Common;
+using JetBrains.Annotations;
 
 namespace Assets.scripts.Common.Leaderboards
 {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Common;
+using JetBrains.Annotations;
 
 namespace Assets.scripts.Common.Leaderboards
 {
