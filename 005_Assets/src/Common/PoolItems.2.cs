@@ -46,5 +46,10 @@ namespace Common
             _itemFree(_buffer.ToArray());
             _buffer.Clear();
         }
+
+        public bool HasItems()
+        {
+            return _buffer.Count > 0;
+        }
     }
 }
