@@ -1,6 +1,5 @@
 // Stand-in for the Boomlagoon JSON library (outside code): a JSON object read through
-// System.Text.Json, with the members the game calls. JSONValueType is the library's own enum,
-// kept in 005_Assets/src/Boomlagoon/JSON.
+// System.Text.Json, with the members the game calls.
 using System.Collections.Generic;
 using System.Text.Json;
 

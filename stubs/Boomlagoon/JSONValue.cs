@@ -8,34 +8,19 @@ namespace Boomlagoon.JSON
     {
         internal JSONValue(JsonElement element)
         {
-            switch (element.ValueKind)
+            if (element.ValueKind == JsonValueKind.String)
             {
-                case JsonValueKind.String:
-                    Type = JSONValueType.String;
-                    Str = element.GetString();
-                    break;
-                case JsonValueKind.Number:
-                    Type = JSONValueType.Number;
-                    Number = element.GetDouble();
-                    break;
-                case JsonValueKind.Object:
-                    Type = JSONValueType.Object;
-                    Obj = new JSONObject(element);
-                    break;
-                case JsonValueKind.Array:
-                    Type = JSONValueType.Array;
-                    break;
-                case JsonValueKind.True:
-                case JsonValueKind.False:
-                    Type = JSONValueType.Boolean;
-                    break;
-                default:
-                    Type = JSONValueType.Null;
-                    break;
+                Str = element.GetString();
+            }
+            else if (element.ValueKind == JsonValueKind.Number)
+            {
+                Number = element.GetDouble();
+            }
+            else if (element.ValueKind == JsonValueKind.Object)
+            {
+                Obj = new JSONObject(element);
             }
         }
-
-        public JSONValueType Type { get; private set; }
 
         /// <summary>
         /// Set for a string value, null otherwise.

@@ -37,37 +37,15 @@ namespace Match3Museum
 
         public int Room => _room;
 
-        #region Equality
-
         public bool Equals(GalleryFinishedPopupData other)
         {
-            if (ReferenceEquals(null, other))
-            {
-                return false;
-            }
-            if (ReferenceEquals(this, other))
-            {
-                return true;
-            }
-            return _canContinue == other._canContinue && _atom == other._atom && _currentFloor == other._currentFloor &&
+            return other != null && _canContinue == other._canContinue && _atom == other._atom && _currentFloor == other._currentFloor &&
                    _floor == other._floor && _room == other._room;
         }
 
         public override bool Equals(object obj)
         {
-            if (ReferenceEquals(null, obj))
-            {
-                return false;
-            }
-            if (ReferenceEquals(this, obj))
-            {
-                return true;
-            }
-            if (obj.GetType() != GetType())
-            {
-                return false;
-            }
-            return Equals((GalleryFinishedPopupData)obj);
+            return Equals(obj as GalleryFinishedPopupData);
         }
 
         public override int GetHashCode()
@@ -82,8 +60,6 @@ namespace Match3Museum
                 return hashCode;
             }
         }
-
-        #endregion
 
         public void Serialize(IDataRepository dic)
         {

@@ -109,7 +109,7 @@ namespace Assets.SyleLin
 
         public void LogEvent(UMDDefaultEventTypes eventType)
         {
-            // None is rejected. Every other value is sent under its enum name.
+            // NotSet is rejected. Every other value is sent under its enum name.
             if (eventType == UMDDefaultEventTypes.NotSet)
                 throw new ArgumentException("eventType");
 
@@ -141,7 +141,7 @@ namespace Assets.SyleLin
         public void LogEvent(UMDDefaultEventTypes eventType, IUMDBaseEventArgs mdEventArgs)
         {
             // The arguments are checked before the event type, so null arguments together with
-            // None report the null.
+            // NotSet report the null.
             if (mdEventArgs == null)
                 throw new ArgumentNullException("mdEventArgs");
 
