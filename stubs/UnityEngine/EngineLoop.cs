@@ -72,6 +72,7 @@ namespace UnityEngine
             try
             {
                 Time.BeginFrame(deltaTime);
+                Input.BeginFrame();
                 s_Phase = Phase.FixedUpdate;
                 while (Time.BeginFixedStep())
                 {

@@ -1,0 +1,12 @@
+namespace Common
+{
+    /// <summary>
+    /// Where views hand their interactive elements; an element is known by its source and id.
+    /// </summary>
+    public interface IUIBinder<T> where T : struct
+    {
+        void BindSource(T source, IEventSource eventSource, int id = 0);
+
+        void Release(T source, int id = 0);
+    }
+}

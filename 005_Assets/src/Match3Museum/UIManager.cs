@@ -1,0 +1,199 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Common;
+using LocalizationSystem;
+using UnityEngine;
+
+namespace Match3Museum
+{
+    /// <summary>
+    /// Opens the controller the table names for a logic atom; modal windows stay on top of the
+    /// stack. Escape goes to the top window unless a blocker or the window holds it.
+    /// </summary>
+    public class UIManager : IUIManager, IEscapeEventsManager
+    {
+        public static readonly Dictionary<TypeOfParam, object> EmptyArgs = new Dictionary<TypeOfParam, object>();
+
+        private static readonly Dictionary<LogicAtomWindow, Type> Controllers = new Dictionary<LogicAtomWindow, Type>
+        {
+        };
+
+        private readonly IPoolManager _poolManager;
+        private readonly ILocalizationManager _localizationManager;
+        private readonly IGameLoop _gameLoop;
+        private readonly List<Window> _windows = new List<Window>();
+        private readonly Dictionary<Window, Dictionary<ComplexKey<EventSources>, Action>> _bindings = new Dictionary<Window, Dictionary<ComplexKey<EventSources>, Action>>();
+        private readonly HashSet<EscapeEventsBlocker> _blockers = new HashSet<EscapeEventsBlocker>();
+        private IWindow _topWindow;
+
+        public UIManager(IPoolManager poolManager, ILocalizationManager localizationManager, IGameLoop gameLoop)
+        {
+            _poolManager = poolManager;
+            _localizationManager = localizationManager;
+            _gameLoop = gameLoop;
+        }
+
+        public event EventHandler Initialized;
+        public event EventHandler<EventArgsGeneric<IWindow>> OpenWindowEvent;
+        public event EventHandler<EventArgsGeneric<IWindow>> BeforeCloseWindow;
+        public event EventHandler<EventArgsGeneric<IWindow, LogicAtomWindowResult>> CloseWindowEvent;
+        public event EventHandler<EventArgsGeneric<IWindow>> TopWindowChanged;
+        public event EventHandler<EventArgsGeneric<IWindow>> AfterTopWindowChanged;
+        public event EventHandler<EventArgsGeneric<EventSources>> EventFromEventSource;
+        public event EventHandler<EventArgsGeneric<EventSources, int>> EventFromEventSourceWithParam;
+        public event EventHandler<EventArgsGeneric<EventSources, int>> PreEventFromEventSourceWithParam;
+        public event EventHandler EscapeClick;
+
+        public bool IsInitialized { get; private set; }
+
+        public void Initialize()
+        {
+            _gameLoop.Tick += HandleTick;
+            IsInitialized = true;
+            Initialized?.Invoke(this, EventArgs.Empty);
+        }
+
+        public IWindow CreateWindow(LogicAtomWindow type, Dictionary<TypeOfParam, object> args = null, int id = 0, bool isModal = false)
+        {
+            var window = (Window)_poolManager.Create(Controllers[type], type);
+            window.SetType(type);
+            window.UIManager = this;
+            window.Id = id;
+            window.Modal = isModal || window.IsModal;
+            var binder = new UIBinder<EventSources>(RaisePreEvent, RaiseEvent);
+            _bindings[window] = binder.Bindings;
+            window.CloseWindow += HandleCloseWindow;
+
+            var index = _windows.FindIndex(w => w.Modal);
+            _windows.Insert(window.Modal || index < 0 ? _windows.Count : index, window);
+
+            window.Show(binder, _localizationManager, args ?? EmptyArgs);
+            if (!window.IsClosed)
+            {
+                OpenWindowEvent?.Invoke(this, new EventArgsGeneric<IWindow>(window));
+                UpdateTopWindow();
+            }
+            return window;
+        }
+
+        public void CloseWindow(LogicAtomWindow type)
+        {
+            GetWindow(type)?.Close(LogicAtomWindowResult.Undefined);
+        }
+
+        public void ShowWindow(LogicAtomWindow type, int id = 0)
+        {
+            var window = _windows.LastOrDefault(w => w.TypeWindow == type && w.Id == id);
+            if (window == null)
+            {
+                CreateWindow(type, EmptyArgs, id);
+            }
+            else if (window.IsHidden)
+            {
+                window.SetHidden(false);
+            }
+        }
+
+        public void HideWindow(LogicAtomWindow type, int id = 0)
+        {
+            _windows.LastOrDefault(w => w.TypeWindow == type && w.Id == id)?.SetHidden(true);
+        }
+
+        public IWindow GetWindow(LogicAtomWindow type)
+        {
+            return _windows.LastOrDefault(w => w.TypeWindow == type);
+        }
+
+        public IWindow GetActiveWindow(LogicAtomWindow type)
+        {
+            return _windows.LastOrDefault(w => w.TypeWindow == type && !w.IsHidden);
+        }
+
+        public IWindow GetTopWindow()
+        {
+            return _windows.LastOrDefault(w => !w.IsHidden);
+        }
+
+        /// <summary>
+        /// The world position of the element the window registered for the source and id.
+        /// </summary>
+        public Vector3 GetPointElement(LogicAtomWindow type, EventSources source, int id)
+        {
+            var element = _windows.Where(w => w.TypeWindow == type).Select(w => w.GetManagedUIElement(source, id)).LastOrDefault(e => e != null);
+            return element != null ? element.position : Vector3.zero;
+        }
+
+        public Dictionary<ComplexKey<EventSources>, Action> GetDictionaryWithBindingsForWindowType(LogicAtomWindow type)
+        {
+            var window = _windows.LastOrDefault(w => w.TypeWindow == type);
+            return window != null ? _bindings[window] : null;
+        }
+
+        public void AddBlocker(EscapeEventsBlocker type)
+        {
+            _blockers.Add(type);
+        }
+
+        public void RemoveBlocker(EscapeEventsBlocker type)
+        {
+            _blockers.Remove(type);
+        }
+
+        internal void HandleBeforeClose(Window window)
+        {
+            BeforeCloseWindow?.Invoke(this, new EventArgsGeneric<IWindow>(window));
+        }
+
+        internal void HandleVisibilityChanged(Window window)
+        {
+            UpdateTopWindow();
+        }
+
+        private void HandleCloseWindow(object sender, EventArgsGeneric<IWindow, LogicAtomWindowResult> e)
+        {
+            var window = (Window)e.SomeFirstObject;
+            window.CloseWindow -= HandleCloseWindow;
+            _windows.Remove(window);
+            _bindings.Remove(window);
+            CloseWindowEvent?.Invoke(this, e);
+            UpdateTopWindow();
+        }
+
+        private void UpdateTopWindow()
+        {
+            var top = GetTopWindow();
+            if (top == _topWindow)
+            {
+                return;
+            }
+            _topWindow = top;
+            TopWindowChanged?.Invoke(this, new EventArgsGeneric<IWindow>(top));
+            AfterTopWindowChanged?.Invoke(this, new EventArgsGeneric<IWindow>(top));
+        }
+
+        private void HandleTick(object sender, EventArgs e)
+        {
+            var top = GetTopWindow();
+            if (!Input.GetKeyDown(KeyCode.Escape) || _blockers.Count > 0 || top != null && top.BlockEscape)
+            {
+                return;
+            }
+            if (top == null || !top.EscapeClick())
+            {
+                EscapeClick?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        private void RaisePreEvent(EventSources source, int id)
+        {
+            PreEventFromEventSourceWithParam?.Invoke(this, new EventArgsGeneric<EventSources, int>(source, id));
+        }
+
+        private void RaiseEvent(EventSources source, int id)
+        {
+            EventFromEventSource?.Invoke(this, new EventArgsGeneric<EventSources>(source));
+            EventFromEventSourceWithParam?.Invoke(this, new EventArgsGeneric<EventSources, int>(source, id));
+        }
+    }
+}
