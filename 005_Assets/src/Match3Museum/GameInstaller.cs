@@ -11,6 +11,9 @@ using Assets.scripts.Common.States.Narrative;
 using Assets.scripts.Common.Tablet;
 using Assets.scripts.Common.UnlockableContent;
 using Common;
+using LocalizationSystem;
+using LocalizationSystem.CultureGetters;
+using LocalizationSystem.CultureSellectors;
 using Match3;
 using Zenject;
 
@@ -29,6 +32,17 @@ namespace Match3Museum
             Container.Bind<ILoaderManager>().To<LoaderManager>().AsSingle();
             Container.Bind<ISaveManager>().To<SaveManager>().AsSingle();
             Container.BindInterfacesAndSelfTo<GameInitializator>().AsSingle().NonLazy();
+
+            Container.Bind<IPlatformCultureNamesGetter>().To<WindowsNamesGetter>().AsSingle();
+            Container.BindInterfacesTo<NamesGetterComposite>().AsSingle();
+            Container.BindInterfacesTo<CultureNameCorrector>().AsSingle();
+            Container.BindInterfacesTo<CultureNameResolver>().AsSingle();
+            Container.BindInterfacesTo<SystemCultureGetter>().AsSingle();
+            Container.BindInterfacesTo<NearestFamlilyStrategy>().AsSingle();
+            Container.BindInterfacesTo<CultureResolver>().AsSingle();
+            Container.BindInterfacesTo<ResourcesRepo>().AsSingle();
+            Container.BindInterfacesTo<UnescapeFormatter>().AsSingle();
+            Container.BindInterfacesTo<LocalizationManager>().AsSingle().NonLazy();
 
             Container.BindInterfacesTo<FinishedTutorialsManager>().AsSingle().NonLazy();
             Container.BindInterfacesTo<ParallelsController>().AsSingle().NonLazy();

@@ -22,6 +22,7 @@ namespace LocalizationSystem.CultureGetters
             int lastDivision = -1;
             do
             {
+                lastDivision = -1;
                 try
                 {
                     culture = new CultureInfo(name);

@@ -1,0 +1,7 @@
+namespace LocalizationSystem.CultureGetters
+{
+    public interface ICultureNameCorrector
+    {
+        string CorrectName(string oldName);
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace LocalizationSystem.CultureGetters
+{
+    public interface ICultureNamesGetter
+    {
+        IEnumerable<string> GetCulturesNames();
+    }
+}

@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+
+namespace LocalizationSystem
+{
+    public interface IResourcesRepo
+    {
+        byte[] GetAsset(string name);
+        IEnumerable<string> GetResourcesNames();
+    }
+}

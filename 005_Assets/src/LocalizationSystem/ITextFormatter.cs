@@ -1,0 +1,7 @@
+namespace LocalizationSystem
+{
+    public interface ITextFormatter
+    {
+        string FormatText(string text);
+    }
+}
