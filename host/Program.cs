@@ -16,11 +16,21 @@ public static class Program
     }
 
     /// <summary>
-    /// Loads the first scene: its context installs the bindings at once; the boot starts with the
-    /// first frame.
+    /// Loads the first scene: the UI root (as its prefab gives it) and the GUI layers, then the
+    /// context, which installs the bindings at once; the boot starts with the first frame.
     /// </summary>
     public static SceneContext CreateScene()
     {
+        Object.Instantiate(Resources.Load<GameObject>("UIRoot")).GetComponent<UIRoot>();
+        var layers = new GameObject("GUILayers");
+        foreach (var layer in new[] { GUILayer.Windows, GUILayer.FadeLayer })
+        {
+            var child = new GameObject(layer.ToString());
+            child.transform.SetParent(layers.transform, false);
+            child.AddComponent<UILayer>().layer = layer;
+        }
+        layers.AddComponent<GUILayerHolder>();
+
         var scene = new GameObject("SceneContext");
         scene.SetActive(false);
         scene.AddComponent<GameLoop>();

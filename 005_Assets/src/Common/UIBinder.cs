@@ -43,19 +43,24 @@ namespace Common
         }
 
         /// <summary>
-        /// The action runs when its source raises and the predicate allows it; the bindings are
-        /// this binder's own unless another window's are given.
+        /// The action gets the id when its source raises and the predicate allows it; the bindings
+        /// are this binder's own unless another window's are given.
         /// </summary>
+        public void BindAction(T source, Func<T, int, bool> predicate, Action<int> action, int id = 0, Dictionary<ComplexKey<T>, Action> bindings = null)
+        {
+            (bindings ?? _actions)[new ComplexKey<T>(source, id)] = () =>
+            {
+                if (predicate(source, id))
+                {
+                    action(id);
+                }
+            };
+        }
+
         public void BindAction<TParam>(T source, Func<T, TParam, bool> predicate, Action<TParam> action, int id = 0, Dictionary<ComplexKey<T>, Action> bindings = null)
         {
             var param = (TParam)(object)id;
-            (bindings ?? _actions)[new ComplexKey<T>(source, id)] = () =>
-            {
-                if (predicate(source, param))
-                {
-                    action(param);
-                }
-            };
+            BindAction(source, (s, i) => predicate(s, param), i => action(param), id, bindings);
         }
 
         private void Raise(T source, int id)

@@ -52,6 +52,9 @@ namespace Match3Museum
         /// </summary>
         private IEnumerable<ICommand> CreateBootCommands()
         {
+            yield return _poolManager.Create<PreInitGUICommand>();
+            yield return _poolManager.Create<InitUIManagerCommand>();
+            yield return _poolManager.Create<InitHudCommand>();
             yield return new CommandCallMethod("load_game_state", LoadGameState);
         }
 

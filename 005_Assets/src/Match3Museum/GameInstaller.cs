@@ -44,6 +44,10 @@ namespace Match3Museum
             Container.BindInterfacesTo<UnescapeFormatter>().AsSingle();
             Container.BindInterfacesTo<LocalizationManager>().AsSingle().NonLazy();
 
+            Container.Bind<IUIRoot>().FromInstance(FindObjectOfType<UIRoot>());
+            Container.Bind<IGUILayerHolder>().FromInstance(FindObjectOfType<GUILayerHolder>());
+            Container.BindInterfacesTo<UIManager>().AsSingle();
+
             Container.BindInterfacesTo<FinishedTutorialsManager>().AsSingle().NonLazy();
             Container.BindInterfacesTo<ParallelsController>().AsSingle().NonLazy();
             Container.BindInterfacesTo<CompletedFloorsStorage>().AsSingle().NonLazy();

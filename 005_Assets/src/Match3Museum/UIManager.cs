@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Assets.scripts._ipml.UI;
+using Assets.scripts.Common.Gallery.Visual.Windows;
 using Common;
 using LocalizationSystem;
 using UnityEngine;
@@ -15,8 +17,18 @@ namespace Match3Museum
     {
         public static readonly Dictionary<TypeOfParam, object> EmptyArgs = new Dictionary<TypeOfParam, object>();
 
+        /// <summary>
+        /// The controller of each window; a window with none here opens as an empty window.
+        /// </summary>
         private static readonly Dictionary<LogicAtomWindow, Type> Controllers = new Dictionary<LogicAtomWindow, Type>
         {
+            { LogicAtomWindow.GALLERY_FLOOR_CLOSED_WINDOW, typeof(GalleryFloorClosedWindowController) },
+            { LogicAtomWindow.HALLOWEEN_EVENT_START_WINDOW, typeof(HalloweenStartWindowController) },
+            { LogicAtomWindow.HALLOWEEN_EVENT_END_WINDOW, typeof(HalloweenEndWindowController) },
+            { LogicAtomWindow.NEWYEAR2019_EVENT_START_WINDOW, typeof(NewYear2019StartWindowController) },
+            { LogicAtomWindow.RESTART_FIRST_CHAPTER_PROGRESS_REVERTED_WINDOW, typeof(RestartFirstChapterProgressRevertedWindowController) },
+            { LogicAtomWindow.VALENTINE_2019_START_WINDOW, typeof(Valentine2019StartWindowController) },
+            { LogicAtomWindow.VALENTINE_2019_END_WINDOW, typeof(Valentine2019EndWindowController) },
         };
 
         private readonly IPoolManager _poolManager;
@@ -56,7 +68,8 @@ namespace Match3Museum
 
         public IWindow CreateWindow(LogicAtomWindow type, Dictionary<TypeOfParam, object> args = null, int id = 0, bool isModal = false)
         {
-            var window = (Window)_poolManager.Create(Controllers[type], type);
+            Type controller;
+            var window = (Window)_poolManager.Create(Controllers.TryGetValue(type, out controller) ? controller : typeof(EmptyWindowController), type);
             window.SetType(type);
             window.UIManager = this;
             window.Id = id;
