@@ -1,17 +1,29 @@
 // The short example that does Unity's part: it builds the first scene's object (scene context,
 // installer, game loop), runs the player loop until the boot list is done, and exits.
+using System;
+using System.Threading;
+using Common;
+using GameServer;
 using Match3Museum;
 using UnityEngine;
 using Zenject;
+using Stopwatch = System.Diagnostics.Stopwatch;
 
 public static class Program
 {
     public const int FrameLimit = 3600;
 
+    /// <summary>
+    /// The game's server is a stand-in started here; the game finds it through MATCH3_SERVER_URL.
+    /// </summary>
     public static int Main()
     {
+        var server = new Server();
+        server.Start();
+        Environment.SetEnvironmentVariable(WebClient.ServerUrlVariable, server.Url);
         var booted = RunUntilBooted(CreateScene(), FrameLimit);
         EngineLoop.Quit();
+        server.Stop();
         return booted ? 0 : 1;
     }
 
@@ -34,13 +46,29 @@ public static class Program
     {
         var booted = false;
         context.Container.Resolve<IGameInitializator>().GameInitialized += (sender, args) => booted = true;
+        var frames = RunUntil(() => booted, frameLimit);
+        Debug.Log(booted ? "boot done after " + frames + " frames" : "boot not done after " + frames + " frames");
+        return booted;
+    }
+
+    /// <summary>
+    /// Runs frames until done holds or the limit is reached and returns their count. Frames take
+    /// real time, as in Unity, so the server's answers come within a frame count.
+    /// </summary>
+    public static int RunUntil(Func<bool> done, int frameLimit)
+    {
         var frames = 0;
-        while (!booted && frames < frameLimit)
+        var clock = Stopwatch.StartNew();
+        while (!done() && frames < frameLimit)
         {
             EngineLoop.Frame();
             frames++;
+            var ahead = TimeSpan.FromSeconds(frames * EngineLoop.DefaultDeltaTime) - clock.Elapsed;
+            if (ahead > TimeSpan.Zero)
+            {
+                Thread.Sleep(ahead);
+            }
         }
-        Debug.Log(booted ? "boot done after " + frames + " frames" : "boot not done after " + frames + " frames");
-        return booted;
+        return frames;
     }
 }

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Match3Museum.Tests
 {
-    public class CheckBaseTests
+    public class CheckBaseTests : IClassFixture<ServerFixture>
     {
         [Fact]
         public void PassedWithComparesTheCurrentStateWithTheValueByEachCompare()

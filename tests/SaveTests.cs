@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Match3Museum.Tests
 {
-    public class SaveTests
+    public class SaveTests : IClassFixture<ServerFixture>
     {
         [Fact]
         public void AValueSavedByAServiceIsBackAfterANewStartFromTheSameSave()

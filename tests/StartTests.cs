@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Match3Museum.Tests
 {
-    public class StartTests
+    public class StartTests : IClassFixture<ServerFixture>
     {
         [Fact]
         public void StartRunsTheBootListAndHandsTheSavedStateToServicesInOrder()

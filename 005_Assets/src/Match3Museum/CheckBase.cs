@@ -40,21 +40,29 @@ namespace Match3Museum
         /// </summary>
         protected bool PassedWith(double current)
         {
-            var expected = CheckData.CastToDouble(_data.value);
+            return PassedWithComparison(current.CompareTo(CheckData.CastToDouble(_data.value)));
+        }
+
+        /// <summary>
+        /// For states that are no number: takes the sign of comparing the current state with the
+        /// value, below zero when the state is less.
+        /// </summary>
+        protected bool PassedWithComparison(int comparison)
+        {
             switch (GetCompareOperator())
             {
                 case CompareOperator.Equals:
-                    return current == expected;
+                    return comparison == 0;
                 case CompareOperator.NotEquals:
-                    return current != expected;
+                    return comparison != 0;
                 case CompareOperator.LessThan:
-                    return current < expected;
+                    return comparison < 0;
                 case CompareOperator.GreaterThan:
-                    return current > expected;
+                    return comparison > 0;
                 case CompareOperator.LessThanOrEquals:
-                    return current <= expected;
+                    return comparison <= 0;
                 case CompareOperator.GreaterThanOrEquals:
-                    return current >= expected;
+                    return comparison >= 0;
                 default:
                     return false;
             }

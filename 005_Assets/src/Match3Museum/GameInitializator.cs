@@ -52,6 +52,7 @@ namespace Match3Museum
         /// </summary>
         private IEnumerable<ICommand> CreateBootCommands()
         {
+            yield return _poolManager.Create<LoadServerTimeCommand>();
             yield return new CommandCallMethod("load_game_state", LoadGameState);
         }
 

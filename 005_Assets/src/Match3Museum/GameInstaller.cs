@@ -29,6 +29,9 @@ namespace Match3Museum
             Container.Bind<ILoaderManager>().To<LoaderManager>().AsSingle();
             Container.Bind<ISaveManager>().To<SaveManager>().AsSingle();
             Container.BindInterfacesAndSelfTo<GameInitializator>().AsSingle().NonLazy();
+            Container.Bind<IWebClient>().To<WebClient>().AsSingle();
+            Container.Bind<IServerTimeLoader>().To<ServerTimeLoader>().AsSingle();
+            Container.Bind<IServerVariablesLoader>().To<ServerVariablesLoader>().AsSingle().NonLazy();
 
             Container.BindInterfacesTo<FinishedTutorialsManager>().AsSingle().NonLazy();
             Container.BindInterfacesTo<ParallelsController>().AsSingle().NonLazy();

@@ -1,0 +1,60 @@
+using System;
+using System.Collections.Generic;
+using Common;
+using GameServer;
+using Xunit;
+
+namespace Match3Museum.Tests
+{
+    public class ServerTests : IClassFixture<ServerFixture>
+    {
+        private readonly ServerFixture _fixture;
+
+        public ServerTests(ServerFixture fixture)
+        {
+            _fixture = fixture;
+        }
+
+        [Fact]
+        public void TheServerTimeAndVariablesLoadDuringTheStart()
+        {
+            var context = Game.Load(Game.NewSaveFolder());
+            IDataRepository variables = null;
+            context.Container.Resolve<IServerVariablesLoader>().VariablesLoaded += (s, e) => variables = e.SomeObject;
+            var started = DateTime.UtcNow;
+
+            Assert.True(Program.RunUntilBooted(context, Program.FrameLimit));
+
+            var timeLoader = context.Container.Resolve<IServerTimeLoader>();
+            Assert.True(timeLoader.IsInitialized);
+            Assert.InRange(timeLoader.CurrentTime, started.AddSeconds(-5), DateTime.UtcNow.AddSeconds(5));
+            Assert.Equal(14, variables.Get("notification_time_in_days_between_two_timed_offers", 0));
+        }
+
+        [Fact]
+        public void WhenTheServerStopsTheWebClientTurnsToErrorState()
+        {
+            var server = new Server();
+            server.Start();
+            Environment.SetEnvironmentVariable(WebClient.ServerUrlVariable, server.Url);
+            try
+            {
+                var webClient = Game.Start(Game.NewSaveFolder()).Container.Resolve<IWebClient>();
+                var errorStates = new List<bool>();
+                webClient.IsErrorStateChanged += (s, e) => errorStates.Add(e.SomeObject);
+                server.Stop();
+                var answer = "none";
+
+                webClient.GetInGameEvents(a => answer = a);
+                Program.RunUntil(() => answer != "none", Program.FrameLimit);
+
+                Assert.Null(answer);
+                Assert.Equal(new[] { true }, errorStates);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable(WebClient.ServerUrlVariable, _fixture.Server.Url);
+            }
+        }
+    }
+}
