@@ -112,6 +112,7 @@ namespace UnityEngine
         public Rect rect { get; private set; }
         public Vector2 pivot { get; private set; }
         public float pixelsPerUnit { get; private set; } = 100f;
+        public Rect textureRect => rect;
         public Bounds bounds => new Bounds(Vector3.zero, new Vector3(rect.width / pixelsPerUnit, rect.height / pixelsPerUnit, 0f));
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100f)
@@ -137,6 +138,23 @@ namespace UnityEngine
         public Shader shader { get; set; }
         public Color color { get; set; } = Color.white;
         public Texture mainTexture { get; set; }
+
+        // Shader properties are not kept: nothing renders with them.
+        public void SetFloat(string name, float value)
+        {
+        }
+
+        public void SetColor(string name, Color value)
+        {
+        }
+
+        public void SetVector(string name, Vector4 value)
+        {
+        }
+
+        public void SetTexture(string name, Texture value)
+        {
+        }
     }
 
     public sealed class AudioClip : Object

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's GameObject (Unity engine, not rebuilt): component container with activation, tags and lookups.
+// Stand-in for UnityEngine's GameObject (Unity engine, not rebuilt): component container with activation, tags and lookups; blank objects (BlankPrefabs) grow the components asked of them.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -18,6 +18,8 @@ namespace UnityEngine
         internal Transform m_Transform;
         internal bool m_ActiveSelf = true;
         internal bool m_Destroying;
+        internal bool m_Blank, m_Asset;
+        internal int m_BlankDepth;
         private string m_Tag = "Untagged";
 
         public GameObject() : this("New Game Object")
@@ -53,7 +55,7 @@ namespace UnityEngine
         public Transform transform => CheckAlive().m_Transform;
         public GameObject gameObject => this;
         public bool activeSelf => m_ActiveSelf;
-        public bool activeInHierarchy => !m_Destroyed && m_ActiveSelf && (m_Transform.m_Parent == null || m_Transform.m_Parent.m_GameObject.activeInHierarchy);
+        public bool activeInHierarchy => !m_Destroyed && !m_Asset && m_ActiveSelf && (m_Transform.m_Parent == null || m_Transform.m_Parent.m_GameObject.activeInHierarchy);
         public int layer { get; set; }
         public bool CompareTag(string tag) => m_Tag == tag;
 
@@ -113,6 +115,10 @@ namespace UnityEngine
             {
                 EngineLoop.Register(mb);
             }
+            if (m_Blank)
+            {
+                BlankPrefabs.Fill(component);
+            }
             component.Refresh();
             return component;
         }
@@ -155,15 +161,15 @@ namespace UnityEngine
         private static T First<T>(List<Component> list) => list.Count > 0 ? (T)(object)list[0] : default(T);
 
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
-        public Component GetComponent(Type type) => m_Components.FirstOrDefault(c => !c.m_Destroyed && type.IsInstanceOfType(c));
+        public Component GetComponent(Type type) => m_Components.FirstOrDefault(c => !c.m_Destroyed && type.IsInstanceOfType(c)) ?? BlankPrefabs.Grow(this, type);
         public Component GetComponent(string type) => m_Components.FirstOrDefault(c => !c.m_Destroyed && (c.GetType().Name == type || c.GetType().FullName == type));
         public bool TryGetComponent<T>(out T component) => (component = GetComponent<T>()) != null;
         public bool TryGetComponent(Type type, out Component component) => (component = GetComponent(type)) != null;
         public T[] GetComponents<T>() => Cast<T>(Collect(typeof(T), 0, true, false));
         public Component[] GetComponents(Type type) => Collect(type, 0, true, false).ToArray();
         public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
-        public T GetComponentInChildren<T>(bool includeInactive) => First<T>(Collect(typeof(T), 1, includeInactive, true));
-        public Component GetComponentInChildren(Type type, bool includeInactive = false) => First<Component>(Collect(type, 1, includeInactive, true));
+        public T GetComponentInChildren<T>(bool includeInactive) => (T)(object)GetComponentInChildren(typeof(T), includeInactive);
+        public Component GetComponentInChildren(Type type, bool includeInactive = false) => First<Component>(Collect(type, 1, includeInactive, true)) ?? (m_Blank ? GetComponent(type) : null);
         public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
         public T[] GetComponentsInChildren<T>(bool includeInactive) => Cast<T>(Collect(typeof(T), 1, includeInactive, false));
         public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) => Collect(type, 1, includeInactive, false).ToArray();
@@ -230,7 +236,7 @@ namespace UnityEngine
 
         internal static GameObject CloneTree(GameObject source, Dictionary<Object, Object> map)
         {
-            var go = new GameObject(source.name) { m_ActiveSelf = source.m_ActiveSelf, m_Tag = source.m_Tag, layer = source.layer, hideFlags = source.hideFlags };
+            var go = new GameObject(source.name) { m_ActiveSelf = source.m_ActiveSelf, m_Tag = source.m_Tag, layer = source.layer, hideFlags = source.hideFlags, m_Blank = source.m_Blank, m_BlankDepth = source.m_BlankDepth };
             map[source] = go;
             foreach (Component c in source.m_Components.Where(c => !c.m_Destroyed))
             {

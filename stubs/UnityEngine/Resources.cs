@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's Resources (Unity engine, not rebuilt): loads files under UNITY_RESOURCES_PATH (or <app>/Resources) as TextAssets, JSON ScriptableObjects or blank placeholders.
+// Stand-in for UnityEngine's Resources (Unity engine, not rebuilt): loads files under UNITY_RESOURCES_PATH (or <app>/Resources) as TextAssets, JSON ScriptableObjects or blank placeholders; prefabs load as blank objects (BlankPrefabs).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -10,24 +10,37 @@ namespace UnityEngine
     public static class Resources
     {
         private static readonly Dictionary<string, List<Object>> s_Cache = new Dictionary<string, List<Object>>();
+        private static readonly Dictionary<string, GameObject> s_Blanks = new Dictionary<string, GameObject>();
 
         internal static string Root => Environment.GetEnvironmentVariable("UNITY_RESOURCES_PATH") is string p && p.Length > 0 ? p : Path.Combine(AppContext.BaseDirectory, "Resources");
 
         public static Object Load(string path) => Load(path, typeof(Object));
         public static T Load<T>(string path) where T : Object => (T)Load(path, typeof(T));
-        public static Object Load(string path, Type systemTypeInstance) => FindEntry(path, false) is string file ? LoadFile(file, systemTypeInstance ?? typeof(Object)) : null;
+        public static Object Load(string path, Type systemTypeInstance) => LoadExisting(path, systemTypeInstance) ?? (systemTypeInstance == typeof(GameObject) ? LoadBlank(path) : null);
         public static Object[] LoadAll(string path) => LoadAll(path, typeof(Object));
         public static T[] LoadAll<T>(string path) where T : Object => LoadAll(path, typeof(T)).Cast<T>().ToArray();
         public static ResourceRequest LoadAsync(string path) => LoadAsync(path, typeof(Object));
         public static ResourceRequest LoadAsync<T>(string path) where T : Object => LoadAsync(path, typeof(T));
-        internal static void ClearCache() => s_Cache.Clear();
+        private static Object LoadExisting(string path, Type type) => FindEntry(path, false) is string file ? LoadFile(file, type ?? typeof(Object)) : null;
+
+        internal static void ClearCache()
+        {
+            s_Cache.Clear();
+            s_Blanks.Clear();
+        }
+
+        private static GameObject LoadBlank(string path)
+        {
+            string key = (path ?? "").Replace('\\', '/').Trim('/');
+            return s_Blanks.TryGetValue(key, out GameObject blank) && blank ? blank : s_Blanks[key] = BlankPrefabs.CreateAsset(key);
+        }
 
         /// <summary>Loads every file in the folder and its subfolders (or the single file the path names) that can be had as the type.</summary>
         public static Object[] LoadAll(string path, Type systemTypeInstance)
         {
             if (!(FindEntry(path, true) is string dir))
             {
-                return new[] { Load(path, systemTypeInstance) }.Where(o => o != null).ToArray();
+                return new[] { LoadExisting(path, systemTypeInstance) }.Where(o => o != null).ToArray();
             }
             return Directory.GetFiles(dir, "*", SearchOption.AllDirectories).Where(f => !f.EndsWith(".meta", StringComparison.OrdinalIgnoreCase))
                 .OrderBy(f => f, StringComparer.Ordinal).Select(f => LoadFile(f, systemTypeInstance ?? typeof(Object))).Where(o => o != null).ToArray();
