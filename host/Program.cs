@@ -33,7 +33,7 @@ public static class Program
     /// </summary>
     public static SceneContext CreateScene()
     {
-        Object.Instantiate(Resources.Load<GameObject>("UIRoot")).GetComponent<UIRoot>();
+        UnityEngine.Object.Instantiate(Resources.Load<GameObject>("UIRoot")).GetComponent<UIRoot>();
         var layers = new GameObject("GUILayers");
         foreach (var layer in new[] { GUILayer.Windows, GUILayer.FadeLayer })
         {

@@ -1,12 +1,14 @@
 using Common;
+using Match3Museum.Popup;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using Object = UnityEngine.Object;
 using Zenject;
 
 namespace Match3Museum.Tests
 {
-    public class WindowTests
+    public class WindowTests : IClassFixture<ServerFixture>
     {
         private readonly IUIManager _uiManager;
 
