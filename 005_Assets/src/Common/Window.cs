@@ -23,6 +23,8 @@ namespace Common
         private ILocalizationManager _localizationManager;
         private LogicAtomWindow _typeWindow;
 
+        protected BaseView _baseView;
+
         internal UIManager UIManager;
         internal int Id;
         internal bool Modal;
@@ -79,6 +81,10 @@ namespace Common
                 _container.Inject(component);
             }
             _views.Add(view);
+            if (view.IsRootView)
+            {
+                _baseView = view;
+            }
             if (bindElements)
             {
                 view.BindInteractiveUIElements(binder, id);

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Assets.scripts._ipml.UI;
+using Assets.scripts._ipml.UI.NewYear2019;
 using Assets.scripts.Common.Gallery.Visual.Windows;
 using Common;
 using LocalizationSystem;
@@ -23,12 +24,16 @@ namespace Match3Museum
         private static readonly Dictionary<LogicAtomWindow, Type> Controllers = new Dictionary<LogicAtomWindow, Type>
         {
             { LogicAtomWindow.GALLERY_FLOOR_CLOSED_WINDOW, typeof(GalleryFloorClosedWindowController) },
+            { LogicAtomWindow.GALLERY_WELCOME, typeof(GalleryWelcomeWindowController) },
             { LogicAtomWindow.HALLOWEEN_EVENT_START_WINDOW, typeof(HalloweenStartWindowController) },
             { LogicAtomWindow.HALLOWEEN_EVENT_END_WINDOW, typeof(HalloweenEndWindowController) },
             { LogicAtomWindow.NEWYEAR2019_EVENT_START_WINDOW, typeof(NewYear2019StartWindowController) },
+            { LogicAtomWindow.NEWYEAR2019_EVENT_END_WINDOW, typeof(NewYear2019EndWindowController) },
+            { LogicAtomWindow.NEWYEAR2019_EVENT_MULTIPLIER_WINDOW, typeof(NewYear2019SnowflakesMultiplierWindowController) },
             { LogicAtomWindow.RESTART_FIRST_CHAPTER_PROGRESS_REVERTED_WINDOW, typeof(RestartFirstChapterProgressRevertedWindowController) },
             { LogicAtomWindow.VALENTINE_2019_START_WINDOW, typeof(Valentine2019StartWindowController) },
             { LogicAtomWindow.VALENTINE_2019_END_WINDOW, typeof(Valentine2019EndWindowController) },
+            { LogicAtomWindow.WARNING_EXIT_WINDOW, typeof(WarningExitWindowController) },
         };
 
         private readonly IPoolManager _poolManager;

@@ -1,0 +1,9 @@
+namespace Match3Museum
+{
+    /// <summary>
+    /// View of the community invitation; the controller only keeps it.
+    /// </summary>
+    public interface IFacebookCommunityWindow
+    {
+    }
+}
