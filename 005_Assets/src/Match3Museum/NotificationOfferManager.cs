@@ -69,6 +69,8 @@ namespace Match3Museum
             _playerProgress.NotificationsStatusChanged += PlayerProgressOnNotificationsStatusChanged;
             _saveManager.BeforeSavingToRepository += SaveManagerOnBeforeSaving;
             _serverVariablesLoader.VariablesLoaded += ServerVariablesLoaderOnVariablesLoaded;
+            _uiManager.OpenWindowEvent += UiManagerOnOpenWindowEvent;
+            _uiManager.CloseWindowEvent += UiManagerOnCloseWindowEvent;
         }
 
         private void ServerVariablesLoaderOnVariablesLoaded(object sender, EventArgsGeneric<IDataRepository> e)
@@ -92,6 +94,7 @@ namespace Match3Museum
             {
                 string notificationDescriptionList =
                     e.SomeObject.Get(NOTIFICATION_DESCRIPTION_LIST_KEY, string.Empty);
+                _notificationSettingsList.Clear();
 
                 var parsedContent = MiniJSON.jsonDecode(notificationDescriptionList.ToString());
                 foreach (Dictionary<string, object> notificationDictionary in parsedContent as List<object>)
@@ -124,10 +127,16 @@ namespace Match3Museum
                 }
             }
             
-            // This loop runs over the whole settings list on every VariablesLoaded event and
-            // appends new config items each time, and the loop below subscribes every item again.
-            // The last shown times come from the save dictionary, so the saved state must be
-            // loaded before the server variables for timed offers to keep their spacing.
+            // The config items are rebuilt on every VariablesLoaded event. The last shown times come
+            // from the save dictionary, so the saved state must be loaded before the server
+            // variables for timed offers to keep their spacing.
+            foreach (NotificationConfigItem notificationConfigItem in _notificationConfigItemsList)
+            {
+                notificationConfigItem.ChecksStorage.PassedStateChanged -= CheckOnChanged;
+                notificationConfigItem.ChecksStorage.Unsubscribe();
+            }
+            _notificationConfigItemsList.Clear();
+
             foreach (NotificationSettings notificationSettings in _notificationSettingsList)
             {
                 IBaseChecksStorage baseChecksStorage = CreateChecksStorageForNotification(notificationSettings);
@@ -291,12 +300,6 @@ namespace Match3Museum
 
         private void ShowNotificationOffer(NotificationSettings notificationSettings)
         {
-            // These handlers are added on every queued offer. Each one removes itself only on the
-            // first notifications window that opens or closes, so several queued offers stack up
-            // extra subscriptions.
-            _uiManager.OpenWindowEvent += UiManagerOnOpenWindowEvent;
-            _uiManager.CloseWindowEvent += UiManagerOnCloseWindowEvent;
-
             IScenario showNotificationOfferScenario = _poolManager.Create<ShowWindowScenario>(LogicAtomWindow.GLOBAL_NOTIFICATIONS_WINDOW,
                 new Dictionary<TypeOfParam, object>
                 {
@@ -331,8 +334,6 @@ namespace Match3Museum
         {
             if (e.SomeFirstObject != null && e.SomeFirstObject.TypeWindow == LogicAtomWindow.GLOBAL_NOTIFICATIONS_WINDOW)
             {
-                _uiManager.CloseWindowEvent -= UiManagerOnCloseWindowEvent;
-                
                 var notificationsWindowController = e.SomeFirstObject as GlobalNotificationsWindowController;
                 NotificationOfferType notificationOfferType = notificationsWindowController.NotificationOfferType;
                 
@@ -353,8 +354,6 @@ namespace Match3Museum
         {
             if (e.SomeObject != null && e.SomeObject.TypeWindow == LogicAtomWindow.GLOBAL_NOTIFICATIONS_WINDOW)
             {
-                _uiManager.OpenWindowEvent -= UiManagerOnOpenWindowEvent;
-                
                 var notificationsWindowController = e.SomeObject as GlobalNotificationsWindowController;
                 NotificationOfferType notificationType = notificationsWindowController.NotificationOfferType;
                 
