@@ -28,11 +28,13 @@ public static class Program
     }
 
     /// <summary>
-    /// Loads the first scene: the UI root (as its prefab gives it) and the GUI layers, then the
-    /// context, which installs the bindings at once; the boot starts with the first frame.
+    /// Loads the first scene: the application object, the UI root (as its prefab gives it) and the
+    /// GUI layers, then the context, which installs the bindings at once; the boot starts with the
+    /// first frame.
     /// </summary>
     public static SceneContext CreateScene()
     {
+        new GameObject("Application").AddComponent<ApplicationBehaviour>();
         UnityEngine.Object.Instantiate(Resources.Load<GameObject>("UIRoot")).GetComponent<UIRoot>();
         var layers = new GameObject("GUILayers");
         foreach (var layer in new[] { GUILayer.Windows, GUILayer.FadeLayer })

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Common;
 using GameServer;
 using Xunit;
+using Object = UnityEngine.Object;
 
 namespace Match3Museum.Tests
 {
@@ -50,6 +51,31 @@ namespace Match3Museum.Tests
 
                 Assert.Null(answer);
                 Assert.Equal(new[] { true }, errorStates);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable(WebClient.ServerUrlVariable, _fixture.Server.Url);
+            }
+        }
+
+        [Fact]
+        public void WhenTheServerStopsTheUIRootShowsTheConnectionLostState()
+        {
+            var server = new Server();
+            server.Start();
+            Environment.SetEnvironmentVariable(WebClient.ServerUrlVariable, server.Url);
+            try
+            {
+                var webClient = Game.Start(Game.NewSaveFolder()).Container.Resolve<IWebClient>();
+                var connectionLost = Object.FindObjectOfType<UIRoot>().transform.Find("_connectionLost").gameObject;
+                Assert.False(connectionLost.activeSelf);
+                server.Stop();
+                var answered = false;
+
+                webClient.GetInGameEvents(a => answered = true);
+                Program.RunUntil(() => answered, Program.FrameLimit);
+
+                Assert.True(connectionLost.activeSelf);
             }
             finally
             {

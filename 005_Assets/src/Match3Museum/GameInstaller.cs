@@ -28,6 +28,7 @@ namespace Match3Museum
         public override void InstallBindings()
         {
             Container.Bind<IGameLoop>().FromInstance(GetComponent<GameLoop>());
+            Container.BindInterfacesTo<ApplicationBehaviour>().FromInstance(FindObjectOfType<ApplicationBehaviour>());
             Container.Bind<IPoolManager>().To<PoolManager>().AsSingle();
             Container.Bind<ILoaderManager>().To<LoaderManager>().AsSingle();
             Container.Bind<ISaveManager>().To<SaveManager>().AsSingle();
@@ -35,6 +36,7 @@ namespace Match3Museum
             Container.Bind<IWebClient>().To<WebClient>().AsSingle();
             Container.Bind<IServerTimeLoader>().To<ServerTimeLoader>().AsSingle();
             Container.Bind<IServerVariablesLoader>().To<ServerVariablesLoader>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<PushNotificationManager>().AsSingle().NonLazy();
 
             Container.Bind<IPlatformCultureNamesGetter>().To<WindowsNamesGetter>().AsSingle();
             Container.BindInterfacesTo<NamesGetterComposite>().AsSingle();
@@ -50,6 +52,7 @@ namespace Match3Museum
             Container.Bind<IUIRoot>().FromInstance(FindObjectOfType<UIRoot>());
             Container.Bind<IGUILayerHolder>().FromInstance(FindObjectOfType<GUILayerHolder>());
             Container.BindInterfacesTo<UIManager>().AsSingle();
+            Container.BindInterfacesTo<WebClientUi>().AsSingle().NonLazy();
 
             Container.BindInterfacesTo<FinishedTutorialsManager>().AsSingle().NonLazy();
             Container.BindInterfacesTo<ParallelsController>().AsSingle().NonLazy();
