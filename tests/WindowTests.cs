@@ -32,8 +32,8 @@ namespace Match3Museum.Tests
         [Fact]
         public void PressingTheViewsCloseButtonClosesTheWindowWithItsResult()
         {
-            IWindow closed = null;
-            _uiManager.CloseWindowEvent += (sender, e) => closed = e.SomeFirstObject;
+            EventArgsGeneric<IWindow, LogicAtomWindowResult> closed = null;
+            _uiManager.CloseWindowEvent += (sender, e) => closed = e;
 
             var window = _uiManager.CreateWindow(LogicAtomWindow.RESTART_FIRST_CHAPTER_PROGRESS_REVERTED_WINDOW);
             var view = Object.FindObjectOfType<RestartFirstChapterProgressRevertedWindow>();
@@ -43,7 +43,8 @@ namespace Match3Museum.Tests
             view.GetComponentInChildren<Button>().onClick.Invoke();
             EngineLoop.Frame();
 
-            Assert.Same(window, closed);
+            Assert.Same(window, closed.SomeFirstObject);
+            Assert.Equal(LogicAtomWindowResult.Undefined, closed.SomeSecondObject);
             Assert.Null(_uiManager.GetWindow(LogicAtomWindow.RESTART_FIRST_CHAPTER_PROGRESS_REVERTED_WINDOW));
             Assert.False(view);
         }
