@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using Common;
 using GameServer;
 using Xunit;
@@ -33,33 +32,7 @@ namespace Match3Museum.Tests
         }
 
         [Fact]
-        public void WhenTheServerStopsTheWebClientTurnsToErrorState()
-        {
-            var server = new Server();
-            server.Start();
-            Environment.SetEnvironmentVariable(WebClient.ServerUrlVariable, server.Url);
-            try
-            {
-                var webClient = Game.Start(Game.NewSaveFolder()).Container.Resolve<IWebClient>();
-                var errorStates = new List<bool>();
-                webClient.IsErrorStateChanged += (s, e) => errorStates.Add(e.SomeObject);
-                server.Stop();
-                var answer = "none";
-
-                webClient.GetInGameEvents(a => answer = a);
-                Program.RunUntil(() => answer != "none", Program.FrameLimit);
-
-                Assert.Null(answer);
-                Assert.Equal(new[] { true }, errorStates);
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable(WebClient.ServerUrlVariable, _fixture.Server.Url);
-            }
-        }
-
-        [Fact]
-        public void WhenTheServerStopsTheUIRootShowsTheConnectionLostState()
+        public void WhenTheServerStopsACallFailsAndTheUIRootShowsTheConnectionLostState()
         {
             var server = new Server();
             server.Start();
@@ -70,11 +43,13 @@ namespace Match3Museum.Tests
                 var connectionLost = Object.FindObjectOfType<UIRoot>().transform.Find("_connectionLost").gameObject;
                 Assert.False(connectionLost.activeSelf);
                 server.Stop();
-                var answered = false;
+                var answer = "none";
 
-                webClient.GetInGameEvents(a => answered = true);
-                Program.RunUntil(() => answered, Program.FrameLimit);
+                webClient.GetInGameEvents(a => answer = a);
+                Program.RunUntil(() => answer != "none", Program.FrameLimit);
 
+                Assert.Null(answer);
+                Assert.True(webClient.IsErrorState);
                 Assert.True(connectionLost.activeSelf);
             }
             finally
