@@ -137,7 +137,7 @@ namespace Common
                     view.gameObject.SetActive(!isHidden);
                 }
             }
-            UIManager.HandleVisibilityChanged(this);
+            UIManager.UpdateTopWindow();
         }
 
         public void Close(LogicAtomWindowResult result = LogicAtomWindowResult.Undefined)

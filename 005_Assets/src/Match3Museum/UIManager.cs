@@ -163,11 +163,6 @@ namespace Match3Museum
             BeforeCloseWindow?.Invoke(this, new EventArgsGeneric<IWindow>(window));
         }
 
-        internal void HandleVisibilityChanged(Window window)
-        {
-            UpdateTopWindow();
-        }
-
         private void HandleCloseWindow(object sender, EventArgsGeneric<IWindow, LogicAtomWindowResult> e)
         {
             var window = (Window)e.SomeFirstObject;
@@ -178,7 +173,7 @@ namespace Match3Museum
             UpdateTopWindow();
         }
 
-        private void UpdateTopWindow()
+        internal void UpdateTopWindow()
         {
             var top = GetTopWindow();
             if (top == _topWindow)
