@@ -1,5 +1,5 @@
 // The short example that does Unity's part: it builds the first scene's object (scene context,
-// installer, game loop), runs the player loop until the boot list is done, and exits.
+// installer, game loop, the game camera), runs the player loop until the boot list is done, and exits.
 using System;
 using System.Threading;
 using Common;
@@ -44,6 +44,7 @@ public static class Program
             child.AddComponent<UILayer>().layer = layer;
         }
         layers.AddComponent<GUILayerHolder>();
+        new GameObject("GameCamera") { tag = "MainCamera" }.AddComponent<Camera>();
 
         var scene = new GameObject("SceneContext");
         scene.SetActive(false);

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's Input (Unity engine, not rebuilt): the host presses keys with PressKey; a key is down for the next frame.
+// Stand-in for UnityEngine's Input (Unity engine, not rebuilt): the host presses keys with PressKey; a key is down for the next frame. The host moves the pointer (mouse button 0) with MovePointer, from the next frame.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -13,6 +13,20 @@ namespace UnityEngine
     {
         private static readonly HashSet<KeyCode> s_Pressed = new HashSet<KeyCode>();
         private static readonly HashSet<KeyCode> s_Down = new HashSet<KeyCode>();
+        private static Vector3 s_NextPointer;
+        private static bool s_NextButton;
+        private static bool s_Button;
+        private static bool s_ButtonDown;
+        private static bool s_ButtonUp;
+
+        public static Vector3 mousePosition { get; private set; }
+
+        public static bool GetMouseButton(int button) => button == 0 && s_Button;
+        public static bool GetMouseButtonDown(int button) => button == 0 && s_ButtonDown;
+        public static bool GetMouseButtonUp(int button) => button == 0 && s_ButtonUp;
+
+        /// <summary>Host API: the pointer is at the screen position, pressed or not, from the next frame.</summary>
+        public static void MovePointer(Vector3 position, bool pressed) => (s_NextPointer, s_NextButton) = (position, pressed);
 
         public static bool GetKeyDown(KeyCode key) => s_Down.Contains(key);
 
@@ -24,6 +38,10 @@ namespace UnityEngine
             s_Down.Clear();
             s_Down.UnionWith(s_Pressed);
             s_Pressed.Clear();
+            mousePosition = s_NextPointer;
+            s_ButtonDown = s_NextButton && !s_Button;
+            s_ButtonUp = !s_NextButton && s_Button;
+            s_Button = s_NextButton;
         }
     }
 }

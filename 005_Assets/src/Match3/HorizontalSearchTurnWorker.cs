@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Common;
+using UnityEngine;
 
 namespace Match3
 {
@@ -78,7 +79,8 @@ namespace Match3
                                     
                                     // Pattern offsets are relative to the second tile of the pair.
                                     Vector2Int searchIndices = point + new Vector2Int(x, y);
-                                    if (_searchCondition.CheckConditions(currentSlot, ref searchItem) == false)
+                                    ItemType candidateItem = searchItem;
+                                    if (_searchCondition.CheckConditions(_slotsManager.GetSlot(searchIndices), ref candidateItem) == false)
                                         continue;
                                     
                                     ISlot slot = _slotsManager.GetSlot(searchIndices);
@@ -104,7 +106,7 @@ namespace Match3
                                 // The loop's x++ then revisits the same column.
                                 s = _slotsManager.GetSlot(new Vector2Int(x -= 1, y));
                                 result.matching.Add(s);
-                                s = _slotsManager.GetSlot(target);
+                                s = _slotsManager.GetSlot(target + new Vector2Int(x + 1, y));
                                 result.to = s;
                             }
                             else

@@ -33,7 +33,7 @@ namespace Match3
             List<ISlot> slots = _search.SearchMatches(index);
             // A cell counts as a match only when the found slots reach the configured minimum, so
             // a shorter run returns false.
-            return slots.Count >= _commonConfig.AmountMatches;
+            return slots != null && slots.Count >= _commonConfig.AmountMatches;
         }
 
         public List<List<ISlot>> FindAll()

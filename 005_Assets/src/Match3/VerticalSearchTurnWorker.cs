@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using Common;
+using UnityEngine;
 
 namespace Match3
 {
@@ -75,7 +76,8 @@ namespace Match3
                                     // Offsets are relative to the second tile of the vertical
                                     // pair.
                                     Vector2Int searchIndices = point + new Vector2Int(x, y);
-                                    if (_searchCondition.CheckConditions(currentSlot, ref searchItem) == false)
+                                    ItemType candidateItem = searchItem;
+                                    if (_searchCondition.CheckConditions(_slotsManager.GetSlot(searchIndices), ref candidateItem) == false)
                                         continue;
                                     
                                     ISlot slot = _slotsManager.GetSlot(searchIndices);
@@ -102,7 +104,7 @@ namespace Match3
                                 // loop's y++ revisits the same row.
                                 s = _slotsManager.GetSlot(new Vector2Int(x, y -= 1));
                                 result.matching.Add(s);
-                                s = _slotsManager.GetSlot(target);
+                                s = _slotsManager.GetSlot(target + new Vector2Int(x, y + 1));
                                 result.to = s;
                             }
                             else

@@ -74,6 +74,36 @@ namespace Match3Museum
             Container.BindInterfacesTo<UserInteractionBlocker>().AsSingle();
             Container.BindInterfacesTo<ConditionsManager>().AsSingle();
             Container.BindInterfacesTo<M3TransactionsHolder>().AsSingle();
+
+            Container.BindInterfacesTo<PlayerProgress>().AsSingle();
+            Container.BindInterfacesTo<LevelInfoHolder>().AsSingle();
+            Container.BindInterfacesTo<MetaGameStartController>().AsSingle();
+            Container.BindInterfacesTo<CameraConfig>().AsSingle();
+            Container.BindInterfacesTo<NotificationsManager<M3GameNotifications>>().AsSingle();
+            Container.BindInterfacesTo<CommonLevelConfig>().AsSingle();
+            Container.BindInterfacesTo<ItemsConfig>().AsSingle();
+            Container.BindInterfacesTo<ItemsGenerator>().AsSingle();
+            Container.BindInterfacesTo<LevelConfig>().AsSingle();
+            Container.BindInterfacesTo<SpawnStrategyConfig>().AsSingle();
+            Container.BindInterfacesTo<SlotPositionCalculate>().AsSingle();
+            Container.BindInterfacesTo<OrthoCameraSize>().AsSingle();
+            Container.BindInterfacesTo<IndicesHelper>().AsSingle();
+            Container.BindInterfacesTo<SlotsManager>().AsSingle();
+            Container.BindInterfacesTo<SearchCondition>().AsSingle();
+            Container.BindInterfacesTo<Match3SearchHelper>().AsSingle();
+            Container.BindInterfacesTo<RateDataCalculate>().AsSingle();
+            Container.BindInterfacesTo<TurnFinder>().AsSingle();
+            Container.BindInterfacesTo<WorkersManager>().AsSingle();
+            Container.BindInterfacesTo<EffectsManager>().AsSingle();
+            Container.BindInterfacesTo<FieldManager>().AsSingle();
+            Container.BindInterfacesTo<ItemMoveValidator>().AsSingle();
+            Container.BindInterfacesTo<InputManager>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<ShufflesHandler>().AsSingle();
+            Container.BindInterfacesTo<MatchingHandler>().AsSingle();
+            Container.BindInterfacesTo<SwapItemsManager>().AsSingle();
+            Container.BindInterfacesTo<GamePlayManager>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<LevelDownloadingManager>().AsSingle();
+            Container.BindInterfacesTo<Match3LevelManager>().AsSingle().NonLazy();
         }
     }
 }

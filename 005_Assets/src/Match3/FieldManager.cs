@@ -1,0 +1,78 @@
+using System.Collections.Generic;
+using DG.Tweening;
+using UnityEngine;
+
+namespace Match3
+{
+    /// <summary>
+    /// Builds the level's field: the slots with their backgrounds and the items the level places,
+    /// and moves item views.
+    /// </summary>
+    public class FieldManager : IFieldManager
+    {
+        private readonly ILevelConfig _levelConfig;
+        private readonly IIndicesHelper _indicesHelper;
+        private readonly ISlotPositionCalculate _slotPositionCalculate;
+        private readonly ISlotsManager _slotsManager;
+        private readonly ISpawnStrategy _spawnStrategy;
+        private FieldVisual _fieldVisual;
+
+        public FieldManager(ILevelConfig levelConfig, IIndicesHelper indicesHelper, ISlotPositionCalculate slotPositionCalculate, ISlotsManager slotsManager, ISpawnStrategy spawnStrategy)
+        {
+            _levelConfig = levelConfig;
+            _indicesHelper = indicesHelper;
+            _slotPositionCalculate = slotPositionCalculate;
+            _slotsManager = slotsManager;
+            _spawnStrategy = spawnStrategy;
+        }
+
+        public void CreateField()
+        {
+            if (_fieldVisual != null)
+            {
+                Object.Destroy(_fieldVisual.gameObject);
+            }
+            _fieldVisual = Object.Instantiate(Resources.Load<GameObject>("Match3/FieldVisual")).GetComponent<FieldVisual>();
+            _slotPositionCalculate.Calculate();
+
+            var size = _levelConfig.FieldSize;
+            var slots = new List<ISlot>();
+            for (var index = 0; index < _levelConfig.Length; index++)
+            {
+                var indices = _indicesHelper.GetIndices(index);
+                var slot = new Slot(index, indices, _slotPositionCalculate.GetPosition(indices));
+                var background = Object.Instantiate(Resources.Load<GameObject>("Match3/SlotBackground"), _fieldVisual.Transform).GetComponent<SlotBackgroundVisual>();
+                background.transform.localPosition = slot.Position;
+                bool left = indices.x > 0, right = indices.x < size.x - 1, bottom = indices.y > 0, top = indices.y < size.y - 1;
+                background.SetBackgroundState(new SlotLayoutData(true, left, right, top, bottom, left && top, left && bottom, right && top, right && bottom));
+                CreateItem(slot, _spawnStrategy.GetItem(indices, false), slot.Position);
+                slots.Add(slot);
+            }
+            _slotsManager.Initialize(slots);
+        }
+
+        public void CreateItem(ISlot slot, ItemType type, Vector3 position)
+        {
+            var view = Object.Instantiate(Resources.Load<GameObject>("Match3/Item"), _fieldVisual.Transform);
+            view.name = type.ToString();
+            view.GetComponent<SpriteRenderer>();
+            view.transform.localPosition = position;
+            slot.Item = new Item(type, view);
+        }
+
+        public void RemoveItem(ISlot slot)
+        {
+            Object.Destroy(slot.Item.GameObject);
+            slot.Item = null;
+        }
+
+        public void MoveItem(ISlot to, IItemMoveBehaviour behaviour)
+        {
+            var item = to.Item;
+            var transform = item.GameObject.transform;
+            behaviour.MoveStart(item);
+            transform.DOLocalMove(to.Position, Vector3.Distance(transform.localPosition, to.Position) / behaviour.Speed)
+                .OnComplete(() => behaviour.MoveFinish(item, to.Index));
+        }
+    }
+}

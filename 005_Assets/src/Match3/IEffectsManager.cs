@@ -1,0 +1,13 @@
+using System;
+using Common;
+using UnityEngine;
+
+namespace Match3
+{
+    public interface IEffectsManager
+    {
+        event EventHandler<EventArgsGeneric<ISlot, TypeOfEffect, object>> PlayEffectFinish;
+
+        void PlayEffect(ISlot slot, TypeOfEffect typeOfEffect, Vector3 offset, object data);
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Match3
+{
+    public interface IItem
+    {
+        ItemType Type { get; }
+
+        GameObject GameObject { get; }
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Match3
+{
+    public interface IMatch3LevelManager
+    {
+        event EventHandler MetaGameStarted;
+
+        bool LevelStarted { get; }
+    }
+}

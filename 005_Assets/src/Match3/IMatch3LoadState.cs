@@ -1,0 +1,11 @@
+using System;
+
+namespace Match3
+{
+    public interface IMatch3LoadState
+    {
+        event EventHandler StateChanged;
+
+        bool IsLoading { get; }
+    }
+}

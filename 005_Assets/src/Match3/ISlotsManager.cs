@@ -1,0 +1,19 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Match3
+{
+    public interface ISlotsManager
+    {
+        event EventHandler Initialized;
+
+        void Initialize(List<ISlot> slots);
+
+        ISlot GetSlot(int index);
+
+        ISlot GetSlot(Vector2Int indices);
+
+        List<ISlot> GetAllSlots(Func<ISlot, bool> condition);
+    }
+}

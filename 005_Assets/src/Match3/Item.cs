@@ -1,0 +1,17 @@
+using UnityEngine;
+
+namespace Match3
+{
+    public class Item : IItem
+    {
+        public Item(ItemType type, GameObject gameObject)
+        {
+            Type = type;
+            GameObject = gameObject;
+        }
+
+        public ItemType Type { get; private set; }
+
+        public GameObject GameObject { get; private set; }
+    }
+}

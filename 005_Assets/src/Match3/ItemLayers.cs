@@ -1,0 +1,7 @@
+namespace Match3
+{
+    public class ItemLayers
+    {
+        public ItemType Layer2Item;
+    }
+}

@@ -1,0 +1,44 @@
+using System;
+
+namespace Match3
+{
+    /// <summary>
+    /// Builds the board of each loaded level and starts play on it.
+    /// </summary>
+    public class Match3LevelManager : IMatch3LevelManager, IMatch3LoadState
+    {
+        private readonly IFieldManager _fieldManager;
+        private readonly IGamePlayManager _gamePlayManager;
+
+        public event EventHandler MetaGameStarted;
+        public event EventHandler StateChanged;
+
+        public Match3LevelManager(ILevelDownloadingManager levelDownloadingManager, IFieldManager fieldManager, IGamePlayManager gamePlayManager)
+        {
+            _fieldManager = fieldManager;
+            _gamePlayManager = gamePlayManager;
+            levelDownloadingManager.LoadingStarted += HandleLoadingStarted;
+            levelDownloadingManager.AfterLevelLoaded += HandleAfterLevelLoaded;
+        }
+
+        public bool LevelStarted { get; private set; }
+
+        public bool IsLoading { get; private set; }
+
+        private void HandleLoadingStarted(object sender, EventArgs e)
+        {
+            IsLoading = true;
+            StateChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        private void HandleAfterLevelLoaded(object sender, EventArgs e)
+        {
+            _fieldManager.CreateField();
+            IsLoading = false;
+            StateChanged?.Invoke(this, EventArgs.Empty);
+            LevelStarted = true;
+            _gamePlayManager.Initialize();
+            MetaGameStarted?.Invoke(this, EventArgs.Empty);
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using UnityEngine;
+
+namespace Match3
+{
+    public class Slot : ISlot
+    {
+        public Slot(int index, Vector2Int slotIndices, Vector3 position)
+        {
+            Index = index;
+            SlotIndices = slotIndices;
+            Position = position;
+        }
+
+        public int Index { get; private set; }
+
+        public Vector2Int SlotIndices { get; private set; }
+
+        public Vector3 Position { get; private set; }
+
+        public IItem Item { get; set; }
+
+        public ItemType Layer2Item => Item != null ? Item.Type : ItemType.undefined;
+
+        public bool IsMatchingItem => Item != null && Item.Type >= ItemType.item_01 && Item.Type <= ItemType.item_05;
+    }
+}

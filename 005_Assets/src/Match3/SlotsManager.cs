@@ -1,0 +1,41 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+
+namespace Match3
+{
+    public class SlotsManager : ISlotsManager
+    {
+        private readonly IIndicesHelper _indicesHelper;
+        private List<ISlot> _slots = new List<ISlot>();
+
+        public event EventHandler Initialized;
+
+        public SlotsManager(IIndicesHelper indicesHelper)
+        {
+            _indicesHelper = indicesHelper;
+        }
+
+        public void Initialize(List<ISlot> slots)
+        {
+            _slots = slots;
+            Initialized?.Invoke(this, EventArgs.Empty);
+        }
+
+        public ISlot GetSlot(int index)
+        {
+            return index >= 0 && index < _slots.Count ? _slots[index] : null;
+        }
+
+        public ISlot GetSlot(Vector2Int indices)
+        {
+            return _indicesHelper.IsValidIndices(indices) ? GetSlot(_indicesHelper.GetIndex(indices.x, indices.y)) : null;
+        }
+
+        public List<ISlot> GetAllSlots(Func<ISlot, bool> condition)
+        {
+            return condition == null ? _slots.ToList() : _slots.Where(condition).ToList();
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using System;
+using System.Collections;
+using Common;
+
+namespace Match3
+{
+    /// <summary>
+    /// A step of the board's work, run by the workers manager as a coroutine. A worker that waits
+    /// for its finish holds the queue until it raises EndWork.
+    /// </summary>
+    public abstract class Worker
+    {
+        protected bool dcr = true;
+
+        public event EventHandler<EventArgsGeneric<object>> EndWork;
+
+        public virtual bool WaitFinish => true;
+
+        public virtual bool BlocksField => false;
+
+        public virtual void Initialize(params object[] args)
+        {
+        }
+
+        public abstract IEnumerator Start();
+
+        protected void OnEndWork(EventArgsGeneric<object> e)
+        {
+            EndWork?.Invoke(this, e);
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Match3Museum
+{
+    public interface ILevelInfoHolder
+    {
+        string LevelName { get; }
+
+        int GetLevelNumber();
+    }
+}

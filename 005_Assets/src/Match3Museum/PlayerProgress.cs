@@ -1,0 +1,7 @@
+namespace Match3Museum
+{
+    public class PlayerProgress : IPlayerProgress
+    {
+        public int PlayerLevel { get; private set; } = 1;
+    }
+}
