@@ -10,6 +10,8 @@ public interface IWindow
 {
     event EventHandler<EventArgsGeneric<IWindow, LogicAtomWindowResult>> CloseWindow;
 
+    event EventHandler<EventArgsGeneric<IWindow, LogicAtomWindowResult>> AfterCloseWindow;
+
     LogicAtomWindow TypeWindow { get; }
 
     bool IsModal { get; }

@@ -40,6 +40,11 @@ namespace Common
 
         public event EventHandler<EventArgsGeneric<IWindow, LogicAtomWindowResult>> CloseWindow;
 
+        /// <summary>
+        /// Raised after CloseWindow, once the UI manager has dropped the window and updated its top.
+        /// </summary>
+        public event EventHandler<EventArgsGeneric<IWindow, LogicAtomWindowResult>> AfterCloseWindow;
+
         public virtual bool IsModal { get { return false; } }
 
         public virtual LogicAtomWindow TypeWindow { get { return _typeWindow; } }
@@ -157,7 +162,9 @@ namespace Common
                 }
             }
             _views.Clear();
-            CloseWindow?.Invoke(this, new EventArgsGeneric<IWindow, LogicAtomWindowResult>(this, result));
+            var args = new EventArgsGeneric<IWindow, LogicAtomWindowResult>(this, result);
+            CloseWindow?.Invoke(this, args);
+            AfterCloseWindow?.Invoke(this, args);
         }
 
         protected virtual void OnClose()

@@ -57,6 +57,7 @@ namespace Match3Museum
             yield return _poolManager.Create<InitHudCommand>();
             yield return _poolManager.Create<LoadServerTimeCommand>();
             yield return new CommandCallMethod("load_game_state", LoadGameState);
+            yield return _poolManager.Create<StartListenTutorialsCommand>();
         }
 
         private void LoadGameState(Action done)

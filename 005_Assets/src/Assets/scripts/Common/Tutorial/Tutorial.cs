@@ -34,9 +34,9 @@ namespace Assets.scripts.Common.Tutorial
 
         private void TryToExecuteNextScenario()
         {
-            // Past the last scenario nothing further is queued; Finished is not raised here.
             if (_scenarioIndex >= Description.Scenarios.Count)
             {
+                OnFinished();
                 return;
             }
             var nextScenario = Description.Scenarios[_scenarioIndex];

@@ -24,12 +24,13 @@ namespace Assets.scripts.Common.Scenarios.Global.Builder
 		}
 
 		/// <summary>
-		/// Resets ids, commands, priority and conditions, but leaves the custom scenario and
+		/// Resets ids, commands, priority, conditions and the custom scenario, but leaves the
 		/// builder type from the previous build in place.
 		/// </summary>
 		public IScenariosBuilder New()
 		{
 			_id = string.Empty;
+			_customScenario = null;
 			_scenarioCommands.Clear();
 			_priority = ScenarioPriority.Default;
 			_scenarioConditions.Clear();
@@ -70,7 +71,7 @@ namespace Assets.scripts.Common.Scenarios.Global.Builder
 		{
 			// Each helper adds a pooled condition, so calling one twice adds a duplicate
 			// condition.
-			_scenarioConditions.Add(_poolManager.Create<NarrativeStateCondition>(NarrativeStateTypes.Story));
+			_scenarioConditions.Add(_poolManager.Create<Conditions.NarrativeStateCondition>(NarrativeStateTypes.Story));
 			return this;
 		}
 

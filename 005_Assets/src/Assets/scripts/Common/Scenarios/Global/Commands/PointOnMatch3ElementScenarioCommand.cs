@@ -78,6 +78,7 @@ namespace Assets.scripts.Common.Scenarios.Global.Commands {
 
         private void HandleEventFromEventSource(object sender, EventArgsGeneric<EventSources, int> e) {
             if (e.SomeFirstObject == _source) {
+                CloseWindow();
             }
         }
 

@@ -30,6 +30,11 @@ namespace Assets.scripts.Common.Scenarios.Global.Conditions
             _tutorialManager.CommandsDone += HandleStepDone;
         }
 
+        protected override void CheckExecuteStatus()
+        {
+            CanExecute = !_tutorialManager.AnyCommandsActive;
+        }
+
         private void HandleStepDone(object sender, EventArgs e)
         {
             CanExecute = !_tutorialManager.AnyCommandsActive;

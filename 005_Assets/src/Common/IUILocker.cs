@@ -1,0 +1,9 @@
+namespace Common
+{
+    /// <summary>
+    /// Anything that holds a UI layer locked through the UI locker model.
+    /// </summary>
+    public interface IUILocker
+    {
+    }
+}
