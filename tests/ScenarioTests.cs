@@ -1,0 +1,120 @@
+using System.Collections.Generic;
+using System.IO;
+using Assets.scripts.Common.Scenarios.Global;
+using Assets.scripts.Common.Scenarios.Global.Commands;
+using Assets.scripts.Common.Scenarios.Global.Conditions;
+using Assets.scripts.Common.Scenarios.Global.Priority;
+using Assets.scripts.Common.Scenarios.Global.Scenarios;
+using Common;
+using Match3Museum.Popup;
+using Xunit;
+using Zenject;
+
+namespace Match3Museum.Tests
+{
+    public class ScenarioTests : IClassFixture<ServerFixture>
+    {
+        private readonly string _folder = Game.NewSaveFolder();
+        private readonly DiContainer _container;
+        private readonly IScenariosQueue _queue;
+        private readonly IUIManager _uiManager;
+        private readonly IPoolManager _poolManager;
+        private readonly List<string> _ran = new List<string>();
+
+        public ScenarioTests()
+        {
+            _container = Game.Start(_folder).Container;
+            _queue = _container.Resolve<IScenariosQueue>();
+            _uiManager = _container.Resolve<IUIManager>();
+            _poolManager = _container.Resolve<IPoolManager>();
+        }
+
+        private IScenario Record(string id)
+        {
+            return new CompositeScenario(new ScenarioId(id), new List<IScenarioCommand> { new OneActionScenarioCommand(() => _ran.Add(id)) });
+        }
+
+        private IScenario ShowWindow(LogicAtomWindow window, ScenarioHashtag hashtag = ScenarioHashtag.None)
+        {
+            return _poolManager.Create<ShowWindowScenario>(window, new Dictionary<TypeOfParam, object>(), false, hashtag);
+        }
+
+        [Fact]
+        public void AScenarioWaitsForItsConditionAndRunsWhenItTurnsTrue()
+        {
+            Assert.Equal(LogicAtomWindow.HUD, _uiManager.GetTopWindow().TypeWindow);
+            var popup = _uiManager.CreateWindow(LogicAtomWindow.GALLERY_FLOOR_CLOSED_WINDOW);
+
+            _queue.AddScenario(new ExtendedScenario(Record("on_hud"), _poolManager.Create<TopWindowCondition>(LogicAtomWindow.HUD)));
+            Assert.Empty(_ran);
+            Assert.True(_queue.HasScenario(new ScenarioId("on_hud")));
+
+            popup.Close();
+
+            Assert.Equal(new[] { "on_hud" }, _ran);
+            Assert.False(_queue.HasScenario(new ScenarioId("on_hud")));
+        }
+
+        [Fact]
+        public void AScenarioOfHigherPriorityRunsFirst()
+        {
+            _queue.AddScenario(new ExtendedScenario(ShowWindow(LogicAtomWindow.GALLERY_FLOOR_CLOSED_WINDOW)));
+            _queue.AddScenario(new ExtendedScenario(Record("low"), new ScenarioPriority(UIQueuePriority.Level1)));
+            _queue.AddScenario(new ExtendedScenario(Record("high"), new ScenarioPriority(UIQueuePriority.Level3)));
+            Assert.Empty(_ran);
+
+            _uiManager.CloseWindow(LogicAtomWindow.GALLERY_FLOOR_CLOSED_WINDOW);
+
+            Assert.Equal(new[] { "high", "low" }, _ran);
+        }
+
+        [Fact]
+        public void ARunningScenarioHoldsASaveTransaction()
+        {
+            var saveManager = _container.Resolve<ISaveManager>();
+            var path = Path.Combine(_folder, "save.json");
+            saveManager.Activate();
+            _queue.AddScenario(new ExtendedScenario(ShowWindow(LogicAtomWindow.GALLERY_FLOOR_CLOSED_WINDOW)));
+            Assert.NotNull(_uiManager.GetWindow(LogicAtomWindow.GALLERY_FLOOR_CLOSED_WINDOW));
+
+            saveManager.Save();
+            Assert.False(File.Exists(path));
+
+            _uiManager.CloseWindow(LogicAtomWindow.GALLERY_FLOOR_CLOSED_WINDOW);
+            Assert.True(File.Exists(path));
+        }
+
+        [Fact]
+        public void AQueuedScenarioConsumingTheHashtagWithHigherPriorityRejectsTheNewcomer()
+        {
+            var tutorial = new TutorialCompositeScenario(new ScenarioId("objective_tutorial"), new List<IScenarioCommand>(),
+                ScenarioHashtag.None, new List<ScenarioHashtag> { ScenarioHashtag.CanDoObjective });
+            _queue.AddScenario(new ExtendedScenario(tutorial, _poolManager.Create<TopWindowCondition>(LogicAtomWindow.OBJECTIVE_WINDOW)));
+
+            var id = _queue.AddScenario(new ExtendedScenario(ShowWindow(LogicAtomWindow.GALLERY_FLOOR_CLOSED_WINDOW, ScenarioHashtag.CanDoObjective)));
+
+            Assert.Null(id);
+            Assert.False(_queue.HasScenario(ShowWindowScenario.GetScenarioId(LogicAtomWindow.GALLERY_FLOOR_CLOSED_WINDOW)));
+            Assert.Null(_uiManager.GetWindow(LogicAtomWindow.GALLERY_FLOOR_CLOSED_WINDOW));
+        }
+
+        [Fact]
+        public void MultiplePopupConditionIsFalseWhileAnyChildIsFalse()
+        {
+            var condition = new MultiplePopupCondition(new List<IScenarioCondition>
+            {
+                new EmptyCondition(),
+                _poolManager.Create<TopWindowCondition>(LogicAtomWindow.GALLERY_FLOOR_CLOSED_WINDOW),
+                new EmptyCondition()
+            });
+            condition.StartListen();
+            Assert.False(condition.CanExecute);
+
+            var window = _uiManager.CreateWindow(LogicAtomWindow.GALLERY_FLOOR_CLOSED_WINDOW);
+            Assert.True(condition.CanExecute);
+
+            window.Close();
+            Assert.False(condition.CanExecute);
+        }
+    }
+}
