@@ -76,6 +76,7 @@ namespace Match3Museum
             Container.BindInterfacesTo<FinishedTutorialsListener>().AsSingle();
             Container.BindInterfacesTo<TutorialsAggregator>().AsSingle();
             Container.BindInterfacesTo<TutorialManager>().AsSingle();
+            Container.BindInterfacesTo<ObjectivesManager>().AsSingle();
             Container.BindInterfacesTo<LoadedResourcesStorage>().AsSingle();
             Container.BindInterfacesTo<UnlockableContentFactory>().AsSingle();
             Container.BindInterfacesTo<TabletWindowModel>().AsSingle();
