@@ -1,6 +1,8 @@
 using Assets.External.Match3.scripts._impl.CelebrationsManager;
 using Assets.scripts._ipml.Audio.Music;
 using Assets.scripts.Common.Gallery.Floors;
+using Assets.scripts.Common.Bindings;
+using Assets.scripts.Common.Carousel;
 using Assets.scripts.Common.HUD;
 using Assets.scripts.Common.NewItemsNotifications;
 using Assets.scripts.Common.ResourcesManager;
@@ -74,6 +76,10 @@ namespace Match3Museum
             Container.BindInterfacesTo<UserInteractionBlocker>().AsSingle();
             Container.BindInterfacesTo<ConditionsManager>().AsSingle();
             Container.BindInterfacesTo<M3TransactionsHolder>().AsSingle();
+
+            Container.BindInterfacesTo<PlayerWallet>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<CurrencyBindings>().AsSingle();
+            Container.BindInterfacesTo<CarouselManager>().AsSingle().NonLazy();
         }
     }
 }

@@ -35,7 +35,7 @@ namespace Match3Museum
         private void PlayerWalletOnBeforeCurrencyChanged(object sender, BeforeCurrencyChangedEventArgs args)
         {
             // Only increases are routed; spending and other operations pass through untouched.
-            if (args.PlayerWalletOperation != PlayerWalletOperation.Increase)
+            if (args.PlayerWalletOperation != PlayerWalletOperations.Add)
             {
                 return;
             }
