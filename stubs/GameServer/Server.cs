@@ -26,6 +26,9 @@ namespace GameServer
         /// <summary>The address to give the game, ending with a slash; set by Start.</summary>
         public string Url { get; private set; }
 
+        /// <summary>How far the server's clock runs ahead of the real one (the host and tests move it).</summary>
+        public TimeSpan ClockOffset { get; set; }
+
         public void Start()
         {
             var probe = new TcpListener(IPAddress.Loopback, 0);
@@ -100,7 +103,7 @@ namespace GameServer
             switch (request)
             {
                 case "GET /time":
-                    return Json(new Dictionary<string, object> { ["time"] = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() });
+                    return Json(new Dictionary<string, object> { ["time"] = (DateTimeOffset.UtcNow + ClockOffset).ToUnixTimeMilliseconds() });
                 case "GET /variables":
                     return File.ReadAllText(Path.Combine(_dataFolder, "variables.json"));
                 case "GET /events":

@@ -1,7 +1,9 @@
 using Assets.External.Match3.scripts._impl.CelebrationsManager;
 using Assets.scripts._ipml.Audio.Music;
 using Assets.scripts.Common.Gallery.Floors;
+using Assets.scripts._ipml.Ads;
 using Assets.scripts.Common.Bindings;
+using Assets.scripts.Common.Chains;
 using Assets.scripts.Common.Carousel;
 using Assets.scripts.Common.HUD;
 using Assets.scripts.Common.NewItemsNotifications;
@@ -17,6 +19,7 @@ using LocalizationSystem;
 using LocalizationSystem.CultureGetters;
 using LocalizationSystem.CultureSellectors;
 using Match3;
+using WelriNex;
 using Zenject;
 
 namespace Match3Museum
@@ -80,6 +83,15 @@ namespace Match3Museum
             Container.BindInterfacesTo<PlayerWallet>().AsSingle().NonLazy();
             Container.BindInterfacesTo<CurrencyBindings>().AsSingle();
             Container.BindInterfacesTo<CarouselManager>().AsSingle().NonLazy();
+
+            Container.BindInterfacesTo<QuavinorLogger>().AsSingle();
+            Container.BindInterfacesTo<NarrativeChainHolder>().AsSingle();
+            Container.BindInterfacesTo<CelebrationsActiveChainsHolder>().AsSingle();
+            Container.BindInterfacesTo<ChainsFilterFactory>().AsSingle();
+            Container.BindInterfacesTo<ChainsFilterAggregator>().AsSingle();
+            Container.BindInterfacesTo<AdManager>().AsSingle();
+            Container.BindInterfacesTo<AdsAggregator>().AsSingle();
+            Container.BindInterfacesTo<ForcedAdConfig>().AsSingle().NonLazy();
         }
     }
 }

@@ -1,0 +1,68 @@
+using System;
+using Common;
+
+namespace Match3Museum
+{
+    /// <summary>
+    /// Rewarded videos through the IronSource agent. Only the video this manager showed is paid,
+    /// to the source it was shown for.
+    /// </summary>
+    public class AdManager : IAdManager
+    {
+        private string _shownSource;
+
+        public AdManager()
+        {
+            IronSourceEvents.onRewardedVideoAvailabilityChangedEvent += HandleRewardedVideoAvailabilityChanged;
+            IronSourceEvents.onRewardedVideoAdRewardedEvent += HandleRewardedVideoAdRewarded;
+        }
+
+        public event EventHandler PayableStatusReceived;
+        public event EventHandler RewardVideoStateChanged;
+        public event EventHandler<EventArgsGeneric<string>> CustomSourceRvComplete;
+
+        public bool IsAdEnabled { get; private set; }
+
+        public bool HasRewardVideo
+        {
+            get { return IronSource.Agent.isRewardedVideoAvailable(); }
+        }
+
+        public void LoadAdIdAndPayable()
+        {
+            IsAdEnabled = true;
+            PayableStatusReceived?.Invoke(this, EventArgs.Empty);
+        }
+
+        public bool IsCustomVideoAvailable(string source)
+        {
+            return IsAdEnabled && HasRewardVideo;
+        }
+
+        public void ShowRewardVideo(string source)
+        {
+            if (!IsCustomVideoAvailable(source))
+            {
+                return;
+            }
+            _shownSource = source;
+            IronSource.Agent.showRewardedVideo();
+        }
+
+        private void HandleRewardedVideoAvailabilityChanged(bool available)
+        {
+            RewardVideoStateChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        private void HandleRewardedVideoAdRewarded(IronSourcePlacement placement)
+        {
+            if (_shownSource == null)
+            {
+                return;
+            }
+            var source = _shownSource;
+            _shownSource = null;
+            CustomSourceRvComplete?.Invoke(this, new EventArgsGeneric<string>(source));
+        }
+    }
+}

@@ -1,0 +1,68 @@
+using System;
+using System.Collections.Generic;
+using Assets.External.Match3.scripts._api.Celebrations;
+using Assets.scripts._ipml.Ads;
+using Assets.scripts.Common.Chains;
+using Common;
+using Xunit;
+
+namespace Match3Museum.Tests
+{
+    public class AdTests : IClassFixture<ServerFixture>
+    {
+        private readonly ServerFixture _server;
+
+        public AdTests(ServerFixture server)
+        {
+            _server = server;
+        }
+
+        [Fact]
+        public void ARewardedEventAdPaysOnlyOnceWatchedAndOncePerServerDay()
+        {
+            _server.Server.ClockOffset = TimeSpan.Zero;
+            IronSource.Agent.SetRewardedVideoAvailable(false);
+            var container = Game.Start(Game.NewSaveFolder()).Container;
+            var wallet = container.Resolve<IPlayerWallet>();
+            var serverTime = container.Resolve<IServerTimeLoader>();
+            var eggs = CurrencyItemType.DinoEggs;
+            container.Resolve<IChainsFilterAggregator>().AddFilter(ChainFilterTypes.Narrative);
+            container.Resolve<INarrativeChainHolder>().SetCurrentChain(StoryChainType.JurassicHallEvent);
+
+            var tag = new Tag("test_event_ad_manager");
+            var ads = container.Resolve<IAdsAggregator>();
+            ads.AddAdsManager(container.Resolve<IPoolManager>().Create<EventAdManager>(tag, CelebrationType.JurassicHall, eggs, eggs.ToString(), StoryChainType.JurassicHallEvent));
+            ads.UpdateAdManager(tag, new Dictionary<string, object>
+            {
+                [$"max_{eggs.ToString().ToLower()}_ad_rewards_count"] = 5,
+                [$"{eggs.ToString().ToLower()}_ad_reward_amount"] = 3
+            });
+            ads.ActivateAdManager(tag);
+            var ad = ads.GetAdManager();
+            LoadServerTime(serverTime);
+            Assert.False(ad.IsAdAvailable());
+
+            IronSource.Agent.SetRewardedVideoAvailable(true);
+            Program.RunUntil(ad.IsAdAvailable, Program.FrameLimit);
+            Assert.True(ad.IsAdAvailable());
+            ad.ShowAd();
+            Program.RunUntil(() => false, 30);
+            Assert.Equal(0, wallet.GetAmountByCurrency(eggs));
+
+            IronSource.Agent.CompleteRewardedVideo();
+            Assert.Equal(3, wallet.GetAmountByCurrency(eggs));
+            Assert.False(ad.IsAdAvailable());
+
+            _server.Server.ClockOffset = TimeSpan.FromDays(1);
+            LoadServerTime(serverTime);
+            Assert.True(ad.IsAdAvailable());
+        }
+
+        private static void LoadServerTime(IServerTimeLoader serverTime)
+        {
+            var answered = false;
+            serverTime.GetServerTime(time => answered = true);
+            Program.RunUntil(() => answered, Program.FrameLimit);
+        }
+    }
+}
