@@ -56,6 +56,7 @@ namespace Match3Museum
             yield return _poolManager.Create<InitUIManagerCommand>();
             yield return _poolManager.Create<InitHudCommand>();
             yield return _poolManager.Create<LoadServerTimeCommand>();
+            yield return _poolManager.Create<LoadPurchasesCommand>();
             yield return _poolManager.Create<PrepareAdsCommand>();
             yield return new CommandCallMethod("load_game_state", LoadGameState);
         }

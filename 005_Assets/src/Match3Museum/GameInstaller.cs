@@ -84,6 +84,10 @@ namespace Match3Museum
             Container.BindInterfacesTo<CurrencyBindings>().AsSingle();
             Container.BindInterfacesTo<CarouselManager>().AsSingle().NonLazy();
 
+            Container.BindInterfacesTo<ShopItemsDownloader>().AsSingle();
+            Container.BindInterfacesTo<ShopValidator>().AsSingle();
+            Container.BindInterfacesTo<ShopManager>().AsSingle().NonLazy();
+
             Container.BindInterfacesTo<QuavinorLogger>().AsSingle();
             Container.BindInterfacesTo<NarrativeChainHolder>().AsSingle();
             Container.BindInterfacesTo<CelebrationsActiveChainsHolder>().AsSingle();

@@ -1,0 +1,7 @@
+namespace Match3Museum
+{
+    public interface IShopValidator
+    {
+        bool IsBusy { get; }
+    }
+}
