@@ -73,6 +73,25 @@ namespace Match3Museum.Tests
         }
 
         [Fact]
+        public void ARecordedSwapReplaysThroughTheSwapPath()
+        {
+            OpenLevelFromStartButton();
+            RunUntilStable();
+            var turns = 0;
+            var swapItemsManager = _container.Resolve<ISwapItemsManager>();
+            swapItemsManager.CountTurnsChanged += (sender, e) => turns++;
+            var removed = new[] { Slot(0, 0).Item, Slot(1, 0).Item, Slot(3, 0).Item };
+            var replay = new Match3ActionSawp();
+
+            replay.DeSerialize(new Match3ActionSawp(Slot(2, 0).Index, Slot(3, 0).Index).Serialize());
+            replay.Accept(swapItemsManager);
+            RunUntilStable();
+
+            Assert.Equal(1, turns);
+            Assert.All(removed, item => Assert.False(item.GameObject));
+        }
+
+        [Fact]
         public void ASwapThatMakesNoRunIsSwappedBack()
         {
             OpenLevelFromStartButton();

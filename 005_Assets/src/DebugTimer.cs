@@ -1,6 +1,7 @@
 using System.Diagnostics;
 using System.Text;
 using UnityEngine;
+using Debug = UnityEngine.Debug;
 
 /// <summary>
 /// Records named elapsed-time steps and dumps them as error logs. Start must be called before Step

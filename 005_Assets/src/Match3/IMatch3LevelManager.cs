@@ -1,4 +1,5 @@
 using System;
+using Common;
 
 namespace Match3
 {
@@ -7,5 +8,7 @@ namespace Match3
         event EventHandler MetaGameStarted;
 
         bool LevelStarted { get; }
+
+        void SetBoosts(CurrencyPack boosts);
     }
 }

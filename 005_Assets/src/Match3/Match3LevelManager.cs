@@ -1,4 +1,5 @@
 using System;
+using Common;
 
 namespace Match3
 {
@@ -9,6 +10,7 @@ namespace Match3
     {
         private readonly IFieldManager _fieldManager;
         private readonly IGamePlayManager _gamePlayManager;
+        private CurrencyPack _boosts;
 
         public event EventHandler MetaGameStarted;
         public event EventHandler StateChanged;
@@ -24,6 +26,11 @@ namespace Match3
         public bool LevelStarted { get; private set; }
 
         public bool IsLoading { get; private set; }
+
+        public void SetBoosts(CurrencyPack boosts)
+        {
+            _boosts = boosts;
+        }
 
         private void HandleLoadingStarted(object sender, EventArgs e)
         {

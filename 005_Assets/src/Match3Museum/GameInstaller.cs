@@ -15,6 +15,7 @@ using LocalizationSystem;
 using LocalizationSystem.CultureGetters;
 using LocalizationSystem.CultureSellectors;
 using Match3;
+using UnityEngine;
 using Zenject;
 
 namespace Match3Museum
@@ -59,6 +60,8 @@ namespace Match3Museum
             Container.BindInterfacesTo<CompletedFloorsStorage>().AsSingle().NonLazy();
             Container.BindInterfacesTo<UnlockedFloorsStorage>().AsSingle().NonLazy();
             Container.BindInterfacesTo<MusicStorage>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<AudioManager>().AsSingle();
+            Container.BindInterfacesTo<MusicController>().AsSingle().NonLazy();
             Container.BindInterfacesTo<NewItemsManager>().AsSingle().NonLazy();
             Container.BindInterfacesTo<NecessaryBundlesStorage>().AsSingle().NonLazy();
             Container.BindInterfacesTo<CelebrationGuids>().AsSingle().NonLazy();
@@ -104,6 +107,8 @@ namespace Match3Museum
             Container.BindInterfacesTo<GamePlayManager>().AsSingle().NonLazy();
             Container.BindInterfacesTo<LevelDownloadingManager>().AsSingle();
             Container.BindInterfacesTo<Match3LevelManager>().AsSingle().NonLazy();
+            Container.Bind<IBoostCountsConfig>().FromInstance(Resources.Load<BoostCountsConfig>("Match3/boost_counts_config"));
+            Container.BindInterfacesTo<OpenMatch3>().AsSingle();
         }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using Common;
+using DG.Tweening;
 using Match3Museum;
 using UnityEngine;
 

@@ -1,0 +1,9 @@
+using Common;
+
+namespace Match3
+{
+    public interface IBoostCountsConfig
+    {
+        int GetCount(CurrencyItemType rewards);
+    }
+}
