@@ -22,6 +22,7 @@ using LocalizationSystem;
 using LocalizationSystem.CultureGetters;
 using LocalizationSystem.CultureSellectors;
 using Match3;
+using UnityEngine;
 using WelriNex;
 using Zenject;
 
@@ -67,6 +68,8 @@ namespace Match3Museum
             Container.BindInterfacesTo<CompletedFloorsStorage>().AsSingle().NonLazy();
             Container.BindInterfacesTo<UnlockedFloorsStorage>().AsSingle().NonLazy();
             Container.BindInterfacesTo<MusicStorage>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<AudioManager>().AsSingle();
+            Container.BindInterfacesTo<MusicController>().AsSingle().NonLazy();
             Container.BindInterfacesTo<NewItemsManager>().AsSingle().NonLazy();
             Container.BindInterfacesTo<NecessaryBundlesStorage>().AsSingle().NonLazy();
             Container.BindInterfacesTo<CelebrationGuids>().AsSingle().NonLazy();
@@ -135,6 +138,8 @@ namespace Match3Museum
             Container.BindInterfacesTo<AdManager>().AsSingle();
             Container.BindInterfacesTo<AdsAggregator>().AsSingle();
             Container.BindInterfacesTo<ForcedAdConfig>().AsSingle().NonLazy();
+            Container.Bind<IBoostCountsConfig>().FromInstance(Resources.Load<BoostCountsConfig>("Match3/boost_counts_config"));
+            Container.BindInterfacesTo<OpenMatch3>().AsSingle();
         }
     }
 }
