@@ -2,7 +2,9 @@ using System.Collections.Generic;
 using Assets.scripts.Common.Scenarios.Global;
 using Assets.scripts.Common.Scenarios.Global.Commands;
 using Assets.scripts.Common.Scenarios.Tutorial;
+using Assets.scripts.Common.States.Narrative;
 using Assets.scripts.Common.Tutorial;
+using Assets.scripts._api.Objective;
 using Common;
 using Match3Museum.Popup;
 using Xunit;
@@ -54,6 +56,38 @@ namespace Match3Museum.Tests
 
             Assert.Equal(LogicAtomWindow.HUD, container.Resolve<IUIManager>().GetTopWindow().TypeWindow);
             Assert.True(container.Resolve<IFinishedTutorialsManager>().IsFinished(new ScenarioId("tutorial_" + Steps[0])));
+        }
+
+        /// <summary>
+        /// The story state and the flowchart's objective let the objectives tutorial start. The HUD
+        /// and the objective window have no controllers yet, so the test closes each step's
+        /// tutorial window, as the step does when its button is pressed.
+        /// </summary>
+        private static IUIManager StartStory(DiContainer container)
+        {
+            container.Resolve<INarrativeStatesModel>().SetType(NarrativeStateTypes.Story);
+            container.Resolve<IObjectivesManager>().AddObjective(new NullObjective { ObjectiveType = "objective_turn_on_the_lights" }, StoryChainType.Main);
+            return container.Resolve<IUIManager>();
+        }
+
+        [Fact]
+        public void TheStoryTutorialRunsBothStepsIsSavedAsFinishedAndDoesNotRunAgainAfterARestart()
+        {
+            var folder = Game.NewSaveFolder();
+            var container = Game.Start(folder).Container;
+            container.Resolve<ISaveManager>().Activate();
+
+            var uiManager = StartStory(container);
+            for (var step = 0; step < 2; step++)
+            {
+                Assert.Equal(LogicAtomWindow.TUTORIAL_WINDOW, uiManager.GetTopWindow().TypeWindow);
+                uiManager.CloseWindow(LogicAtomWindow.TUTORIAL_WINDOW);
+            }
+            Assert.Equal(LogicAtomWindow.HUD, uiManager.GetTopWindow().TypeWindow);
+            Assert.True(container.Resolve<IFinishedTutorialsManager>().IsFinished(new ScenarioId("story_objectives_tutorial_scenario")));
+
+            uiManager = StartStory(Game.Start(folder).Container);
+            Assert.Equal(LogicAtomWindow.HUD, uiManager.GetTopWindow().TypeWindow);
         }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's Resources (Unity engine, not rebuilt): loads files under UNITY_RESOURCES_PATH (or <app>/Resources) as TextAssets, JSON ScriptableObjects or blank placeholders; prefabs load as blank objects (BlankPrefabs).
+// Stand-in for UnityEngine's Resources (Unity engine, not rebuilt): loads files under UNITY_RESOURCES_PATH (or <app>/Resources) as TextAssets, JSON ScriptableObjects or blank placeholders; prefabs load as blank objects (BlankPrefabs), a JSON prefab as a blank object with the components it names.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -113,6 +113,10 @@ namespace UnityEngine
                 texture.LoadImage(File.ReadAllBytes(file));
                 return type == typeof(Sprite) ? Sprite.Create(texture, new Rect(0f, 0f, texture.width, texture.height), new Vector2(0.5f, 0.5f)) : (Object)texture;
             }
+            if (type == typeof(GameObject) && ext.Equals(".json", StringComparison.OrdinalIgnoreCase))
+            {
+                return LoadPrefab(file, name);
+            }
             if (type.IsAbstract || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type) || !typeof(Object).IsAssignableFrom(type)
                 || type.GetConstructor(Type.EmptyTypes) == null && type != typeof(Material))
             {
@@ -121,6 +125,29 @@ namespace UnityEngine
             var asset = (Object)Activator.CreateInstance(type, true);
             asset.name = name;
             return asset;
+        }
+
+        // {"Namespace.Component": {serialized fields}, ...}: a blank asset that carries these components, their fields read as JsonUtility does.
+        private static GameObject LoadPrefab(string file, string name)
+        {
+            GameObject prefab = BlankPrefabs.CreateAsset(name);
+            try
+            {
+                using (JsonDocument doc = JsonUtility.Parse(File.ReadAllText(file)))
+                {
+                    foreach (JsonProperty component in doc.RootElement.EnumerateObject())
+                    {
+                        Type type = typeof(Resources).Assembly.GetType(component.Name);
+                        JsonUtility.Populate(component.Value, type != null ? prefab.AddComponent(type) : throw new ArgumentException("no component type " + component.Name), 0);
+                    }
+                }
+            }
+            catch (Exception e) when (e is ArgumentException || e is IOException)
+            {
+                Debug.LogError("Resources.Load: could not read '" + file + "' as a prefab: " + e.Message);
+                return null;
+            }
+            return prefab;
         }
 
         // The JSON fills a new instance (JsonUtility's field rules) before its Awake and OnEnable run.

@@ -53,10 +53,12 @@ namespace Match3Museum
         private IEnumerable<ICommand> CreateBootCommands()
         {
             yield return _poolManager.Create<PreInitGUICommand>();
+            yield return _poolManager.Create<InitMaskUICommand>();
             yield return _poolManager.Create<InitUIManagerCommand>();
             yield return _poolManager.Create<InitHudCommand>();
             yield return _poolManager.Create<LoadServerTimeCommand>();
             yield return new CommandCallMethod("load_game_state", LoadGameState);
+            yield return _poolManager.Create<InitStoryTutorialCommand>();
             yield return _poolManager.Create<StartListenTutorialsCommand>();
         }
 

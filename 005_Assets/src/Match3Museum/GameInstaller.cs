@@ -14,6 +14,7 @@ using Assets.scripts.Common.Tutorial;
 using Assets.scripts.Common.UnlockableContent;
 using Common;
 using Common.Scenarios.Global.Sorting.Groups;
+using Common.Tutorial;
 using LocalizationSystem;
 using LocalizationSystem.CultureGetters;
 using LocalizationSystem.CultureSellectors;
@@ -56,6 +57,11 @@ namespace Match3Museum
             Container.Bind<IGUILayerHolder>().FromInstance(FindObjectOfType<GUILayerHolder>());
             Container.BindInterfacesTo<UIManager>().AsSingle();
             Container.BindInterfacesTo<WebClientUi>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<ResourcesManager>().AsSingle();
+            Container.Bind<IConfigs>().FromInstance(UnityEngine.Resources.Load<MuseumConfig>("configs/MuseumConfig"));
+            Container.BindInterfacesTo<StartGame>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<PositionConverter>().AsSingle();
+            Container.BindInterfacesTo<MaskUIController>().AsSingle();
 
             Container.BindInterfacesTo<FinishedTutorialsManager>().AsSingle().NonLazy();
             Container.BindInterfacesTo<ParallelsController>().AsSingle().NonLazy();
@@ -76,6 +82,7 @@ namespace Match3Museum
             Container.BindInterfacesTo<FinishedTutorialsListener>().AsSingle();
             Container.BindInterfacesTo<TutorialsAggregator>().AsSingle();
             Container.BindInterfacesTo<TutorialManager>().AsSingle();
+            Container.BindInterfacesTo<StoryTutorialManager>().AsSingle();
             Container.BindInterfacesTo<ObjectivesManager>().AsSingle();
             Container.BindInterfacesTo<LoadedResourcesStorage>().AsSingle();
             Container.BindInterfacesTo<UnlockableContentFactory>().AsSingle();

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Common
+{
+    public interface IResourcesManager
+    {
+        T LoadResource<T>(string name) where T : Object;
+    }
+}
