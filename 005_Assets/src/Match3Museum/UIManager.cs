@@ -23,6 +23,8 @@ namespace Match3Museum
         /// </summary>
         private static readonly Dictionary<LogicAtomWindow, Type> Controllers = new Dictionary<LogicAtomWindow, Type>
         {
+            { LogicAtomWindow.CHARACTERS_INFO_WINDOW, typeof(CharactersInfoWindowController) },
+            { LogicAtomWindow.FOUND_ARTEFACTS_WINDOW, typeof(Common.FoundArtifactsWindowController) },
             { LogicAtomWindow.GALLERY_FLOOR_CLOSED_WINDOW, typeof(GalleryFloorClosedWindowController) },
             { LogicAtomWindow.GALLERY_WELCOME, typeof(GalleryWelcomeWindowController) },
             { LogicAtomWindow.HALLOWEEN_EVENT_START_WINDOW, typeof(HalloweenStartWindowController) },
