@@ -2,9 +2,9 @@ using System;
 
 namespace Match3
 {
-    public interface IMatch3LevelManager
+    public interface IMatch3LevelManager : IMetaGame<GameResultType>
     {
-        event EventHandler MetaGameStarted;
+        event EventHandler SomeActionOnLevel;
 
         bool LevelStarted { get; }
     }

@@ -1,4 +1,5 @@
 using System;
+using Common;
 
 namespace Match3
 {
@@ -11,14 +12,18 @@ namespace Match3
         private readonly IGamePlayManager _gamePlayManager;
 
         public event EventHandler MetaGameStarted;
+        public event EventHandler<EventArgsGeneric<GameResultType, bool>> BeforeMetaGameFinished;
+        public event EventHandler SomeActionOnLevel;
         public event EventHandler StateChanged;
 
-        public Match3LevelManager(ILevelDownloadingManager levelDownloadingManager, IFieldManager fieldManager, IGamePlayManager gamePlayManager)
+        public Match3LevelManager(ILevelDownloadingManager levelDownloadingManager, IFieldManager fieldManager, IGamePlayManager gamePlayManager,
+            ISwapItemsManager swapItemsManager)
         {
             _fieldManager = fieldManager;
             _gamePlayManager = gamePlayManager;
             levelDownloadingManager.LoadingStarted += HandleLoadingStarted;
             levelDownloadingManager.AfterLevelLoaded += HandleAfterLevelLoaded;
+            swapItemsManager.AfterSwap += HandleAfterSwap;
         }
 
         public bool LevelStarted { get; private set; }
@@ -39,6 +44,11 @@ namespace Match3
             LevelStarted = true;
             _gamePlayManager.Initialize();
             MetaGameStarted?.Invoke(this, EventArgs.Empty);
+        }
+
+        private void HandleAfterSwap(object sender, EventArgsGeneric<int, int> e)
+        {
+            SomeActionOnLevel?.Invoke(this, EventArgs.Empty);
         }
     }
 }

@@ -202,7 +202,7 @@ namespace Match3Museum
 
         private void UpdateGameState(object sender, EventArgsGeneric<IDataRepository> e)
         {
-            _accumulationStartTime = e.SomeObject.Get(_timerKey);
+            _accumulationStartTime = e.SomeObject.Get(_timerKey, 0);
             _unlimitedEnergy = e.SomeObject.GetArray<UnlimitedEnergyData>(_unlimitedEnergyStatusKey);
             // Grants that ended while the game was offline are discarded on load, so they never
             // count toward the status.

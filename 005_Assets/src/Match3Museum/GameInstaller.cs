@@ -22,6 +22,7 @@ using LocalizationSystem;
 using LocalizationSystem.CultureGetters;
 using LocalizationSystem.CultureSellectors;
 using Match3;
+using UnityEngine;
 using WelriNex;
 using Zenject;
 
@@ -122,6 +123,9 @@ namespace Match3Museum
             Container.BindInterfacesTo<PlayerWallet>().AsSingle().NonLazy();
             Container.BindInterfacesTo<CurrencyBindings>().AsSingle();
             Container.BindInterfacesTo<CarouselManager>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<MuseumConfig>().FromInstance(Resources.Load<MuseumConfig>("configs/MuseumConfig"));
+            Container.BindInterfacesTo<CurrencyConfig>().FromInstance(Resources.Load<CurrencyConfig>("configs/CurrencyConfig"));
+            Container.BindInterfacesTo<EnergiesManager>().AsSingle().NonLazy();
 
             Container.BindInterfacesTo<ShopItemsDownloader>().AsSingle();
             Container.BindInterfacesTo<ShopValidator>().AsSingle();
