@@ -3,9 +3,9 @@ using Common;
 
 namespace Match3
 {
-    public interface IMatch3LevelManager
+    public interface IMatch3LevelManager : IMetaGame<GameResultType>
     {
-        event EventHandler MetaGameStarted;
+        event EventHandler SomeActionOnLevel;
 
         bool LevelStarted { get; }
 

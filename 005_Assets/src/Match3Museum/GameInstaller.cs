@@ -64,7 +64,6 @@ namespace Match3Museum
             Container.BindInterfacesTo<UIManager>().AsSingle();
             Container.BindInterfacesTo<WebClientUi>().AsSingle().NonLazy();
             Container.BindInterfacesTo<ResourcesManager>().AsSingle();
-            Container.Bind<IConfigs>().FromInstance(UnityEngine.Resources.Load<MuseumConfig>("configs/MuseumConfig"));
             Container.BindInterfacesTo<StartGame>().AsSingle().NonLazy();
             Container.BindInterfacesTo<PositionConverter>().AsSingle();
             Container.BindInterfacesTo<MaskUIController>().AsSingle();
@@ -132,6 +131,9 @@ namespace Match3Museum
             Container.BindInterfacesTo<PlayerWallet>().AsSingle().NonLazy();
             Container.BindInterfacesTo<CurrencyBindings>().AsSingle();
             Container.BindInterfacesTo<CarouselManager>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<MuseumConfig>().FromInstance(Resources.Load<MuseumConfig>("configs/MuseumConfig"));
+            Container.BindInterfacesTo<CurrencyConfig>().FromInstance(Resources.Load<CurrencyConfig>("configs/CurrencyConfig"));
+            Container.BindInterfacesTo<EnergiesManager>().AsSingle().NonLazy();
 
             Container.BindInterfacesTo<ShopItemsDownloader>().AsSingle();
             Container.BindInterfacesTo<ShopValidator>().AsSingle();
