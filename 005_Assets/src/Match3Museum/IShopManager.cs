@@ -11,7 +11,7 @@ namespace Match3Museum
     /// </summary>
     public interface IShopManager : IRewardHandler
     {
-        event EventHandler Initialized;
+        event EventHandler<EventArgsGeneric<bool>> Initialized;
         event EventHandler<EventArgsGeneric<List<IShopItem>>> ShopItemsReadyToMakePurchase;
         event EventHandler<EventArgsGeneric<IShopItem, bool>> ShopItemProcessPurchaseComplete;
         event EventHandler<EventArgsGeneric<bool, float, int>> UserPurchasesRecieved;

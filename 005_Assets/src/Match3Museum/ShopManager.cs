@@ -28,7 +28,7 @@ namespace Match3Museum
             gameInitializator.UpdateGameStateFromRepository += HandleUpdateGameState;
         }
 
-        public event EventHandler Initialized;
+        public event EventHandler<EventArgsGeneric<bool>> Initialized;
         public event EventHandler<EventArgsGeneric<List<IShopItem>>> ShopItemsReadyToMakePurchase;
         public event EventHandler<EventArgsGeneric<IShopItem, bool>> ShopItemProcessPurchaseComplete;
         public event EventHandler<EventArgsGeneric<bool, float, int>> UserPurchasesRecieved;
@@ -72,7 +72,7 @@ namespace Match3Museum
             _storeController = controller;
             IsInitialized = true;
             ShopItemsReadyToMakePurchase?.Invoke(this, new EventArgsGeneric<List<IShopItem>>(_shopItemsDownloader.Items.ToList()));
-            Initialized?.Invoke(this, EventArgs.Empty);
+            Initialized?.Invoke(this, new EventArgsGeneric<bool>(true));
         }
 
         public PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs e)
