@@ -6,16 +6,31 @@ namespace Match3Museum.Tests
     public class EconomyTests : IClassFixture<ServerFixture>
     {
         [Fact]
-        public void CoinsAddedToTheWalletAreStillThereAfterARestart()
+        public void CoinsRewardedThroughTheRewardManagerAreStillInTheWalletAfterARestart()
         {
             var folder = Game.NewSaveFolder();
             var container = Game.Start(folder).Container;
             container.Resolve<ISaveManager>().Activate();
-            container.Resolve<IPlayerWallet>().Add(CurrencyPack.FromItem(CurrencyItemType.Coins, 150), new CurrencyDiffMetaData("test"), true);
+            container.Resolve<IPlayerWallet>().Add(CurrencyItemsHelper.FromCoins(150), new CurrencyDiffMetaData("scenario"), true);
 
             var wallet = Game.Start(folder).Container.Resolve<IPlayerWallet>();
 
             Assert.Equal(150, wallet.GetCoinsAmount());
+        }
+
+        [Fact]
+        public void AnItemAnEarlierHandlerTakesNeverReachesTheWalletWhilePlainCoinsDo()
+        {
+            var container = Game.Start(Game.NewSaveFolder()).Container;
+            var wallet = container.Resolve<IPlayerWallet>();
+            var reward = CurrencyItemsHelper.FromCoins(40);
+            reward.AddItem(new CurrencyItem(CurrencyItemType.UnlimitedLivesSeconds, 60));
+
+            wallet.Add(reward, new CurrencyDiffMetaData("scenario"));
+
+            Assert.Equal(40, wallet.GetCoinsAmount());
+            Assert.Equal(0, wallet.GetAmountByCurrency(CurrencyItemType.UnlimitedLivesSeconds));
+            Assert.True(container.Resolve<IEnergiesManager>().GetEnergyManager(CurrencyItemType.Lives).UnlimitedEnergyStatus);
         }
 
         [Fact]

@@ -1,5 +1,7 @@
 using Assets.External.Match3.scripts._impl.CelebrationsManager;
 using Assets.scripts._ipml.Audio.Music;
+using Assets.scripts.Common.Gallery;
+using Assets.scripts.Common.Gallery.Configs;
 using Assets.scripts.Common.Gallery.Floors;
 using Assets.scripts._ipml.Ads;
 using Assets.scripts.Common.Bindings;
@@ -134,6 +136,22 @@ namespace Match3Museum
             Container.BindInterfacesTo<MuseumConfig>().FromInstance(Resources.Load<MuseumConfig>("configs/MuseumConfig"));
             Container.BindInterfacesTo<CurrencyConfig>().FromInstance(Resources.Load<CurrencyConfig>("configs/CurrencyConfig"));
             Container.BindInterfacesTo<EnergiesManager>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<RewardSettingsConfig>().FromInstance(Resources.Load<RewardSettingsConfig>("configs/RewardSettingsConfig"));
+            Container.BindInterfacesTo<InteractivesConfig>().FromInstance(Resources.Load<InteractivesConfig>("configs/InteractivesConfig"));
+            Container.BindInterfacesTo<InteractiveObjectsController>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<PlayerInteractiveRewardHandler>().AsSingle();
+            Container.BindInterfacesTo<PlayerInventory>().AsSingle();
+            Container.BindInterfacesTo<CharactersCustomizationConfig>().FromInstance(Resources.Load<CharactersCustomizationConfig>("configs/CharactersCustomizationConfig"));
+            Container.BindInterfacesTo<CharactersCustomizationManager>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<GalleryConfig>().FromInstance(Resources.Load<GalleryConfig>("configs/GalleryConfig"));
+            Container.BindInterfacesTo<GalleryChestConfig>().FromInstance(Resources.Load<GalleryChestConfig>("configs/GalleryChestConfig"));
+            Container.BindInterfacesTo<GalleryFloorHolder>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<GalleryPictureModel>().AsSingle();
+            Container.BindInterfacesTo<PlayerGalleryPicturesController>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<PlayerGalleryPicturesRewardHandler>().AsSingle();
+            Container.BindInterfacesTo<PlayerGalleryChestRewardHandler>().AsSingle();
+            Container.BindInterfacesTo<SpinRewardHandler>().AsSingle();
+            Container.BindInterfacesTo<PlayerRewardManager>().AsSingle().NonLazy();
 
             Container.BindInterfacesTo<ShopItemsDownloader>().AsSingle();
             Container.BindInterfacesTo<ShopValidator>().AsSingle();

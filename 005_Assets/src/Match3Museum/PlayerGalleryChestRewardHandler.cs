@@ -62,7 +62,7 @@ namespace Match3Museum
             this._scenariosQueue.AddScenario(new ExtendedScenario(scenario,
                 new MultiplePopupCondition(new List<IScenarioCondition>
                 {
-                    this._poolManager.Create<NarrativeStateCondition>(NarrativeStateTypes.Gallery),
+                    this._poolManager.Create<Assets.scripts.Common.Scenarios.Global.Conditions.NarrativeStateCondition>(NarrativeStateTypes.Gallery),
                     this._poolManager.Create<NoMatch3Condition>(),
                     this._poolManager.Create<TopWindowCondition>(LogicAtomWindow.HUD)
                 }), new ScenarioPriority(UIQueuePriority.Level1)));

@@ -1,0 +1,10 @@
+namespace Match3Museum
+{
+    public interface IInteractivesConfig
+    {
+        /// <summary>
+        /// Null when the config has no data for the name.
+        /// </summary>
+        InteractiveData GetDataByName(InteractiveObjectsNames name);
+    }
+}
