@@ -1,11 +1,13 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Assets.scripts.Common.Scenarios.Global;
 using Assets.scripts.Common.Scenarios.Global.Commands;
 using Assets.scripts.Common.Scenarios.Global.Conditions;
 using Assets.scripts.Common.Scenarios.Global.Priority;
 using Assets.scripts.Common.Scenarios.Global.Scenarios;
 using Common;
+using Match3;
 using Match3Museum.Popup;
 using Xunit;
 using Zenject;
@@ -32,6 +34,12 @@ namespace Match3Museum.Tests
         private IScenario Record(string id)
         {
             return new CompositeScenario(new ScenarioId(id), new List<IScenarioCommand> { new OneActionScenarioCommand(() => _ran.Add(id)) });
+        }
+
+        private static IScenario Grant(IPoolManager poolManager)
+        {
+            return new CompositeScenario(new ScenarioId("grant"),
+                new List<IScenarioCommand> { poolManager.Create<AddMoneyScenarioCommand>(CurrencyItemType.Coins, 100, "initial_reward") });
         }
 
         private IScenario ShowWindow(LogicAtomWindow window, ScenarioHashtag hashtag = ScenarioHashtag.None)
@@ -115,6 +123,40 @@ namespace Match3Museum.Tests
 
             window.Close();
             Assert.False(condition.CanExecute);
+        }
+
+        [Fact]
+        public void AQueuedGrantPaysTheWalletOnceAndNotAgainAfterARestart()
+        {
+            _container.Resolve<ISaveManager>().Activate();
+            _queue.AddScenario(new ExtendedScenario(Grant(_poolManager)));
+            Assert.Equal(100, _container.Resolve<IPlayerWallet>().GetCoinsAmount());
+
+            var container = Game.Start(_folder).Container;
+            container.Resolve<IScenariosQueue>().AddScenario(new ExtendedScenario(Grant(container.Resolve<IPoolManager>())));
+
+            Assert.False(container.Resolve<IScenariosQueue>().HasScenario(new ScenarioId("grant")));
+            Assert.Equal(100, container.Resolve<IPlayerWallet>().GetCoinsAmount());
+        }
+
+        [Fact]
+        public void NoActionsOnLevelHoldsAScenarioWhileTheBoardMovesAfterASwap()
+        {
+            _poolManager.Create<DefaultM3StartButtonController>().HandleClick();
+            var slots = _container.Resolve<ISlotsManager>();
+            var workers = _container.Resolve<IWorkersManager>();
+            var boardStillWhenRun = false;
+            _container.Resolve<ISwapItemsManager>().ProcessSwap(slots.GetSlot(new UnityEngine.Vector2Int(2, 0)).Index, slots.GetSlot(new UnityEngine.Vector2Int(3, 0)).Index);
+
+            _queue.AddScenario(new ExtendedScenario(new CompositeScenario(new ScenarioId("after_move"), new List<IScenarioCommand>
+            {
+                new OneActionScenarioCommand(() => boardStillWhenRun = !workers.IsBusy && slots.GetAllSlots(null).All(s => s.Item != null
+                    && s.Item.GameObject.transform.localPosition.Approximately(s.Position)))
+            }), _poolManager.Create<NoActionsOnLevelCondition>()));
+            Assert.True(_queue.HasScenario(new ScenarioId("after_move")));
+
+            Program.RunUntil(() => !_queue.HasScenario(new ScenarioId("after_move")), 300);
+            Assert.True(boardStillWhenRun);
         }
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Common;
 using DG.Tweening;
 using UnityEngine;
 
@@ -16,6 +17,7 @@ namespace Match3
         private readonly ISlotsManager _slotsManager;
         private readonly ISpawnStrategy _spawnStrategy;
         private FieldVisual _fieldVisual;
+        private bool _lastMovedState;
 
         public FieldManager(ILevelConfig levelConfig, IIndicesHelper indicesHelper, ISlotPositionCalculate slotPositionCalculate, ISlotsManager slotsManager, ISpawnStrategy spawnStrategy)
         {
@@ -24,6 +26,21 @@ namespace Match3
             _slotPositionCalculate = slotPositionCalculate;
             _slotsManager = slotsManager;
             _spawnStrategy = spawnStrategy;
+        }
+
+        public event System.EventHandler<EventArgsGeneric<bool>> LastMovedStateChanged;
+
+        public bool LastMovedState
+        {
+            get { return _lastMovedState; }
+            set
+            {
+                if (_lastMovedState != value)
+                {
+                    _lastMovedState = value;
+                    LastMovedStateChanged?.Invoke(this, new EventArgsGeneric<bool>(value));
+                }
+            }
         }
 
         public void CreateField()

@@ -1,9 +1,18 @@
+using System;
+using Common;
 using UnityEngine;
 
 namespace Match3
 {
     public interface IFieldManager
     {
+        event EventHandler<EventArgsGeneric<bool>> LastMovedStateChanged;
+
+        /// <summary>
+        /// True from a swap until the board is still again.
+        /// </summary>
+        bool LastMovedState { get; set; }
+
         void CreateField();
 
         void CreateItem(ISlot slot, ItemType type, Vector3 position);

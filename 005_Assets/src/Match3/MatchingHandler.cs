@@ -76,6 +76,7 @@ namespace Match3
             if (_matched.Count == 0)
             {
                 _inputManager.UnLockInput();
+                _fieldManager.LastMovedState = false;
                 if (!_ignoreShuffle)
                 {
                     _shufflesHandler.Handle();

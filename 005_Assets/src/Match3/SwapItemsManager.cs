@@ -49,6 +49,7 @@ namespace Match3
                 return;
             }
             _inputManager.LockInput();
+            _fieldManager.LastMovedState = true;
             BeforeSwap?.Invoke(this, EventArgs.Empty);
             _slotFrom = slotFrom;
             _slotTo = slotTo;
@@ -70,6 +71,7 @@ namespace Match3
             {
                 _swappingBack = false;
                 _inputManager.UnLockInput();
+                _fieldManager.LastMovedState = false;
                 return;
             }
             if (!_searchHelper.IsMatches(_slotFrom.Index) && !_searchHelper.IsMatches(_slotTo.Index))

@@ -131,6 +131,7 @@ namespace Match3Museum
             Container.BindInterfacesTo<Match3LevelManager>().AsSingle().NonLazy();
 
             Container.BindInterfacesTo<PlayerWallet>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<CompletedCommandsStorage>().AsSingle().NonLazy();
             Container.BindInterfacesTo<CurrencyBindings>().AsSingle();
             Container.BindInterfacesTo<CarouselManager>().AsSingle().NonLazy();
             Container.BindInterfacesTo<MuseumConfig>().FromInstance(Resources.Load<MuseumConfig>("configs/MuseumConfig"));

@@ -1,8 +1,14 @@
+using System;
+
 namespace Match3Museum
 {
     public interface ILevelInfoHolder
     {
+        event EventHandler Changed;
+
         string LevelName { get; }
+
+        LevelChainType LevelChainType { get; }
 
         int GetLevelNumber();
     }

@@ -6,6 +6,8 @@ namespace Match3Museum
     {
         event EventHandler AudioSettingsChanged;
 
+        event EventHandler LevelChanged;
+
         int PlayerLevel { get; }
 
         bool IsEnabledMusic { get; }

@@ -1,3 +1,5 @@
+using System;
+
 namespace Match3Museum
 {
     /// <summary>
@@ -12,13 +14,23 @@ namespace Match3Museum
         public LevelInfoHolder(IPlayerProgress playerProgress)
         {
             _playerProgress = playerProgress;
+            _playerProgress.LevelChanged += HandleLevelChanged;
         }
 
+        public event EventHandler Changed;
+
         public string LevelName => LevelNamePrefix + GetLevelNumber().ToString("D4");
+
+        public LevelChainType LevelChainType => LevelChainType.Main;
 
         public int GetLevelNumber()
         {
             return _playerProgress.PlayerLevel;
+        }
+
+        private void HandleLevelChanged(object sender, EventArgs e)
+        {
+            Changed?.Invoke(this, EventArgs.Empty);
         }
     }
 }

@@ -6,6 +6,8 @@ namespace Match3Museum
     {
         public event EventHandler AudioSettingsChanged;
 
+        public event EventHandler LevelChanged;
+
         public int PlayerLevel { get; private set; } = 1;
 
         public bool IsEnabledMusic { get; private set; } = true;
