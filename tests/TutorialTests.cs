@@ -58,6 +58,27 @@ namespace Match3Museum.Tests
             Assert.True(container.Resolve<IFinishedTutorialsManager>().IsFinished(new ScenarioId("tutorial_" + Steps[0])));
         }
 
+        [Fact]
+        public void ATutorialWhoseStepsFinishAtOnceRunsToTheEnd()
+        {
+            var container = Game.Start(Game.NewSaveFolder()).Container;
+            var ran = new List<int>();
+            var scenarios = new List<IExtendedScenario>();
+            for (var i = 0; i < 2; i++)
+            {
+                var step = i;
+                scenarios.Add(new ExtendedScenario(new TutorialCompositeScenario(new ScenarioId("instant_" + i),
+                    new List<IScenarioCommand> { new OneActionScenarioCommand(() => ran.Add(step)) })));
+            }
+            var aggregator = container.Resolve<ITutorialsAggregator>();
+            aggregator.AddTutorial(new TutorialDescription(new Tag("instant"), TutorialTypes.Story, scenarios));
+
+            aggregator.RunTutorial(new Tag("instant"));
+
+            Assert.Equal(new[] { 0, 1 }, ran);
+            Assert.True(container.Resolve<IFinishedTutorialsManager>().IsFinished(new ScenarioId("instant_1")));
+        }
+
         /// <summary>
         /// The story state and the flowchart's objective let the objectives tutorial start. The HUD
         /// and the objective window have no controllers yet, so the test closes each step's

@@ -44,8 +44,8 @@ namespace Assets.scripts.Common.Tutorial
             // still advances the tutorial.
             nextScenario.Scenario.Finished += HandleScenarioFinished;
             nextScenario.Scenario.StepFinished += HandleScenarioStep;
-            _scenariosQueue.AddScenario(nextScenario);
             _currentExecutableScenario = nextScenario;
+            _scenariosQueue.AddScenario(nextScenario);
         }
 
         private void HandleScenarioStep(object sender, global::Common.EventArgsGeneric<int> e)
