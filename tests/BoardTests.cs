@@ -111,6 +111,30 @@ namespace Match3Museum.Tests
         }
 
         [Fact]
+        public void ASwapAcrossAWallIsRefused()
+        {
+            _container.Resolve<ILevelDownloadingManager>().LoadLevel("gd_level_0004");
+            RunUntilStable();
+            var turns = 0;
+            var swapItemsManager = _container.Resolve<ISwapItemsManager>();
+            swapItemsManager.CountTurnsChanged += (sender, e) => turns++;
+            var left = Slot(2, 0).Item;
+            var right = Slot(3, 0).Item;
+
+            swapItemsManager.ProcessSwap(Slot(2, 0).Index, Slot(3, 0).Index);
+            RunUntilStable();
+
+            Assert.Equal(0, turns);
+            Assert.Same(left, Slot(2, 0).Item);
+            Assert.Same(right, Slot(3, 0).Item);
+
+            swapItemsManager.ProcessSwap(Slot(1, 2).Index, Slot(2, 2).Index);
+            RunUntilStable();
+
+            Assert.Equal(1, turns);
+        }
+
+        [Fact]
         public void ABoardWithNoMoveLeftIsShuffledIntoOneWithAMove()
         {
             var turnFinder = _container.Resolve<ITurnFinder>();

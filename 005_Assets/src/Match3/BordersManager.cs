@@ -29,8 +29,8 @@ namespace Match3
         /// </summary>
         private Dictionary<Vector2Int, ItemType> _neighbours = new Dictionary<Vector2Int, ItemType>()
         {
-            { Vector2Int.down, ItemType.border_bottom },
-            { Vector2Int.up, ItemType.border_top },
+            { Vector2Int.down, ItemType.border_top },
+            { Vector2Int.up, ItemType.border_bottom },
             { Vector2Int.left, ItemType.border_right },
             { Vector2Int.right, ItemType.border_left }
         };

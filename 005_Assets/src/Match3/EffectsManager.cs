@@ -17,11 +17,12 @@ namespace Match3
             _coroutine = coroutine;
         }
 
-        public void PlayEffect(ISlot slot, TypeOfEffect typeOfEffect, Vector3 offset, object data)
+        public IEffect PlayEffect(ISlot slot, TypeOfEffect typeOfEffect, Vector3 offset, object data)
         {
             var effect = _poolManager.Create<M3Effect>();
             effect.PlayFinish += (sender, e) => PlayEffectFinish?.Invoke(this, new EventArgsGeneric<ISlot, TypeOfEffect, object>(slot, typeOfEffect, data));
             _coroutine.StartCoroutine(effect.Play(slot, typeOfEffect));
+            return effect;
         }
     }
 }

@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Linq;
+using Common;
 using DG.Tweening;
 using UnityEngine;
 
@@ -15,15 +17,22 @@ namespace Match3
         private readonly ISlotPositionCalculate _slotPositionCalculate;
         private readonly ISlotsManager _slotsManager;
         private readonly ISpawnStrategy _spawnStrategy;
+        private readonly IBordersManager _bordersManager;
+        private readonly IResourcesManager _resourcesManager;
+        private readonly IEffectsManager _effectsManager;
         private FieldVisual _fieldVisual;
 
-        public FieldManager(ILevelConfig levelConfig, IIndicesHelper indicesHelper, ISlotPositionCalculate slotPositionCalculate, ISlotsManager slotsManager, ISpawnStrategy spawnStrategy)
+        public FieldManager(ILevelConfig levelConfig, IIndicesHelper indicesHelper, ISlotPositionCalculate slotPositionCalculate, ISlotsManager slotsManager, ISpawnStrategy spawnStrategy,
+            IBordersManager bordersManager, IResourcesManager resourcesManager, IEffectsManager effectsManager)
         {
             _levelConfig = levelConfig;
             _indicesHelper = indicesHelper;
             _slotPositionCalculate = slotPositionCalculate;
             _slotsManager = slotsManager;
             _spawnStrategy = spawnStrategy;
+            _bordersManager = bordersManager;
+            _resourcesManager = resourcesManager;
+            _effectsManager = effectsManager;
         }
 
         public void CreateField()
@@ -49,6 +58,8 @@ namespace Match3
                 slots.Add(slot);
             }
             _slotsManager.Initialize(slots);
+            _bordersManager.Initialize(_levelConfig.Borders.Select(b => new Border(_slotsManager.GetSlot(b.Key), b.Value, _resourcesManager, new ItemProperties { Hp = 1 }, _effectsManager)).ToList(),
+                _slotsManager);
         }
 
         public void CreateItem(ISlot slot, ItemType type, Vector3 position)

@@ -8,6 +8,6 @@ namespace Match3
     {
         event EventHandler<EventArgsGeneric<ISlot, TypeOfEffect, object>> PlayEffectFinish;
 
-        void PlayEffect(ISlot slot, TypeOfEffect typeOfEffect, Vector3 offset, object data);
+        IEffect PlayEffect(ISlot slot, TypeOfEffect typeOfEffect, Vector3 offset, object data);
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace Match3
@@ -7,6 +8,8 @@ namespace Match3
         Vector2Int FieldSize { get; }
 
         int Length { get; }
+
+        List<KeyValuePair<Vector2Int, ItemType>> Borders { get; }
 
         ItemType GetItem(int x, int y);
 

@@ -1,9 +1,14 @@
+using System;
+using System.Collections.Generic;
+using Common;
 using UnityEngine;
 
 namespace Match3
 {
     public interface ISlot
     {
+        event EventHandler<EventArgsGeneric<int, TypeDamage, List<SlotDamageData>>> DamageTaken;
+
         int Index { get; }
 
         Vector2Int SlotIndices { get; }
@@ -15,5 +20,7 @@ namespace Match3
         ItemType Layer2Item { get; }
 
         bool IsMatchingItem { get; }
+
+        void SetSpecialLayerHp(int hp, int maxHp, Border border);
     }
 }

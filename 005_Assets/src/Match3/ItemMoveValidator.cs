@@ -2,6 +2,13 @@ namespace Match3
 {
     public class ItemMoveValidator : IItemMoveValidator
     {
+        private readonly IBordersManager _bordersManager;
+
+        public ItemMoveValidator(IBordersManager bordersManager)
+        {
+            _bordersManager = bordersManager;
+        }
+
         public MoveResult CanMove(ISlot from, ISlot to, bool isTeleport = false)
         {
             return from.Item != null && to.Item == null ? MoveResult.Success : MoveResult.Fail;
@@ -9,7 +16,7 @@ namespace Match3
 
         public MoveResult CanSwap(ISlot slotFrom, ISlot slotTo)
         {
-            return slotFrom.IsMatchingItem && slotTo.IsMatchingItem ? MoveResult.Success : MoveResult.Fail;
+            return slotFrom.IsMatchingItem && slotTo.IsMatchingItem ? _bordersManager.CanSwap(slotFrom, slotTo) : MoveResult.Fail;
         }
     }
 }

@@ -8,7 +8,8 @@ namespace Match3
 {
     /// <summary>
     /// The level in play, read from its data file: "size" [width, height], "items" (the item types
-    /// the layout's digits 1, 2, ... name) and "layout" (rows from the top; '*' is a random item).
+    /// the layout's digits 1, 2, ... name), "layout" (rows from the top; '*' is a random item) and
+    /// optional "borders", the walls: the slot's "x" and "y" (counted from the bottom) and its "side".
     /// </summary>
     public class LevelConfig : ILevelConfig
     {
@@ -25,6 +26,8 @@ namespace Match3
 
         public int Length => FieldSize.x * FieldSize.y;
 
+        public List<KeyValuePair<Vector2Int, ItemType>> Borders { get; private set; }
+
         public void Load(string json)
         {
             var data = (Dictionary<string, object>)MiniJSON.jsonDecode(json);
@@ -32,6 +35,9 @@ namespace Match3
             FieldSize = new Vector2Int(Convert.ToInt32(size[0]), Convert.ToInt32(size[1]));
             _items = ((List<object>)data["items"]).Select(i => (ItemType)Enum.Parse(typeof(ItemType), (string)i)).ToList();
             _layout = ((List<object>)data["layout"]).Cast<string>().ToList();
+            Borders = data.ContainsKey("borders") ? ((List<object>)data["borders"]).Cast<Dictionary<string, object>>()
+                .Select(b => new KeyValuePair<Vector2Int, ItemType>(new Vector2Int(Convert.ToInt32(b["x"]), Convert.ToInt32(b["y"])), (ItemType)Enum.Parse(typeof(ItemType), (string)b["side"])))
+                .ToList() : new List<KeyValuePair<Vector2Int, ItemType>>();
         }
 
         public ItemType GetItem(int x, int y)

@@ -6,13 +6,15 @@ namespace Match3
     /// <summary>
     /// An effect played on a slot; it shows nothing of its own and finishes on the next frame.
     /// </summary>
-    public class M3Effect
+    public class M3Effect : IEffect
     {
         public event EventHandler PlayFinish;
 
         public ISlot Slot { get; private set; }
 
         public TypeOfEffect TypeOfEffect { get; private set; }
+
+        public IActiveEffect ActiveEffect { get; protected set; }
 
         public IEnumerator Play(ISlot slot, TypeOfEffect typeOfEffect)
         {

@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+using Common;
 using UnityEngine;
 
 namespace Match3
@@ -11,6 +14,8 @@ namespace Match3
             Position = position;
         }
 
+        public event EventHandler<EventArgsGeneric<int, TypeDamage, List<SlotDamageData>>> DamageTaken;
+
         public int Index { get; private set; }
 
         public Vector2Int SlotIndices { get; private set; }
@@ -22,5 +27,10 @@ namespace Match3
         public ItemType Layer2Item => Item != null ? Item.Type : ItemType.undefined;
 
         public bool IsMatchingItem => Item != null && Item.Type >= ItemType.item_01 && Item.Type <= ItemType.item_05;
+
+        public void SetSpecialLayerHp(int hp, int maxHp, Border border)
+        {
+            // The board draws no walls yet.
+        }
     }
 }

@@ -18,6 +18,10 @@ namespace Match3
 
         public virtual bool BlocksField => false;
 
+        public virtual bool CanWork => true;
+
+        protected bool IsWorking { get; set; }
+
         public virtual void Initialize(params object[] args)
         {
         }

@@ -120,6 +120,7 @@ namespace Match3Museum
             Container.BindInterfacesTo<TurnFinder>().AsSingle();
             Container.BindInterfacesTo<WorkersManager>().AsSingle();
             Container.BindInterfacesTo<EffectsManager>().AsSingle();
+            Container.BindInterfacesTo<BordersManager>().AsSingle().NonLazy();
             Container.BindInterfacesTo<FieldManager>().AsSingle();
             Container.BindInterfacesTo<ItemMoveValidator>().AsSingle();
             Container.BindInterfacesTo<InputManager>().AsSingle().NonLazy();
