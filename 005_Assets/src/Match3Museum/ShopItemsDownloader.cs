@@ -8,7 +8,8 @@ using UnityEngine.Purchasing.MiniJSON;
 namespace Match3Museum
 {
     /// <summary>
-    /// Reads the shop's items from the "configs/shop_items" list shipped in Resources.
+    /// Reads the shop's items from the "configs/shop_items" list shipped in Resources; the one
+    /// product class of the game is ArcheologistShopItem.
     /// </summary>
     public class ShopItemsDownloader : IShopItemsDownloader
     {
@@ -29,7 +30,7 @@ namespace Match3Museum
                 return;
             }
 
-            Items = ParseUtils.ParseRepositoriesList<ShopItem>(list).Cast<IShopItem>().ToList();
+            Items = ParseUtils.ParseRepositoriesList<ArcheologistShopItem>(list).Cast<IShopItem>().ToList();
             ItemsLoaded?.Invoke(this, EventArgs.Empty);
         }
     }
