@@ -73,10 +73,17 @@ namespace Match3Museum.Tests
             var aggregator = container.Resolve<ITutorialsAggregator>();
             aggregator.AddTutorial(new TutorialDescription(new Tag("instant"), TutorialTypes.Story, scenarios));
 
-            aggregator.RunTutorial(new Tag("instant"));
+            var steps = 0;
+            aggregator.TutorialStep += (sender, e) => steps++;
 
+            aggregator.RunTutorial(new Tag("instant"));
             Assert.Equal(new[] { 0, 1 }, ran);
             Assert.True(container.Resolve<IFinishedTutorialsManager>().IsFinished(new ScenarioId("instant_1")));
+
+            aggregator.ResetTutorial(new Tag("instant"));
+            aggregator.RunTutorial(new Tag("instant"));
+            Assert.Equal(new[] { 0, 1, 0, 1 }, ran);
+            Assert.Equal(4, steps);
         }
 
         /// <summary>

@@ -1,6 +1,6 @@
 // Stand-in for Unity IAP (UnityEngine.Purchasing; outside code, not rebuilt): a store that knows the
 // products it is given and takes no payment. A purchase is answered as failed (PaymentDeclined)
-// unless the host has called PayNextPurchase, which lets exactly one purchase through.
+// unless a test has called PayNextPurchase, which lets exactly one purchase through.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -97,7 +97,7 @@ namespace UnityEngine.Purchasing
             listener.OnInitialized(new StoreController(listener, builder.Products.ToArray()));
         }
 
-        /// <summary>Host call: the next purchase is paid.</summary>
+        /// <summary>Test call: the next purchase is paid.</summary>
         public static void PayNextPurchase()
         {
             s_PayNext = true;

@@ -82,7 +82,6 @@ namespace Match3
         {
             var view = Object.Instantiate(Resources.Load<GameObject>("Match3/Item"), _fieldVisual.Transform);
             view.name = type.ToString();
-            view.GetComponent<SpriteRenderer>();
             view.transform.localPosition = position;
             slot.Item = new Item(type, view);
         }

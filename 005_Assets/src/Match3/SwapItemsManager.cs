@@ -20,7 +20,6 @@ namespace Match3
         private ISlot _slotFrom;
         private ISlot _slotTo;
         private bool _swappingBack;
-        private int _countTurns;
 
         public event EventHandler CountTurnsChanged;
         public event EventHandler BeforeSwap;
@@ -80,7 +79,6 @@ namespace Match3
                 Swap();
                 return;
             }
-            _countTurns++;
             CountTurnsChanged?.Invoke(this, EventArgs.Empty);
             AfterSwap?.Invoke(this, new EventArgsGeneric<int, int>(_slotFrom.Index, _slotTo.Index));
             _matchingHandler.Handle(_slotFrom.Index, _slotTo.Index, true);
