@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Assets.scripts.Common.Scenarios.Global;
+using Assets.scripts.Common.Scenarios.Global.Builder;
 using Assets.scripts.Common.Scenarios.Global.Commands;
 using Assets.scripts.Common.Scenarios.Global.Conditions;
 using Assets.scripts.Common.Scenarios.Global.Priority;
@@ -104,6 +105,16 @@ namespace Match3Museum.Tests
             Assert.Null(id);
             Assert.False(_queue.HasScenario(ShowWindowScenario.GetScenarioId(LogicAtomWindow.GALLERY_FLOOR_CLOSED_WINDOW)));
             Assert.Null(_uiManager.GetWindow(LogicAtomWindow.GALLERY_FLOOR_CLOSED_WINDOW));
+        }
+
+        [Fact]
+        public void ABuilderStartedAnewForgetsTheLastCustomScenario()
+        {
+            var builder = _poolManager.Create<ScenariosBuilder>();
+            var custom = Record("custom");
+
+            Assert.Same(custom, builder.New().SetScenario(custom).Build().Scenario);
+            Assert.Equal(new ScenarioId("built"), builder.New().SetId("built").Build().Scenario.Id);
         }
 
         [Fact]
