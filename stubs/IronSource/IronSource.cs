@@ -43,9 +43,8 @@ public class IronSource
         {
             return;
         }
-        var placement = new IronSourcePlacement(ShownPlacement);
         ShownPlacement = null;
-        IronSourceEvents.RaiseRewardedVideoAdRewarded(placement);
+        IronSourceEvents.RaiseRewardedVideoAdRewarded(new IronSourcePlacement());
     }
 }
 
@@ -67,15 +66,4 @@ public class IronSourceEvents
 
 public class IronSourcePlacement
 {
-    private readonly string _placementName;
-
-    public IronSourcePlacement(string placementName)
-    {
-        _placementName = placementName;
-    }
-
-    public string getPlacementName()
-    {
-        return _placementName;
-    }
 }

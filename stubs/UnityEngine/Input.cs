@@ -21,7 +21,6 @@ namespace UnityEngine
 
         public static Vector3 mousePosition { get; private set; }
 
-        public static bool GetMouseButton(int button) => button == 0 && s_Button;
         public static bool GetMouseButtonDown(int button) => button == 0 && s_ButtonDown;
         public static bool GetMouseButtonUp(int button) => button == 0 && s_ButtonUp;
 
