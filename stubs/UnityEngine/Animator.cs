@@ -22,10 +22,8 @@ namespace UnityEngine
         internal float m_Length;
 
         public int fullPathHash => Animator.StringToHash(Animator.BaseLayer + m_Name);
-        public int shortNameHash => Animator.StringToHash(m_Name ?? "");
         public float length => m_Length;
         public float normalizedTime => m_Length > 0f ? m_Time / m_Length : 0f;
-        public bool IsName(string name) => name == m_Name || name == Animator.BaseLayer + m_Name;
     }
 
     public sealed class Animator : Behaviour
@@ -73,9 +71,6 @@ namespace UnityEngine
         public void CrossFade(string stateName, float normalizedTransitionDuration, int layer = -1, float normalizedTimeOffset = float.NegativeInfinity) => SetState(stateName, normalizedTimeOffset);
 
         public void SetTrigger(string name) => m_Parameters[name] = true;
-        public void ResetTrigger(string name) => m_Parameters[name] = false;
-        public void SetBool(string name, bool value) => m_Parameters[name] = value;
-        public bool GetBool(string name) => m_Parameters.TryGetValue(name, out object value) && value is bool b && b;
         public void SetInteger(string name, int value) => m_Parameters[name] = value;
         public void SetFloat(string name, float value) => m_Parameters[name] = value;
 

@@ -2,9 +2,6 @@
 using System;
 using System.Globalization;
 using System.IO;
-using System.Runtime.InteropServices;
-using System.Security.Cryptography;
-using System.Text;
 
 namespace UnityEngine
 {
@@ -40,7 +37,6 @@ namespace UnityEngine
 
     public sealed class SleepTimeout
     {
-        public const int NeverSleep = -1;
         public const int SystemSetting = -2;
     }
 
@@ -63,23 +59,12 @@ namespace UnityEngine
 
         public static string persistentDataPath => Directory.CreateDirectory(Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH") is string p && p.Length > 0
             ? p : Path.Combine(Path.GetTempPath(), "Match3Museum", "persistent")).FullName;
-        public static string temporaryCachePath => Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "Match3Museum", "cache")).FullName;
 
         public static string dataPath => AppContext.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar);
-        public static string streamingAssetsPath => Path.Combine(dataPath, "StreamingAssets");
         public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
-        public static bool isEditor => false;
         public static bool isPlaying => true;
-        public static bool isMobilePlatform => false;
-        public static bool isFocused => true;
         public static string version => "1.0";
         public static string identifier => "com.match3museum.game";
-        public static string productName => "Match3Museum";
-        public static string companyName => "Match3Museum";
-        public static string unityVersion => "2019.4.0f1";
-        public static NetworkReachability internetReachability => NetworkReachability.ReachableViaLocalAreaNetwork;
-        public static int targetFrameRate { get; set; } = -1;
-        public static bool runInBackground { get; set; }
 
         // From CultureInfo.CurrentUICulture's English name where it names a member, else English.
         public static SystemLanguage systemLanguage
@@ -126,36 +111,18 @@ namespace UnityEngine
         }
 
         internal static void RaiseQuitting() => quitting?.Invoke();
-        internal static void RaiseFocusChanged(bool focused) => focusChanged?.Invoke(focused);
         internal static void RaiseLowMemory() => lowMemory?.Invoke();
     }
 
     public static class Screen
     {
-        public static int width { get; private set; } = 1080;
-        public static int height { get; private set; } = 1920;
-        public static float dpi => 420f;
+        public static int width { get; } = 1080;
+        public static int height { get; } = 1920;
         public static bool fullScreen { get; set; } = true;
         public static ScreenOrientation orientation { get; set; } = ScreenOrientation.Portrait;
-        public static int sleepTimeout { get; set; } = UnityEngine.SleepTimeout.SystemSetting;
-        public static Rect safeArea => new Rect(0f, 0f, width, height);
-        public static Resolution currentResolution => new Resolution { width = width, height = height, refreshRate = 60 };
-
-        public static void SetResolution(int width, int height, bool fullscreen) => (Screen.width, Screen.height, fullScreen) = (width, height, fullscreen);
     }
 
     public static class SystemInfo
     {
-        public const string unsupportedIdentifier = "n/a";
-
-        public static string deviceUniqueIdentifier => Convert.ToHexString(SHA1.HashData(Encoding.UTF8.GetBytes(Application.persistentDataPath))).ToLowerInvariant();
-
-        public static string deviceModel => "PC";
-        public static string deviceName => Environment.MachineName;
-        public static DeviceType deviceType => DeviceType.Desktop;
-        public static string operatingSystem => RuntimeInformation.OSDescription;
-        public static int systemMemorySize => (int)(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes / (1024 * 1024));
-        public static int processorCount => Environment.ProcessorCount;
-        public static string graphicsDeviceName => "Null Device";
     }
 }

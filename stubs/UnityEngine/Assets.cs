@@ -53,10 +53,6 @@ namespace UnityEngine
             (m_Enabled, m_Destroyed) = (false, true);
             s_All.Remove(this);
         }
-
-        public void SetDirty()
-        {
-        }
     }
 
     public class TextAsset : Object
@@ -73,7 +69,6 @@ namespace UnityEngine
 
         public string text => m_Text ?? (m_Text = new StreamReader(new MemoryStream(m_Bytes), Encoding.UTF8, true).ReadToEnd());
         public byte[] bytes => m_Bytes ?? (m_Bytes = Encoding.UTF8.GetBytes(m_Text));
-        public long dataSize => bytes.Length;
         public override string ToString() => text;
     }
 

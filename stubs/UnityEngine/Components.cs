@@ -133,8 +133,6 @@ namespace UnityEngine
             }
         }
 
-        public static void print(object message) => Debug.Log(message);
-
         public Coroutine StartCoroutine(IEnumerator routine) => StartCoroutine(routine, null);
         public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
 

@@ -50,9 +50,6 @@ namespace UnityEngine
     {
         private static readonly Logger s_Logger = new Logger();
 
-        public static ILogger unityLogger => s_Logger;
-        public static bool isDebugBuild => true;
-
         public static void Log(object message) => s_Logger.Log(LogType.Log, message);
         public static void Log(object message, Object context) => s_Logger.Log(LogType.Log, message);
         public static void LogWarning(object message) => s_Logger.Log(LogType.Warning, message);
@@ -62,8 +59,6 @@ namespace UnityEngine
         public static void LogException(Exception exception) => s_Logger.LogException(exception, null);
         public static void LogException(Exception exception, Object context) => s_Logger.LogException(exception, context);
         public static void LogFormat(string format, params object[] args) => s_Logger.LogFormat(LogType.Log, null, format, args);
-        public static void LogWarningFormat(string format, params object[] args) => s_Logger.LogFormat(LogType.Warning, null, format, args);
-        public static void LogErrorFormat(string format, params object[] args) => s_Logger.LogFormat(LogType.Error, null, format, args);
         public static void LogAssertion(object message) => s_Logger.Log(LogType.Assert, message);
         public static void Assert(bool condition) => Assert(condition, "Assertion failed");
 
@@ -73,14 +68,6 @@ namespace UnityEngine
             {
                 s_Logger.Log(LogType.Assert, message);
             }
-        }
-
-        public static void DrawLine(Vector3 start, Vector3 end, Color color = default(Color), float duration = 0f, bool depthTest = true)
-        {
-        }
-
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color = default(Color), float duration = 0f, bool depthTest = true)
-        {
         }
 
         public static void Break()

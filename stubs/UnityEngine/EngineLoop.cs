@@ -103,27 +103,6 @@ namespace UnityEngine
             }
         }
 
-        public static void RunFrames(int count)
-        {
-            for (int i = 0; i < count; i++)
-            {
-                Frame();
-            }
-        }
-
-        /// <summary>Runs 1/60 s frames until this much scaled game time has passed (unscaled time while timeScale is 0); returns the frame count.</summary>
-        public static int RunFor(float seconds)
-        {
-            double elapsed = 0;
-            int frames = 0;
-            for (; elapsed < seconds - 1e-6; frames++)
-            {
-                Frame();
-                elapsed += Time.timeScale > 0f ? Time.deltaTime : Time.unscaledDeltaTime;
-            }
-            return frames;
-        }
-
         /// <summary>Sends OnApplicationQuit to live behaviours, raises Application.quitting and saves PlayerPrefs.</summary>
         public static void Quit()
         {
@@ -134,13 +113,6 @@ namespace UnityEngine
 
         /// <summary>Sends OnApplicationPause(paused) to live behaviours.</summary>
         public static void ApplicationPause(bool paused) => Broadcast(m => m.OnApplicationPause, new object[] { paused });
-
-        /// <summary>Sends OnApplicationFocus(focused) to live behaviours and raises Application.focusChanged.</summary>
-        public static void ApplicationFocus(bool focused)
-        {
-            Broadcast(m => m.OnApplicationFocus, new object[] { focused });
-            Application.RaiseFocusChanged(focused);
-        }
 
         /// <summary>Marks every GameObject, component and ScriptableObject destroyed without sending messages, and resets Time, coroutines, invokes, Random, Resources' cache and PlayerPrefs' in-memory cache.</summary>
         public static void Reset()

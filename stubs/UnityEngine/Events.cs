@@ -15,8 +15,6 @@ namespace UnityEngine.Events
     {
         private readonly List<Delegate> m_Listeners = new List<Delegate>();
 
-        public int GetPersistentEventCount() => 0;
-        public void RemoveAllListeners() => m_Listeners.Clear();
         protected void Add(Delegate listener) => m_Listeners.Add(listener);
         protected void Remove(Delegate listener) => m_Listeners.Remove(listener);
         protected T[] Listeners<T>() => m_Listeners.ConvertAll(d => (T)(object)d).ToArray();

@@ -16,7 +16,6 @@ namespace UnityEngine
         public Rect(Vector2 position, Vector2 size) => (x, y, width, height) = (position.x, position.y, size.x, size.y);
 
         public static Rect zero => new Rect(0f, 0f, 0f, 0f);
-        public static Rect MinMaxRect(float xmin, float ymin, float xmax, float ymax) => new Rect(xmin, ymin, xmax - xmin, ymax - ymin);
 
         public Vector2 position
         {
@@ -75,7 +74,6 @@ namespace UnityEngine
         public void Set(float x, float y, float width, float height) => this = new Rect(x, y, width, height);
         public bool Contains(Vector2 point) => point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
         public bool Contains(Vector3 point) => Contains((Vector2)point);
-        public bool Overlaps(Rect other) => other.xMax > xMin && other.xMin < xMax && other.yMax > yMin && other.yMin < yMax;
 
         public static bool operator ==(Rect lhs, Rect rhs) => lhs.x == rhs.x && lhs.y == rhs.y && lhs.width == rhs.width && lhs.height == rhs.height;
         public static bool operator !=(Rect lhs, Rect rhs) => !(lhs == rhs);
@@ -97,12 +95,6 @@ namespace UnityEngine
         {
             get => m_Center;
             set => m_Center = value;
-        }
-
-        public Vector3 extents
-        {
-            get => m_Extents;
-            set => m_Extents = value;
         }
 
         public Vector3 size
@@ -127,7 +119,6 @@ namespace UnityEngine
         public bool Contains(Vector3 point) => Vector3.Min(Vector3.Max(point, min), max).Equals(point);
         public void Encapsulate(Vector3 point) => SetMinMax(Vector3.Min(min, point), Vector3.Max(max, point));
         public void Encapsulate(Bounds bounds) => SetMinMax(Vector3.Min(min, bounds.min), Vector3.Max(max, bounds.max));
-        public void Expand(float amount) => m_Extents += new Vector3(amount, amount, amount) * 0.5f;
 
         public static bool operator ==(Bounds lhs, Bounds rhs) => lhs.m_Center == rhs.m_Center && lhs.m_Extents == rhs.m_Extents;
         public static bool operator !=(Bounds lhs, Bounds rhs) => !(lhs == rhs);

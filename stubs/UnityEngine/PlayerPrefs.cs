@@ -63,11 +63,7 @@ namespace UnityEngine
             }
         }
 
-        public static void SetInt(string key, int value) => Set(s => s.ints, key, value);
         public static void SetFloat(string key, float value) => Set(s => s.floats, key, value);
-        public static void SetString(string key, string value) => Set(s => s.strings, key, value ?? "");
-        public static int GetInt(string key, int defaultValue = 0) => Get(s => s.ints, key, defaultValue);
-        public static float GetFloat(string key, float defaultValue = 0f) => Get(s => s.floats, key, defaultValue);
         public static string GetString(string key, string defaultValue = "") => Get(s => s.strings, key, defaultValue);
 
         public static bool HasKey(string key)
@@ -85,14 +81,6 @@ namespace UnityEngine
                 Data.ints.Remove(key);
                 Data.floats.Remove(key);
                 Data.strings.Remove(key);
-            }
-        }
-
-        public static void DeleteAll()
-        {
-            lock (s_Lock)
-            {
-                s_Store = new Store();
             }
         }
 

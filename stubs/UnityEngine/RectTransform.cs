@@ -120,6 +120,5 @@ namespace UnityEngine
         }
 
         public bool interactable { get; set; } = true;
-        public bool blocksRaycasts { get; set; } = true;
     }
 }

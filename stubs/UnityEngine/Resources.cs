@@ -57,13 +57,6 @@ namespace UnityEngine
         {
         }
 
-        public static AsyncOperation UnloadUnusedAssets()
-        {
-            var op = new AsyncOperation();
-            op.SetDone();
-            return op;
-        }
-
         // "a/b" names the folder a and the first file b.* in it (not .meta); names match exactly first, then ignoring case.
         private static string FindEntry(string path, bool directory)
         {

@@ -12,32 +12,17 @@ namespace UnityEngine
         public static float time => (float)timeAsDouble;
         public static double timeAsDouble => s_InFixed ? s_FixedTime : s_Time;
         public static float deltaTime => s_InFixed ? s_FixedDelta : s_Delta;
-        public static float unscaledTime => (float)unscaledTimeAsDouble;
         public static double unscaledTimeAsDouble => s_InFixed ? s_FixedUnscaled : s_Unscaled;
         public static float unscaledDeltaTime => s_InFixed ? fixedUnscaledDeltaTime : s_UnscaledDelta;
         public static float realtimeSinceStartup => (float)s_Unscaled;
         public static double realtimeSinceStartupAsDouble => s_Unscaled;
-        public static float timeSinceLevelLoad => time;
-        public static double timeSinceLevelLoadAsDouble => timeAsDouble;
-        public static float fixedTime => (float)s_FixedTime;
-        public static double fixedTimeAsDouble => s_FixedTime;
-        public static float fixedUnscaledTime => (float)s_FixedUnscaled;
         public static float fixedUnscaledDeltaTime => s_TimeScale > 0f ? s_FixedDelta / s_TimeScale : s_FixedDelta;
-        public static float smoothDeltaTime => deltaTime;
         public static int frameCount => s_FrameCount;
-        public static bool inFixedTimeStep => s_InFixed;
-        public static int captureFramerate { get; set; }
 
         public static float timeScale
         {
             get => s_TimeScale;
             set => s_TimeScale = Mathf.Max(value, 0f);
-        }
-
-        public static float fixedDeltaTime
-        {
-            get => s_FixedDelta;
-            set => s_FixedDelta = Mathf.Max(value, 0.0001f);
         }
 
         public static float maximumDeltaTime

@@ -94,14 +94,12 @@ namespace UnityEngine
         public Transform root => m_Parent == null ? this : m_Parent.root;
         public int childCount => m_Children.Count;
 
-        public void SetPositionAndRotation(Vector3 position, Quaternion rotation) => (this.position, this.rotation) = (position, rotation);
         public Vector3 TransformPoint(Vector3 position) => TransformVector(position, true);
         public Vector3 TransformPoint(float x, float y, float z) => TransformPoint(new Vector3(x, y, z));
         public Vector3 InverseTransformPoint(Vector3 position) => InverseTransformVector(position, true);
         public Vector3 InverseTransformPoint(float x, float y, float z) => InverseTransformPoint(new Vector3(x, y, z));
         public Vector3 TransformDirection(Vector3 direction) => rotation * direction;
         public Vector3 TransformDirection(float x, float y, float z) => TransformDirection(new Vector3(x, y, z));
-        public Vector3 InverseTransformDirection(Vector3 direction) => Quaternion.Inverse(rotation) * direction;
         public Vector3 TransformVector(Vector3 vector) => TransformVector(vector, false);
         public Vector3 InverseTransformVector(Vector3 vector) => InverseTransformVector(vector, false);
 
@@ -142,13 +140,6 @@ namespace UnityEngine
             {
                 rotation = q * rotation;
             }
-        }
-
-        public void RotateAround(Vector3 point, Vector3 axis, float angle)
-        {
-            Quaternion q = Quaternion.AngleAxis(angle, axis);
-            position = point + q * (position - point);
-            rotation = q * rotation;
         }
 
         public void LookAt(Transform target) => LookAt(target.position, Vector3.up);
@@ -224,9 +215,6 @@ namespace UnityEngine
 
         public Transform GetChild(int index) => index >= 0 && index < m_Children.Count ? m_Children[index] : throw new UnityException("Transform child out of bounds");
         public bool IsChildOf(Transform parent) => ReferenceEquals(this, parent) || m_Parent != null && m_Parent.IsChildOf(parent);
-        public void DetachChildren() => m_Children.ToList().ForEach(child => child.SetParent(null, true));
-        public void SetAsFirstSibling() => SetSiblingIndex(0);
-        public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
         public IEnumerator GetEnumerator() => m_Children.ToArray().GetEnumerator();
 
         public Transform Find(string n)
@@ -237,12 +225,6 @@ namespace UnityEngine
                 t = t?.m_Children.FirstOrDefault(child => child.name == part);
             }
             return t;
-        }
-
-        public int GetSiblingIndex()
-        {
-            List<Transform> siblings = m_Parent != null ? m_Parent.m_Children : GameObject.Live().Where(g => !g.m_Destroyed && g.m_Transform.m_Parent == null).Select(g => g.m_Transform).ToList();
-            return siblings.IndexOf(this);
         }
 
         public void SetSiblingIndex(int index)

@@ -115,7 +115,6 @@ namespace UnityEngine
         public void Scale(Vector3 scale) => this = Scale(this, scale);
 
         public static Vector3 Normalize(Vector3 value) => value.magnitude > kEpsilon ? value / value.magnitude : zero;
-        public static float Magnitude(Vector3 vector) => vector.magnitude;
         public static float SqrMagnitude(Vector3 vector) => vector.sqrMagnitude;
         public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
         public static float Dot(Vector3 lhs, Vector3 rhs) => lhs.x * rhs.x + lhs.y * rhs.y + lhs.z * rhs.z;
