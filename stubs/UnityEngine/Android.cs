@@ -47,13 +47,4 @@ namespace UnityEngine
         {
         }
     }
-
-    public class AndroidJavaProxy
-    {
-        public readonly string javaInterfaceName;
-
-        public AndroidJavaProxy(string javaInterface) => javaInterfaceName = javaInterface;
-
-        public virtual AndroidJavaObject Invoke(string methodName, object[] args) => null;
-    }
 }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's Application, Screen and SystemInfo (Unity engine, not rebuilt): a Linux player with fixed, documented values.
+// Stand-in for UnityEngine's Application and Screen (Unity engine, not rebuilt): a Linux player with fixed, documented values.
 using System;
 using System.Globalization;
 using System.IO;
@@ -20,31 +20,9 @@ namespace UnityEngine
         Hugarian = Hungarian
     }
 
-    public enum NetworkReachability
-    {
-        NotReachable = 0, ReachableViaCarrierDataNetwork = 1, ReachableViaLocalAreaNetwork = 2
-    }
-
     public enum ScreenOrientation
     {
         Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5, Landscape = 3
-    }
-
-    public enum DeviceType
-    {
-        Unknown = 0, Handheld = 1, Console = 2, Desktop = 3
-    }
-
-    public sealed class SleepTimeout
-    {
-        public const int SystemSetting = -2;
-    }
-
-    public struct Resolution
-    {
-        public int width { get; set; }
-        public int height { get; set; }
-        public int refreshRate { get; set; }
     }
 
     public static class Application
@@ -55,12 +33,10 @@ namespace UnityEngine
         public static event LogCallback logMessageReceived;
         public static event LowMemoryCallback lowMemory;
         public static event Action quitting;
-        public static event Action<bool> focusChanged;
 
         public static string persistentDataPath => Directory.CreateDirectory(Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH") is string p && p.Length > 0
             ? p : Path.Combine(Path.GetTempPath(), "Match3Museum", "persistent")).FullName;
 
-        public static string dataPath => AppContext.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar);
         public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
         public static bool isPlaying => true;
         public static string version => "1.0";
@@ -118,11 +94,6 @@ namespace UnityEngine
     {
         public static int width { get; } = 1080;
         public static int height { get; } = 1920;
-        public static bool fullScreen { get; set; } = true;
         public static ScreenOrientation orientation { get; set; } = ScreenOrientation.Portrait;
-    }
-
-    public static class SystemInfo
-    {
     }
 }

@@ -165,15 +165,6 @@ namespace UnityEngine
         }
     }
 
-    public class Font : Object
-    {
-        public Font()
-        {
-        }
-
-        public Font(string name) => this.name = name;
-    }
-
     public sealed class Mesh : Object
     {
         public Vector3[] vertices { get; set; } = new Vector3[0];

@@ -55,42 +55,6 @@ namespace UnityEngine
         public SpaceAttribute(float height) => this.height = height;
     }
 
-    [AttributeUsage(AttributeTargets.Field)]
-    public class TextAreaAttribute : PropertyAttribute
-    {
-        public readonly int minLines, maxLines;
-        public TextAreaAttribute() => (minLines, maxLines) = (3, 3);
-        public TextAreaAttribute(int minLines, int maxLines) => (this.minLines, this.maxLines) = (minLines, maxLines);
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class MultilineAttribute : PropertyAttribute
-    {
-        public readonly int lines;
-        public MultilineAttribute() => lines = 3;
-        public MultilineAttribute(int lines) => this.lines = lines;
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class DelayedAttribute : PropertyAttribute
-    {
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class ColorUsageAttribute : PropertyAttribute
-    {
-        public readonly bool showAlpha, hdr;
-        public ColorUsageAttribute(bool showAlpha) => this.showAlpha = showAlpha;
-        public ColorUsageAttribute(bool showAlpha, bool hdr) => (this.showAlpha, this.hdr) = (showAlpha, hdr);
-    }
-
-    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
-    public class ContextMenuItemAttribute : PropertyAttribute
-    {
-        public readonly string name, function;
-        public ContextMenuItemAttribute(string name, string function) => (this.name, this.function) = (name, function);
-    }
-
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class RequireComponent : Attribute
     {
@@ -121,28 +85,9 @@ namespace UnityEngine
     {
     }
 
-    [AttributeUsage(AttributeTargets.Class)]
-    public sealed class ExecuteAlways : Attribute
-    {
-    }
-
     [AttributeUsage(AttributeTargets.Class, Inherited = false)]
     public sealed class DisallowMultipleComponent : Attribute
     {
-    }
-
-    [AttributeUsage(AttributeTargets.Class)]
-    public sealed class SelectionBaseAttribute : Attribute
-    {
-    }
-
-    [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
-    public sealed class ContextMenu : Attribute
-    {
-        public readonly string menuItem;
-        public readonly bool validate;
-        public readonly int priority;
-        public ContextMenu(string itemName, bool isValidateFunction = false, int priority = 1000000) => (menuItem, validate, this.priority) = (itemName, isValidateFunction, priority);
     }
 
     [AttributeUsage(AttributeTargets.Class)]
@@ -150,26 +95,6 @@ namespace UnityEngine
     {
         public DefaultExecutionOrder(int order) => this.order = order;
         public int order { get; }
-    }
-
-    public enum RuntimeInitializeLoadType
-    {
-        AfterSceneLoad = 0, BeforeSceneLoad = 1, AfterAssembliesLoaded = 2, BeforeSplashScreen = 3, SubsystemRegistration = 4
-    }
-
-    [AttributeUsage(AttributeTargets.Method, AllowMultiple = false)]
-    public class RuntimeInitializeOnLoadMethodAttribute : Attribute
-    {
-        public RuntimeInitializeOnLoadMethodAttribute() => loadType = RuntimeInitializeLoadType.AfterSceneLoad;
-        public RuntimeInitializeOnLoadMethodAttribute(RuntimeInitializeLoadType loadType) => this.loadType = loadType;
-        public RuntimeInitializeLoadType loadType { get; set; }
-    }
-
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = false)]
-    public class HelpURLAttribute : Attribute
-    {
-        public HelpURLAttribute(string url) => URL = url;
-        public string URL { get; }
     }
 
     public interface ISerializationCallbackReceiver
@@ -204,21 +129,6 @@ namespace UnityEngine
         }
 
         public MissingReferenceException(string message, Exception innerException) : base(message, innerException)
-        {
-        }
-    }
-
-    public class MissingComponentException : Exception
-    {
-        public MissingComponentException()
-        {
-        }
-
-        public MissingComponentException(string message) : base(message)
-        {
-        }
-
-        public MissingComponentException(string message, Exception innerException) : base(message, innerException)
         {
         }
     }

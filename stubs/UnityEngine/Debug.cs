@@ -59,7 +59,6 @@ namespace UnityEngine
         public static void LogException(Exception exception) => s_Logger.LogException(exception, null);
         public static void LogException(Exception exception, Object context) => s_Logger.LogException(exception, context);
         public static void LogFormat(string format, params object[] args) => s_Logger.LogFormat(LogType.Log, null, format, args);
-        public static void LogAssertion(object message) => s_Logger.Log(LogType.Assert, message);
         public static void Assert(bool condition) => Assert(condition, "Assertion failed");
 
         public static void Assert(bool condition, object message)

@@ -7,13 +7,6 @@ using System.Text.Json.Serialization;
 
 namespace UnityEngine
 {
-    public class PlayerPrefsException : Exception
-    {
-        public PlayerPrefsException(string error) : base(error)
-        {
-        }
-    }
-
     public class PlayerPrefs
     {
         private sealed class Store

@@ -3,8 +3,8 @@ namespace UnityEngine
 {
     public static class Time
     {
-        private static double s_Time, s_Unscaled, s_FixedTime, s_FixedUnscaled, s_FixedAccum;
-        private static float s_Delta, s_UnscaledDelta;
+        private static double s_Time, s_Unscaled, s_FixedTime, s_FixedAccum;
+        private static float s_Delta;
         private static float s_TimeScale = 1f, s_FixedDelta = 0.02f, s_MaxDelta = 1f / 3f;
         private static int s_FrameCount;
         private static bool s_InFixed;
@@ -12,11 +12,8 @@ namespace UnityEngine
         public static float time => (float)timeAsDouble;
         public static double timeAsDouble => s_InFixed ? s_FixedTime : s_Time;
         public static float deltaTime => s_InFixed ? s_FixedDelta : s_Delta;
-        public static double unscaledTimeAsDouble => s_InFixed ? s_FixedUnscaled : s_Unscaled;
-        public static float unscaledDeltaTime => s_InFixed ? fixedUnscaledDeltaTime : s_UnscaledDelta;
         public static float realtimeSinceStartup => (float)s_Unscaled;
         public static double realtimeSinceStartupAsDouble => s_Unscaled;
-        public static float fixedUnscaledDeltaTime => s_TimeScale > 0f ? s_FixedDelta / s_TimeScale : s_FixedDelta;
         public static int frameCount => s_FrameCount;
 
         public static float timeScale
@@ -34,7 +31,6 @@ namespace UnityEngine
         internal static void BeginFrame(float dt)
         {
             dt = Mathf.Max(dt, 0f);
-            s_UnscaledDelta = dt;
             s_Unscaled += dt;
             s_Delta = Mathf.Min(dt, s_MaxDelta) * s_TimeScale;
             s_Time += s_Delta;
@@ -50,7 +46,6 @@ namespace UnityEngine
             }
             s_FixedAccum -= s_FixedDelta;
             s_FixedTime += s_FixedDelta;
-            s_FixedUnscaled += fixedUnscaledDeltaTime;
             s_InFixed = true;
             return true;
         }
@@ -59,8 +54,8 @@ namespace UnityEngine
 
         internal static void ResetAll()
         {
-            s_Time = s_Unscaled = s_FixedTime = s_FixedUnscaled = s_FixedAccum = 0;
-            s_Delta = s_UnscaledDelta = 0f;
+            s_Time = s_Unscaled = s_FixedTime = s_FixedAccum = 0;
+            s_Delta = 0f;
             s_TimeScale = 1f;
             s_FixedDelta = 0.02f;
             s_MaxDelta = 1f / 3f;

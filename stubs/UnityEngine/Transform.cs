@@ -226,14 +226,5 @@ namespace UnityEngine
             }
             return t;
         }
-
-        public void SetSiblingIndex(int index)
-        {
-            if (m_Parent != null)
-            {
-                m_Parent.m_Children.Remove(this);
-                m_Parent.m_Children.Insert(Mathf.Clamp(index, 0, m_Parent.m_Children.Count), this);
-            }
-        }
     }
 }
