@@ -28,10 +28,8 @@ namespace UnityEngine
     public static class Application
     {
         public delegate void LogCallback(string condition, string stackTrace, LogType type);
-        public delegate void LowMemoryCallback();
 
         public static event LogCallback logMessageReceived;
-        public static event LowMemoryCallback lowMemory;
         public static event Action quitting;
 
         public static string persistentDataPath => Directory.CreateDirectory(Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH") is string p && p.Length > 0
@@ -65,7 +63,6 @@ namespace UnityEngine
         }
 
         public static void Quit(int exitCode) => Quit();
-        public static void OpenURL(string url) => Debug.Log("OpenURL: " + url);
 
         [ThreadStatic] private static bool s_Raising;
 
@@ -87,7 +84,6 @@ namespace UnityEngine
         }
 
         internal static void RaiseQuitting() => quitting?.Invoke();
-        internal static void RaiseLowMemory() => lowMemory?.Invoke();
     }
 
     public static class Screen

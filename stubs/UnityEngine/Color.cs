@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's Color and Color32 (Unity engine, not rebuilt): RGBA value types with Unity's operators and HSV helpers.
+// Stand-in for UnityEngine's Color and Color32 (Unity engine, not rebuilt): RGBA value types with Unity's operators.
 using System;
 
 namespace UnityEngine
@@ -12,7 +12,6 @@ namespace UnityEngine
         public float a;
 
         public Color(float r, float g, float b, float a) => (this.r, this.g, this.b, this.a) = (r, g, b, a);
-        public Color(float r, float g, float b) => (this.r, this.g, this.b, a) = (r, g, b, 1f);
 
         public static Color white => new Color(1f, 1f, 1f, 1f);
         public static Color yellow => new Color(1f, 0.92156863f, 0.015686275f, 1f);
@@ -21,21 +20,6 @@ namespace UnityEngine
 
         public static Color Lerp(Color a, Color b, float t) => LerpUnclamped(a, b, Mathf.Clamp01(t));
         public static Color LerpUnclamped(Color a, Color b, float t) => a + (b - a) * t;
-
-        public static Color HSVToRGB(float H, float S, float V)
-        {
-            float h = Mathf.Repeat(H, 1f) * 6f, f = h - (float)Math.Floor(h);
-            float p = V * (1f - S), q = V * (1f - S * f), t = V * (1f - S * (1f - f));
-            switch ((int)Math.Floor(h) % 6)
-            {
-                case 0: return new Color(V, t, p);
-                case 1: return new Color(q, V, p);
-                case 2: return new Color(p, V, t);
-                case 3: return new Color(p, q, V);
-                case 4: return new Color(t, p, V);
-                default: return new Color(V, p, q);
-            }
-        }
 
         public static Color operator +(Color a, Color b) => new Color(a.r + b.r, a.g + b.g, a.b + b.b, a.a + b.a);
         public static Color operator -(Color a, Color b) => new Color(a.r - b.r, a.g - b.g, a.b - b.b, a.a - b.a);

@@ -238,7 +238,6 @@ namespace UnityEngine
         }
 
         public static void Cancel(MonoBehaviour target, string name) => s_Entries.FindAll(e => Matches(e, target, name)).ForEach(e => e.Cancelled = true);
-        public static bool IsInvoking(MonoBehaviour target, string name) => s_Entries.Exists(e => !e.Cancelled && Matches(e, target, name));
         public static void ResetAll() => s_Entries.Clear();
         private static bool Matches(Entry e, MonoBehaviour target, string name) => ReferenceEquals(e.Target, target) && (name == null || e.Name == name);
 

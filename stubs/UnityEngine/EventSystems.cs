@@ -1,17 +1,8 @@
 // Stand-in for UnityEngine.EventSystems (Unity UI, not rebuilt): the pointer handler interfaces and their event data; no input module sends them, a caller does.
 namespace UnityEngine.EventSystems
 {
-    public class EventSystem : MonoBehaviour
-    {
-        public static EventSystem current { get; set; }
-    }
-
     public class PointerEventData
     {
-        public PointerEventData(EventSystem eventSystem)
-        {
-        }
-
         public Vector2 position { get; set; }
     }
 

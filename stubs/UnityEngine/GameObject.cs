@@ -163,10 +163,6 @@ namespace UnityEngine
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
         public Component GetComponent(Type type) => m_Components.FirstOrDefault(c => !c.m_Destroyed && type.IsInstanceOfType(c)) ?? BlankPrefabs.Grow(this, type);
         public Component GetComponent(string type) => m_Components.FirstOrDefault(c => !c.m_Destroyed && (c.GetType().Name == type || c.GetType().FullName == type));
-        public bool TryGetComponent<T>(out T component) => (component = GetComponent<T>()) != null;
-        public bool TryGetComponent(Type type, out Component component) => (component = GetComponent(type)) != null;
-        public T[] GetComponents<T>() => Cast<T>(Collect(typeof(T), 0, true, false));
-        public Component[] GetComponents(Type type) => Collect(type, 0, true, false).ToArray();
         public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
         public T GetComponentInChildren<T>(bool includeInactive) => (T)(object)GetComponentInChildren(typeof(T), includeInactive);
         public Component GetComponentInChildren(Type type, bool includeInactive = false) => First<Component>(Collect(type, 1, includeInactive, true)) ?? (m_Blank ? GetComponent(type) : null);
@@ -176,10 +172,7 @@ namespace UnityEngine
         public T GetComponentInParent<T>() => GetComponentInParent<T>(false);
         public T GetComponentInParent<T>(bool includeInactive) => First<T>(Collect(typeof(T), -1, includeInactive, true));
         public Component GetComponentInParent(Type type, bool includeInactive = false) => First<Component>(Collect(type, -1, includeInactive, true));
-        public T[] GetComponentsInParent<T>() => GetComponentsInParent<T>(false);
-        public T[] GetComponentsInParent<T>(bool includeInactive) => Cast<T>(Collect(typeof(T), -1, includeInactive, false));
 
-        public void GetComponents<T>(List<T> results) => Fill(results, GetComponents<T>());
         public void GetComponentsInChildren<T>(bool includeInactive, List<T> results) => Fill(results, GetComponentsInChildren<T>(includeInactive));
 
         private static void Fill<T>(List<T> results, T[] items)

@@ -117,8 +117,6 @@ namespace UnityEngine
 
         public void SetMinMax(Vector3 min, Vector3 max) => (m_Extents, m_Center) = ((max - min) * 0.5f, (max + min) * 0.5f);
         public bool Contains(Vector3 point) => Vector3.Min(Vector3.Max(point, min), max).Equals(point);
-        public void Encapsulate(Vector3 point) => SetMinMax(Vector3.Min(min, point), Vector3.Max(max, point));
-        public void Encapsulate(Bounds bounds) => SetMinMax(Vector3.Min(min, bounds.min), Vector3.Max(max, bounds.max));
 
         public static bool operator ==(Bounds lhs, Bounds rhs) => lhs.m_Center == rhs.m_Center && lhs.m_Extents == rhs.m_Extents;
         public static bool operator !=(Bounds lhs, Bounds rhs) => !(lhs == rhs);

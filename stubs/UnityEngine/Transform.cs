@@ -142,17 +142,6 @@ namespace UnityEngine
             }
         }
 
-        public void LookAt(Transform target) => LookAt(target.position, Vector3.up);
-        public void LookAt(Vector3 worldPosition) => LookAt(worldPosition, Vector3.up);
-
-        public void LookAt(Vector3 worldPosition, Vector3 worldUp)
-        {
-            if (worldPosition != position)
-            {
-                rotation = Quaternion.LookRotation(worldPosition - position, worldUp);
-            }
-        }
-
         public void SetParent(Transform p) => SetParent(p, true);
 
         public void SetParent(Transform parent, bool worldPositionStays)

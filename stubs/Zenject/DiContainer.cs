@@ -44,10 +44,6 @@ namespace Zenject
 
         public object Resolve(Type type) => Get(type, null, null, false, out _);
 
-        public T TryResolve<T>() where T : class => (T)TryResolve(typeof(T));
-
-        public object TryResolve(Type type) => Get(type, null, null, true, out _);
-
         public List<T> ResolveAll<T>() => (List<T>)ResolveAll(typeof(T));
 
         public IList ResolveAll(Type type) => (IList)MakeList(typeof(List<>).MakeGenericType(type), type, GetAll(type, null, null));
