@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's Resources (Unity engine, not rebuilt): loads files under UNITY_RESOURCES_PATH (or <app>/Resources) as TextAssets, JSON ScriptableObjects or blank placeholders; prefabs load as blank objects (BlankPrefabs), a JSON prefab as a blank object with the components it names.
+// Stand-in for UnityEngine's Resources (Unity engine, not rebuilt): loads files under UNITY_RESOURCES_PATH (or <app>/Resources) as TextAssets, JSON ScriptableObjects or blank placeholders; prefabs load as blank objects (BlankPrefabs), a JSON prefab as a blank object with the components it names (a component type loads that component of it).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -109,6 +109,10 @@ namespace UnityEngine
             if (type == typeof(GameObject) && ext.Equals(".json", StringComparison.OrdinalIgnoreCase))
             {
                 return LoadPrefab(file, name);
+            }
+            if (typeof(Component).IsAssignableFrom(type) && ext.Equals(".json", StringComparison.OrdinalIgnoreCase))
+            {
+                return (LoadFile(file, typeof(GameObject)) as GameObject)?.m_Components.FirstOrDefault(type.IsInstanceOfType);
             }
             if (type.IsAbstract || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type) || !typeof(Object).IsAssignableFrom(type)
                 || type.GetConstructor(Type.EmptyTypes) == null && type != typeof(Material))

@@ -16,7 +16,7 @@ namespace Match3Museum
     {
         protected readonly CheckData _data;
 
-        public event EventHandler Changed;
+        public event System.EventHandler Changed;
 
         protected CheckBase(CheckData checkData)
         {

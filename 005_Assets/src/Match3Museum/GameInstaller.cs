@@ -92,7 +92,8 @@ namespace Match3Museum
             Container.BindInterfacesTo<TutorialsAggregator>().AsSingle();
             Container.BindInterfacesTo<TutorialManager>().AsSingle();
             Container.BindInterfacesTo<StoryTutorialManager>().AsSingle();
-            Container.BindInterfacesTo<ObjectivesManager>().AsSingle();
+            Container.BindInterfacesTo<ProgressConfig>().FromInstance(Resources.Load<ProgressConfig>("configs/ProgressConfig"));
+            Container.BindInterfacesTo<ObjectivesManager>().AsSingle().NonLazy();
             Container.BindInterfacesTo<LoadedResourcesStorage>().AsSingle();
             Container.BindInterfacesTo<UnlockableContentFactory>().AsSingle();
             Container.BindInterfacesTo<TabletWindowModel>().AsSingle();
