@@ -36,9 +36,10 @@ namespace Match3
                 // Half-second pause before the finish step is queued, so the last move can play
                 // out first.
                 yield return new WaitForSeconds(0.5f);
-                // The result is passed to FinishLevelWorker.Initialize as args[0] through the
-                // pool.
-                _worker.AddWorker(_poolManager.Create<FinishLevelWorker>(GameResultType.Win));
+                // The result is passed to FinishLevelWorker.Initialize as args[0].
+                var finishLevelWorker = _poolManager.Create<FinishLevelWorker>();
+                finishLevelWorker.Initialize(GameResultType.Win);
+                _worker.AddWorker(finishLevelWorker);
             }
 
             _waitFinish = false;

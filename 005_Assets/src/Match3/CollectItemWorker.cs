@@ -82,6 +82,7 @@ namespace Match3
                                 break;
                         }
 
+                        _counter++;
                         _effectsManager.PlayEffect(data.slot, typeOfEffect, Vector3.zero, M3Utils.NullObject);
                         _notificationManager.RaiseEvent(notification);
                     }
@@ -109,14 +110,18 @@ namespace Match3
                                 break;
                         }
 
+                        _counter++;
                         _effectsManager.PlayEffect(data.slot, typeOfEffect, Vector3.zero, M3Utils.NullObject);
                         _notificationManager.RaiseEvent(notification);
                     }
                 }
+            }
 
-                // Counts every entry, including ones that played no effect, so with such entries
-                // the count may never reach zero from finish events alone.
-                _counter++;
+            // Only entries that played an effect are counted; with none the step ends at once.
+            if (_counter <= 0)
+            {
+                _effectsManager.PlayEffectFinish -= OnPlayEffectFinish;
+                OnEndWork(null);
             }
 
             // Finish events fire one by one; for example three entries give a count of 3, and the

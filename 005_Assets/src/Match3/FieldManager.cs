@@ -37,6 +37,9 @@ namespace Match3
         }
 
         public event System.EventHandler<EventArgsGeneric<bool>> LastMovedStateChanged;
+        public event System.EventHandler ItemsMoveFinished;
+
+        public IFieldVisual FieldVisual => _fieldVisual;
 
         public bool LastMovedState
         {
@@ -47,6 +50,10 @@ namespace Match3
                 {
                     _lastMovedState = value;
                     LastMovedStateChanged?.Invoke(this, new EventArgsGeneric<bool>(value));
+                    if (!value)
+                    {
+                        ItemsMoveFinished?.Invoke(this, System.EventArgs.Empty);
+                    }
                 }
             }
         }

@@ -8,6 +8,13 @@ namespace Match3
     {
         event EventHandler<EventArgsGeneric<ISlot, TypeOfEffect, object>> PlayEffectFinish;
 
+        /// <summary>
+        /// While disabled (from the win until the next level) no effect plays.
+        /// </summary>
+        void Disable();
+
+        void Enable();
+
         IEffect PlayEffect(ISlot slot, TypeOfEffect typeOfEffect, Vector3 offset, object data);
     }
 }

@@ -9,6 +9,13 @@ namespace Match3
         event EventHandler<EventArgsGeneric<bool>> LastMovedStateChanged;
 
         /// <summary>
+        /// Raised when the board is still again after a swap.
+        /// </summary>
+        event EventHandler ItemsMoveFinished;
+
+        IFieldVisual FieldVisual { get; }
+
+        /// <summary>
         /// True from a swap until the board is still again.
         /// </summary>
         bool LastMovedState { get; set; }

@@ -11,6 +11,14 @@ namespace Match3
 
         List<KeyValuePair<Vector2Int, ItemType>> Borders { get; }
 
+        IGameType GameType { get; }
+
+        int Amount { get; }
+
+        List<KeyValuePair<ItemType, int>> Objectives { get; }
+
+        int Coins { get; }
+
         ItemType GetItem(int x, int y);
 
         void Load(string json);

@@ -7,8 +7,30 @@ namespace Match3
     {
         event EventHandler SomeActionOnLevel;
 
+        event EventHandler<EventArgsGeneric<ItemType, int>> ItemsCollected;
+
+        event EventHandler<EventArgsGeneric<GameResultType>> AfterMetaGameWon;
+
+        /// <summary>
+        /// Raised at each level's end, when a forced ad may be shown.
+        /// </summary>
+        event EventHandler ForcedAdTime;
+
         bool LevelStarted { get; }
 
+        bool IsWonPhaseStarted { get; }
+
+        /// <summary>
+        /// The turns left, or the seconds left on a level played against time.
+        /// </summary>
+        int CountTurns { get; }
+
         void SetBoosts(CurrencyPack boosts);
+
+        void CollectItems(ItemType item, int count);
+
+        void AddTurns(int count);
+
+        void Finish(GameResultType result);
     }
 }

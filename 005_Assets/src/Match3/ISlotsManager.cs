@@ -8,6 +8,13 @@ namespace Match3
     {
         event EventHandler Initialized;
 
+        event EventHandler SlotsAreHidden;
+
+        /// <summary>
+        /// Fades the items out; SlotsAreHidden follows.
+        /// </summary>
+        void HideSlotsWithFade();
+
         void Initialize(List<ISlot> slots);
 
         ISlot GetSlot(int index);

@@ -9,7 +9,9 @@ namespace Match3
     /// <summary>
     /// The level in play, read from its data file: "size" [width, height], "items" (the item types
     /// the layout's digits 1, 2, ... name), "layout" (rows from the top; '*' is a random item) and
-    /// optional "borders", the walls: the slot's "x" and "y" (counted from the bottom) and its "side".
+    /// optional "borders", the walls: the slot's "x" and "y" (counted from the bottom) and its "side";
+    /// "turns" or "time" (seconds), "objectives" (each an "item" and its "amount") and the "coins" a win
+    /// pays.
     /// </summary>
     public class LevelConfig : ILevelConfig
     {
@@ -28,6 +30,14 @@ namespace Match3
 
         public List<KeyValuePair<Vector2Int, ItemType>> Borders { get; private set; }
 
+        public IGameType GameType { get; private set; }
+
+        public int Amount { get; private set; }
+
+        public List<KeyValuePair<ItemType, int>> Objectives { get; private set; }
+
+        public int Coins { get; private set; }
+
         public void Load(string json)
         {
             var data = (Dictionary<string, object>)MiniJSON.jsonDecode(json);
@@ -38,6 +48,12 @@ namespace Match3
             Borders = data.ContainsKey("borders") ? ((List<object>)data["borders"]).Cast<Dictionary<string, object>>()
                 .Select(b => new KeyValuePair<Vector2Int, ItemType>(new Vector2Int(Convert.ToInt32(b["x"]), Convert.ToInt32(b["y"])), (ItemType)Enum.Parse(typeof(ItemType), (string)b["side"])))
                 .ToList() : new List<KeyValuePair<Vector2Int, ItemType>>();
+            GameType = data.ContainsKey("time") ? new GameTypeTime() : (IGameType)new GameTypeNumberOfTurns();
+            Amount = Convert.ToInt32(data.ContainsKey("time") ? data["time"] : data.ContainsKey("turns") ? data["turns"] : 0);
+            Objectives = data.ContainsKey("objectives") ? ((List<object>)data["objectives"]).Cast<Dictionary<string, object>>()
+                .Select(o => new KeyValuePair<ItemType, int>((ItemType)Enum.Parse(typeof(ItemType), (string)o["item"]), Convert.ToInt32(o["amount"])))
+                .ToList() : new List<KeyValuePair<ItemType, int>>();
+            Coins = data.ContainsKey("coins") ? Convert.ToInt32(data["coins"]) : 0;
         }
 
         public ItemType GetItem(int x, int y)

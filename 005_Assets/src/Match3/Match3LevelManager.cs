@@ -1,39 +1,91 @@
 using System;
 using Common;
+using UnityEngine;
+using Zenject;
 
 namespace Match3
 {
     /// <summary>
-    /// Builds the board of each loaded level and starts play on it.
+    /// Builds the board of each loaded level and starts play on it; a swap spends a turn (on a level
+    /// played against time the clock runs instead), and the objectives are checked whenever the board
+    /// is still.
     /// </summary>
     public class Match3LevelManager : IMatch3LevelManager, IMatch3LoadState
     {
         private readonly IFieldManager _fieldManager;
         private readonly IGamePlayManager _gamePlayManager;
+        private readonly ILevelConfig _levelConfig;
+        private readonly IMatch3ObjectivesManager _objectivesManager;
+        private readonly IPoolManager _poolManager;
+        private readonly IWorkersManager _workersManager;
+        private readonly IEffectsManager _effectsManager;
+        private readonly IGameLoop _gameLoop;
         private CurrencyPack _boosts;
+        private float _timeLeft;
+        private bool _finishing;
 
         public event EventHandler MetaGameStarted;
         public event EventHandler<EventArgsGeneric<GameResultType, bool>> BeforeMetaGameFinished;
+        public event EventHandler<EventArgsGeneric<GameResultType>> AfterMetaGameWon;
+        public event EventHandler<EventArgsGeneric<ItemType, int>> ItemsCollected;
+        public event EventHandler ForcedAdTime;
         public event EventHandler SomeActionOnLevel;
         public event EventHandler StateChanged;
 
         public Match3LevelManager(ILevelDownloadingManager levelDownloadingManager, IFieldManager fieldManager, IGamePlayManager gamePlayManager,
-            ISwapItemsManager swapItemsManager)
+            ISwapItemsManager swapItemsManager, ILevelConfig levelConfig, IMatch3ObjectivesManager objectivesManager, IPoolManager poolManager,
+            IWorkersManager workersManager, [Inject(Id = "match3Loop")] IGameLoop gameLoop, IEffectsManager effectsManager)
         {
             _fieldManager = fieldManager;
             _gamePlayManager = gamePlayManager;
+            _levelConfig = levelConfig;
+            _objectivesManager = objectivesManager;
+            _poolManager = poolManager;
+            _workersManager = workersManager;
+            _effectsManager = effectsManager;
+            _gameLoop = gameLoop;
             levelDownloadingManager.LoadingStarted += HandleLoadingStarted;
             levelDownloadingManager.AfterLevelLoaded += HandleAfterLevelLoaded;
             swapItemsManager.AfterSwap += HandleAfterSwap;
+            swapItemsManager.CountTurnsChanged += HandleCountTurnsChanged;
+            fieldManager.ItemsMoveFinished += HandleItemsMoveFinished;
+            gameLoop.Tick += HandleTick;
         }
 
         public bool LevelStarted { get; private set; }
 
         public bool IsLoading { get; private set; }
 
+        public bool IsWonPhaseStarted => LevelStarted && _objectivesManager.IsAllObjectivesDone;
+
+        public int CountTurns { get; private set; }
+
         public void SetBoosts(CurrencyPack boosts)
         {
             _boosts = boosts;
+        }
+
+        public void CollectItems(ItemType item, int count)
+        {
+            ItemsCollected?.Invoke(this, new EventArgsGeneric<ItemType, int>(item, count));
+        }
+
+        public void AddTurns(int count)
+        {
+            CountTurns += count;
+            _timeLeft += count;
+            _finishing = false;
+        }
+
+        public void Finish(GameResultType result)
+        {
+            LevelStarted = false;
+            BeforeMetaGameFinished?.Invoke(this, new EventArgsGeneric<GameResultType, bool>(result, false));
+            if (result == GameResultType.Win)
+            {
+                AfterMetaGameWon?.Invoke(this, new EventArgsGeneric<GameResultType>(result));
+            }
+            ForcedAdTime?.Invoke(this, EventArgs.Empty);
         }
 
         private void HandleLoadingStarted(object sender, EventArgs e)
@@ -44,9 +96,14 @@ namespace Match3
 
         private void HandleAfterLevelLoaded(object sender, EventArgs e)
         {
+            _effectsManager.Enable();
+            _gameLoop.Run();
             _fieldManager.CreateField();
             IsLoading = false;
             StateChanged?.Invoke(this, EventArgs.Empty);
+            CountTurns = _levelConfig.Amount;
+            _timeLeft = _levelConfig.Amount;
+            _finishing = false;
             LevelStarted = true;
             _gamePlayManager.Initialize();
             MetaGameStarted?.Invoke(this, EventArgs.Empty);
@@ -55,6 +112,39 @@ namespace Match3
         private void HandleAfterSwap(object sender, EventArgsGeneric<int, int> e)
         {
             SomeActionOnLevel?.Invoke(this, EventArgs.Empty);
+        }
+
+        private void HandleCountTurnsChanged(object sender, EventArgs e)
+        {
+            if (_levelConfig.GameType is GameTypeNumberOfTurns && CountTurns > 0)
+            {
+                CountTurns--;
+            }
+        }
+
+        private void HandleItemsMoveFinished(object sender, EventArgs e)
+        {
+            if (LevelStarted)
+            {
+                _workersManager.AddWorker(_poolManager.Create<CheckAllObjectivesDoneWorker>());
+            }
+        }
+
+        private void HandleTick(object sender, EventArgs e)
+        {
+            if (!LevelStarted || _finishing || !(_levelConfig.GameType is GameTypeTime) || _objectivesManager.IsAllObjectivesDone)
+            {
+                return;
+            }
+            _timeLeft -= Time.deltaTime;
+            CountTurns = (int)Math.Ceiling(Math.Max(_timeLeft, 0f));
+            if (_timeLeft <= 0f)
+            {
+                _finishing = true;
+                var worker = _poolManager.Create<FinishLevelWorker>();
+                worker.Initialize(GameResultType.OutOfTime);
+                _workersManager.AddWorker(worker);
+            }
         }
     }
 }

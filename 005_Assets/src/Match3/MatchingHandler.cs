@@ -67,10 +67,12 @@ namespace Match3
                 {
                     continue;
                 }
+                var collected = group.Count(s => !_matched.Contains(s));
                 _matched.UnionWith(group);
                 var worker = _poolManager.Create<CollectItemWorker>();
                 worker.Initialize(_rateDataCalculate.ClaclulateRateData(group));
                 _workersManager.AddWorker(worker);
+                _workersManager.AddWorker(_poolManager.Create<CollectedItemsWorker>(collected, group[0].Item.Type));
             }
 
             if (_matched.Count == 0)

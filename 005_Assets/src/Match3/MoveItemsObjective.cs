@@ -47,16 +47,13 @@ namespace Match3
                 return;
             if (e.SomeFirstObject == ItemType)
             {
-                // A batch can overshoot: with 3 left and 5 collected, Amount drops to -2 before
-                // clamping.
-                Amount -= e.SomeSecondObject;
-                // Changed fires before the clamp, so listeners may briefly see a negative Amount.
+                // A batch can overshoot: with 3 left and 5 collected, Amount stops at zero.
+                Amount = System.Math.Max(Amount - e.SomeSecondObject, 0);
                 OnChanged();
-                if (Amount <= 0)
+                if (Amount == 0)
                 {
                     // Unsubscribes itself so a later Stop only removes an absent handler.
                     _levelManager.ItemsCollected -= OnItemsCollected;
-                    Amount = 0;
                     OnObjectiveDone();
                 }
             }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using DG.Tweening;
 using UnityEngine;
 
 namespace Match3
@@ -10,7 +11,10 @@ namespace Match3
         private readonly IIndicesHelper _indicesHelper;
         private List<ISlot> _slots = new List<ISlot>();
 
+        private const float FadeTime = 0.3f;
+
         public event EventHandler Initialized;
+        public event EventHandler SlotsAreHidden;
 
         public SlotsManager(IIndicesHelper indicesHelper)
         {
@@ -36,6 +40,27 @@ namespace Match3
         public List<ISlot> GetAllSlots(Func<ISlot, bool> condition)
         {
             return condition == null ? _slots.ToList() : _slots.Where(condition).ToList();
+        }
+    
+        public void HideSlotsWithFade()
+        {
+            var items = _slots.Where(s => s.Item != null && s.Item.GameObject).Select(s => s.Item.GameObject.transform).ToList();
+            var left = items.Count;
+            if (left == 0)
+            {
+                SlotsAreHidden?.Invoke(this, EventArgs.Empty);
+                return;
+            }
+            foreach (var item in items)
+            {
+                DOTween.To(() => item.localScale, v => item.localScale = v, Vector3.zero, FadeTime).OnComplete(() =>
+                {
+                    if (--left == 0)
+                    {
+                        SlotsAreHidden?.Invoke(this, EventArgs.Empty);
+                    }
+                });
+            }
         }
     }
 }

@@ -7,12 +7,12 @@ namespace Match3
     {
        private readonly IMatch3Finalizer _finalizer;
        private readonly ICoroutine _coroutine;
-       private readonly IItemAnimationsHolder<TypeOfWindowsAnimations> _animationsHolder;
+       private readonly IAnimationsHashes<TypeOfWindowsAnimations> _animationsHolder;
        private readonly IFieldManager _fieldManager;
 
        public WaitAllItemsDropCommand(IMatch3Finalizer finalizer, 
            ICoroutine coroutine,
-           IItemAnimationsHolder<TypeOfWindowsAnimations> animationsHolder,
+           IAnimationsHashes<TypeOfWindowsAnimations> animationsHolder,
            IFieldManager fieldManager)
        {
            _finalizer = finalizer;

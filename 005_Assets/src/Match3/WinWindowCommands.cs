@@ -36,6 +36,8 @@ namespace Match3
 
         public override void Do()
         {
+            _finalizer.ShowAllObjectivesDone();
+            OnDone();
         }
     }
 }

@@ -12,6 +12,8 @@ namespace Match3
     {
         protected bool dcr = true;
 
+        protected bool _waitFinish = true;
+
         public event EventHandler<EventArgsGeneric<object>> EndWork;
 
         public virtual bool WaitFinish => true;
@@ -28,7 +30,7 @@ namespace Match3
 
         public abstract IEnumerator Start();
 
-        protected void OnEndWork(EventArgsGeneric<object> e)
+        protected void OnEndWork(EventArgsGeneric<object> e = null)
         {
             EndWork?.Invoke(this, e);
         }

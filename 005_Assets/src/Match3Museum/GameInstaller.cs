@@ -40,6 +40,7 @@ namespace Match3Museum
         public override void InstallBindings()
         {
             Container.Bind<IGameLoop>().FromInstance(GetComponent<GameLoop>());
+            Container.Bind<IGameLoop>().WithId("match3Loop").FromInstance(new GameObject("Match3Loop").AddComponent<GameLoop>());
             Container.BindInterfacesTo<ApplicationBehaviour>().FromInstance(FindObjectOfType<ApplicationBehaviour>());
             Container.Bind<IPoolManager>().To<PoolManager>().AsSingle();
             Container.Bind<ILoaderManager>().To<LoaderManager>().AsSingle();
@@ -118,7 +119,8 @@ namespace Match3Museum
             Container.BindInterfacesTo<Match3SearchHelper>().AsSingle();
             Container.BindInterfacesTo<RateDataCalculate>().AsSingle();
             Container.BindInterfacesTo<TurnFinder>().AsSingle();
-            Container.BindInterfacesTo<WorkersManager>().AsSingle();
+            Container.BindInterfacesAndSelfTo<WorkersManager>().AsSingle();
+            Container.BindInterfacesTo<TimersManager>().AsSingle();
             Container.BindInterfacesTo<EffectsManager>().AsSingle();
             Container.BindInterfacesTo<BordersManager>().AsSingle().NonLazy();
             Container.BindInterfacesTo<FieldManager>().AsSingle();
@@ -129,7 +131,12 @@ namespace Match3Museum
             Container.BindInterfacesTo<SwapItemsManager>().AsSingle();
             Container.BindInterfacesTo<GamePlayManager>().AsSingle().NonLazy();
             Container.BindInterfacesTo<LevelDownloadingManager>().AsSingle();
+            Container.BindInterfacesTo<Match3ObjectivesManager>().AsSingle();
             Container.BindInterfacesTo<Match3LevelManager>().AsSingle().NonLazy();
+            Container.Bind<IAnimationsHashes<TypeOfWindowsAnimations>>().To<AnimationsHashes<TypeOfWindowsAnimations>>().AsSingle();
+            Container.BindInterfacesTo<AnimationMoveHolderManager>().AsSingle();
+            Container.BindInterfacesTo<Match3Finalizer>().AsSingle();
+            Container.BindInterfacesTo<OutOfMovesHelper>().AsSingle().NonLazy();
 
             Container.BindInterfacesTo<PlayerWallet>().AsSingle().NonLazy();
             Container.BindInterfacesTo<CompletedCommandsStorage>().AsSingle().NonLazy();
