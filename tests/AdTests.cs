@@ -4,6 +4,7 @@ using Assets.External.Match3.scripts._api.Celebrations;
 using Assets.scripts._ipml.Ads;
 using Assets.scripts.Common.Chains;
 using Common;
+using Match3Museum.Popup;
 using Xunit;
 
 namespace Match3Museum.Tests
@@ -56,6 +57,28 @@ namespace Match3Museum.Tests
             _server.Server.ClockOffset = TimeSpan.FromDays(1);
             LoadServerTime(serverTime);
             Assert.True(ad.IsAdAvailable());
+        }
+
+        [Fact]
+        public void EverySecondLevelEndShowsAForcedAdThatPaysAndThanksTheWatcher()
+        {
+            IronSource.Agent.SetRewardedVideoAvailable(true);
+            var container = Game.Start(Game.NewSaveFolder()).Container;
+            var wallet = container.Resolve<IPlayerWallet>();
+            var levelManager = container.Resolve<Match3.IMatch3LevelManager>();
+            var opened = new List<LogicAtomWindow>();
+            container.Resolve<IUIManager>().OpenWindowEvent += (sender, e) => opened.Add(e.SomeObject.TypeWindow);
+
+            for (var level = 1; level <= 2; level++)
+            {
+                container.Resolve<Match3.ILevelDownloadingManager>().LoadLevel("gd_level_0005");
+                Program.RunUntil(() => !levelManager.LevelStarted, 300);
+                IronSource.Agent.CompleteRewardedVideo();
+                Assert.Equal(level == 1 ? 0 : 25, wallet.GetCoinsAmount());
+            }
+            Program.RunUntil(() => opened.Contains(LogicAtomWindow.THANKS_FOR_WATCHING_WINDOW), 300);
+
+            Assert.Contains(LogicAtomWindow.THANKS_FOR_WATCHING_WINDOW, opened);
         }
 
         private static void LoadServerTime(IServerTimeLoader serverTime)

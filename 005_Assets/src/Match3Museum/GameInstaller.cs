@@ -174,6 +174,7 @@ namespace Match3Museum
             Container.BindInterfacesTo<AdManager>().AsSingle();
             Container.BindInterfacesTo<AdsAggregator>().AsSingle();
             Container.BindInterfacesTo<ForcedAdConfig>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<ForcedAdController>().AsSingle().NonLazy();
             Container.Bind<IBoostCountsConfig>().FromInstance(Resources.Load<BoostCountsConfig>("Match3/boost_counts_config"));
             Container.BindInterfacesTo<OpenMatch3>().AsSingle();
         }

@@ -33,6 +33,7 @@ namespace Match3Museum
             { LogicAtomWindow.NEWYEAR2019_EVENT_END_WINDOW, typeof(NewYear2019EndWindowController) },
             { LogicAtomWindow.NEWYEAR2019_EVENT_MULTIPLIER_WINDOW, typeof(NewYear2019SnowflakesMultiplierWindowController) },
             { LogicAtomWindow.RESTART_FIRST_CHAPTER_PROGRESS_REVERTED_WINDOW, typeof(RestartFirstChapterProgressRevertedWindowController) },
+            { LogicAtomWindow.THANKS_FOR_WATCHING_WINDOW, typeof(ThanksForWatchingWindowController) },
             { LogicAtomWindow.VALENTINE_2019_START_WINDOW, typeof(Valentine2019StartWindowController) },
             { LogicAtomWindow.VALENTINE_2019_END_WINDOW, typeof(Valentine2019EndWindowController) },
             { LogicAtomWindow.WARNING_EXIT_WINDOW, typeof(WarningExitWindowController) },
