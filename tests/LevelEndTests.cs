@@ -69,7 +69,9 @@ namespace Match3Museum.Tests
 
             Assert.True(won);
             Assert.Equal(GameResultType.Win, _result);
-            Assert.NotNull(Object.FindObjectOfType<WinWindow>());
+            var texts = Object.FindObjectOfType<WinWindow>().GetComponentsInChildren<UnityEngine.UI.Text>(true);
+            Program.RunUntil(() => texts.First(t => t.name == "_reward").text == "0", 300);
+            Assert.Equal((coins + 50).ToString(), texts.First(t => t.name == "_total").text);
             Assert.Equal(coins + 50, wallet.GetCoinsAmount());
             Assert.Equal(coins + 50, Game.Start(_folder).Container.Resolve<IPlayerWallet>().GetCoinsAmount());
         }

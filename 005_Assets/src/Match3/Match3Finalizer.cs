@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Assets.External.Match3.scripts._api.Celebrations;
 using Common;
 using Match3Museum;
 using UnityEngine;
@@ -20,8 +21,10 @@ namespace Match3
         private readonly IUIManager _uiManager;
         private readonly IGUILayerHolder _layerHolder;
         private readonly IAnimationMoveHolderManager _animationMoveHolderManager;
+        private readonly IWinWindowConfig _winWindowConfig;
         private readonly Queue<Command> _commands = new Queue<Command>();
         private WinWindow _winWindow;
+        private AnimationMoveHolderSource _coinsSource;
         private int _reward;
         private int _total;
 
@@ -29,7 +32,7 @@ namespace Match3
 
         public Match3Finalizer(IMatch3LevelManager levelManager, IMatch3ObjectivesManager objectivesManager, ILevelConfig levelConfig, IPoolManager poolManager,
             IPlayerWallet playerWallet, IInputManager inputManager, IFieldManager fieldManager, IUIManager uiManager, IGUILayerHolder layerHolder,
-            IAnimationMoveHolderManager animationMoveHolderManager)
+            IAnimationMoveHolderManager animationMoveHolderManager, IWinWindowConfig winWindowConfig)
         {
             _levelManager = levelManager;
             _objectivesManager = objectivesManager;
@@ -41,6 +44,7 @@ namespace Match3
             _uiManager = uiManager;
             _layerHolder = layerHolder;
             _animationMoveHolderManager = animationMoveHolderManager;
+            _winWindowConfig = winWindowConfig;
         }
 
         public bool AllObjectivesDoneShown { get; private set; }
@@ -117,7 +121,8 @@ namespace Match3
             _animationMoveHolderManager.AddedValueIncreased += HandleAddedValueIncreased;
             _animationMoveHolderManager.RemovedValueDecreased += HandleRemovedValueDecreased;
             _animationMoveHolderManager.AllMovesDone += HandleAllMovesDone;
-            _animationMoveHolderManager.StartAnimation(AnimationMoveHolderSource.MoneyAfterVideo, CurrencyItemType.Coins, _reward,
+            _coinsSource = _winWindowConfig.GetAnimationMoveHolderSource(CurrencyItemType.Coins, CelebrationType.None);
+            _animationMoveHolderManager.StartAnimation(_coinsSource, CurrencyItemType.Coins, _reward,
                 _winWindow.RewardParent.position, _winWindow.transform, _winWindow.TotalParent);
         }
 
@@ -128,7 +133,7 @@ namespace Match3
 
         private void HandleAddedValueIncreased(object sender, EventArgsGeneric<AnimationMoveHolderSource, int> e)
         {
-            if (e.SomeFirstObject == AnimationMoveHolderSource.MoneyAfterVideo && _winWindow != null)
+            if (e.SomeFirstObject == _coinsSource && _winWindow != null)
             {
                 _total += e.SomeSecondObject;
                 _winWindow.SetTotal(_total);
@@ -137,7 +142,7 @@ namespace Match3
 
         private void HandleRemovedValueDecreased(object sender, EventArgsGeneric<AnimationMoveHolderSource, int> e)
         {
-            if (e.SomeFirstObject == AnimationMoveHolderSource.MoneyAfterVideo && _winWindow != null)
+            if (e.SomeFirstObject == _coinsSource && _winWindow != null)
             {
                 _reward -= e.SomeSecondObject;
                 _winWindow.SetReward(_reward);
@@ -146,7 +151,7 @@ namespace Match3
 
         private void HandleAllMovesDone(object sender, EventArgsGeneric<AnimationMoveHolderSource> e)
         {
-            if (e.SomeObject == AnimationMoveHolderSource.MoneyAfterVideo)
+            if (e.SomeObject == _coinsSource)
             {
                 _animationMoveHolderManager.AddedValueIncreased -= HandleAddedValueIncreased;
                 _animationMoveHolderManager.RemovedValueDecreased -= HandleRemovedValueDecreased;

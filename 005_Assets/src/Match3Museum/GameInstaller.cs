@@ -135,6 +135,7 @@ namespace Match3Museum
             Container.BindInterfacesTo<Match3LevelManager>().AsSingle().NonLazy();
             Container.Bind<IAnimationsHashes<TypeOfWindowsAnimations>>().To<AnimationsHashes<TypeOfWindowsAnimations>>().AsSingle();
             Container.BindInterfacesTo<AnimationMoveHolderManager>().AsSingle();
+            Container.BindInterfacesTo<WinWindowConfig>().FromInstance(Resources.Load<WinWindowConfig>("configs/WinWindowConfig"));
             Container.BindInterfacesTo<Match3Finalizer>().AsSingle();
             Container.BindInterfacesTo<OutOfMovesHelper>().AsSingle().NonLazy();
 
