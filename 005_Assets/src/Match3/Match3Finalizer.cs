@@ -27,6 +27,7 @@ namespace Match3
         private AnimationMoveHolderSource _coinsSource;
         private int _reward;
         private int _total;
+        private bool _finishing;
 
         public event EventHandler End;
 
@@ -45,12 +46,19 @@ namespace Match3
             _layerHolder = layerHolder;
             _animationMoveHolderManager = animationMoveHolderManager;
             _winWindowConfig = winWindowConfig;
+            _levelManager.MetaGameStarted += (sender, e) => _finishing = false;
         }
 
         public bool AllObjectivesDoneShown { get; private set; }
 
         public void FinishLevel(GameResultType result)
         {
+            // A level ends once: a second finish (a win found twice) waits for the first one's End.
+            if (_finishing)
+            {
+                return;
+            }
+            _finishing = true;
             _inputManager.LockInput();
             if (result != GameResultType.Win)
             {
