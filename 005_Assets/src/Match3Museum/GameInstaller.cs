@@ -40,6 +40,7 @@ namespace Match3Museum
         public override void InstallBindings()
         {
             Container.Bind<IGameLoop>().FromInstance(GetComponent<GameLoop>());
+            Container.Bind<IGameLoop>().WithId("match3Loop").FromInstance(new GameObject("Match3Loop").AddComponent<GameLoop>());
             Container.BindInterfacesTo<ApplicationBehaviour>().FromInstance(FindObjectOfType<ApplicationBehaviour>());
             Container.Bind<IPoolManager>().To<PoolManager>().AsSingle();
             Container.Bind<ILoaderManager>().To<LoaderManager>().AsSingle();
@@ -119,7 +120,8 @@ namespace Match3Museum
             Container.BindInterfacesTo<Match3SearchHelper>().AsSingle();
             Container.BindInterfacesTo<RateDataCalculate>().AsSingle();
             Container.BindInterfacesTo<TurnFinder>().AsSingle();
-            Container.BindInterfacesTo<WorkersManager>().AsSingle();
+            Container.BindInterfacesAndSelfTo<WorkersManager>().AsSingle();
+            Container.BindInterfacesTo<TimersManager>().AsSingle();
             Container.BindInterfacesTo<EffectsManager>().AsSingle();
             Container.BindInterfacesTo<BordersManager>().AsSingle().NonLazy();
             Container.BindInterfacesTo<FieldManager>().AsSingle();
@@ -130,7 +132,13 @@ namespace Match3Museum
             Container.BindInterfacesTo<SwapItemsManager>().AsSingle();
             Container.BindInterfacesTo<GamePlayManager>().AsSingle().NonLazy();
             Container.BindInterfacesTo<LevelDownloadingManager>().AsSingle();
+            Container.BindInterfacesTo<Match3ObjectivesManager>().AsSingle();
             Container.BindInterfacesTo<Match3LevelManager>().AsSingle().NonLazy();
+            Container.Bind<IAnimationsHashes<TypeOfWindowsAnimations>>().To<AnimationsHashes<TypeOfWindowsAnimations>>().AsSingle();
+            Container.BindInterfacesTo<AnimationMoveHolderManager>().AsSingle();
+            Container.BindInterfacesTo<WinWindowConfig>().FromInstance(Resources.Load<WinWindowConfig>("configs/WinWindowConfig"));
+            Container.BindInterfacesTo<Match3Finalizer>().AsSingle();
+            Container.BindInterfacesTo<OutOfMovesHelper>().AsSingle().NonLazy();
 
             Container.BindInterfacesTo<PlayerWallet>().AsSingle().NonLazy();
             Container.BindInterfacesTo<CompletedCommandsStorage>().AsSingle().NonLazy();
@@ -168,6 +176,7 @@ namespace Match3Museum
             Container.BindInterfacesTo<AdManager>().AsSingle();
             Container.BindInterfacesTo<AdsAggregator>().AsSingle();
             Container.BindInterfacesTo<ForcedAdConfig>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<ForcedAdController>().AsSingle().NonLazy();
             Container.Bind<IBoostCountsConfig>().FromInstance(Resources.Load<BoostCountsConfig>("Match3/boost_counts_config"));
             Container.BindInterfacesTo<OpenMatch3>().AsSingle();
         }
