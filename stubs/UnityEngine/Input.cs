@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's Input (Unity engine, not rebuilt): the host presses keys with PressKey; a key is down for the next frame. The host moves the pointer (mouse button 0) with MovePointer, from the next frame.
+// Stand-in for UnityEngine's Input (Unity engine, not rebuilt): the host presses keys with PressKey; a key is down for the next frame. The host moves the pointer (mouse button 0) with MovePointer, from the next frame. Axes (GetAxis) hold what the host sets with SetAxis.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -13,6 +13,7 @@ namespace UnityEngine
     {
         private static readonly HashSet<KeyCode> s_Pressed = new HashSet<KeyCode>();
         private static readonly HashSet<KeyCode> s_Down = new HashSet<KeyCode>();
+        private static readonly Dictionary<string, float> s_Axes = new Dictionary<string, float>();
         private static Vector3 s_NextPointer;
         private static bool s_NextButton;
         private static bool s_Button;
@@ -26,6 +27,11 @@ namespace UnityEngine
 
         /// <summary>Host API: the pointer is at the screen position, pressed or not, from the next frame.</summary>
         public static void MovePointer(Vector3 position, bool pressed) => (s_NextPointer, s_NextButton) = (position, pressed);
+
+        public static float GetAxis(string axisName) => s_Axes.TryGetValue(axisName, out var value) ? value : 0f;
+
+        /// <summary>Host API: the axis holds the value until it is set again.</summary>
+        public static void SetAxis(string axisName, float value) => s_Axes[axisName] = value;
 
         public static bool GetKeyDown(KeyCode key) => s_Down.Contains(key);
 

@@ -3,6 +3,8 @@ namespace Match3Museum
     public enum AIActionID
     {
         MoveToPointAction,
-        DestroyEntityAction
+        DestroyEntityAction,
+        TurnAction,
+        StopAction
     }
 }

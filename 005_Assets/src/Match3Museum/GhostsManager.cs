@@ -16,12 +16,14 @@ namespace Match3Museum
         private readonly IInteractiveObjectsController _interactiveObjectController;
 
         public GhostsManager(Common.IResourcesManager resourcesManager
-            ,IInteractiveObjectsController interactiveObjectController)
+            ,IInteractiveObjectsController interactiveObjectController, ILocationMap locationMap)
         {
             _resourcesManager = resourcesManager;
             _interactiveObjectController = interactiveObjectController;
 
             _interactiveObjectController.Hidden += OnHidden;
+            locationMap.MapLoaded += OnMapLoaded;
+            locationMap.MapDestroyed += OnMapDestroyed;
         }
 
         private void OnHidden(object sender, Common.EventArgsGeneric<InteractiveObjectsNames> e)

@@ -6,21 +6,28 @@ namespace Match3Museum
 {
     /// <summary>
     /// Keeps the bought improvement indices of each interactive object, saved under
-    /// "bought_interactives".
+    /// "bought_interactives", and the hidden objects, saved under "hidden_interactives".
     /// </summary>
     public class InteractiveObjectsController : IInteractiveObjectsController
     {
         private const string SaveKey = "bought_interactives";
+        private const string HiddenKey = "hidden_interactives";
 
         private readonly ISaveManager _saveManager;
+        private readonly IInteractivesConfig _interactivesConfig;
         private Dictionary<InteractiveObjectsNames, List<int>> _bought = new Dictionary<InteractiveObjectsNames, List<int>>();
+        private List<string> _hidden = new List<string>();
 
-        public InteractiveObjectsController(ISaveManager saveManager, IGameInitializator gameInitializator)
+        public InteractiveObjectsController(ISaveManager saveManager, IGameInitializator gameInitializator, IInteractivesConfig interactivesConfig)
         {
             _saveManager = saveManager;
+            _interactivesConfig = interactivesConfig;
             _saveManager.BeforeSavingToRepository += HandleBeforeSaving;
             gameInitializator.UpdateGameStateFromRepository += HandleUpdateGameState;
         }
+
+        public event EventHandler<EventArgsGeneric<InteractiveObjectsNames, int>> Bought;
+        public event EventHandler<EventArgsGeneric<InteractiveObjectsNames>> Hidden;
 
         public void Buy(InteractiveObjectsNames name, int improvementIndex, bool isSaveNeeded)
         {
@@ -32,6 +39,39 @@ namespace Match3Museum
             if (!improvements.Contains(improvementIndex))
             {
                 improvements.Add(improvementIndex);
+            }
+            Bought?.Invoke(this, new EventArgsGeneric<InteractiveObjectsNames, int>(name, improvementIndex));
+
+            if (isSaveNeeded)
+            {
+                _saveManager.Save();
+            }
+        }
+
+        public bool IsAnyLevelBought(InteractiveObjectsNames name)
+        {
+            return _bought.TryGetValue(name, out var improvements) && improvements.Count > 0;
+        }
+
+        public bool HasInteractive(InteractiveObjectsNames name)
+        {
+            return _interactivesConfig.GetDataByName(name) != null;
+        }
+
+        public bool IsVisible(InteractiveObjectsNames name, int improvementIndex = 0)
+        {
+            var data = _interactivesConfig.GetDataByName(name);
+            return !_hidden.Contains(name.ToString()) && (data == null || data.Improvements.Count == 0
+                || _bought.TryGetValue(name, out var improvements) && improvements.Contains(improvementIndex));
+        }
+
+        public void SetVisible(InteractiveObjectsNames name, bool visible, bool isSaveNeeded)
+        {
+            _hidden.Remove(name.ToString());
+            if (!visible)
+            {
+                _hidden.Add(name.ToString());
+                Hidden?.Invoke(this, new EventArgsGeneric<InteractiveObjectsNames>(name));
             }
 
             if (isSaveNeeded)
@@ -49,11 +89,13 @@ namespace Match3Museum
             }
 
             e.SomeObject.Put(SaveKey, repository);
+            e.SomeObject.Put(HiddenKey, _hidden);
         }
 
         private void HandleUpdateGameState(object sender, EventArgsGeneric<IDataRepository> e)
         {
             _bought = new Dictionary<InteractiveObjectsNames, List<int>>();
+            _hidden = e.SomeObject.Get(HiddenKey, new List<string>());
             var repository = e.SomeObject.GetNestedRepository(SaveKey);
             foreach (var key in repository.GetRawDictionary().Keys)
             {

@@ -1,0 +1,150 @@
+using System.Collections.Generic;
+using System.Linq;
+using Common;
+using IsoTools;
+using UnityEngine;
+
+namespace Match3Museum
+{
+    /// <summary>
+    /// Saves the characters of each map under "characters" and creates the loaded map's ones at
+    /// their saved places, dressed in the prefab the wardrobe puts in place of theirs.
+    /// </summary>
+    public class CharactersManager : ICharactersManager
+    {
+        private const string SaveKey = "characters";
+
+        private readonly ILocationMap _locationMap;
+        private readonly IResourcesManager _resourcesManager;
+        private readonly ICharactersCustomizationManager _customizationManager;
+        private readonly List<Dictionary<string, object>> _saved = new List<Dictionary<string, object>>();
+        private readonly List<EntityController> _characters = new List<EntityController>();
+
+        public CharactersManager(ILocationMap locationMap, IResourcesManager resourcesManager,
+            ICharactersCustomizationManager customizationManager, ISaveManager saveManager, IGameInitializator gameInitializator)
+        {
+            _locationMap = locationMap;
+            _resourcesManager = resourcesManager;
+            _customizationManager = customizationManager;
+            _locationMap.MapLoaded += (sender, e) => SpawnSaved(e.SomeSecondObject);
+            _locationMap.MapDestroyed += (sender, e) => _characters.Clear();
+            _customizationManager.CustomizationChanged += (sender, e) => _characters.ForEach(Dress);
+            saveManager.BeforeSavingToRepository += HandleBeforeSaving;
+            gameInitializator.UpdateGameStateFromRepository += HandleUpdateGameState;
+        }
+
+        public IEntityController GetCharacterByName(string characterName)
+        {
+            return _characters.FirstOrDefault(c => c.CharacterName == characterName);
+        }
+
+        public IIdleActionsController GetIdleController(string characterName)
+        {
+            return null;
+        }
+
+        public void Remove(int id)
+        {
+            foreach (var character in _characters.Where(c => c.ID == id).ToList())
+            {
+                RemoveFromSave(_locationMap.GetLoadedMapName(), character.CharacterName);
+            }
+        }
+
+        public void RemoveAll()
+        {
+            _saved.Clear();
+            _characters.ForEach(c => Object.Destroy(c.gameObject));
+            _characters.Clear();
+        }
+
+        public void AddInSave(MapNames map, string prefabName, string characterName, CharacterDirection direction,
+            Vector3 position, string idleStateKey, float scale, float speed)
+        {
+            RemoveFromSave(map, characterName);
+            var data = new Dictionary<string, object>
+            {
+                { "map", map.ToString() }, { "prefab", prefabName }, { "name", characterName }, { "direction", (int)direction },
+                { "x", position.x }, { "y", position.y }, { "idle", idleStateKey }, { "scale", scale }, { "speed", speed }
+            };
+            _saved.Add(data);
+            if (_locationMap.IsLoaded() && _locationMap.GetLoadedMapName() == map)
+            {
+                Spawn(data);
+            }
+        }
+
+        public void RemoveFromSave(MapNames map, string characterName)
+        {
+            _saved.RemoveAll(d => (string)d["map"] == map.ToString() && (string)d["name"] == characterName);
+            if (_locationMap.GetLoadedMapName() == map)
+            {
+                foreach (var character in _characters.Where(c => c.CharacterName == characterName).ToList())
+                {
+                    _characters.Remove(character);
+                    Object.Destroy(character.gameObject);
+                }
+            }
+        }
+
+        private void SpawnSaved(MapNames map)
+        {
+            _characters.Clear();
+            foreach (var data in _saved.Where(d => (string)d["map"] == map.ToString()))
+            {
+                Spawn(data);
+            }
+        }
+
+        private void Spawn(Dictionary<string, object> data)
+        {
+            var character = new GameObject((string)data["name"]).AddComponent<EntityController>();
+            character.gameObject.AddComponent<IsoObject>();
+            character.transform.SetParent(_locationMap.Transform, false);
+            character.transform.localScale = Vector3.one * System.Convert.ToSingle(data["scale"]);
+            character.CharacterName = (string)data["name"];
+            character.PrefabName = (string)data["prefab"];
+            character.Speed = System.Convert.ToSingle(data["speed"]);
+            character.Move(new Vector3(System.Convert.ToSingle(data["x"]), System.Convert.ToSingle(data["y"])));
+            character.Rotate((CharacterDirection)System.Convert.ToInt32(data["direction"]), false);
+            Dress(character);
+            _characters.Add(character);
+        }
+
+        private void Dress(EntityController character)
+        {
+            var skin = _customizationManager.GetOverriddenPrefabName(character.PrefabName);
+            if (character.Skin != null && character.Skin.name == skin)
+            {
+                return;
+            }
+            if (character.Skin != null)
+            {
+                Object.Destroy(character.Skin);
+            }
+            character.Skin = Object.Instantiate(_resourcesManager.LoadResource<GameObject>(skin), character.transform);
+            character.Skin.name = skin;
+        }
+
+        /// <summary>
+        /// The characters on the loaded map are saved where they stand now.
+        /// </summary>
+        private void HandleBeforeSaving(object sender, EventArgsGeneric<IDataRepository> e)
+        {
+            foreach (var character in _characters)
+            {
+                var data = _saved.First(d => (string)d["map"] == _locationMap.GetLoadedMapName().ToString() && (string)d["name"] == character.CharacterName);
+                data["x"] = character.Position.x;
+                data["y"] = character.Position.y;
+                data["direction"] = (int)character.Direction;
+            }
+            e.SomeObject.Put(SaveKey, _saved.Select(d => (object)d));
+        }
+
+        private void HandleUpdateGameState(object sender, EventArgsGeneric<IDataRepository> e)
+        {
+            _saved.Clear();
+            _saved.AddRange(e.SomeObject.Get(SaveKey, new List<object>()).OfType<Dictionary<string, object>>());
+        }
+    }
+}

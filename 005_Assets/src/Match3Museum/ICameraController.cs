@@ -1,0 +1,13 @@
+using UnityEngine;
+
+namespace Match3Museum
+{
+    public interface ICameraController
+    {
+        Rect CameraRect { get; }
+
+        void Initialize(Camera camera);
+
+        void ResetCameraBoundaries();
+    }
+}

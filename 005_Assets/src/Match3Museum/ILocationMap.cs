@@ -1,0 +1,34 @@
+using System;
+using Common;
+using UnityEngine;
+
+namespace Match3Museum
+{
+    /// <summary>
+    /// The loaded museum map: MapLoaded and then AfterMapLoaded follow each load, MapDestroyed the
+    /// unload of the map before.
+    /// </summary>
+    public interface ILocationMap
+    {
+        event EventHandler<EventArgsGeneric<ILocationVisual, MapNames>> MapLoaded;
+        event EventHandler<EventArgsGeneric<ILocationVisual, MapNames>> AfterMapLoaded;
+        event EventHandler<EventArgsGeneric<ILocationVisual, MapNames>> MapDestroyed;
+
+        Transform Transform { get; }
+
+        IMap<INodeWalkable, TypeOfTile> Map { get; }
+
+        MapNames GetLoadedMapName();
+
+        bool IsLoaded();
+
+        void LoadMap(MapNames mapName);
+
+        /// <summary>
+        /// Loads the current story location.
+        /// </summary>
+        void Create();
+
+        void Destroy();
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Match3Museum
+{
+    public interface ILocationVisual
+    {
+        Transform Transform { get; }
+
+        GhostPoint[] GetGhostsPoints();
+    }
+}
