@@ -59,5 +59,23 @@ namespace Match3Museum.Tests
             Program.RunUntil(() => false, 2);
             Assert.Equal(new Vector3(8f, 7f), camera.position);
         }
+
+        [Fact]
+        public void AChosenOutfitDressesTheCharacterOnTheMap()
+        {
+            var container = Game.Start(Game.NewSaveFolder()).Container;
+            container.Resolve<ILocationMap>().LoadMap(MapNames.general_museum);
+            container.Resolve<ICharactersManager>().AddInSave(MapNames.general_museum, "grace", "grace", CharacterDirection.Bottom, Vector3.zero, "", 1f, 1f);
+            var wardrobe = container.Resolve<ICharactersCustomizationManager>();
+            var grace = (EntityController)container.Resolve<ICharactersManager>().GetCharacterByName("grace");
+            Assert.Equal("grace", grace.Skin.name);
+
+            wardrobe.ChooseAppearance("grace_explorer");
+            Assert.Equal("grace", grace.Skin.name);
+            wardrobe.SetAppearanceAvailable("grace_explorer", true);
+            wardrobe.MarkAsOwned("grace_explorer", true);
+            wardrobe.ChooseAppearance("grace_explorer");
+            Assert.Equal("grace_explorer", grace.Skin.name);
+        }
     }
 }
