@@ -1,4 +1,5 @@
 using System.Linq;
+using Assets.scripts.Common.Scenarios.Global.Commands;
 using Common;
 using UnityEngine;
 using Xunit;
@@ -58,6 +59,13 @@ namespace Match3Museum.Tests
             Input.MovePointer(new Vector3(-90000f, -90000f), false);
             Program.RunUntil(() => false, 2);
             Assert.Equal(new Vector3(8f, 7f), camera.position);
+
+            var toShadow = container.Resolve<IPoolManager>().Create<MoveCameraToInteractiveScenarioCommand>(InteractiveObjectsNames.museum_egypt_shadow);
+            var arrived = false;
+            toShadow.Finished += (s, e) => arrived = true;
+            toShadow.Execute();
+            Program.RunUntil(() => arrived, 120);
+            Assert.Equal(new Vector3(4f, 3.5f), camera.position);
         }
 
         [Fact]

@@ -164,6 +164,7 @@ namespace Match3Museum
             Container.BindInterfacesTo<StoryLocationsModel>().AsSingle().NonLazy();
             Container.BindInterfacesTo<MobileTouchCamera>().FromInstance(Camera.main.gameObject.AddComponent<MobileTouchCamera>());
             Container.BindInterfacesTo<CameraController>().AsSingle();
+            Container.BindInterfacesTo<CameraMover>().AsSingle();
             Container.BindInterfacesTo<GameCamera>().AsSingle();
             Container.BindInterfacesTo<LocationMap>().AsSingle();
             Container.BindInterfacesTo<DynamicTilesController>().AsSingle().NonLazy();

@@ -9,5 +9,9 @@ namespace Match3Museum
         void Initialize(Camera camera);
 
         void ResetCameraBoundaries();
+
+        void SetCameraPosition(Vector2 pos);
+
+        Vector2 GetCameraPosition();
     }
 }
