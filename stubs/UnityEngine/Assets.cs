@@ -78,9 +78,17 @@ namespace UnityEngine
         public virtual int height { get; set; }
     }
 
+    public enum TextureFormat
+    {
+        ARGB32 = 5
+    }
+
     public sealed class Texture2D : Texture
     {
         public Texture2D(int width, int height) => (this.width, this.height) = (width, height);
+        public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain) : this(width, height)
+        {
+        }
         internal Texture2D() : this(2, 2)
         {
         }
@@ -169,6 +177,17 @@ namespace UnityEngine
     {
         public Vector3[] vertices { get; set; } = new Vector3[0];
         public int[] triangles { get; set; } = new int[0];
+        public Vector2[] uv { get; set; } = new Vector2[0];
         public Bounds bounds { get; set; }
+
+        public void Clear() => (vertices, triangles, uv) = (new Vector3[0], new int[0], new Vector2[0]);
+
+        public void MarkDynamic()
+        {
+        }
+
+        public void UploadMeshData(bool markNoLongerReadable)
+        {
+        }
     }
 }

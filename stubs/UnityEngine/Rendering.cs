@@ -1,16 +1,29 @@
-// Stand-in for UnityEngine's Renderer, SpriteRenderer, Camera and RenderTexture (Unity engine, not rebuilt): nothing is drawn; cameras are orthographic and convert points with plain arithmetic.
+// Stand-in for UnityEngine's Renderer, SpriteRenderer, MeshRenderer, MeshFilter, Camera and RenderTexture (Unity engine, not rebuilt): nothing is drawn; cameras are orthographic and convert points with plain arithmetic.
 using System.Linq;
 
 namespace UnityEngine
 {
     public enum RenderTextureFormat
     {
-        ARGB32 = 0
+        ARGB32 = 0,
+        Default = 7
+    }
+
+    public enum RenderTextureReadWrite
+    {
+        Default = 0,
+        Linear = 1
     }
 
     public class RenderTexture : Texture
     {
         public RenderTexture(int width, int height, int depth, RenderTextureFormat format) => (this.width, this.height) = (width, height);
+
+        public static RenderTexture GetTemporary(int width, int height, int depthBuffer, RenderTextureFormat format, RenderTextureReadWrite readWrite, int antiAliasing) => new RenderTexture(width, height, depthBuffer, format);
+
+        public void Release()
+        {
+        }
     }
 
     public class Renderer : Component
@@ -24,6 +37,27 @@ namespace UnityEngine
         {
             get => m_Material ?? (m_Material = new Material(Shader.Find("Sprites-Default")));
             set => m_Material = value;
+        }
+
+        public Material sharedMaterial
+        {
+            get => material;
+            set => material = value;
+        }
+    }
+
+    public class MeshRenderer : Renderer
+    {
+    }
+
+    public class MeshFilter : Component
+    {
+        public Mesh sharedMesh { get; set; }
+
+        public Mesh mesh
+        {
+            get => sharedMesh;
+            set => sharedMesh = value;
         }
     }
 
@@ -41,6 +75,9 @@ namespace UnityEngine
 
         public float orthographicSize { get; set; } = 5f;
         public RenderTexture targetTexture { get; set; }
+        public Matrix4x4 worldToCameraMatrix { get; set; } = Matrix4x4.identity;
+
+        public void ResetWorldToCameraMatrix() => worldToCameraMatrix = Matrix4x4.identity;
         public float aspect => (float)PixelWidth / PixelHeight;
 
         private int PixelWidth => targetTexture != null ? targetTexture.width : Screen.width;

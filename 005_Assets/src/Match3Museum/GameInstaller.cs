@@ -8,6 +8,7 @@ using Assets.scripts._api.InteractiveObject.Loader;
 using Assets.scripts._api.LocationMap;
 using Assets.scripts._ipml.InteractiveObject.InteractivesCustomization;
 using BitBenderGames;
+using PortraitSystem;
 using Assets.scripts.Common.Bindings;
 using Assets.scripts.Common.Chains;
 using Assets.scripts.Common.Carousel;
@@ -177,6 +178,11 @@ namespace Match3Museum
             Container.BindInterfacesTo<InteractivesLoaderManager>().AsSingle();
             Container.BindInterfacesTo<InteractiveObjectManager>().AsSingle().NonLazy();
             Container.BindInterfacesTo<InteractiveCustomizeSelector>().AsSingle();
+            Container.BindInterfacesTo<UpgradesOwner>().AsSingle();
+            Container.BindInterfacesTo<AttachConfig>().FromInstance(Resources.Load<AttachConfig>("configs/AttachConfig"));
+            Container.BindInterfacesTo<IsoConfig>().FromInstance(Resources.Load<IsoConfig>("configs/IsoConfig"));
+            Container.BindInterfacesTo<CharacterModels>().FromInstance(Resources.Load<CharacterModels>("configs/CharacterModels"));
+            Container.BindInterfacesTo<PortraitsConfig>().FromInstance(Resources.Load<PortraitsConfig>("configs/PortraitsConfig"));
 
             Container.BindInterfacesTo<ShopItemsDownloader>().AsSingle();
             Container.BindInterfacesTo<ShopValidator>().AsSingle();

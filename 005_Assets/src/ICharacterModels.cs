@@ -1,0 +1,4 @@
+public interface ICharacterModels
+{
+    CharacterModel GetModelByName(string name);
+}

@@ -1,0 +1,6 @@
+using System;
+
+public interface IGoalSelector
+{
+    void SelectGoal(Action callback);
+}

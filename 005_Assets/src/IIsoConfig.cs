@@ -1,0 +1,8 @@
+using System.Collections.Generic;
+
+public interface IIsoConfig
+{
+    void AddTag(string tag);
+
+    List<string> GetAllTags();
+}

@@ -1,0 +1,6 @@
+namespace Match3Museum
+{
+    public interface IUpgradesOwner
+    {
+    }
+}
