@@ -11,5 +11,10 @@ namespace Match3Museum
         int PlayerLevel { get; }
 
         bool IsEnabledMusic { get; }
+
+        /// <summary>
+        /// The map the player was on; none when no map was ever loaded.
+        /// </summary>
+        MapNames CurrentLocation { get; }
     }
 }

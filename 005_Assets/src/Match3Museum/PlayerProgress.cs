@@ -1,9 +1,17 @@
 using System;
+using Assets.scripts._api.LocationMap;
 
 namespace Match3Museum
 {
     public class PlayerProgress : IPlayerProgress
     {
+        private readonly IStoryLocationsModel _storyLocationsModel;
+
+        public PlayerProgress(IStoryLocationsModel storyLocationsModel)
+        {
+            _storyLocationsModel = storyLocationsModel;
+        }
+
         public event EventHandler AudioSettingsChanged;
 
         public event EventHandler LevelChanged;
@@ -11,5 +19,7 @@ namespace Match3Museum
         public int PlayerLevel { get; private set; } = 1;
 
         public bool IsEnabledMusic { get; private set; } = true;
+
+        public MapNames CurrentLocation => _storyLocationsModel.CurrentLocation;
     }
 }
