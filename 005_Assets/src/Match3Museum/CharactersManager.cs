@@ -8,7 +8,8 @@ namespace Match3Museum
 {
     /// <summary>
     /// Saves the characters of each map under "characters" and creates the loaded map's ones at
-    /// their saved places, dressed in the prefab the wardrobe puts in place of theirs.
+    /// their saved places, dressed in the prefab the wardrobe puts in place of theirs. A character
+    /// of the models config that the story names and the map lacks joins the map (and the save).
     /// </summary>
     public class CharactersManager : ICharactersManager
     {
@@ -17,12 +18,15 @@ namespace Match3Museum
         private readonly ILocationMap _locationMap;
         private readonly IResourcesManager _resourcesManager;
         private readonly ICharactersCustomizationManager _customizationManager;
+        private readonly ICharacterModels _characterModels;
         private readonly List<Dictionary<string, object>> _saved = new List<Dictionary<string, object>>();
         private readonly List<EntityController> _characters = new List<EntityController>();
 
         public CharactersManager(ILocationMap locationMap, IResourcesManager resourcesManager,
-            ICharactersCustomizationManager customizationManager, ISaveManager saveManager, IGameInitializator gameInitializator)
+            ICharactersCustomizationManager customizationManager, ICharacterModels characterModels, ISaveManager saveManager,
+            IGameInitializator gameInitializator)
         {
+            _characterModels = characterModels;
             _locationMap = locationMap;
             _resourcesManager = resourcesManager;
             _customizationManager = customizationManager;
@@ -35,6 +39,10 @@ namespace Match3Museum
 
         public IEntityController GetCharacterByName(string characterName)
         {
+            if (_locationMap.IsLoaded() && _characters.All(c => c.CharacterName != characterName) && _characterModels.GetModelByName(characterName) != null)
+            {
+                AddInSave(_locationMap.GetLoadedMapName(), characterName, characterName, CharacterDirection.Bottom, Vector3.zero, string.Empty, 1f, 5f);
+            }
             return _characters.FirstOrDefault(c => c.CharacterName == characterName);
         }
 
