@@ -6,4 +6,6 @@ public interface ICelebrationsConfig
     List<ICelebrationConfigItem> Items { get; }
 
     event EventHandler Loaded;
+
+    void Load();
 }

@@ -7,6 +7,8 @@ namespace Match3
     {
         int AmountMatches { get; }
 
+        int MaxLevel { get; }
+
         Vector2 SlotSize { get; }
 
         Vector2 Padding { get; }

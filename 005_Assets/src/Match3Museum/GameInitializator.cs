@@ -57,9 +57,13 @@ namespace Match3Museum
             yield return _poolManager.Create<InitUIManagerCommand>();
             yield return _poolManager.Create<InitHudCommand>();
             yield return _poolManager.Create<LoadServerTimeCommand>();
+            yield return _poolManager.Create<LoadCelebrationsConfigCommand>();
             yield return _poolManager.Create<LoadPurchasesCommand>();
             yield return _poolManager.Create<PrepareAdsCommand>();
             yield return new CommandCallMethod("load_game_state", LoadGameState);
+            yield return _poolManager.Create<InitActionsManagerCommand>();
+            yield return _poolManager.Create<InitMaxLevelUiRestriction>();
+            yield return _poolManager.Create<UnlockContentCommand>();
             yield return _poolManager.Create<InitStoryTutorialCommand>();
             yield return _poolManager.Create<StartListenTutorialsCommand>();
         }

@@ -197,6 +197,15 @@ namespace Match3Museum
             Container.BindInterfacesTo<ShopValidator>().AsSingle();
             Container.BindInterfacesTo<ShopManager>().AsSingle().NonLazy();
 
+            Container.BindInterfacesTo<CelebrationsConfig>().AsSingle();
+            Container.BindInterfacesTo<CheckDataFactory>().AsSingle();
+            Container.BindInterfacesTo<ActionsManager>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<GameOfWhalesManager>().AsSingle();
+            Container.BindInterfacesTo<MaxLevelUIRestriction>().AsSingle();
+            Container.BindInterfacesTo<PlatformLocalNotification>().AsSingle();
+            Container.BindInterfacesTo<NotificationOfferManager>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<UnlockableContentManager>().AsSingle().NonLazy();
+
             Container.BindInterfacesTo<QuavinorLogger>().AsSingle();
             Container.BindInterfacesTo<NarrativeChainHolder>().AsSingle();
             Container.BindInterfacesTo<CelebrationsActiveChainsHolder>().AsSingle();

@@ -1,4 +1,5 @@
 using System;
+using Common;
 
 namespace Match3Museum
 {
@@ -6,11 +7,17 @@ namespace Match3Museum
     {
         event EventHandler AudioSettingsChanged;
 
+        event EventHandler BeforeLevelChanged;
+
         event EventHandler LevelChanged;
+
+        event EventHandler<EventArgsGeneric<bool>> NotificationsStatusChanged;
 
         int PlayerLevel { get; }
 
         bool IsEnabledMusic { get; }
+
+        bool IsNotificationsEnabled { get; set; }
 
         /// <summary>
         /// The map the player was on; none when no map was ever loaded.

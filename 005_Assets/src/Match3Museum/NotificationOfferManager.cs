@@ -309,6 +309,17 @@ namespace Match3Museum
                     { TypeOfParam.AdditionalItem, notificationSettings.NotificationOfferType },
                 }, true);
 
+            // Marked before queuing: a window that opens at once rebuilds the checks, which would
+            // queue the offer again.
+            _plannedNotificationsList.Add(notificationSettings.NotificationOfferType);
+            
+            // The session timestamp is set when the offer is queued, not when it is shown. Offers
+            // that ignore session time neither read nor move it.
+            if (!notificationSettings.IgnoreSessionTime)
+            {
+                _lastShowDateTime = _serverTimeLoader.CurrentTime;
+            }
+
             // The window waits in the queue until the HUD is the top window and no level is
             // loading. It is ordered by the Level4 priority among other pop-ups.
             _scenariosQueue.AddScenario(new ExtendedScenario(showNotificationOfferScenario,
@@ -319,15 +330,6 @@ namespace Match3Museum
                     _poolManager.Create<NoLoadingLevelCondition>(),
                 }),
                 new ScenarioPriority(UIQueuePriority.Level4)));
-
-            _plannedNotificationsList.Add(notificationSettings.NotificationOfferType);
-            
-            // The session timestamp is set when the offer is queued, not when it is shown. Offers
-            // that ignore session time neither read nor move it.
-            if (!notificationSettings.IgnoreSessionTime)
-            {
-                _lastShowDateTime = _serverTimeLoader.CurrentTime;
-            }
         }
 
         private void UiManagerOnCloseWindowEvent(object sender, EventArgsGeneric<IWindow, LogicAtomWindowResult> e)

@@ -1,4 +1,5 @@
 using System;
+using Common;
 using Assets.scripts._api.LocationMap;
 
 namespace Match3Museum
@@ -6,6 +7,7 @@ namespace Match3Museum
     public class PlayerProgress : IPlayerProgress
     {
         private readonly IStoryLocationsModel _storyLocationsModel;
+        private bool _isNotificationsEnabled;
 
         public PlayerProgress(IStoryLocationsModel storyLocationsModel)
         {
@@ -14,11 +16,25 @@ namespace Match3Museum
 
         public event EventHandler AudioSettingsChanged;
 
+        public event EventHandler BeforeLevelChanged;
+
         public event EventHandler LevelChanged;
+
+        public event EventHandler<EventArgsGeneric<bool>> NotificationsStatusChanged;
 
         public int PlayerLevel { get; private set; } = 1;
 
         public bool IsEnabledMusic { get; private set; } = true;
+
+        public bool IsNotificationsEnabled
+        {
+            get { return _isNotificationsEnabled; }
+            set
+            {
+                _isNotificationsEnabled = value;
+                NotificationsStatusChanged?.Invoke(this, new EventArgsGeneric<bool>(value));
+            }
+        }
 
         public MapNames CurrentLocation => _storyLocationsModel.CurrentLocation;
     }

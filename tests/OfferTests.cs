@@ -1,0 +1,89 @@
+using System.Collections.Generic;
+using Assets.scripts.Common.UnlockableContent;
+using Common;
+using Match3Museum.Popup;
+using UnityEngine.UI;
+using Xunit;
+using Object = UnityEngine.Object;
+
+namespace Match3Museum.Tests
+{
+    public class OfferTests : IClassFixture<ServerFixture>
+    {
+        [Fact]
+        public void TheGalleryUnlocksByItsCheckFromTheEventsListAndStaysUnlockedAfterARestart()
+        {
+            var folder = Game.NewSaveFolder();
+            var container = Game.Start(folder).Container;
+            Assert.True(container.Resolve<IUnlockableContentManager>().IsUnlocked(UnlockableContentTypes.Gallery));
+            container.Resolve<ISaveManager>().Activate();
+            container.Resolve<ISaveManager>().Save(false, false);
+
+            var fromSave = false;
+            var context = Game.Load(folder);
+            context.Container.Resolve<IUnlockableContentManager>().UnlockStateChanged += (s, e) => fromSave |= e.NextValue && e.ParamChangedReason == ParamChangedReason.Internal;
+            Assert.True(Program.RunUntilBooted(context, Program.FrameLimit));
+
+            Assert.True(fromSave);
+            Assert.True(context.Container.Resolve<IUnlockableContentManager>().IsUnlocked(UnlockableContentTypes.Gallery));
+        }
+
+        [Fact]
+        public void AnOfferWhoseChecksPassIsShownOnceOverTheHudAndItsOkButtonTurnsNotificationsOn()
+        {
+            var container = Game.Start(Game.NewSaveFolder()).Container;
+            var wallet = container.Resolve<IPlayerWallet>();
+            var opened = 0;
+            container.Resolve<IUIManager>().OpenWindowEvent += (s, e) => opened += e.SomeObject.TypeWindow == LogicAtomWindow.GLOBAL_NOTIFICATIONS_WINDOW ? 1 : 0;
+            wallet.Add(CurrencyItemsHelper.FromCoins(4999));
+            Program.RunUntil(() => opened > 0, 30);
+            Assert.Equal(0, opened);
+
+            wallet.Add(CurrencyItemsHelper.FromCoins(1));
+            Program.RunUntil(() => opened > 0, 60);
+            Assert.Equal(1, opened);
+            Object.FindObjectOfType<GlobalNotificationsWindow>().transform.Find("_okButton").GetComponent<Button>().onClick.Invoke();
+            Assert.True(container.Resolve<IPlayerProgress>().IsNotificationsEnabled);
+
+            wallet.Add(CurrencyItemsHelper.FromCoins(100));
+            Program.RunUntil(() => opened > 1, 60);
+            Assert.Equal(1, opened);
+        }
+
+        [Fact]
+        public void AChecksStorageReportsOnlyWhenItsOverallResultChanges()
+        {
+            var container = Game.Start(Game.NewSaveFolder()).Container;
+            var wallet = container.Resolve<IPlayerWallet>();
+            var storage = container.Resolve<IPoolManager>().Create<BaseChecksStorage>("test", new List<CheckData>
+            {
+                new CheckData { name = "level", compare = "GreaterThanOrEquals", value = 1 },
+                new CheckData { name = "money", compare = "GreaterThanOrEquals", value = 10 },
+                new CheckData { name = "no_such_check" }
+            });
+            var flips = 0;
+            storage.PassedStateChanged += (s, e) => flips++;
+            storage.Subscribe();
+
+            wallet.Add(CurrencyItemsHelper.FromCoins(5));
+            Assert.Equal(0, flips);
+            wallet.Add(CurrencyItemsHelper.FromCoins(5));
+            wallet.Add(CurrencyItemsHelper.FromCoins(5));
+            Assert.Equal(1, flips);
+            Assert.True(storage.IsPassed);
+            wallet.Spend(CurrencyItemsHelper.FromCoins(10));
+            Assert.Equal(2, flips);
+        }
+
+        [Fact]
+        public void ACheckNameTheFactoryDoesNotKnowGivesNull()
+        {
+            var factory = Game.Start(Game.NewSaveFolder()).Container.Resolve<ICheckDataFactory>();
+
+            Assert.Null(factory.CreateCheck(new CheckData { name = "no_such_check" }));
+            Assert.Null(factory.CreateCheck(new CheckData { name = "last_start_time_no_such_event" }));
+            Assert.Null(factory.CreateCheck(new CheckData()));
+            Assert.IsType<LevelCheck>(factory.CreateCheck(new CheckData { name = "level" }));
+        }
+    }
+}
