@@ -90,6 +90,7 @@ namespace Match3Museum
             Container.BindInterfacesTo<ItemsCounter>().AsSingle().NonLazy();
             Container.BindInterfacesTo<HudModel>().AsSingle();
             Container.BindInterfacesTo<HudCommandsExecuter>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<HUDVisualMoneyValueHolder>().AsSingle();
             Container.BindInterfacesTo<RewardsMultiplierManager>().AsSingle();
             Container.BindInterfacesTo<NarrativeStatesModel>().AsSingle();
             Container.BindInterfacesTo<ScenariosLocker>().AsSingle();

@@ -28,6 +28,7 @@ namespace Match3Museum
             { LogicAtomWindow.GALLERY_FLOOR_CLOSED_WINDOW, typeof(GalleryFloorClosedWindowController) },
             { LogicAtomWindow.GALLERY_WELCOME, typeof(GalleryWelcomeWindowController) },
             { LogicAtomWindow.GLOBAL_NOTIFICATIONS_WINDOW, typeof(GlobalNotificationsWindowController) },
+            { LogicAtomWindow.HUD, typeof(HudWindowController) },
             { LogicAtomWindow.HALLOWEEN_EVENT_START_WINDOW, typeof(HalloweenStartWindowController) },
             { LogicAtomWindow.HALLOWEEN_EVENT_END_WINDOW, typeof(HalloweenEndWindowController) },
             { LogicAtomWindow.NEWYEAR2019_EVENT_START_WINDOW, typeof(NewYear2019StartWindowController) },

@@ -125,7 +125,7 @@ namespace Assets.scripts.Common.HUD.UpdateHudActions
             // The type is fetched on every run, so a binding that changes between runs is picked
             // up.
             global::Common.CurrencyItemType type = _currencyBindings.GetCurrencyByGroup(CurrencyGroups.Celebration);
-            if (type != null)
+            if (type != global::Common.CurrencyItemType.Unknown)
             {
                 int amount = _playerWallet.GetAmountByCurrency(type);
                 _hudView.SetCasual(amount);

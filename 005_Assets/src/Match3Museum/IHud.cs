@@ -1,0 +1,34 @@
+using System.Collections.Generic;
+using Assets.scripts.Common.HUD;
+using UnityEngine;
+
+namespace Match3Museum
+{
+    /// <summary>
+    /// The HUD's view as its update commands set it.
+    /// </summary>
+    public interface IHud
+    {
+        void SetLife(string text, bool unlimitedLivesStatus, Sprite icon);
+        void SetTimeTillNextLife(string text);
+        void SetMoney(int money);
+        void SetCasual(int amount);
+        void SetStars(int stars, Sprite icon);
+        void SetDoubloons(int doubloons);
+        void SetGroupVisible(HudGroupTypes type, bool visible);
+        void SetLeaderboardsAnimatorState(string state);
+        void ShowMaxLevelReachedNotification(bool show);
+        void SetGameOfWhalesOfferInfo(SpecialOffer specialOffer);
+        void SetGalleryButtonState(bool isUnlocked);
+        void ShowFBButton(bool show, int coins, bool interactive);
+        void ShowFBCommunityButton(bool show);
+        void ShowWoFButton(bool show);
+        void ShowGalleryTipsAnimation(bool immediately);
+        void HideGalleryTipsAnimation();
+        void PlayLoseLifeAnimation();
+        void PlayMatch3ButtonAnimation();
+        void ShowMach3Button();
+        void ApplyForWideResolutions();
+        void SetActions(List<ActionInProgress> actions);
+    }
+}
