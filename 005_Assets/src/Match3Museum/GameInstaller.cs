@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Assets.External.Match3.scripts._impl.CelebrationsManager;
 using Assets.scripts._ipml.Audio.Music;
 using Assets.scripts.Common.Gallery;
@@ -24,6 +25,7 @@ using Assets.scripts.Common.Tablet;
 using Assets.scripts.Common.Tutorial;
 using Assets.scripts.Common.UnlockableContent;
 using Common;
+using Common.M3Backgrounds;
 using Common.InteractiveObjects;
 using Common.Scenarios.Global.Sorting.Groups;
 using Common.Tutorial;
@@ -91,6 +93,12 @@ namespace Match3Museum
             Container.BindInterfacesTo<HudModel>().AsSingle();
             Container.BindInterfacesTo<HudCommandsExecuter>().AsSingle().NonLazy();
             Container.BindInterfacesTo<HUDVisualMoneyValueHolder>().AsSingle();
+            Container.BindInterfacesTo<M3BackgroundsHolder>().AsSingle();
+            Container.BindInterfacesTo<CelebrationBackgroundsHolder>().AsSingle();
+            Container.BindInterfacesTo<M3BackgroundImpactUnitsFactory>().AsSingle();
+            Container.Bind<List<M3BackgroundImpactUnitTypes>>().FromInstance(new List<M3BackgroundImpactUnitTypes>
+                { M3BackgroundImpactUnitTypes.Default, M3BackgroundImpactUnitTypes.Celebrations, M3BackgroundImpactUnitTypes.Gallery });
+            Container.BindInterfacesTo<M3BackgroundImpactController>().AsSingle().NonLazy();
             Container.BindInterfacesTo<RewardsMultiplierManager>().AsSingle();
             Container.BindInterfacesTo<NarrativeStatesModel>().AsSingle();
             Container.BindInterfacesTo<ScenariosLocker>().AsSingle();
