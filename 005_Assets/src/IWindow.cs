@@ -24,5 +24,5 @@ public interface IWindow
 
     bool EscapeClick();
 
-    void RegisterManagedUIElement(EventSources source, Transform element, int id);
+    void RegisterManagedUIElement(EventSources source, Transform element, int id = 0);
 }

@@ -57,6 +57,14 @@ namespace UnityEngine
         {
         }
 
+        /// <summary>Nothing is held outside the assets in use, so the operation is done at once.</summary>
+        public static AsyncOperation UnloadUnusedAssets()
+        {
+            var operation = new AsyncOperation();
+            operation.SetDone();
+            return operation;
+        }
+
         // "a/b" names the folder a and the first file b.* in it (not .meta); names match exactly first, then ignoring case.
         private static string FindEntry(string path, bool directory)
         {

@@ -1,4 +1,4 @@
-// Stand-in for Zenject's fluent binder classes (outside library): one binder for To/FromInstance/As/WithId/NonLazy.
+// Stand-in for Zenject's fluent binder classes (outside library): one binder for To/FromInstance/As/WithId/WithArguments/NonLazy.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -22,6 +22,7 @@ namespace Zenject
         internal bool HasInstance;
         internal object Instance;
         internal bool IsNonLazy;
+        internal object[] Arguments = new object[0];
 
         internal BindingBuilder(IEnumerable<Type> contracts)
         {
@@ -55,6 +56,12 @@ namespace Zenject
         public BindingBuilder WithId(object id)
         {
             Id = id;
+            return this;
+        }
+
+        public BindingBuilder WithArguments(params object[] args)
+        {
+            Arguments = args;
             return this;
         }
 

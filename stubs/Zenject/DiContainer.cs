@@ -119,13 +119,13 @@ namespace Zenject
             var concrete = binding.Concrete ?? contract;
             if (binding.Scope != BindingBuilder.ScopeKind.Single)
             {
-                return Build(concrete, new List<TypeValuePair>(), null);
+                return Build(concrete, ToPairs(binding.Arguments), null);
             }
             if (_singletons.TryGetValue(concrete, out var existing))
             {
                 return existing;
             }
-            return Build(concrete, new List<TypeValuePair>(), instance => _singletons[concrete] = instance);
+            return Build(concrete, ToPairs(binding.Arguments), instance => _singletons[concrete] = instance);
         }
 
         private object Build(Type type, List<TypeValuePair> args, Action<object> store)

@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using Common;
+using Match3Museum;
 
 namespace Match3
 {
@@ -6,7 +9,7 @@ namespace Match3
     {
         event EventHandler LoadingStarted;
 
-        event EventHandler AfterLevelLoaded;
+        event EventHandler<EventArgsGeneric<Dictionary<string, object>, string, LevelChainType>> AfterLevelLoaded;
 
         bool LoadingInProgress { get; }
 

@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using Common;
+using Match3Museum;
 using UnityEngine;
 
 namespace Match3
@@ -13,7 +16,7 @@ namespace Match3
         private readonly ILevelConfig _levelConfig;
 
         public event EventHandler LoadingStarted;
-        public event EventHandler AfterLevelLoaded;
+        public event EventHandler<EventArgsGeneric<Dictionary<string, object>, string, LevelChainType>> AfterLevelLoaded;
 
         public LevelDownloadingManager(ILevelConfig levelConfig)
         {
@@ -22,13 +25,16 @@ namespace Match3
 
         public bool LoadingInProgress { get; private set; }
 
+        public LevelChainType ChainType { get; private set; }
+
         public void LoadLevel(string levelName)
         {
             LoadingInProgress = true;
             LoadingStarted?.Invoke(this, EventArgs.Empty);
-            _levelConfig.Load(Resources.Load<TextAsset>(LevelsPath + levelName).text);
+            var text = Resources.Load<TextAsset>(LevelsPath + levelName).text;
+            _levelConfig.Load(text);
             LoadingInProgress = false;
-            AfterLevelLoaded?.Invoke(this, EventArgs.Empty);
+            AfterLevelLoaded?.Invoke(this, new EventArgsGeneric<Dictionary<string, object>, string, LevelChainType>((Dictionary<string, object>)MiniJSON.jsonDecode(text), levelName, ChainType));
         }
     }
 }

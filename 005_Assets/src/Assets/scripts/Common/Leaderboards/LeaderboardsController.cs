@@ -112,13 +112,13 @@ namespace Assets.scripts.Common.Leaderboards
 
     public bool IsJoined(string uid)
     {
-      var lc = this._leaderboards.FirstOrDefault();
+      var lc = this._leaderboards.FirstOrDefault(l => l.Uid == uid);
       return lc != null && lc.IsJoined;
     }
 
     public void Join(string uid, string playerName)
     {
-      var lc = this._leaderboards.FirstOrDefault();
+      var lc = this._leaderboards.FirstOrDefault(l => l.Uid == uid);
       if (lc != null)
       {
         lc.Join(playerName);
@@ -127,7 +127,7 @@ namespace Assets.scripts.Common.Leaderboards
 
     public void SetPlayerScore(string uid, int score)
     {
-      var lc = this._leaderboards.FirstOrDefault();
+      var lc = this._leaderboards.FirstOrDefault(l => l.Uid == uid);
       if (lc != null)
       {
         lc.SetPlayerScore(score);
@@ -136,7 +136,7 @@ namespace Assets.scripts.Common.Leaderboards
 
     public void UpdateLeaderboardAsync(string uid)
     {
-      var lc = this._leaderboards.FirstOrDefault();
+      var lc = this._leaderboards.FirstOrDefault(l => l.Uid == uid);
       if (lc != null)
       {
         lc.UpdateLeaderboardAsync();
@@ -165,7 +165,7 @@ namespace Assets.scripts.Common.Leaderboards
 
     public LeaderboardData GetLeaderboardData(string uid)
     {
-      var lc = this._leaderboards.FirstOrDefault();
+      var lc = this._leaderboards.FirstOrDefault(l => l.Uid == uid);
       if (lc != null)
       {
         return lc.GetLeaderboardData();

@@ -326,7 +326,7 @@ namespace Assets.scripts.Common.Gallery.Visual
 
         #region ICameraHolder implementation
 
-        public Camera Camera
+        public UnityEngine.Camera Camera
         {
             get { return _galleryVisual.Camera; }
         }

@@ -94,7 +94,7 @@ namespace Assets.scripts.Common.Gallery.Visual
             return _scrollController.GetVisualItems();
         }
 
-        public Camera Camera
+        public UnityEngine.Camera Camera
         {
             get { return _scrollController.GetCamera(); }
         }

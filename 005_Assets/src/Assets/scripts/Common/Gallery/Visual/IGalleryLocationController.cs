@@ -18,6 +18,6 @@ namespace Assets.scripts.Common.Gallery.Visual
         /// </summary>
         List<IRoomViewModel> GetViewModels();
         List<IScrollableVisualItem> GetVisualItems();
-        Camera Camera { get; }
+        UnityEngine.Camera Camera { get; }
     }
 }

@@ -28,6 +28,6 @@ namespace Assets.scripts.Common.Gallery.Visual
         /// </summary>
         void ScrollToItem(IScrollItemViewModel scrollItemView, bool immediately = false);
         List<IScrollableVisualItem> GetVisualItems();
-        Camera Camera { get; }
+        UnityEngine.Camera Camera { get; }
     }
 }

@@ -38,8 +38,8 @@ namespace Assets.scripts.Common.Gallery.Visual.Commands
             
             // Relies on the order of Camera.allCameras: index 1 is taken as the canvas camera and
             // index 2 as the gallery camera.
-            var canvasCamera = Camera.allCameras[1];
-            var galleryCamera = Camera.allCameras[2];
+            var canvasCamera = UnityEngine.Camera.allCameras[1];
+            var galleryCamera = UnityEngine.Camera.allCameras[2];
 
             // Projecting the world origin and one unit along x gives the canvas-local length of
             // one world unit; e.g. local x 100 and 160 give scale 60.

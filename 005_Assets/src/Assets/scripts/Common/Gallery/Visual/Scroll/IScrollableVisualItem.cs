@@ -11,6 +11,6 @@ namespace Assets.scripts.Common.Gallery.Visual.Scroll
     {
         void SetViewModel(IScrollItemViewModel viewModel);
         Vector3 Position { get; set; }
-        void SetDependencies(ICoroutine coroutine, Camera worldCamera);
+        void SetDependencies(ICoroutine coroutine, UnityEngine.Camera worldCamera);
     }
 }

@@ -38,7 +38,7 @@ namespace Assets.scripts.Common.Gallery.Visual.Scroll
             base.Dispose();
         }
 
-        public override void SetDependencies(ICoroutine coroutine, Camera worldCamera)
+        public override void SetDependencies(ICoroutine coroutine, UnityEngine.Camera worldCamera)
         {
             base.SetDependencies(coroutine, worldCamera);
 
