@@ -28,8 +28,8 @@ public static class Program
     }
 
     /// <summary>
-    /// Loads the first scene: the application object, the UI root (as its prefab gives it) and the
-    /// GUI layers, then the context, which installs the bindings at once; the boot starts with the
+    /// Loads the first scene: the application object, the UI root (as its prefab gives it), the
+    /// GUI layers, the camera and the story flowchart (as its prefab gives it), then the context, which installs the bindings at once; the boot starts with the
     /// first frame.
     /// </summary>
     public static SceneContext CreateScene()
@@ -45,6 +45,7 @@ public static class Program
         }
         layers.AddComponent<GUILayerHolder>();
         new GameObject("GameCamera") { tag = "MainCamera" }.AddComponent<Camera>();
+        UnityEngine.Object.Instantiate(Resources.Load<GameObject>("RootFlow/Flowchart"));
 
         var scene = new GameObject("SceneContext");
         scene.SetActive(false);

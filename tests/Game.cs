@@ -13,10 +13,18 @@ namespace Match3Museum.Tests
     /// </summary>
     internal static class Game
     {
-        public static string NewSaveFolder()
+        /// <summary>
+        /// A save folder for a player who has seen the story's first tutorial, so the story's
+        /// start leaves the game quiet; for a new player it is empty.
+        /// </summary>
+        public static string NewSaveFolder(bool newPlayer = false)
         {
             var folder = Path.Combine(Path.GetTempPath(), "match3museum-tests", Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
+            if (!newPlayer)
+            {
+                File.WriteAllText(Path.Combine(folder, "save.json"), "{\"tutorial_finished_scenarios\": [\"story_objectives_tutorial_scenario\"]}");
+            }
             return folder;
         }
 

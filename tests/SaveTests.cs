@@ -21,9 +21,9 @@ namespace Match3Museum.Tests
         }
 
         [Fact]
-        public void WithNoSaveFileTheGameStartsNew()
+        public void WithNoSaveFileTheGameStartsNewAndTheBootEndsSavingTheStory()
         {
-            var folder = Game.NewSaveFolder();
+            var folder = Game.NewSaveFolder(true);
             var context = Game.Load(folder);
             IDataRepository loaded = null;
             context.Container.Resolve<IGameInitializator>().UpdateGameStateFromRepository += (s, e) => loaded = e.SomeObject;
@@ -32,7 +32,8 @@ namespace Match3Museum.Tests
 
             Assert.NotNull(loaded);
             Assert.Empty(loaded.Keys);
-            Assert.False(File.Exists(Path.Combine(folder, "save.json")));
+            var block = context.Container.Resolve<ISaveManager>().Load().Get<FlowchartStateData>("flow_blocks").Blocks[0];
+            Assert.Equal("chapter1_intro", block.Name);
         }
 
         [Fact]
@@ -41,10 +42,7 @@ namespace Match3Museum.Tests
             var folder = Game.NewSaveFolder();
             var saveManager = Game.Start(folder).Container.Resolve<ISaveManager>();
             var path = Path.Combine(folder, "save.json");
-            saveManager.Save();
-            Assert.False(File.Exists(path));
-
-            saveManager.Activate();
+            File.Delete(path);
             var first = new EmptyTransactionHolder();
             var second = new EmptyTransactionHolder();
             saveManager.StartTransaction(first);

@@ -82,7 +82,7 @@ namespace Match3Museum.Tests
         {
             var saveManager = _container.Resolve<ISaveManager>();
             var path = Path.Combine(_folder, "save.json");
-            saveManager.Activate();
+            File.Delete(path);
             _queue.AddScenario(new ExtendedScenario(ShowWindow(LogicAtomWindow.GALLERY_FLOOR_CLOSED_WINDOW)));
             Assert.NotNull(_uiManager.GetWindow(LogicAtomWindow.GALLERY_FLOOR_CLOSED_WINDOW));
 

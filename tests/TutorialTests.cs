@@ -2,9 +2,7 @@ using System.Collections.Generic;
 using Assets.scripts.Common.Scenarios.Global;
 using Assets.scripts.Common.Scenarios.Global.Commands;
 using Assets.scripts.Common.Scenarios.Tutorial;
-using Assets.scripts.Common.States.Narrative;
 using Assets.scripts.Common.Tutorial;
-using Assets.scripts._api.Objective;
 using Common;
 using Match3Museum.Popup;
 using Xunit;
@@ -87,25 +85,17 @@ namespace Match3Museum.Tests
         }
 
         /// <summary>
-        /// The story state and the flowchart's objective let the objectives tutorial start. The HUD
-        /// and the objective window have no controllers yet, so the test closes each step's
-        /// tutorial window, as the step does when its button is pressed.
+        /// The story's first block gives the objective and the story state, which start the
+        /// objectives tutorial. The objective window has no controller yet, so the test closes each
+        /// step's tutorial window, as the step does when its button is pressed.
         /// </summary>
-        private static IUIManager StartStory(DiContainer container)
-        {
-            container.Resolve<INarrativeStatesModel>().SetType(NarrativeStateTypes.Story);
-            container.Resolve<IObjectivesManager>().AddObjective(new NullObjective { ObjectiveType = "objective_turn_on_the_lights" }, StoryChainType.Main);
-            return container.Resolve<IUIManager>();
-        }
-
         [Fact]
         public void TheStoryTutorialRunsBothStepsIsSavedAsFinishedAndDoesNotRunAgainAfterARestart()
         {
-            var folder = Game.NewSaveFolder();
+            var folder = Game.NewSaveFolder(true);
             var container = Game.Start(folder).Container;
-            container.Resolve<ISaveManager>().Activate();
 
-            var uiManager = StartStory(container);
+            var uiManager = container.Resolve<IUIManager>();
             for (var step = 0; step < 2; step++)
             {
                 Assert.Equal(LogicAtomWindow.TUTORIAL_WINDOW, uiManager.GetTopWindow().TypeWindow);
@@ -114,7 +104,7 @@ namespace Match3Museum.Tests
             Assert.Equal(LogicAtomWindow.HUD, uiManager.GetTopWindow().TypeWindow);
             Assert.True(container.Resolve<IFinishedTutorialsManager>().IsFinished(new ScenarioId("story_objectives_tutorial_scenario")));
 
-            uiManager = StartStory(Game.Start(folder).Container);
+            uiManager = Game.Start(folder).Container.Resolve<IUIManager>();
             Assert.Equal(LogicAtomWindow.HUD, uiManager.GetTopWindow().TypeWindow);
         }
     }

@@ -1,4 +1,4 @@
-// Stand-in for Fungus's Command and its attribute (the game's fork of Fungus, an outside library): a step of a block, started by Execute (OnEnter) and ended by Continue, which raises Finished; NeverEndsCommand holds its block at rest; Call runs another block from a command index.
+// Stand-in for Fungus's Command and its attribute (the game's fork of Fungus, an outside library): a step of a block, started by Execute (OnEnter) and ended by Continue, which raises Finished; NeverEndsCommand holds its block at rest; Wait continues after its duration (0: the next frame); Call runs another block from a command index.
 using System;
 using System.Collections.Generic;
 using Common;
@@ -87,6 +87,21 @@ namespace Fungus
 
     public class NeverEndsCommand : Command
     {
+    }
+
+    public class Wait : Command
+    {
+        [SerializeField] protected float _duration;
+
+        public override void OnEnter()
+        {
+            Invoke(nameof(OnWaitComplete), _duration);
+        }
+
+        private void OnWaitComplete()
+        {
+            Continue();
+        }
     }
 
     public class Call : Command

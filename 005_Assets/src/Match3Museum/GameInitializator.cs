@@ -62,6 +62,7 @@ namespace Match3Museum
             yield return new CommandCallMethod("load_game_state", LoadGameState);
             yield return _poolManager.Create<InitStoryTutorialCommand>();
             yield return _poolManager.Create<StartListenTutorialsCommand>();
+            yield return _poolManager.Create<LaunchFlowCommand>();
         }
 
         private void LoadGameState(Action done)

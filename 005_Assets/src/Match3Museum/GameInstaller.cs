@@ -88,6 +88,8 @@ namespace Match3Museum
             Container.BindInterfacesTo<ScenariosLocker>().AsSingle();
             Container.BindInterfacesTo<ScenarioGroupsHolder>().AsSingle();
             Container.BindInterfacesTo<ScenariosQueue>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<FlowchartScenarioLocksListener>().AsSingle();
+            Container.BindInterfacesTo<FlowchartPauseManager>().AsSingle();
             Container.BindInterfacesTo<FinishedTutorialsListener>().AsSingle();
             Container.BindInterfacesTo<TutorialsAggregator>().AsSingle();
             Container.BindInterfacesTo<TutorialManager>().AsSingle();
@@ -101,7 +103,7 @@ namespace Match3Museum
             Container.BindInterfacesTo<ConditionsManager>().AsSingle();
             Container.BindInterfacesTo<M3TransactionsHolder>().AsSingle();
 
-            Container.BindInterfacesTo<PlayerProgress>().AsSingle();
+            Container.BindInterfacesTo<PlayerProgress>().AsSingle().NonLazy();
             Container.BindInterfacesTo<LevelInfoHolder>().AsSingle();
             Container.BindInterfacesTo<MetaGameStartController>().AsSingle();
             Container.BindInterfacesTo<CameraConfig>().AsSingle();
@@ -170,6 +172,10 @@ namespace Match3Museum
             Container.BindInterfacesTo<ForcedAdConfig>().AsSingle().NonLazy();
             Container.Bind<IBoostCountsConfig>().FromInstance(Resources.Load<BoostCountsConfig>("Match3/boost_counts_config"));
             Container.BindInterfacesTo<OpenMatch3>().AsSingle();
+
+            var flowchart = FindObjectOfType<Fungus.Flowchart>();
+            Container.Bind<Fungus.IFlowchart>().FromInstance(flowchart);
+            Container.Inject(flowchart);
         }
     }
 }

@@ -6,10 +6,26 @@ namespace Match3Museum
     {
         event EventHandler AudioSettingsChanged;
 
+        /// <summary>
+        /// Raised on every set of PlayerLevel, also with the same value.
+        /// </summary>
         event EventHandler LevelChanged;
 
-        int PlayerLevel { get; }
+        event EventHandler RandomLevelChanged;
+
+        /// <summary>
+        /// The number of main levels completed.
+        /// </summary>
+        int PlayerLevel { get; set; }
+
+        int PlayerRandomLevel { get; set; }
+
+        bool IsPlayerRandomLevelGenerationNeeded { get; set; }
+
+        int Chapter { get; }
 
         bool IsEnabledMusic { get; }
+
+        void SetCurrentTask(string objectiveType, StoryChainType chainType);
     }
 }

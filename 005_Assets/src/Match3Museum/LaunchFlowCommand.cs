@@ -5,7 +5,7 @@ using Zenject;
 
 namespace Match3Museum
 {
-    public class LaunchFlowCommand : Command
+    public class LaunchFlowCommand : Common.Command
     {
         private readonly IFlowchart _flowchart;
         private readonly ISaveManager _saveManager;

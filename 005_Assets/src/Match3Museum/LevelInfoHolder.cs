@@ -25,7 +25,7 @@ namespace Match3Museum
 
         public int GetLevelNumber()
         {
-            return _playerProgress.PlayerLevel;
+            return _playerProgress.PlayerLevel + 1;
         }
 
         private void HandleLevelChanged(object sender, EventArgs e)

@@ -1,15 +1,81 @@
 using System;
+using System.Collections.Generic;
+using Common;
 
 namespace Match3Museum
 {
+    /// <summary>
+    /// The player's story progress, saved under player_progress.
+    /// </summary>
     public class PlayerProgress : IPlayerProgress
     {
+        private readonly ISaveManager _saveManager;
+        private readonly Dictionary<StoryChainType, string> _currentTasks = new Dictionary<StoryChainType, string>();
+        private int _playerLevel;
+        private int _playerRandomLevel;
+
+        public PlayerProgress(ISaveManager saveManager, IGameInitializator gameInitializator)
+        {
+            _saveManager = saveManager;
+            saveManager.BeforeSavingToRepository += HandleSave;
+            gameInitializator.UpdateGameStateFromRepository += HandleLoad;
+        }
+
         public event EventHandler AudioSettingsChanged;
 
         public event EventHandler LevelChanged;
 
-        public int PlayerLevel { get; private set; } = 1;
+        public event EventHandler RandomLevelChanged;
+
+        public int PlayerLevel
+        {
+            get { return _playerLevel; }
+            set
+            {
+                _playerLevel = value;
+                LevelChanged?.Invoke(this, EventArgs.Empty);
+                _saveManager.Save();
+            }
+        }
+
+        public int PlayerRandomLevel
+        {
+            get { return _playerRandomLevel; }
+            set
+            {
+                _playerRandomLevel = value;
+                RandomLevelChanged?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        public bool IsPlayerRandomLevelGenerationNeeded { get; set; }
+
+        public int Chapter { get; private set; }
 
         public bool IsEnabledMusic { get; private set; } = true;
+
+        public void SetCurrentTask(string objectiveType, StoryChainType chainType)
+        {
+            _currentTasks[chainType] = objectiveType;
+        }
+
+        private void HandleSave(object sender, EventArgsGeneric<IDataRepository> e)
+        {
+            var data = new DataRepository();
+            data.Put("level", _playerLevel);
+            data.Put("random_level", _playerRandomLevel);
+            data.Put("random_level_generation_needed", IsPlayerRandomLevelGenerationNeeded);
+            data.Put("chapter", Chapter);
+            e.SomeObject.Put("player_progress", data);
+        }
+
+        private void HandleLoad(object sender, EventArgsGeneric<IDataRepository> e)
+        {
+            var data = e.SomeObject.GetNestedRepository("player_progress");
+            _playerLevel = data.Get("level", 0);
+            _playerRandomLevel = data.Get("random_level", 0);
+            IsPlayerRandomLevelGenerationNeeded = data.Get("random_level_generation_needed", false);
+            Chapter = data.Get("chapter", 0);
+        }
     }
 }
