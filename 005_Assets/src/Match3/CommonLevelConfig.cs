@@ -18,6 +18,7 @@ namespace Match3
         {
             var data = (Dictionary<string, object>)MiniJSON.jsonDecode(Resources.Load<TextAsset>(ConfigPath).text);
             AmountMatches = Convert.ToInt32(data["amount_matches"]);
+            MaxLevel = Convert.ToInt32(data["max_level"]);
             SlotSize = ToVector2(data["slot_size"]);
             Padding = ToVector2(data["padding"]);
             SwapItemSpeed = Convert.ToSingle(data["swap_item_speed"]);
@@ -27,6 +28,8 @@ namespace Match3
         }
 
         public int AmountMatches { get; private set; }
+
+        public int MaxLevel { get; private set; }
 
         public Vector2 SlotSize { get; private set; }
 

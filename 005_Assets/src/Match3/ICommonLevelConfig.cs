@@ -7,6 +7,11 @@ namespace Match3
     {
         int AmountMatches { get; }
 
+        /// <summary>
+        /// The number of the last main level.
+        /// </summary>
+        int MaxLevel { get; }
+
         Vector2 SlotSize { get; }
 
         Vector2 Padding { get; }

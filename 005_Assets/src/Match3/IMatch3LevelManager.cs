@@ -7,6 +7,8 @@ namespace Match3
     {
         event EventHandler SomeActionOnLevel;
 
+        event EventHandler ExitFromMatch3;
+
         bool LevelStarted { get; }
 
         void SetBoosts(CurrencyPack boosts);

@@ -15,6 +15,7 @@ namespace Match3
         public event EventHandler MetaGameStarted;
         public event EventHandler<EventArgsGeneric<GameResultType, bool>> BeforeMetaGameFinished;
         public event EventHandler SomeActionOnLevel;
+        public event EventHandler ExitFromMatch3;
         public event EventHandler StateChanged;
 
         public Match3LevelManager(ILevelDownloadingManager levelDownloadingManager, IFieldManager fieldManager, IGamePlayManager gamePlayManager,

@@ -106,6 +106,7 @@ namespace Match3Museum
             Container.BindInterfacesTo<PlayerProgress>().AsSingle().NonLazy();
             Container.BindInterfacesTo<LevelInfoHolder>().AsSingle();
             Container.BindInterfacesTo<MetaGameStartController>().AsSingle();
+            Container.BindInterfacesTo<CurrentLevelListener>().AsSingle().NonLazy();
             Container.BindInterfacesTo<CameraConfig>().AsSingle();
             Container.BindInterfacesTo<NotificationsManager<M3GameNotifications>>().AsSingle();
             Container.BindInterfacesTo<CommonLevelConfig>().AsSingle();

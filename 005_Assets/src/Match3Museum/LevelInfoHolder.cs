@@ -1,36 +1,75 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using Common;
+using Match3;
 
 namespace Match3Museum
 {
     /// <summary>
-    /// The main chain's level: the player's level, its data file named gd_level_NNNN.
+    /// Holds the level chains, the story's main and random chains from the start. A won level is
+    /// completed in the chain it came from.
     /// </summary>
     public class LevelInfoHolder : ILevelInfoHolder
     {
-        private const string LevelNamePrefix = "gd_level_";
+        private readonly List<ILevelChainAdapter> _chains = new List<ILevelChainAdapter>();
 
-        private readonly IPlayerProgress _playerProgress;
-
-        public LevelInfoHolder(IPlayerProgress playerProgress)
+        public LevelInfoHolder(IPoolManager poolManager, IMatch3LevelManager levelManager)
         {
-            _playerProgress = playerProgress;
-            _playerProgress.LevelChanged += HandleLevelChanged;
+            AddLevelChain(poolManager.Create<MainLevelChainAdapter>());
+            AddLevelChain(poolManager.Create<RandomLevelChainAdapter>());
+            levelManager.BeforeMetaGameFinished += HandleMetaGameFinished;
         }
 
         public event EventHandler Changed;
 
-        public string LevelName => LevelNamePrefix + GetLevelNumber().ToString("D4");
+        public string LevelName => GetCurrentChain().LevelName;
 
-        public LevelChainType LevelChainType => LevelChainType.Main;
+        public LevelChainType LevelChainType => GetCurrentChain().LevelChainType;
+
+        public string LevelChainTypeAnalyticsString => GetCurrentChain().LevelChainTypeAnalyticsString;
 
         public int GetLevelNumber()
         {
-            return _playerProgress.PlayerLevel + 1;
+            return GetCurrentChain().LevelNumber;
         }
 
-        private void HandleLevelChanged(object sender, EventArgs e)
+        public ILevelChainAdapter GetCurrentChain()
+        {
+            return _chains.Where(c => c.IsActive).OrderByDescending(c => c.Priority).FirstOrDefault();
+        }
+
+        public ILevelChainAdapter GetLevelChain(LevelChainType chainType)
+        {
+            return _chains.FirstOrDefault(c => c.LevelChainType == chainType);
+        }
+
+        public void AddLevelChain(ILevelChainAdapter chain)
+        {
+            _chains.Add(chain);
+            chain.Changed += HandleChainChanged;
+            HandleChainChanged(chain, EventArgs.Empty);
+        }
+
+        public void RemoveLevelChain(ILevelChainAdapter chain)
+        {
+            chain.Changed -= HandleChainChanged;
+            _chains.Remove(chain);
+            HandleChainChanged(chain, EventArgs.Empty);
+        }
+
+        private void HandleChainChanged(object sender, EventArgs e)
         {
             Changed?.Invoke(this, EventArgs.Empty);
+        }
+
+        private void HandleMetaGameFinished(object sender, EventArgsGeneric<GameResultType, bool> e)
+        {
+            var chain = GetCurrentChain();
+            if (e.SomeFirstObject == GameResultType.Win && chain != null)
+            {
+                chain.CompleteLevel(chain.LevelChainType, chain.LevelNumber);
+            }
         }
     }
 }

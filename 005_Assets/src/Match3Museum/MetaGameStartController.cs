@@ -18,7 +18,9 @@ namespace Match3Museum
 
         public void StartMatch3()
         {
-            _levelDownloadingManager.LoadLevel(_levelInfoHolder.LevelName);
+            var chain = _levelInfoHolder.GetCurrentChain();
+            chain.ValidateLevelNumber();
+            _levelDownloadingManager.LoadLevel(chain.LevelName);
         }
     }
 }
