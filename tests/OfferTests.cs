@@ -15,9 +15,11 @@ namespace Match3Museum.Tests
         {
             var folder = Game.NewSaveFolder();
             var container = Game.Start(folder).Container;
-            Assert.True(container.Resolve<IUnlockableContentManager>().IsUnlocked(UnlockableContentTypes.Gallery));
-            container.Resolve<ISaveManager>().Activate();
-            container.Resolve<ISaveManager>().Save(false, false);
+            var unlockableContent = container.Resolve<IUnlockableContentManager>();
+            Assert.False(unlockableContent.IsUnlocked(UnlockableContentTypes.Gallery));
+
+            container.Resolve<IPlayerProgress>().PlayerLevel = 1;
+            Assert.True(unlockableContent.IsUnlocked(UnlockableContentTypes.Gallery));
 
             var fromSave = false;
             var context = Game.Load(folder);
@@ -57,7 +59,7 @@ namespace Match3Museum.Tests
             var wallet = container.Resolve<IPlayerWallet>();
             var storage = container.Resolve<IPoolManager>().Create<BaseChecksStorage>("test", new List<CheckData>
             {
-                new CheckData { name = "level", compare = "GreaterThanOrEquals", value = 1 },
+                new CheckData { name = "level", compare = "GreaterThanOrEquals", value = 0 },
                 new CheckData { name = "money", compare = "GreaterThanOrEquals", value = 10 },
                 new CheckData { name = "no_such_check" }
             });

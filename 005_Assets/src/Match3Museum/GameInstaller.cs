@@ -4,6 +4,10 @@ using Assets.scripts._ipml.Audio.Music;
 using Assets.scripts.Common.Gallery;
 using Assets.scripts.Common.Gallery.Configs;
 using Assets.scripts.Common.Gallery.Floors;
+using Assets.scripts.Common.Gallery.Flow;
+using Assets.scripts.Common.Gallery.Visual;
+using Assets.scripts.Common.Camera;
+using Assets.scripts.Common.Leaderboards;
 using Assets.scripts._ipml.Ads;
 using Assets.scripts._api.InteractiveObject.Loader;
 using Assets.scripts._api.LocationMap;
@@ -104,6 +108,8 @@ namespace Match3Museum
             Container.BindInterfacesTo<ScenariosLocker>().AsSingle();
             Container.BindInterfacesTo<ScenarioGroupsHolder>().AsSingle();
             Container.BindInterfacesTo<ScenariosQueue>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<FlowchartScenarioLocksListener>().AsSingle();
+            Container.BindInterfacesTo<FlowchartPauseManager>().AsSingle();
             Container.BindInterfacesTo<FinishedTutorialsListener>().AsSingle();
             Container.BindInterfacesTo<TutorialsAggregator>().AsSingle();
             Container.BindInterfacesTo<TutorialManager>().AsSingle();
@@ -117,9 +123,10 @@ namespace Match3Museum
             Container.BindInterfacesTo<ConditionsManager>().AsSingle();
             Container.BindInterfacesTo<M3TransactionsHolder>().AsSingle();
 
-            Container.BindInterfacesTo<PlayerProgress>().AsSingle();
+            Container.BindInterfacesTo<PlayerProgress>().AsSingle().NonLazy();
             Container.BindInterfacesTo<LevelInfoHolder>().AsSingle();
             Container.BindInterfacesTo<MetaGameStartController>().AsSingle();
+            Container.BindInterfacesTo<CurrentLevelListener>().AsSingle().NonLazy();
             Container.BindInterfacesTo<CameraConfig>().AsSingle();
             Container.BindInterfacesTo<NotificationsManager<M3GameNotifications>>().AsSingle();
             Container.BindInterfacesTo<CommonLevelConfig>().AsSingle();
@@ -178,6 +185,22 @@ namespace Match3Museum
             Container.BindInterfacesTo<PlayerGalleryChestRewardHandler>().AsSingle();
             Container.BindInterfacesTo<SpinRewardHandler>().AsSingle();
             Container.BindInterfacesTo<PlayerRewardManager>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<MasksConfig>().FromInstance(Resources.Load<MasksConfig>("configs/MasksConfig"));
+            Container.BindInterfacesTo<CarouselConfig>().FromInstance(Resources.Load<CarouselConfig>("configs/CarouselConfig"));
+            Container.BindInterfacesTo<SoftItemsConfig>().FromInstance(Resources.Load<SoftItemsConfig>("configs/SoftItemsConfig"));
+            Container.BindInterfacesTo<SoftItemsManager>().AsSingle();
+            Container.BindInterfacesTo<GalleryInteractivesController>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<UILockerModel>().AsSingle();
+            Container.BindInterfacesTo<ScreenBoundsHelper>().AsSingle();
+            Container.BindInterfacesTo<TouchInputController>().AsSingle();
+            Container.BindInterfacesTo<GalleryLocationController>().AsSingle();
+            Container.BindInterfacesTo<PicturePieceHelper>().AsSingle();
+            Container.BindInterfacesTo<GalleryLeaderboardConfig>().FromInstance(Resources.Load<GalleryLeaderboardConfig>("configs/GalleryLeaderboardConfig"));
+            Container.BindInterfacesTo<GalleryLeagueHelper>().AsSingle();
+            Container.BindInterfacesTo<PlayerNameHolder>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<LeaderboardsController>().AsSingle().WithArguments((object)new[] { GalleryConfig.LeaderboardName }).NonLazy();
+            Container.BindInterfacesTo<LeaderboardRewardsController>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<LeaderboardPlayerRewardsController>().AsSingle().NonLazy();
 
             Container.BindInterfacesTo<LocationsConfig>().FromInstance(Resources.Load<LocationsConfig>("configs/LocationsConfig"));
             Container.BindInterfacesTo<StoryLocationsModel>().AsSingle().NonLazy();
@@ -226,6 +249,10 @@ namespace Match3Museum
             Container.BindInterfacesTo<ForcedAdController>().AsSingle().NonLazy();
             Container.Bind<IBoostCountsConfig>().FromInstance(Resources.Load<BoostCountsConfig>("Match3/boost_counts_config"));
             Container.BindInterfacesTo<OpenMatch3>().AsSingle();
+
+            var flowchart = FindObjectOfType<Fungus.Flowchart>();
+            Container.Bind<Fungus.IFlowchart>().FromInstance(flowchart);
+            Container.Inject(flowchart);
         }
     }
 }

@@ -9,11 +9,25 @@ namespace Match3Museum
 
         event EventHandler BeforeLevelChanged;
 
+        /// <summary>
+        /// Raised on every set of PlayerLevel, also with the same value.
+        /// </summary>
         event EventHandler LevelChanged;
+
+        event EventHandler RandomLevelChanged;
 
         event EventHandler<EventArgsGeneric<bool>> NotificationsStatusChanged;
 
-        int PlayerLevel { get; }
+        /// <summary>
+        /// The number of main levels completed.
+        /// </summary>
+        int PlayerLevel { get; set; }
+
+        int PlayerRandomLevel { get; set; }
+
+        bool IsPlayerRandomLevelGenerationNeeded { get; set; }
+
+        int Chapter { get; }
 
         bool IsEnabledMusic { get; }
 
@@ -23,5 +37,6 @@ namespace Match3Museum
         /// The map the player was on; none when no map was ever loaded.
         /// </summary>
         MapNames CurrentLocation { get; }
+        void SetCurrentTask(string objectiveType, StoryChainType chainType);
     }
 }
