@@ -14,6 +14,7 @@ namespace Fungus
     public interface IFlowchart
     {
         event System.EventHandler FlowLaunched;
+        event EventHandler<EventArgsGeneric<bool>> BeforeRestingStateChanged;
         event EventHandler<EventArgsGeneric<bool>> RestingStateChanged;
 
         T GetInterface<T>();
@@ -44,6 +45,7 @@ namespace Fungus
         private bool _isResting = true;
 
         public event System.EventHandler FlowLaunched;
+        public event EventHandler<EventArgsGeneric<bool>> BeforeRestingStateChanged;
         public event EventHandler<EventArgsGeneric<bool>> RestingStateChanged;
 
         private void Awake()
@@ -174,6 +176,7 @@ namespace Fungus
             if (isResting != _isResting)
             {
                 _isResting = isResting;
+                BeforeRestingStateChanged?.Invoke(this, new EventArgsGeneric<bool>(isResting));
                 RestingStateChanged?.Invoke(this, new EventArgsGeneric<bool>(isResting));
             }
         }

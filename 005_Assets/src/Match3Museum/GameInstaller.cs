@@ -1,3 +1,4 @@
+using Assets.scripts.Common.PurchasableItems;
 using System.Collections.Generic;
 using Assets.External.Match3.scripts._impl.CelebrationsManager;
 using Assets.scripts._ipml.Audio.Music;
@@ -234,6 +235,7 @@ namespace Match3Museum
 
             Container.BindInterfacesTo<CelebrationsConfig>().AsSingle();
             Container.BindInterfacesTo<CheckDataFactory>().AsSingle();
+            Container.BindInterfacesTo<PurchasableItemsAggregator>().AsSingle().NonLazy();
             Container.BindInterfacesTo<ActionsManager>().AsSingle().NonLazy();
             Container.BindInterfacesTo<GameOfWhalesManager>().AsSingle();
             Container.BindInterfacesTo<MaxLevelUIRestriction>().AsSingle();

@@ -17,5 +17,10 @@ namespace Match3Museum
         bool IsDone();
 
         void FinishCurrentStage();
+
+        /// <summary>
+        /// Finishes every stage left, as when the objective is bought.
+        /// </summary>
+        void Skip();
     }
 }

@@ -9,6 +9,8 @@ namespace Match3Museum
     /// </summary>
     public interface IObjectivesManager
     {
+        event EventHandler ObjectivesLoaded;
+
         event EventHandler<EventArgsGeneric<IObjective>> AddedObjective;
 
         /// <summary>

@@ -16,6 +16,8 @@ namespace Match3Museum
 
         event EventHandler RandomLevelChanged;
 
+        event EventHandler CurrentTaskChanged;
+
         event EventHandler<EventArgsGeneric<bool>> NotificationsStatusChanged;
 
         /// <summary>
@@ -38,5 +40,10 @@ namespace Match3Museum
         /// </summary>
         MapNames CurrentLocation { get; }
         void SetCurrentTask(string objectiveType, StoryChainType chainType);
+
+        /// <summary>
+        /// Null while no task of the chain was set.
+        /// </summary>
+        string GetCurrentTask(StoryChainType chainType);
     }
 }

@@ -44,5 +44,13 @@ namespace Match3Museum
                 ObjectiveFinished?.Invoke(this, EventArgs.Empty);
             }
         }
+
+        public void Skip()
+        {
+            while (!IsDone())
+            {
+                FinishCurrentStage();
+            }
+        }
     }
 }

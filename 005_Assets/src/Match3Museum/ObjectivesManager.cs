@@ -24,6 +24,7 @@ namespace Match3Museum
             gameInitializator.UpdateGameStateFromRepository += HandleLoad;
         }
 
+        public event EventHandler ObjectivesLoaded;
         public event EventHandler<EventArgsGeneric<IObjective>> AddedObjective;
         public event EventHandler<EventArgsGeneric<IObjective>> BeforeStageFinished;
         public event EventHandler<EventArgsGeneric<IObjective>> FinishedObjective;
@@ -132,6 +133,7 @@ namespace Match3Museum
                     AddObjective(new Objective(model, _progressConfig.GetLevelProgressInfo(model.ObjectiveType)), (StoryChainType)Enum.Parse(typeof(StoryChainType), key));
                 }
             }
+            ObjectivesLoaded?.Invoke(this, EventArgs.Empty);
         }
 
         private static List<T> Get<T>(Dictionary<StoryChainType, List<T>> lists, StoryChainType chainType)

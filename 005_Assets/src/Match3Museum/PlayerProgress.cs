@@ -33,6 +33,8 @@ namespace Match3Museum
 
         public event EventHandler RandomLevelChanged;
 
+        public event EventHandler CurrentTaskChanged;
+
         public event EventHandler<EventArgsGeneric<bool>> NotificationsStatusChanged;
 
         public int PlayerLevel
@@ -78,6 +80,13 @@ namespace Match3Museum
         public void SetCurrentTask(string objectiveType, StoryChainType chainType)
         {
             _currentTasks[chainType] = objectiveType;
+            CurrentTaskChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        public string GetCurrentTask(StoryChainType chainType)
+        {
+            string task;
+            return _currentTasks.TryGetValue(chainType, out task) ? task : null;
         }
 
         private void HandleSave(object sender, EventArgsGeneric<IDataRepository> e)
