@@ -24,10 +24,10 @@ namespace Match3Museum.Tests
             pool.Create<ActivatePurchasableItemsCommand>(StoryChainType.Main, halloween, "off", "on", CurrencyItemType.Stars).Do();
             var lights = items.GetPurchasableItems(halloween).First(i => i.Id == "objective_turn_on_the_lights");
             Assert.True(lights.IsAvailableForPurchase);
-            Assert.Equal(2, lights.Price);
+            Assert.Equal(new CurrencyItem(CurrencyItemType.Stars, 2), lights.Price);
             Assert.False(bought.Passed());
 
-            items.HandlePurchasedItem(lights.Id, new CurrencyDiffMetaData("event"), lights.Price);
+            items.HandlePurchasedItem(lights.Id, new CurrencyDiffMetaData("event"), lights.Price.Amount);
 
             Assert.True(objectives.IsObjectiveFinished("objective_turn_on_the_lights"));
             Assert.True(bought.Passed());

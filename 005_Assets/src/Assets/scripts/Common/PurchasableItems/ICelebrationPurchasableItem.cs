@@ -1,3 +1,5 @@
+using Common;
+
 namespace Match3Museum
 {
     /// <summary>
@@ -6,7 +8,7 @@ namespace Match3Museum
     public interface ICelebrationPurchasableItem
     {
         string Id { get; }
-        int Price { get; }
+        CurrencyItem Price { get; }
         bool IsBought { get; }
         bool IsAvailableForPurchase { get; }
         StoryChainType StoryChainType { get; }
