@@ -55,6 +55,7 @@ namespace Match3Museum
             yield return _poolManager.Create<PreInitGUICommand>();
             yield return _poolManager.Create<InitMaskUICommand>();
             yield return _poolManager.Create<InitUIManagerCommand>();
+            yield return _poolManager.Create<InitMatch3UICommand>();
             yield return _poolManager.Create<InitHudCommand>();
             yield return _poolManager.Create<LoadServerTimeCommand>();
             yield return _poolManager.Create<LoadCelebrationsConfigCommand>();
