@@ -59,6 +59,7 @@ namespace Match3Museum.Tests
             _container.Resolve<ISaveManager>().Activate();
             var wallet = _container.Resolve<IPlayerWallet>();
             var coins = wallet.GetCoinsAmount();
+            var stars = wallet.GetAmountByCurrency(CurrencyItemType.Stars);
             var won = false;
             _levelManager.AfterMetaGameWon += (sender, e) => won = true;
 
@@ -73,12 +74,16 @@ namespace Match3Museum.Tests
             Program.RunUntil(() => texts.First(t => t.name == "_reward").text == "0", 300);
             Assert.Equal((coins + 50).ToString(), texts.First(t => t.name == "_total").text);
             Assert.Equal(coins + 50, wallet.GetCoinsAmount());
+            Assert.Equal(stars + 1, wallet.GetAmountByCurrency(CurrencyItemType.Stars));
+            Assert.Equal(1, _container.Resolve<IObjectivesManager>().GetCurrentObjective("objective_turn_on_the_lights").CurrentStageIndex);
             Assert.Equal(coins + 50, Game.Start(_folder).Container.Resolve<IPlayerWallet>().GetCoinsAmount());
         }
 
         [Fact]
         public void SpendingTheTurnsOffersMoreMovesAndDecliningLosesTheLevel()
         {
+            var exited = false;
+            _levelManager.ExitFromMatch3 += (sender, e) => exited = true;
             OpenLevelFromStartButton(14);
             PlayHints();
 
@@ -90,6 +95,7 @@ namespace Match3Museum.Tests
 
             Assert.Equal(GameResultType.OutOfMoves, _result);
             Assert.False(_levelManager.LevelStarted);
+            Assert.True(exited);
             Assert.False(window);
             Assert.All(_container.Resolve<ISlotsManager>().GetAllSlots(null), s => Assert.False(s.Item.GameObject.activeInHierarchy));
         }

@@ -33,5 +33,10 @@ namespace Match3
         void AddTurns(int count);
 
         void Finish(GameResultType result);
+
+        /// <summary>
+        /// The player leaves the match-3 screen (ExitFromMatch3).
+        /// </summary>
+        void Exit();
     }
 }

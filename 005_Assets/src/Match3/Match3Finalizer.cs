@@ -22,6 +22,7 @@ namespace Match3
         private readonly IGUILayerHolder _layerHolder;
         private readonly IAnimationMoveHolderManager _animationMoveHolderManager;
         private readonly IWinWindowConfig _winWindowConfig;
+        private readonly ILevelInfoHolder _levelInfoHolder;
         private readonly Queue<Command> _commands = new Queue<Command>();
         private WinWindow _winWindow;
         private AnimationMoveHolderSource _coinsSource;
@@ -33,7 +34,7 @@ namespace Match3
 
         public Match3Finalizer(IMatch3LevelManager levelManager, IMatch3ObjectivesManager objectivesManager, ILevelConfig levelConfig, IPoolManager poolManager,
             IPlayerWallet playerWallet, IInputManager inputManager, IFieldManager fieldManager, IUIManager uiManager, IGUILayerHolder layerHolder,
-            IAnimationMoveHolderManager animationMoveHolderManager, IWinWindowConfig winWindowConfig)
+            IAnimationMoveHolderManager animationMoveHolderManager, IWinWindowConfig winWindowConfig, ILevelInfoHolder levelInfoHolder)
         {
             _levelManager = levelManager;
             _objectivesManager = objectivesManager;
@@ -46,6 +47,7 @@ namespace Match3
             _layerHolder = layerHolder;
             _animationMoveHolderManager = animationMoveHolderManager;
             _winWindowConfig = winWindowConfig;
+            _levelInfoHolder = levelInfoHolder;
             _levelManager.MetaGameStarted += (sender, e) => _finishing = false;
         }
 
@@ -121,6 +123,8 @@ namespace Match3
             _total = _playerWallet.GetCoinsAmount();
             _winWindow.SetReward(_reward);
             _winWindow.SetTotal(_total);
+            var chain = _levelInfoHolder.GetCurrentChain();
+            _winWindow.SetMainReward(chain != null ? chain.NarrativeReward.Amount : 0);
             _winWindow.Continue += HandleWinWindowContinue;
         }
 
@@ -134,9 +138,19 @@ namespace Match3
                 _winWindow.RewardParent.position, _winWindow.transform, _winWindow.TotalParent);
         }
 
+        /// <summary>
+        /// The level's coins and the narrative reward of the chain it belongs to (a star on the main
+        /// chain) reach the wallet together.
+        /// </summary>
         public void AddCoinsReward(int additionalCoins)
         {
-            _playerWallet.Add(CurrencyItemsHelper.FromCoins(_levelConfig.Coins + additionalCoins), new CurrencyDiffMetaData(WinMetaData), true);
+            var reward = CurrencyItemsHelper.FromCoins(_levelConfig.Coins + additionalCoins);
+            var chain = _levelInfoHolder.GetCurrentChain();
+            if (chain != null && chain.NarrativeReward.Amount > 0)
+            {
+                reward.AddItem(chain.NarrativeReward);
+            }
+            _playerWallet.Add(reward, new CurrencyDiffMetaData(WinMetaData), true);
         }
 
         private void HandleAddedValueIncreased(object sender, EventArgsGeneric<AnimationMoveHolderSource, int> e)
@@ -179,6 +193,7 @@ namespace Match3
         {
             _fieldManager.FieldVisual?.Hide();
             _uiManager.CloseWindow(LogicAtomWindow.MATCH3_WINDOW);
+            _levelManager.Exit();
         }
     }
 }

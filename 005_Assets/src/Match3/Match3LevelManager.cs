@@ -89,6 +89,11 @@ namespace Match3
             ForcedAdTime?.Invoke(this, EventArgs.Empty);
         }
 
+        public void Exit()
+        {
+            ExitFromMatch3?.Invoke(this, EventArgs.Empty);
+        }
+
         private void HandleLoadingStarted(object sender, EventArgs e)
         {
             IsLoading = true;

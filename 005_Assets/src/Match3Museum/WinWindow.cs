@@ -5,13 +5,14 @@ using UnityEngine.UI;
 namespace Match3Museum
 {
     /// <summary>
-    /// The window of a won level: the coins the level pays fly from the reward to the total; continue
-    /// closes it.
+    /// The window of a won level: its main reward, and the coins the level pays flying from the reward
+    /// to the total; continue closes it.
     /// </summary>
     public class WinWindow : MonoBehaviour
     {
         [SerializeField] private Transform _rewardParent;
         [SerializeField] private Transform _totalParent;
+        [SerializeField] private Text _mainReward;
         [SerializeField] private Text _reward;
         [SerializeField] private Text _total;
         [SerializeField] private Button _continueButton;
@@ -25,6 +26,15 @@ namespace Match3Museum
         private void Awake()
         {
             _continueButton.onClick.AddListener(() => Continue?.Invoke(this, EventArgs.Empty));
+        }
+
+        /// <summary>
+        /// The narrative reward of the level's chain (a star on the main chain); none hides it.
+        /// </summary>
+        public void SetMainReward(int amount)
+        {
+            _mainReward.text = amount.ToString();
+            _mainReward.gameObject.SetActive(amount > 0);
         }
 
         public void SetReward(int amount)
