@@ -8,7 +8,7 @@ using Zenject;
 
 namespace Match3Museum.Tests
 {
-    public class BoardTests : IClassFixture<ServerFixture>
+    public partial class BoardTests : IClassFixture<ServerFixture>
     {
         private readonly DiContainer _container;
         private readonly ISlotsManager _slotsManager;

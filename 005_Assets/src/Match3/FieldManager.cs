@@ -10,7 +10,7 @@ namespace Match3
     /// Builds the level's field: the slots with their backgrounds and the items the level places,
     /// and moves item views.
     /// </summary>
-    public class FieldManager : IFieldManager
+    public class FieldManager : IFieldManager, IItemsManager
     {
         private readonly ILevelConfig _levelConfig;
         private readonly IIndicesHelper _indicesHelper;
@@ -20,11 +20,13 @@ namespace Match3
         private readonly IBordersManager _bordersManager;
         private readonly IResourcesManager _resourcesManager;
         private readonly IEffectsManager _effectsManager;
+        private readonly IM3TransactionsHolder _m3TransactionsHolder;
+        private readonly M3Transaction _fieldMoved = new M3Transaction(M3TransactionTypes.FieldMoved);
         private FieldVisual _fieldVisual;
         private bool _lastMovedState;
 
         public FieldManager(ILevelConfig levelConfig, IIndicesHelper indicesHelper, ISlotPositionCalculate slotPositionCalculate, ISlotsManager slotsManager, ISpawnStrategy spawnStrategy,
-            IBordersManager bordersManager, IResourcesManager resourcesManager, IEffectsManager effectsManager)
+            IBordersManager bordersManager, IResourcesManager resourcesManager, IEffectsManager effectsManager, IM3TransactionsHolder m3TransactionsHolder)
         {
             _levelConfig = levelConfig;
             _indicesHelper = indicesHelper;
@@ -34,6 +36,7 @@ namespace Match3
             _bordersManager = bordersManager;
             _resourcesManager = resourcesManager;
             _effectsManager = effectsManager;
+            _m3TransactionsHolder = m3TransactionsHolder;
         }
 
         public event System.EventHandler<EventArgsGeneric<bool>> LastMovedStateChanged;
@@ -46,6 +49,7 @@ namespace Match3
                 if (_lastMovedState != value)
                 {
                     _lastMovedState = value;
+                    if (value) _m3TransactionsHolder.AddTransaction(_fieldMoved); else _m3TransactionsHolder.RemoveTransaction(_fieldMoved);
                     LastMovedStateChanged?.Invoke(this, new EventArgsGeneric<bool>(value));
                 }
             }
@@ -74,7 +78,7 @@ namespace Match3
                 slots.Add(slot);
             }
             _slotsManager.Initialize(slots);
-            _bordersManager.Initialize(_levelConfig.Borders.Select(b => new Border(_slotsManager.GetSlot(b.Key), b.Value, _resourcesManager, new ItemProperties { Hp = 1 }, _effectsManager)).ToList(),
+            _bordersManager.Initialize(_levelConfig.Borders.Select(b => new Border(_slotsManager.GetSlot(b.Key), b.Value, _resourcesManager, new ItemProperties { Hp = _levelConfig.BorderHp, TypeDamage = TypeDamage.Match | TypeDamage.Bomb }, _effectsManager)).ToList(),
                 _slotsManager);
         }
 

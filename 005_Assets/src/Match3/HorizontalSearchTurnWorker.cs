@@ -19,15 +19,17 @@ namespace Match3
         private readonly ICommonLevelConfig _commonConfig;
         private readonly ISearchCondition _searchCondition;
         private readonly IIndicesHelper _indicesHelper;
+        private readonly IItemMoveValidator _itemMoveValidator;
 
         public HorizontalSearchTurnWorker(ISlotsManager slotsManager, ILevelConfig levelConfig, ICommonLevelConfig commonConfig,
-                                IItemsConfig itemsConfig, ISearchCondition searchCondition, IIndicesHelper indicesHelper)
+                                IItemsConfig itemsConfig, ISearchCondition searchCondition, IIndicesHelper indicesHelper, IItemMoveValidator itemMoveValidator)
         {
             _slotsManager = slotsManager;
             _levelConfig = levelConfig;
             _commonConfig = commonConfig;
             _searchCondition = searchCondition;
             _indicesHelper = indicesHelper;
+            _itemMoveValidator = itemMoveValidator;
         }
 
         public override bool WaitFinish => false;
@@ -84,7 +86,7 @@ namespace Match3
                                         continue;
                                     
                                     ISlot slot = _slotsManager.GetSlot(searchIndices);
-                                    if (slot.Layer2Item == searchItem)
+                                    if (slot.Layer2Item == searchItem && _itemMoveValidator.CanSwap(slot, _slotsManager.GetSlot(target + new Vector2Int(x, y))) == MoveResult.Success)
                                     {
                                         fromObject = slot;
                                         find = true;

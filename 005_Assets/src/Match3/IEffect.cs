@@ -1,3 +1,6 @@
+using System;
+using Common;
+
 namespace Match3
 {
     /// <summary>
@@ -5,6 +8,8 @@ namespace Match3
     /// </summary>
     public interface IEffect
     {
+        event EventHandler<EventArgsGeneric<ISlot, TypeOfEffect, object>> PlayFihish;
+
         IActiveEffect ActiveEffect { get; }
     }
 }

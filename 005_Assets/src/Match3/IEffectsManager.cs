@@ -8,6 +8,8 @@ namespace Match3
     {
         event EventHandler<EventArgsGeneric<ISlot, TypeOfEffect, object>> PlayEffectFinish;
 
+        IPoolGameObjectsManager<TypeOfEffect, EffectsPoolData, IEffectComponentHolder> PoolEffects { get; }
+
         IEffect PlayEffect(ISlot slot, TypeOfEffect typeOfEffect, Vector3 offset, object data);
     }
 }

@@ -7,5 +7,11 @@ namespace Match3
         ItemType Type { get; }
 
         GameObject GameObject { get; }
+
+        void UpdateVisual();
+
+        void Hide();
+
+        void MarkAsDeleted();
     }
 }

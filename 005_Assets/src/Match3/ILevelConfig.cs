@@ -11,6 +11,8 @@ namespace Match3
 
         List<KeyValuePair<Vector2Int, ItemType>> Borders { get; }
 
+        int BorderHp { get; }
+
         ItemType GetItem(int x, int y);
 
         void Load(string json);

@@ -22,5 +22,10 @@ namespace Match3
         bool IsMatchingItem { get; }
 
         void SetSpecialLayerHp(int hp, int maxHp, Border border);
+
+        /// <summary>
+        /// Tells the slot's listeners (its walls and the walls facing it) of a hit.
+        /// </summary>
+        void SetDamage(int damage, TypeDamage typeDamage, List<SlotDamageData> damageData);
     }
 }

@@ -13,5 +13,22 @@ namespace Match3
         public ItemType Type { get; private set; }
 
         public GameObject GameObject { get; private set; }
+
+        public bool IsDeleted { get; private set; }
+
+        public void UpdateVisual()
+        {
+            GameObject.name = Type.ToString();
+        }
+
+        public void Hide()
+        {
+            GameObject.SetActive(false);
+        }
+
+        public void MarkAsDeleted()
+        {
+            IsDeleted = true;
+        }
     }
 }

@@ -11,7 +11,7 @@ namespace Match3
 
         public MoveResult CanMove(ISlot from, ISlot to, bool isTeleport = false)
         {
-            return from.Item != null && to.Item == null ? MoveResult.Success : MoveResult.Fail;
+            return from.Item != null && to.Item == null ? _bordersManager.CanMove(from, to) : MoveResult.Fail;
         }
 
         public MoveResult CanSwap(ISlot slotFrom, ISlot slotTo)

@@ -9,7 +9,8 @@ namespace Match3
     /// <summary>
     /// The level in play, read from its data file: "size" [width, height], "items" (the item types
     /// the layout's digits 1, 2, ... name), "layout" (rows from the top; '*' is a random item) and
-    /// optional "borders", the walls: the slot's "x" and "y" (counted from the bottom) and its "side".
+    /// optional "borders", the walls: the slot's "x" and "y" (counted from the bottom) and its "side",
+    /// with "border_hp" hits each (1 when not given).
     /// </summary>
     public class LevelConfig : ILevelConfig
     {
@@ -28,6 +29,8 @@ namespace Match3
 
         public List<KeyValuePair<Vector2Int, ItemType>> Borders { get; private set; }
 
+        public int BorderHp { get; private set; }
+
         public void Load(string json)
         {
             var data = (Dictionary<string, object>)MiniJSON.jsonDecode(json);
@@ -38,6 +41,7 @@ namespace Match3
             Borders = data.ContainsKey("borders") ? ((List<object>)data["borders"]).Cast<Dictionary<string, object>>()
                 .Select(b => new KeyValuePair<Vector2Int, ItemType>(new Vector2Int(Convert.ToInt32(b["x"]), Convert.ToInt32(b["y"])), (ItemType)Enum.Parse(typeof(ItemType), (string)b["side"])))
                 .ToList() : new List<KeyValuePair<Vector2Int, ItemType>>();
+            BorderHp = data.ContainsKey("border_hp") ? Convert.ToInt32(data["border_hp"]) : 1;
         }
 
         public ItemType GetItem(int x, int y)

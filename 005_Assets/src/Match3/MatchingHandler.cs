@@ -6,10 +6,12 @@ using Common;
 namespace Match3
 {
     /// <summary>
-    /// Collects every run on the board, lets the items above fall into the holes, spawns new items
-    /// on top and repeats until no run is left; then the input opens and the moves are checked.
+    /// Collects every run on the board (its slots take a match's damage), lets the items above
+    /// fall into the holes where no wall holds them, sliding down beside a wall when none can fall
+    /// straight, spawns new items on top and repeats until no run is left; then the input opens
+    /// and the moves are checked. Items removed by a boost go the same way.
     /// </summary>
-    public class MatchingHandler : IMatchingHandler
+    public class MatchingHandler : IMatchingHandler, IRemoveItems
     {
         private readonly IMatch3SearchHelper _searchHelper;
         private readonly IRateDataCalculate _rateDataCalculate;
@@ -23,13 +25,16 @@ namespace Match3
         private readonly IShufflesHandler _shufflesHandler;
         private readonly IInputManager _inputManager;
         private readonly IItemMoveBehaviour _dropBehaviour;
+        private readonly ISlotDamageHandler _slotDamageHandler;
+        private readonly IItemMoveValidator _itemMoveValidator;
         private HashSet<ISlot> _matched = new HashSet<ISlot>();
         private int _drops;
         private bool _ignoreShuffle;
 
         public MatchingHandler(IMatch3SearchHelper searchHelper, IRateDataCalculate rateDataCalculate, IWorkersManager workersManager, IPoolManager poolManager,
             ISlotsManager slotsManager, IFieldManager fieldManager, ILevelConfig levelConfig, IItemsGenerator itemsGenerator,
-            ISlotPositionCalculate slotPositionCalculate, IShufflesHandler shufflesHandler, IInputManager inputManager)
+            ISlotPositionCalculate slotPositionCalculate, IShufflesHandler shufflesHandler, IInputManager inputManager,
+            ISlotDamageHandler slotDamageHandler, IItemMoveValidator itemMoveValidator)
         {
             _searchHelper = searchHelper;
             _rateDataCalculate = rateDataCalculate;
@@ -42,6 +47,8 @@ namespace Match3
             _slotPositionCalculate = slotPositionCalculate;
             _shufflesHandler = shufflesHandler;
             _inputManager = inputManager;
+            _slotDamageHandler = slotDamageHandler;
+            _itemMoveValidator = itemMoveValidator;
             _dropBehaviour = _poolManager.Create<ItemDropBehaviour>();
             _dropBehaviour.ItemMoveDone += HandleItemDropped;
             _workersManager.AllWorkDone += HandleAllWorkDone;
@@ -54,6 +61,24 @@ namespace Match3
 
         public void ApplyPike(ISlot slot, List<SlotDamageData> damageData)
         {
+            _slotDamageHandler.HandleDamage(new List<RemovedData>(), new Dictionary<int, int>(), slot, slot, 1f, TypeDamage.Shovel, damageData, true, slot);
+            Remove(slot.Layer2Item, new List<ISlot> { slot }, true);
+        }
+
+        public void Remove(ItemType itemType, List<ISlot> arrSlots, bool withWorkers)
+        {
+            _inputManager.LockInput();
+            _fieldManager.LastMovedState = true;
+            var removed = arrSlots.Where(s => s.Item != null).ToList();
+            _matched.UnionWith(removed);
+            if (!withWorkers)
+            {
+                HandleAllWorkDone(this, EventArgs.Empty);
+                return;
+            }
+            var worker = _poolManager.Create<RemoveItemWorker>();
+            worker.Initialize(true, removed.Select(s => new RemovedItemData { itemType = s.Layer2Item, slot = s, item = s.Item }).ToList());
+            _workersManager.AddWorker(worker);
         }
 
         public void HandleAllMatch(bool ignoreShuffle = false)
@@ -71,6 +96,11 @@ namespace Match3
                 var worker = _poolManager.Create<CollectItemWorker>();
                 worker.Initialize(_rateDataCalculate.ClaclulateRateData(group));
                 _workersManager.AddWorker(worker);
+            }
+            var handledSlots = new Dictionary<int, int>();
+            foreach (var slot in _matched)
+            {
+                _slotDamageHandler.HandleDamage(new List<RemovedData>(), handledSlots, slot, slot, 1f, TypeDamage.Match, new List<SlotDamageData>(), true, slot);
             }
 
             if (_matched.Count == 0)
@@ -100,33 +130,50 @@ namespace Match3
 
         private void Drop()
         {
-            var size = _levelConfig.FieldSize;
-            for (var x = 0; x < size.x; x++)
+            var spawned = new int[_levelConfig.FieldSize.x];
+            for (var moved = true; moved;)
             {
-                var free = 0;
-                for (var y = 0; y < size.y; y++)
+                moved = false;
+                foreach (var slot in _slotsManager.GetAllSlots(s => s.Item == null))
                 {
-                    var slot = _slotsManager.GetSlot(new UnityEngine.Vector2Int(x, y));
-                    if (slot.Item == null)
+                    var above = _slotsManager.GetSlot(slot.SlotIndices + UnityEngine.Vector2Int.up);
+                    if (above == null)
                     {
-                        continue;
+                        var x = slot.SlotIndices.x;
+                        _fieldManager.CreateItem(slot, _itemsGenerator.GetItem(), _slotPositionCalculate.GetPosition(new UnityEngine.Vector2Int(x, _levelConfig.FieldSize.y + spawned[x]++)));
+                        moved = true;
                     }
-                    if (y != free)
+                    else if (_itemMoveValidator.CanMove(above, slot) == MoveResult.Success)
                     {
-                        var to = _slotsManager.GetSlot(new UnityEngine.Vector2Int(x, free));
-                        to.Item = slot.Item;
-                        slot.Item = null;
-                        MoveDown(to);
+                        moved = Fall(above, slot);
                     }
-                    free++;
                 }
-                for (var y = free; y < size.y; y++)
+                foreach (var slot in moved ? new List<ISlot>() : _slotsManager.GetAllSlots(s => s.Item == null))
                 {
-                    var to = _slotsManager.GetSlot(new UnityEngine.Vector2Int(x, y));
-                    _fieldManager.CreateItem(to, _itemsGenerator.GetItem(), _slotPositionCalculate.GetPosition(new UnityEngine.Vector2Int(x, y + size.y - free)));
-                    MoveDown(to);
+                    var from = new[] { -1, 1 }.Select(dx => _slotsManager.GetSlot(slot.SlotIndices + new UnityEngine.Vector2Int(dx, 1)))
+                        .FirstOrDefault(s => s != null && _itemMoveValidator.CanMove(s, slot) == MoveResult.Success);
+                    if (from != null)
+                    {
+                        moved = Fall(from, slot);
+                        break;
+                    }
                 }
             }
+            foreach (var slot in _slotsManager.GetAllSlots(s => s.Item != null && s.Item.GameObject.transform.localPosition != s.Position))
+            {
+                MoveDown(slot);
+            }
+            if (_drops == 0)
+            {
+                HandleAllMatch(_ignoreShuffle);
+            }
+        }
+
+        private static bool Fall(ISlot from, ISlot to)
+        {
+            to.Item = from.Item;
+            from.Item = null;
+            return true;
         }
 
         private void MoveDown(ISlot to)

@@ -32,5 +32,10 @@ namespace Match3
         {
             // The board draws no walls yet.
         }
+
+        public void SetDamage(int damage, TypeDamage typeDamage, List<SlotDamageData> damageData)
+        {
+            DamageTaken?.Invoke(this, new EventArgsGeneric<int, TypeDamage, List<SlotDamageData>>(damage, typeDamage, damageData));
+        }
     }
 }

@@ -7,6 +7,9 @@ namespace Match3
     public enum TypeDamage
     {
         Shovel = 1,
-        SpecialDestroyAnimation = 2
+        SpecialDestroyAnimation = 2,
+        Match = 4,
+        Bomb = 8,
+        Lightning = 16
     }
 }

@@ -16,15 +16,17 @@ namespace Match3
         private readonly ICommonLevelConfig _commonConfig;
         private readonly ISearchCondition _searchCondition;
         private readonly IIndicesHelper _indicesHelper;
+        private readonly IItemMoveValidator _itemMoveValidator;
 
         public VerticalSearchTurnWorker(ISlotsManager slotsManager, ILevelConfig levelConfig, ICommonLevelConfig commonConfig,
-            IItemsConfig itemsConfig, ISearchCondition searchCondition, IIndicesHelper indicesHelper)
+            IItemsConfig itemsConfig, ISearchCondition searchCondition, IIndicesHelper indicesHelper, IItemMoveValidator itemMoveValidator)
         {
             _slotsManager = slotsManager;
             _levelConfig = levelConfig;
             _commonConfig = commonConfig;
             _searchCondition = searchCondition;
             _indicesHelper = indicesHelper;
+            _itemMoveValidator = itemMoveValidator;
         }
 
         public override bool WaitFinish => false;
@@ -82,7 +84,7 @@ namespace Match3
                                     
                                     ISlot slot = _slotsManager.GetSlot(searchIndices);
                         
-                                    if (slot.Layer2Item == searchItem)
+                                    if (slot.Layer2Item == searchItem && _itemMoveValidator.CanSwap(slot, _slotsManager.GetSlot(target + new Vector2Int(x, y))) == MoveResult.Success)
                                     {
                                         fromObject = slot;
                                         find = true;

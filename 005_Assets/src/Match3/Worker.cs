@@ -1,16 +1,16 @@
 using System;
 using System.Collections;
-using Common;
 
-namespace Match3
+namespace Common
 {
     /// <summary>
     /// A step of the board's work, run by the workers manager as a coroutine. A worker that waits
-    /// for its finish holds the queue until it raises EndWork.
+    /// for its finish holds the queue until it raises EndWork; a stopped manager stops its worker.
     /// </summary>
     public abstract class Worker
     {
         protected bool dcr = true;
+        protected bool _wait = true;
 
         public event EventHandler<EventArgsGeneric<object>> EndWork;
 
@@ -19,6 +19,8 @@ namespace Match3
         public virtual bool BlocksField => false;
 
         public virtual bool CanWork => true;
+
+        public bool IsStopped { get; set; }
 
         protected bool IsWorking { get; set; }
 
@@ -31,6 +33,11 @@ namespace Match3
         protected void OnEndWork(EventArgsGeneric<object> e)
         {
             EndWork?.Invoke(this, e);
+        }
+
+        protected void OnEndWork()
+        {
+            OnEndWork(null);
         }
     }
 }

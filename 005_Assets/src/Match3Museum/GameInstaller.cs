@@ -119,7 +119,8 @@ namespace Match3Museum
             Container.BindInterfacesTo<RateDataCalculate>().AsSingle();
             Container.BindInterfacesTo<TurnFinder>().AsSingle();
             Container.BindInterfacesTo<WorkersManager>().AsSingle();
-            Container.BindInterfacesTo<EffectsManager>().AsSingle();
+            Container.BindInterfacesTo<EffectsManager>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<SlotDamageHandler>().AsSingle();
             Container.BindInterfacesTo<BordersManager>().AsSingle().NonLazy();
             Container.BindInterfacesTo<FieldManager>().AsSingle();
             Container.BindInterfacesTo<ItemMoveValidator>().AsSingle();
