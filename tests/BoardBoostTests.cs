@@ -49,5 +49,97 @@ namespace Match3Museum.Tests
 
             Assert.Equal(MoveResult.Success, _container.Resolve<IBordersManager>().CanSwap(hint.from, hint.to));
         }
+
+        private void DoubleClick(ISlot slot)
+        {
+            var position = Camera.main.WorldToScreenPoint(slot.Position);
+            for (var i = 0; i < 2; i++)
+            {
+                Input.MovePointer(position, true);
+                EngineLoop.Frame();
+                Input.MovePointer(position, false);
+                EngineLoop.Frame();
+            }
+            RunUntilStable();
+        }
+
+        private void AssertExplodes(ISlot bomb, params (int x, int y)[] pattern)
+        {
+            var hit = pattern.Select(p => _slotsManager.GetSlot(bomb.SlotIndices + new Vector2Int(p.x, p.y))).Append(bomb).ToList();
+            var items = _slotsManager.GetAllSlots(null).ToDictionary(s => s, s => s.Item);
+
+            DoubleClick(bomb);
+
+            Assert.All(items, i => Assert.Equal(!hit.Contains(i.Key), (bool)i.Value.GameObject));
+        }
+
+        private ISlot Find(ItemType type) => _slotsManager.GetAllSlots(s => s.Layer2Item == type).Single();
+
+        [Fact]
+        public void TwoBombTypesDestroyTheCellsOfTheirOwnPatterns()
+        {
+            LoadLevel("gd_level_0007");
+
+            AssertExplodes(Find(ItemType.bomb_01), (1, 0), (-1, 0), (0, 1), (0, -1));
+            AssertExplodes(Find(ItemType.bomb_02), (1, 0), (-1, 0), (0, 1), (0, -1), (1, 1), (-1, 1), (1, -1), (-1, -1));
+        }
+
+        [Fact]
+        public void ExplosionsFillTheLightningMeterAndItsLightningStrikesEveryItemOfTheTypeItIsSwappedWith()
+        {
+            LoadLevel("gd_level_0007");
+            var meter = _container.Resolve<ILightningEnergyHandler>();
+            var levelManager = _container.Resolve<IMatch3LevelManager>();
+
+            new Match3ActionDoubleClick(Find(ItemType.bomb_01).Index).Accept(levelManager);
+            RunUntilStable();
+            Assert.Equal(0.5f, meter.CurrentBoostLightningProgress);
+            Assert.Empty(_slotsManager.GetAllSlots(s => s.Layer2Item == ItemType.lightning));
+            new Match3ActionDoubleClick(Find(ItemType.bomb_02).Index).Accept(levelManager);
+            RunUntilStable();
+
+            var lightning = Find(ItemType.lightning);
+            Assert.Equal(0f, meter.CurrentBoostLightningProgress);
+            var neighbour = new[] { Vector2Int.left, Vector2Int.right, Vector2Int.up, Vector2Int.down }.Select(d => _slotsManager.GetSlot(lightning.SlotIndices + d)).First(s => s != null);
+            var struck = _slotsManager.GetAllSlots(s => s.Layer2Item == neighbour.Layer2Item).Select(s => s.Item).Append(lightning.Item).ToList();
+            Swap(lightning.SlotIndices.x, lightning.SlotIndices.y, neighbour.SlotIndices.x, neighbour.SlotIndices.y);
+
+            Assert.All(struck, item => Assert.False(item.GameObject));
+        }
+
+        [Fact]
+        public void TheShovelBoostDigsOutTheItemItIsUsedOnAndItsCountDrops()
+        {
+            OpenLevelFromStartButton();
+            RunUntilStable();
+            var boosts = CurrencyPack.FromItem(CurrencyItemType.Shovels, _container.Resolve<IBoostCountsConfig>().GetCount(CurrencyItemType.Shovels));
+            var levelManager = _container.Resolve<IMatch3LevelManager>();
+            levelManager.SetBoosts(boosts);
+            var dug = Slot(2, 2).Item;
+            var fallen = Slot(2, 3).Item;
+
+            new Match3ActionBoostShovel(Slot(2, 2).Index).Accept(levelManager);
+            RunUntilStable();
+
+            Assert.False(dug.GameObject);
+            Assert.Same(fallen, Slot(2, 2).Item);
+            Assert.Equal(0, boosts.GetCount(CurrencyItemType.Shovels));
+        }
+
+        [Fact]
+        public void AShovelWithACountOfZeroIsNotUsed()
+        {
+            OpenLevelFromStartButton();
+            RunUntilStable();
+            var levelManager = _container.Resolve<IMatch3LevelManager>();
+            levelManager.SetBoosts(CurrencyPack.FromItem(CurrencyItemType.Shovels, 0));
+            var item = Slot(2, 2).Item;
+
+            levelManager.UseShovel(Slot(2, 2).Index);
+            RunUntilStable();
+
+            Assert.Same(item, Slot(2, 2).Item);
+            Assert.True(item.GameObject);
+        }
     }
 }

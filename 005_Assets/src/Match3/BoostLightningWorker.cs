@@ -75,7 +75,7 @@ namespace Match3
       {
         dt = (Time.time - tm) / time;
         Vector3 pos = UnityEngine.Vector3.Lerp(_lightningSlot.Position, slot.Position, dt);
-        bolt.Strech(_lightningSlot.Position, pos);
+        bolt.Strech(_lightningSlot.Position, pos, false);
         yield return null;
       }
 
@@ -93,7 +93,7 @@ namespace Match3
       {
         dt = (Time.time - tm) / time;
         Vector3 pos = UnityEngine.Vector3.Lerp(slot.Position, _lightningSlot.Position, dt);
-        bolt.Strech(_lightningSlot.Position, pos);
+        bolt.Strech(_lightningSlot.Position, pos, false);
         yield return null;
       }
 

@@ -10,5 +10,9 @@ namespace Match3
         bool LevelStarted { get; }
 
         void SetBoosts(CurrencyPack boosts);
+
+        void DoubleClick(int index);
+
+        void UseShovel(int index);
     }
 }

@@ -10,6 +10,10 @@ namespace Match3
 
         void Initialize(List<ISlot> slots);
 
+        void Initialize(Dictionary<int, ItemType> items);
+
+        void ReplaceItem(int index, ItemType item);
+
         ISlot GetSlot(int index);
 
         ISlot GetSlot(Vector2Int indices);

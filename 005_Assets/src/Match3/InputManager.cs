@@ -6,15 +6,18 @@ namespace Match3
 {
     /// <summary>
     /// Reads the pointer each tick; positions are taken from the screen's centre. A release far
-    /// enough from its press is a swipe, any other a click.
+    /// enough from its press is a swipe, any other a click; a click soon after another is a double
+    /// click.
     /// </summary>
     public class InputManager : IInputManager
     {
         private const float SwypeDistance = 20f;
+        private const float DoubleClickTime = 0.3f;
 
         private bool _locked;
         private bool _pressed;
         private Vector3 _pressPosition;
+        private float _lastClickTime = float.MinValue;
 
         public event EventHandler<EventArgsGeneric<Vector3, Vector3>> Swype;
         public event EventHandler<EventArgsGeneric<Vector3>> Drag;
@@ -57,8 +60,14 @@ namespace Match3
                 {
                     return;
                 }
-                if (Vector3.Distance(position, _pressPosition) < SwypeDistance)
+                if (Vector3.Distance(position, _pressPosition) < SwypeDistance && Time.time - _lastClickTime < DoubleClickTime)
                 {
+                    _lastClickTime = float.MinValue;
+                    DoubleClick?.Invoke(this, new EventArgsGeneric<Vector3>(position));
+                }
+                else if (Vector3.Distance(position, _pressPosition) < SwypeDistance)
+                {
+                    _lastClickTime = Time.time;
                     Click?.Invoke(this, new EventArgsGeneric<Vector3>(position));
                 }
                 else

@@ -16,7 +16,8 @@ namespace Match3
 
         public MoveResult CanSwap(ISlot slotFrom, ISlot slotTo)
         {
-            return slotFrom.IsMatchingItem && slotTo.IsMatchingItem ? _bordersManager.CanSwap(slotFrom, slotTo) : MoveResult.Fail;
+            return (slotFrom.IsMatchingItem || slotFrom.Layer2Item == ItemType.lightning) && (slotTo.IsMatchingItem || slotTo.Layer2Item == ItemType.lightning)
+                ? _bordersManager.CanSwap(slotFrom, slotTo) : MoveResult.Fail;
         }
     }
 }

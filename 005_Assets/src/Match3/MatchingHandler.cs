@@ -73,7 +73,11 @@ namespace Match3
             _matched.UnionWith(removed);
             if (!withWorkers)
             {
-                HandleAllWorkDone(this, EventArgs.Empty);
+                // The caller's workers play the removal; without any, the items go at once.
+                if (!_workersManager.IsBusy)
+                {
+                    HandleAllWorkDone(this, EventArgs.Empty);
+                }
                 return;
             }
             var worker = _poolManager.Create<RemoveItemWorker>();

@@ -22,6 +22,7 @@ namespace Match3
         {
             _lightningProgress.SetProgress(_progress);
             _lightningProgress.PlayEffectProgress();
+            OnEndWork();
             yield break;
         }
     }

@@ -23,6 +23,27 @@ namespace Match3
             Initialized?.Invoke(this, EventArgs.Empty);
         }
 
+        /// <summary>
+        /// Puts the recorded item types back on the board's slots.
+        /// </summary>
+        public void Initialize(Dictionary<int, ItemType> items)
+        {
+            foreach (var item in items)
+            {
+                ReplaceItem(item.Key, item.Value);
+            }
+        }
+
+        /// <summary>
+        /// The slot's item becomes one of the given type, in the same place on the field.
+        /// </summary>
+        public void ReplaceItem(int index, ItemType item)
+        {
+            var slot = GetSlot(index);
+            slot.Item = new Item(item, slot.Item.GameObject);
+            slot.Item.UpdateVisual();
+        }
+
         public ISlot GetSlot(int index)
         {
             return index >= 0 && index < _slots.Count ? _slots[index] : null;

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Common;
 using UnityEngine;
 
@@ -6,7 +7,7 @@ namespace Match3
 {
     /// <summary>
     /// Swaps two neighbouring items; a swap that makes a run counts as a turn and goes to the
-    /// matching, any other is swapped back.
+    /// matching, as does a lightning's swap, which strikes; any other is swapped back.
     /// </summary>
     public class SwapItemsManager : ISwapItemsManager
     {
@@ -17,6 +18,7 @@ namespace Match3
         private readonly IFieldManager _fieldManager;
         private readonly IInputManager _inputManager;
         private readonly IItemMoveBehaviour _swapBehaviour;
+        private readonly ILightningHandler _lightningHandler;
         private ISlot _slotFrom;
         private ISlot _slotTo;
         private bool _swappingBack;
@@ -26,8 +28,9 @@ namespace Match3
         public event EventHandler<EventArgsGeneric<int, int>> AfterSwap;
 
         public SwapItemsManager(ISlotsManager slotsManager, IItemMoveValidator itemMoveValidator, IMatch3SearchHelper searchHelper, IMatchingHandler matchingHandler,
-            IFieldManager fieldManager, IInputManager inputManager, IPoolManager poolManager)
+            IFieldManager fieldManager, IInputManager inputManager, IPoolManager poolManager, ILightningHandler lightningHandler)
         {
+            _lightningHandler = lightningHandler;
             _slotsManager = slotsManager;
             _itemMoveValidator = itemMoveValidator;
             _searchHelper = searchHelper;
@@ -71,6 +74,12 @@ namespace Match3
                 _swappingBack = false;
                 _inputManager.UnLockInput();
                 _fieldManager.LastMovedState = false;
+                return;
+            }
+            if (_lightningHandler.HandleLightning(_slotFrom.Index, _slotTo.Index, _slotFrom.Layer2Item, _slotTo.Layer2Item, new List<SlotDamageData>()))
+            {
+                CountTurnsChanged?.Invoke(this, EventArgs.Empty);
+                AfterSwap?.Invoke(this, new EventArgsGeneric<int, int>(_slotFrom.Index, _slotTo.Index));
                 return;
             }
             if (!_searchHelper.IsMatches(_slotFrom.Index) && !_searchHelper.IsMatches(_slotTo.Index))

@@ -121,6 +121,11 @@ namespace Match3Museum
             Container.BindInterfacesTo<WorkersManager>().AsSingle();
             Container.BindInterfacesTo<EffectsManager>().AsSingle().NonLazy();
             Container.BindInterfacesTo<SlotDamageHandler>().AsSingle();
+            Container.Bind<IBombBoostsConfig>().FromInstance(Resources.Load<BombBoostsConfig>("Match3/BombBoostsConfig"));
+            Container.Bind<IBombChargeLightningConfig>().FromInstance(Resources.Load<BombChargeLightningConfig>("Match3/BombChargeLightningConfig"));
+            Container.BindInterfacesTo<BombHandler>().AsSingle();
+            Container.BindInterfacesTo<LightningEnergyHandler>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<LightningHandler>().AsSingle();
             Container.BindInterfacesTo<BordersManager>().AsSingle().NonLazy();
             Container.BindInterfacesTo<FieldManager>().AsSingle();
             Container.BindInterfacesTo<ItemMoveValidator>().AsSingle();
