@@ -9,9 +9,9 @@ namespace Match3Museum.Tests
 {
     public partial class BoardTests
     {
-        private void LoadLevel(string level)
+        private void LoadLevel(string level, int seed = 1)
         {
-            Random.InitState(1);
+            Random.InitState(seed);
             _container.Resolve<ILevelDownloadingManager>().LoadLevel(level);
             RunUntilStable();
         }
@@ -140,6 +140,43 @@ namespace Match3Museum.Tests
 
             Assert.Same(item, Slot(2, 2).Item);
             Assert.True(item.GameObject);
+        }
+
+        private string Replay(List<string> record)
+        {
+            Random.InitState(7);
+            foreach (var json in record)
+            {
+                var data = (Dictionary<string, object>)MiniJSON.jsonDecode(json);
+                var action = (RecordAction)typeof(RecordAction).Assembly.GetType((string)data["class"]).GetConstructor(System.Type.EmptyTypes).Invoke(null);
+                action.DeSerialize(data);
+                action.Accept(_slotsManager);
+                action.Accept(_container.Resolve<ISwapItemsManager>());
+                action.Accept(_container.Resolve<IMatch3LevelManager>());
+                RunUntilStable();
+            }
+            return string.Join(",", _slotsManager.GetAllSlots(null).Select(s => s.Layer2Item));
+        }
+
+        [Fact]
+        public void ALevelRecordedFromItsStartReplaysToTheSameBoard()
+        {
+            LoadLevel("gd_level_0003");
+            var start = string.Join(",", _slotsManager.GetAllSlots(null).Select(s => s.Layer2Item));
+            var hint = _container.Resolve<ITurnFinder>().FindMoves().DataHelp;
+            var record = new RecordAction[]
+            {
+                new Match3ActionInitialize(_slotsManager.GetAllSlots(null).ToDictionary(s => s.Index, s => s.Layer2Item)),
+                new Match3ActionSawp(hint.from.Index, hint.to.Index),
+                new Match3ActionCheatCreateItem(12, ItemType.bomb_02),
+                new Match3ActionDoubleClick(12)
+            }.Select(a => MiniJSON.jsonEncode(a.Serialize())).ToList();
+            var played = Replay(record);
+
+            LoadLevel("gd_level_0003", 2);
+            Assert.NotEqual(start, string.Join(",", _slotsManager.GetAllSlots(null).Select(s => s.Layer2Item)));
+
+            Assert.Equal(played, Replay(record));
         }
     }
 }
