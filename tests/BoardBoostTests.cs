@@ -25,7 +25,7 @@ namespace Match3Museum.Tests
         [Fact]
         public void AWallNextToMatchesLosesHpBreaksAndHoldsTheItemsAboveUntilThen()
         {
-            LoadLevel("gd_level_0005");
+            LoadLevel("gd_level_0011");
             var borders = _container.Resolve<IBordersManager>();
             var above = Slot(1, 1).Item;
 
@@ -43,7 +43,7 @@ namespace Match3Museum.Tests
         [Fact]
         public void AHintNeverNamesASwapAcrossAWall()
         {
-            LoadLevel("gd_level_0006");
+            LoadLevel("gd_level_0012");
 
             var hint = _container.Resolve<ITurnFinder>().FindMoves().DataHelp;
 
@@ -78,7 +78,7 @@ namespace Match3Museum.Tests
         [Fact]
         public void TwoBombTypesDestroyTheCellsOfTheirOwnPatterns()
         {
-            LoadLevel("gd_level_0007");
+            LoadLevel("gd_level_0013");
 
             AssertExplodes(Find(ItemType.bomb_01), (1, 0), (-1, 0), (0, 1), (0, -1));
             AssertExplodes(Find(ItemType.bomb_02), (1, 0), (-1, 0), (0, 1), (0, -1), (1, 1), (-1, 1), (1, -1), (-1, -1));
@@ -87,7 +87,7 @@ namespace Match3Museum.Tests
         [Fact]
         public void ExplosionsFillTheLightningMeterAndItsLightningStrikesEveryItemOfTheTypeItIsSwappedWith()
         {
-            LoadLevel("gd_level_0007");
+            LoadLevel("gd_level_0013");
             var meter = _container.Resolve<ILightningEnergyHandler>();
             var levelManager = _container.Resolve<IMatch3LevelManager>();
 
