@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's Resources (Unity engine, not rebuilt): loads files under UNITY_RESOURCES_PATH (or <app>/Resources) as TextAssets, JSON ScriptableObjects or blank placeholders; prefabs load as blank objects (BlankPrefabs), a JSON prefab as a blank object with the components it names.
+// Stand-in for UnityEngine's Resources (Unity engine, not rebuilt): loads files under UNITY_RESOURCES_PATH (or <app>/Resources) as TextAssets, JSON ScriptableObjects or blank placeholders; prefabs load as blank objects (BlankPrefabs), a JSON prefab as a blank object with the components it names (a component type loads that component of it).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -57,6 +57,14 @@ namespace UnityEngine
         {
         }
 
+        /// <summary>Nothing is held outside the assets in use, so the operation is done at once.</summary>
+        public static AsyncOperation UnloadUnusedAssets()
+        {
+            var operation = new AsyncOperation();
+            operation.SetDone();
+            return operation;
+        }
+
         // "a/b" names the folder a and the first file b.* in it (not .meta); names match exactly first, then ignoring case.
         private static string FindEntry(string path, bool directory)
         {
@@ -109,6 +117,10 @@ namespace UnityEngine
             if (type == typeof(GameObject) && ext.Equals(".json", StringComparison.OrdinalIgnoreCase))
             {
                 return LoadPrefab(file, name);
+            }
+            if (typeof(Component).IsAssignableFrom(type) && ext.Equals(".json", StringComparison.OrdinalIgnoreCase))
+            {
+                return (LoadFile(file, typeof(GameObject)) as GameObject)?.m_Components.FirstOrDefault(type.IsInstanceOfType);
             }
             if (type.IsAbstract || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type) || !typeof(Object).IsAssignableFrom(type)
                 || type.GetConstructor(Type.EmptyTypes) == null && type != typeof(Material))

@@ -45,8 +45,24 @@ namespace Match3
 
         public IPoolGameObjectsManager<TypeOfEffect, EffectsPoolData, IEffectComponentHolder> PoolEffects { get; private set; }
 
+        private bool _disabled;
+
+        public void Disable()
+        {
+            _disabled = true;
+        }
+
+        public void Enable()
+        {
+            _disabled = false;
+        }
+
         public IEffect PlayEffect(ISlot slot, TypeOfEffect typeOfEffect, Vector3 offset, object data)
         {
+            if (_disabled)
+            {
+                return null;
+            }
             var effect = (M3Effect)_poolManager.Create(EffectTypes.TryGetValue(typeOfEffect, out var type) ? type : typeof(M3Effect));
             effect.PlayFihish += (sender, e) => PlayEffectFinish?.Invoke(this, e);
             effect.Play(slot, typeOfEffect, offset, data, _coroutine, PoolEffects);

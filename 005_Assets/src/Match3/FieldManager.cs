@@ -40,6 +40,9 @@ namespace Match3
         }
 
         public event System.EventHandler<EventArgsGeneric<bool>> LastMovedStateChanged;
+        public event System.EventHandler ItemsMoveFinished;
+
+        public IFieldVisual FieldVisual => _fieldVisual;
 
         public bool LastMovedState
         {
@@ -51,6 +54,10 @@ namespace Match3
                     _lastMovedState = value;
                     if (value) _m3TransactionsHolder.AddTransaction(_fieldMoved); else _m3TransactionsHolder.RemoveTransaction(_fieldMoved);
                     LastMovedStateChanged?.Invoke(this, new EventArgsGeneric<bool>(value));
+                    if (!value)
+                    {
+                        ItemsMoveFinished?.Invoke(this, System.EventArgs.Empty);
+                    }
                 }
             }
         }

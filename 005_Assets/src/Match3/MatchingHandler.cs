@@ -96,10 +96,12 @@ namespace Match3
                 {
                     continue;
                 }
+                var collected = group.Count(s => !_matched.Contains(s));
                 _matched.UnionWith(group);
                 var worker = _poolManager.Create<CollectItemWorker>();
                 worker.Initialize(_rateDataCalculate.ClaclulateRateData(group));
                 _workersManager.AddWorker(worker);
+                _workersManager.AddWorker(_poolManager.Create<CollectedItemsWorker>(collected, group[0].Item.Type));
             }
             var handledSlots = new Dictionary<int, int>();
             foreach (var slot in _matched)

@@ -12,6 +12,8 @@ namespace Common
         protected bool dcr = true;
         protected bool _wait = true;
 
+        protected bool _waitFinish = true;
+
         public event EventHandler<EventArgsGeneric<object>> EndWork;
 
         public virtual bool WaitFinish => true;
@@ -30,7 +32,7 @@ namespace Common
 
         public abstract IEnumerator Start();
 
-        protected void OnEndWork(EventArgsGeneric<object> e)
+        protected void OnEndWork(EventArgsGeneric<object> e = null)
         {
             EndWork?.Invoke(this, e);
         }

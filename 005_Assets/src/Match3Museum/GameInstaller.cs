@@ -3,7 +3,16 @@ using Assets.scripts._ipml.Audio.Music;
 using Assets.scripts.Common.Gallery;
 using Assets.scripts.Common.Gallery.Configs;
 using Assets.scripts.Common.Gallery.Floors;
+using Assets.scripts.Common.Gallery.Flow;
+using Assets.scripts.Common.Gallery.Visual;
+using Assets.scripts.Common.Camera;
+using Assets.scripts.Common.Leaderboards;
 using Assets.scripts._ipml.Ads;
+using Assets.scripts._api.InteractiveObject.Loader;
+using Assets.scripts._api.LocationMap;
+using Assets.scripts._ipml.InteractiveObject.InteractivesCustomization;
+using BitBenderGames;
+using PortraitSystem;
 using Assets.scripts.Common.Bindings;
 using Assets.scripts.Common.Chains;
 using Assets.scripts.Common.Carousel;
@@ -19,6 +28,7 @@ using Assets.scripts.Common.Tablet;
 using Assets.scripts.Common.Tutorial;
 using Assets.scripts.Common.UnlockableContent;
 using Common;
+using Common.InteractiveObjects;
 using Common.Scenarios.Global.Sorting.Groups;
 using Common.Tutorial;
 using LocalizationSystem;
@@ -40,6 +50,7 @@ namespace Match3Museum
         public override void InstallBindings()
         {
             Container.Bind<IGameLoop>().FromInstance(GetComponent<GameLoop>());
+            Container.Bind<IGameLoop>().WithId("match3Loop").FromInstance(new GameObject("Match3Loop").AddComponent<GameLoop>());
             Container.BindInterfacesTo<ApplicationBehaviour>().FromInstance(FindObjectOfType<ApplicationBehaviour>());
             Container.Bind<IPoolManager>().To<PoolManager>().AsSingle();
             Container.Bind<ILoaderManager>().To<LoaderManager>().AsSingle();
@@ -92,7 +103,8 @@ namespace Match3Museum
             Container.BindInterfacesTo<TutorialsAggregator>().AsSingle();
             Container.BindInterfacesTo<TutorialManager>().AsSingle();
             Container.BindInterfacesTo<StoryTutorialManager>().AsSingle();
-            Container.BindInterfacesTo<ObjectivesManager>().AsSingle();
+            Container.BindInterfacesTo<ProgressConfig>().FromInstance(Resources.Load<ProgressConfig>("configs/ProgressConfig"));
+            Container.BindInterfacesTo<ObjectivesManager>().AsSingle().NonLazy();
             Container.BindInterfacesTo<LoadedResourcesStorage>().AsSingle();
             Container.BindInterfacesTo<UnlockableContentFactory>().AsSingle();
             Container.BindInterfacesTo<TabletWindowModel>().AsSingle();
@@ -118,7 +130,8 @@ namespace Match3Museum
             Container.BindInterfacesTo<Match3SearchHelper>().AsSingle();
             Container.BindInterfacesTo<RateDataCalculate>().AsSingle();
             Container.BindInterfacesTo<TurnFinder>().AsSingle();
-            Container.BindInterfacesTo<WorkersManager>().AsSingle();
+            Container.BindInterfacesAndSelfTo<WorkersManager>().AsSingle();
+            Container.BindInterfacesTo<TimersManager>().AsSingle();
             Container.BindInterfacesTo<EffectsManager>().AsSingle().NonLazy();
             Container.BindInterfacesTo<SlotDamageHandler>().AsSingle();
             Container.Bind<IBombBoostsConfig>().FromInstance(Resources.Load<BombBoostsConfig>("Match3/BombBoostsConfig"));
@@ -135,7 +148,13 @@ namespace Match3Museum
             Container.BindInterfacesTo<SwapItemsManager>().AsSingle();
             Container.BindInterfacesTo<GamePlayManager>().AsSingle().NonLazy();
             Container.BindInterfacesTo<LevelDownloadingManager>().AsSingle();
+            Container.BindInterfacesTo<Match3ObjectivesManager>().AsSingle();
             Container.BindInterfacesTo<Match3LevelManager>().AsSingle().NonLazy();
+            Container.Bind<IAnimationsHashes<TypeOfWindowsAnimations>>().To<AnimationsHashes<TypeOfWindowsAnimations>>().AsSingle();
+            Container.BindInterfacesTo<AnimationMoveHolderManager>().AsSingle();
+            Container.BindInterfacesTo<WinWindowConfig>().FromInstance(Resources.Load<WinWindowConfig>("configs/WinWindowConfig"));
+            Container.BindInterfacesTo<Match3Finalizer>().AsSingle();
+            Container.BindInterfacesTo<OutOfMovesHelper>().AsSingle().NonLazy();
 
             Container.BindInterfacesTo<PlayerWallet>().AsSingle().NonLazy();
             Container.BindInterfacesTo<CompletedCommandsStorage>().AsSingle().NonLazy();
@@ -160,6 +179,45 @@ namespace Match3Museum
             Container.BindInterfacesTo<PlayerGalleryChestRewardHandler>().AsSingle();
             Container.BindInterfacesTo<SpinRewardHandler>().AsSingle();
             Container.BindInterfacesTo<PlayerRewardManager>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<MasksConfig>().FromInstance(Resources.Load<MasksConfig>("configs/MasksConfig"));
+            Container.BindInterfacesTo<CarouselConfig>().FromInstance(Resources.Load<CarouselConfig>("configs/CarouselConfig"));
+            Container.BindInterfacesTo<SoftItemsConfig>().FromInstance(Resources.Load<SoftItemsConfig>("configs/SoftItemsConfig"));
+            Container.BindInterfacesTo<SoftItemsManager>().AsSingle();
+            Container.BindInterfacesTo<GalleryInteractivesController>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<UILockerModel>().AsSingle();
+            Container.BindInterfacesTo<ScreenBoundsHelper>().AsSingle();
+            Container.BindInterfacesTo<TouchInputController>().AsSingle();
+            Container.BindInterfacesTo<GalleryLocationController>().AsSingle();
+            Container.BindInterfacesTo<PicturePieceHelper>().AsSingle();
+            Container.BindInterfacesTo<GalleryLeaderboardConfig>().FromInstance(Resources.Load<GalleryLeaderboardConfig>("configs/GalleryLeaderboardConfig"));
+            Container.BindInterfacesTo<GalleryLeagueHelper>().AsSingle();
+            Container.BindInterfacesTo<PlayerNameHolder>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<LeaderboardsController>().AsSingle().WithArguments((object)new[] { GalleryConfig.LeaderboardName }).NonLazy();
+            Container.BindInterfacesTo<LeaderboardRewardsController>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<LeaderboardPlayerRewardsController>().AsSingle().NonLazy();
+
+            Container.BindInterfacesTo<LocationsConfig>().FromInstance(Resources.Load<LocationsConfig>("configs/LocationsConfig"));
+            Container.BindInterfacesTo<StoryLocationsModel>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<MobileTouchCamera>().FromInstance(Camera.main.gameObject.AddComponent<MobileTouchCamera>());
+            Container.BindInterfacesTo<CameraController>().AsSingle();
+            Container.BindInterfacesTo<CameraMover>().AsSingle();
+            Container.BindInterfacesTo<GameCamera>().AsSingle();
+            Container.BindInterfacesTo<LocationMap>().AsSingle();
+            Container.BindInterfacesTo<DynamicTilesController>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<TilesWalkable>().AsSingle();
+            Container.BindInterfacesTo<CharactersManager>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<CharacterMoveManager>().AsSingle();
+            Container.BindInterfacesTo<GhostsManager>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<IsoGroupManager>().AsSingle();
+            Container.BindInterfacesTo<LoadingInteractiveTransactionsHolder>().AsSingle();
+            Container.BindInterfacesTo<InteractivesLoaderManager>().AsSingle();
+            Container.BindInterfacesTo<InteractiveObjectManager>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<InteractiveCustomizeSelector>().AsSingle();
+            Container.BindInterfacesTo<UpgradesOwner>().AsSingle();
+            Container.BindInterfacesTo<AttachConfig>().FromInstance(Resources.Load<AttachConfig>("configs/AttachConfig"));
+            Container.BindInterfacesTo<IsoConfig>().FromInstance(Resources.Load<IsoConfig>("configs/IsoConfig"));
+            Container.BindInterfacesTo<CharacterModels>().FromInstance(Resources.Load<CharacterModels>("configs/CharacterModels"));
+            Container.BindInterfacesTo<PortraitsConfig>().FromInstance(Resources.Load<PortraitsConfig>("configs/PortraitsConfig"));
 
             Container.BindInterfacesTo<ShopItemsDownloader>().AsSingle();
             Container.BindInterfacesTo<ShopValidator>().AsSingle();
@@ -173,6 +231,7 @@ namespace Match3Museum
             Container.BindInterfacesTo<AdManager>().AsSingle();
             Container.BindInterfacesTo<AdsAggregator>().AsSingle();
             Container.BindInterfacesTo<ForcedAdConfig>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<ForcedAdController>().AsSingle().NonLazy();
             Container.Bind<IBoostCountsConfig>().FromInstance(Resources.Load<BoostCountsConfig>("Match3/boost_counts_config"));
             Container.BindInterfacesTo<OpenMatch3>().AsSingle();
         }
