@@ -9,7 +9,7 @@ namespace Match3
     /// Collects every run on the board (its slots take a match's damage), lets the items above
     /// fall into the holes where no wall holds them, sliding down beside a wall when none can fall
     /// straight, spawns new items on top and repeats until no run is left; then the input opens
-    /// and the moves are checked. Items removed by a boost go the same way.
+    /// and the moves are checked. Items removed by a boost go the same way and count as collected.
     /// </summary>
     public class MatchingHandler : IMatchingHandler, IRemoveItems
     {
@@ -71,6 +71,10 @@ namespace Match3
             _fieldManager.LastMovedState = true;
             var removed = arrSlots.Where(s => s.Item != null).ToList();
             _matched.UnionWith(removed);
+            foreach (var group in removed.GroupBy(s => s.Layer2Item))
+            {
+                _workersManager.AddWorker(_poolManager.Create<CollectedItemsWorker>(group.Count(), group.Key));
+            }
             if (!withWorkers)
             {
                 // The caller's workers play the removal; without any, the items go at once.
