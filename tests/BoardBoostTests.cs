@@ -108,13 +108,17 @@ namespace Match3Museum.Tests
         }
 
         [Fact]
-        public void TheShovelBoostDigsOutTheItemItIsUsedOnAndItsCountDrops()
+        public void ChosenBoostsArePutOnTheBoardOrDigAndAreTakenFromTheirCounts()
         {
-            OpenLevelFromStartButton();
-            RunUntilStable();
-            var boosts = CurrencyPack.FromItem(CurrencyItemType.Shovels, _container.Resolve<IBoostCountsConfig>().GetCount(CurrencyItemType.Shovels));
+            var config = _container.Resolve<IBoostCountsConfig>();
+            var boosts = CurrencyPack.FromItems(new[] { CurrencyItemType.Shovels, CurrencyItemType.Bombs }.Select(t => new CurrencyItem(t, config.GetCount(t))));
             var levelManager = _container.Resolve<IMatch3LevelManager>();
             levelManager.SetBoosts(boosts);
+            Random.InitState(1);
+            OpenLevelFromStartButton();
+            RunUntilStable();
+            Assert.Single(_slotsManager.GetAllSlots(s => s.Layer2Item == ItemType.bomb_01));
+            Assert.Equal(0, boosts.GetCount(CurrencyItemType.Bombs));
             var dug = Slot(2, 2).Item;
             var fallen = Slot(2, 3).Item;
 

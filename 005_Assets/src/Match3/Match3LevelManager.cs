@@ -9,8 +9,8 @@ namespace Match3
     /// <summary>
     /// Builds the board of each loaded level and starts play on it; a swap spends a turn (on a level
     /// played against time the clock runs instead), and the objectives are checked whenever the board
-    /// is still. A double click fires the bomb under it; the shovel, while the chosen boosts hold
-    /// one, digs out the item it is used on.
+    /// is still. The chosen bomb and lightning boosts are put on the board; a double click fires the
+    /// bomb under it; the shovel, while the chosen boosts hold one, digs out the item it is used on.
     /// </summary>
     public class Match3LevelManager : IMatch3LevelManager, IMatch3LoadState
     {
@@ -132,6 +132,9 @@ namespace Match3
             _effectsManager.Enable();
             _gameLoop.Run();
             _fieldManager.CreateField();
+            PlaceBoosts(CurrencyItemType.Bombs, ItemType.bomb_01);
+            PlaceBoosts(CurrencyItemType.Lightnings, ItemType.lightning);
+            PlaceBoosts(CurrencyItemType.BombsAndLightnings, ItemType.bomb_01, ItemType.lightning);
             IsLoading = false;
             StateChanged?.Invoke(this, EventArgs.Empty);
             CountTurns = _levelConfig.Amount;
@@ -140,6 +143,22 @@ namespace Match3
             LevelStarted = true;
             _gamePlayManager.Initialize();
             MetaGameStarted?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Each chosen boost puts its items on random items of the new board and is taken from its
+        /// count.
+        /// </summary>
+        private void PlaceBoosts(CurrencyItemType boost, params ItemType[] items)
+        {
+            for (; _boosts != null && _boosts.GetCount(boost) > 0; _boosts.SubstrackPack(CurrencyPack.FromItem(boost, 1)))
+            {
+                foreach (var item in items)
+                {
+                    var slots = _slotsManager.GetAllSlots(s => s.IsMatchingItem);
+                    _slotsManager.ReplaceItem(slots[UnityEngine.Random.Range(0, slots.Count)].Index, item);
+                }
+            }
         }
 
         private void HandleAfterSwap(object sender, EventArgsGeneric<int, int> e)
