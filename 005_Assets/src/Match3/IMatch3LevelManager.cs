@@ -15,6 +15,7 @@ namespace Match3
         /// Raised at each level's end, when a forced ad may be shown.
         /// </summary>
         event EventHandler ForcedAdTime;
+        event EventHandler ExitFromMatch3;
 
         bool LevelStarted { get; }
 

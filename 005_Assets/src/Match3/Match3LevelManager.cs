@@ -35,6 +35,7 @@ namespace Match3
         public event EventHandler<EventArgsGeneric<ItemType, int>> ItemsCollected;
         public event EventHandler ForcedAdTime;
         public event EventHandler SomeActionOnLevel;
+        public event EventHandler ExitFromMatch3;
         public event EventHandler StateChanged;
 
         public Match3LevelManager(ILevelDownloadingManager levelDownloadingManager, IFieldManager fieldManager, IGamePlayManager gamePlayManager,

@@ -99,6 +99,8 @@ namespace Match3Museum
             Container.BindInterfacesTo<ScenariosLocker>().AsSingle();
             Container.BindInterfacesTo<ScenarioGroupsHolder>().AsSingle();
             Container.BindInterfacesTo<ScenariosQueue>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<FlowchartScenarioLocksListener>().AsSingle();
+            Container.BindInterfacesTo<FlowchartPauseManager>().AsSingle();
             Container.BindInterfacesTo<FinishedTutorialsListener>().AsSingle();
             Container.BindInterfacesTo<TutorialsAggregator>().AsSingle();
             Container.BindInterfacesTo<TutorialManager>().AsSingle();
@@ -112,9 +114,10 @@ namespace Match3Museum
             Container.BindInterfacesTo<ConditionsManager>().AsSingle();
             Container.BindInterfacesTo<M3TransactionsHolder>().AsSingle();
 
-            Container.BindInterfacesTo<PlayerProgress>().AsSingle();
+            Container.BindInterfacesTo<PlayerProgress>().AsSingle().NonLazy();
             Container.BindInterfacesTo<LevelInfoHolder>().AsSingle();
             Container.BindInterfacesTo<MetaGameStartController>().AsSingle();
+            Container.BindInterfacesTo<CurrentLevelListener>().AsSingle().NonLazy();
             Container.BindInterfacesTo<CameraConfig>().AsSingle();
             Container.BindInterfacesTo<NotificationsManager<M3GameNotifications>>().AsSingle();
             Container.BindInterfacesTo<CommonLevelConfig>().AsSingle();
@@ -234,6 +237,10 @@ namespace Match3Museum
             Container.BindInterfacesTo<ForcedAdController>().AsSingle().NonLazy();
             Container.Bind<IBoostCountsConfig>().FromInstance(Resources.Load<BoostCountsConfig>("Match3/boost_counts_config"));
             Container.BindInterfacesTo<OpenMatch3>().AsSingle();
+
+            var flowchart = FindObjectOfType<Fungus.Flowchart>();
+            Container.Bind<Fungus.IFlowchart>().FromInstance(flowchart);
+            Container.Inject(flowchart);
         }
     }
 }
