@@ -28,6 +28,9 @@ namespace Match3
 
         void SetBoosts(CurrencyPack boosts);
 
+        void DoubleClick(int index);
+
+        void UseShovel(int index);
         void CollectItems(ItemType item, int count);
 
         void AddTurns(int count);

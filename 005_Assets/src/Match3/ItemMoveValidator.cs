@@ -11,12 +11,13 @@ namespace Match3
 
         public MoveResult CanMove(ISlot from, ISlot to, bool isTeleport = false)
         {
-            return from.Item != null && to.Item == null ? MoveResult.Success : MoveResult.Fail;
+            return from.Item != null && to.Item == null ? _bordersManager.CanMove(from, to) : MoveResult.Fail;
         }
 
         public MoveResult CanSwap(ISlot slotFrom, ISlot slotTo)
         {
-            return slotFrom.IsMatchingItem && slotTo.IsMatchingItem ? _bordersManager.CanSwap(slotFrom, slotTo) : MoveResult.Fail;
+            return (slotFrom.IsMatchingItem || slotFrom.Layer2Item == ItemType.lightning) && (slotTo.IsMatchingItem || slotTo.Layer2Item == ItemType.lightning)
+                ? _bordersManager.CanSwap(slotFrom, slotTo) : MoveResult.Fail;
         }
     }
 }

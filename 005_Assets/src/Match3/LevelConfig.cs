@@ -9,6 +9,8 @@ namespace Match3
     /// <summary>
     /// The level in play, read from its data file: "size" [width, height], "items" (the item types
     /// the layout's digits 1, 2, ... name), "layout" (rows from the top; '*' is a random item) and
+    /// optional "borders", the walls: the slot's "x" and "y" (counted from the bottom) and its "side",
+    /// with "border_hp" hits each (1 when not given).
     /// optional "borders", the walls: the slot's "x" and "y" (counted from the bottom) and its "side";
     /// "turns" or "time" (seconds), "objectives" (each an "item" and its "amount") and the "coins" a win
     /// pays.
@@ -30,6 +32,7 @@ namespace Match3
 
         public List<KeyValuePair<Vector2Int, ItemType>> Borders { get; private set; }
 
+        public int BorderHp { get; private set; }
         public IGameType GameType { get; private set; }
 
         public int Amount { get; private set; }
@@ -48,6 +51,7 @@ namespace Match3
             Borders = data.ContainsKey("borders") ? ((List<object>)data["borders"]).Cast<Dictionary<string, object>>()
                 .Select(b => new KeyValuePair<Vector2Int, ItemType>(new Vector2Int(Convert.ToInt32(b["x"]), Convert.ToInt32(b["y"])), (ItemType)Enum.Parse(typeof(ItemType), (string)b["side"])))
                 .ToList() : new List<KeyValuePair<Vector2Int, ItemType>>();
+            BorderHp = data.ContainsKey("border_hp") ? Convert.ToInt32(data["border_hp"]) : 1;
             GameType = data.ContainsKey("time") ? new GameTypeTime() : (IGameType)new GameTypeNumberOfTurns();
             Amount = Convert.ToInt32(data.ContainsKey("time") ? data["time"] : data.ContainsKey("turns") ? data["turns"] : 0);
             Objectives = data.ContainsKey("objectives") ? ((List<object>)data["objectives"]).Cast<Dictionary<string, object>>()
