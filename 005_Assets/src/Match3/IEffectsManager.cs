@@ -8,6 +8,7 @@ namespace Match3
     {
         event EventHandler<EventArgsGeneric<ISlot, TypeOfEffect, object>> PlayEffectFinish;
 
+        IPoolGameObjectsManager<TypeOfEffect, EffectsPoolData, IEffectComponentHolder> PoolEffects { get; }
         /// <summary>
         /// While disabled (from the win until the next level) no effect plays.
         /// </summary>

@@ -28,10 +28,18 @@ namespace Match3
 
         void SetBoosts(CurrencyPack boosts);
 
+        void DoubleClick(int index);
+
+        void UseShovel(int index);
         void CollectItems(ItemType item, int count);
 
         void AddTurns(int count);
 
         void Finish(GameResultType result);
+
+        /// <summary>
+        /// The player leaves the match-3 screen (ExitFromMatch3).
+        /// </summary>
+        void Exit();
     }
 }
