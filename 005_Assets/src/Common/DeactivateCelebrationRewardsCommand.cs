@@ -1,4 +1,4 @@
-using Assets.External.Match3.scripts._impl;
+using Assets.External.Match3.scripts._impl.CelebrationsManager;
 using Match3Museum;
 
 namespace Common
@@ -10,9 +10,9 @@ namespace Common
     public class DeactivateCelebrationRewardsCommand : Command
     {
         private readonly ICelebrationRewardsManager _celebrationRewardsManager;
-        private readonly CelebrationsManager.CelebrationTypeInfo _celebrationTypeInfo;
+        private readonly CelebrationTypeInfo _celebrationTypeInfo;
 
-        public DeactivateCelebrationRewardsCommand(ICelebrationRewardsManager celebrationRewardsManager, CelebrationsManager.CelebrationTypeInfo celebrationTypeInfo)
+        public DeactivateCelebrationRewardsCommand(ICelebrationRewardsManager celebrationRewardsManager, CelebrationTypeInfo celebrationTypeInfo)
         {
             _celebrationRewardsManager = celebrationRewardsManager;
             _celebrationTypeInfo = celebrationTypeInfo;

@@ -1,3 +1,4 @@
+using Assets.scripts.Common.CelebrationsProgressAdapter;
 using Assets.scripts.Common.PurchasableItems;
 using System.Collections.Generic;
 using Assets.External.Match3.scripts._impl.CelebrationsManager;
@@ -242,6 +243,8 @@ namespace Match3Museum
             Container.BindInterfacesTo<CelebrationsConfig>().AsSingle();
             Container.BindInterfacesTo<CheckDataFactory>().AsSingle();
             Container.BindInterfacesTo<PurchasableItemsAggregator>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<EventsRewardConfig>().FromInstance(Resources.Load<EventsRewardConfig>("configs/EventsRewardConfig"));
+            Container.BindInterfacesTo<CelebrationsProgressAdapter>().AsSingle();
             Container.BindInterfacesTo<ActionsManager>().AsSingle().NonLazy();
             Container.BindInterfacesTo<GameOfWhalesManager>().AsSingle();
             Container.BindInterfacesTo<MaxLevelUIRestriction>().AsSingle();
