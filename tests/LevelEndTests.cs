@@ -146,6 +146,30 @@ namespace Match3Museum.Tests
         }
 
         [Fact]
+        public void AnAccumulateObjectiveCountsWhatTheDestroyedItemsGiveAndHoldsNoWinBack()
+        {
+            IMatch3Objective bats = null;
+            var dropped = 0;
+            _container.Resolve<IMatch3ObjectivesManager>().BeforeObjectivesLoaded += (sender, e) =>
+                e.SomeObject.Add(bats = _container.Resolve<IPoolManager>().Create<AccumulateItemsObjective>(ItemType.m3_bat, CurrencyItemType.Bats));
+            _container.Resolve<IObjectivesHandler>().DestroyedItemProcessing += (sender, e) =>
+            {
+                var bat = new ItemDescription(ItemType.m3_bat, ItemType.m3_bat);
+                e.Object3.TryGetValue(bat, out var n);
+                e.Object3[bat] = n + 1;
+                dropped++;
+            };
+
+            OpenLevelFromStartButton(1);
+            PlayHints();
+            Program.RunUntil(() => _result != null, 600);
+
+            Assert.Equal(GameResultType.Win, _result);
+            Assert.True(dropped >= 6);
+            Assert.Equal(dropped, bats.AmountCollected);
+        }
+
+        [Fact]
         public void ATimedLevelEndsWhenItsTimeRunsOut()
         {
             _container.Resolve<ILevelDownloadingManager>().LoadLevel("gd_level_0005");

@@ -16,6 +16,8 @@ namespace Match3
 
         int Amount { get; }
 
+        int AmountCollected { get; }
+
         bool IsDone { get; }
 
         TypeObjective TypeObjective { get; }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 
 namespace Match3
@@ -10,8 +11,15 @@ namespace Match3
         /// </summary>
         event EventHandler ProgressChanged;
 
+        /// <summary>
+        /// Raised with a level's objectives before they run; listeners may add their own.
+        /// </summary>
+        event EventHandler<Common.EventArgsGeneric<List<IMatch3Objective>>> BeforeObjectivesLoaded;
+
         bool IsAllObjectivesDone { get; }
 
         ReadOnlyCollection<IMatch3Objective> GetObjectives();
+
+        bool IsObjectiveItem(ItemType itemType);
     }
 }

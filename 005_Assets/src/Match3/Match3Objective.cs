@@ -24,6 +24,8 @@ namespace Match3
 
         public int Amount { get; protected set; }
 
+        public virtual int AmountCollected => TotalAmount - Amount;
+
         public bool IsDone => Amount == 0;
 
         public abstract TypeObjective TypeObjective { get; }

@@ -27,6 +27,7 @@ namespace Match3
         private readonly IItemMoveBehaviour _dropBehaviour;
         private readonly ISlotDamageHandler _slotDamageHandler;
         private readonly IItemMoveValidator _itemMoveValidator;
+        private readonly Match3Museum.IObjectivesHandler _objectivesHandler;
         private HashSet<ISlot> _matched = new HashSet<ISlot>();
         private int _drops;
         private bool _ignoreShuffle;
@@ -34,8 +35,9 @@ namespace Match3
         public MatchingHandler(IMatch3SearchHelper searchHelper, IRateDataCalculate rateDataCalculate, IWorkersManager workersManager, IPoolManager poolManager,
             ISlotsManager slotsManager, IFieldManager fieldManager, ILevelConfig levelConfig, IItemsGenerator itemsGenerator,
             ISlotPositionCalculate slotPositionCalculate, IShufflesHandler shufflesHandler, IInputManager inputManager,
-            ISlotDamageHandler slotDamageHandler, IItemMoveValidator itemMoveValidator)
+            ISlotDamageHandler slotDamageHandler, IItemMoveValidator itemMoveValidator, Match3Museum.IObjectivesHandler objectivesHandler)
         {
+            _objectivesHandler = objectivesHandler;
             _searchHelper = searchHelper;
             _rateDataCalculate = rateDataCalculate;
             _workersManager = workersManager;
@@ -108,10 +110,12 @@ namespace Match3
                 _workersManager.AddWorker(_poolManager.Create<CollectedItemsWorker>(collected, group[0].Item.Type));
             }
             var handledSlots = new Dictionary<int, int>();
+            var damageData = new List<SlotDamageData>();
             foreach (var slot in _matched)
             {
-                _slotDamageHandler.HandleDamage(new List<RemovedData>(), handledSlots, slot, slot, 1f, TypeDamage.Match, new List<SlotDamageData>(), true, slot);
+                _slotDamageHandler.HandleDamage(new List<RemovedData>(), handledSlots, slot, slot, 1f, TypeDamage.Match, damageData, true, slot);
             }
+            _objectivesHandler.ProcessDestroyedItems(damageData, TypeDamage.Match);
 
             if (_matched.Count == 0)
             {
