@@ -70,13 +70,41 @@ namespace Match3Museum.Tests
 
             Assert.True(won);
             Assert.Equal(GameResultType.Win, _result);
-            var texts = Object.FindObjectOfType<WinWindow>().GetComponentsInChildren<UnityEngine.UI.Text>(true);
-            Program.RunUntil(() => texts.First(t => t.name == "_reward").text == "0", 300);
-            Assert.Equal((coins + 50).ToString(), texts.First(t => t.name == "_total").text);
+            var window = Object.FindObjectOfType<WinWindow>();
+            var rewards = window.AdditionalRewardListWinWindowAnimationView.transform;
+            Program.RunUntil(() => window.transform.Find("_continueButton").gameObject.activeSelf && !rewards.Find("_additionalRewardComponent/_objectToShow").gameObject.activeSelf, 600);
+            Assert.Equal((coins + 50).ToString(), rewards.Find("_additionalRewardInfoParentComponent/_text").GetComponent<UnityEngine.UI.Text>().text);
+            Assert.Equal(stars.ToString(), window.MainRewardWinWindowAnimationView.transform.Find("_label").GetComponent<UnityEngine.UI.Text>().text);
             Assert.Equal(coins + 50, wallet.GetCoinsAmount());
             Assert.Equal(stars + 1, wallet.GetAmountByCurrency(CurrencyItemType.Stars));
             Assert.Equal(1, _container.Resolve<IObjectivesManager>().GetCurrentObjective("objective_turn_on_the_lights").CurrentStageIndex);
             Assert.Equal(coins + 50, Game.Start(_folder).Container.Resolve<IPlayerWallet>().GetCoinsAmount());
+        }
+
+        [Fact]
+        public void AVideoWatchedFromTheWinWindowDoublesTheLevelsCoins()
+        {
+            IronSource.Agent.SetRewardedVideoAvailable(true);
+            try
+            {
+                var wallet = _container.Resolve<IPlayerWallet>();
+                var coins = wallet.GetCoinsAmount();
+                OpenLevelFromStartButton(1);
+                PlayHints();
+                Program.RunUntil(() => _result != null, 600);
+                var window = Object.FindObjectOfType<WinWindow>();
+
+                window.transform.Find("_doubleRewardButton").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+                IronSource.Agent.CompleteRewardedVideo();
+                Program.RunUntil(() => window.transform.Find("_continueButton").gameObject.activeSelf, 300);
+
+                Assert.Equal(coins + 100, wallet.GetCoinsAmount());
+                Assert.Equal("100", window.AdditionalRewardListWinWindowAnimationView.transform.Find("_additionalRewardComponent/_text").GetComponent<UnityEngine.UI.Text>().text);
+            }
+            finally
+            {
+                IronSource.Agent.SetRewardedVideoAvailable(false);
+            }
         }
 
         [Fact]

@@ -19,6 +19,8 @@ namespace UnityEngine
             return Create(name.Substring(name.LastIndexOf('/') + 1), null, 0, true);
         }
 
+        internal static GameObject CreateChild(string name, GameObject parent) => Create(name, parent.m_Transform, parent.m_BlankDepth + 1, parent.m_Asset);
+
         private static GameObject Create(string name, Transform parent, int depth, bool asset)
         {
             var go = new GameObject(name) { m_Blank = true, m_BlankDepth = depth, m_Asset = asset };

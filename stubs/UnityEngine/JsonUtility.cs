@@ -157,7 +157,9 @@ namespace UnityEngine
             }
         }
 
-        internal static void Populate(JsonElement json, object target, int depth)
+        // On a JSON prefab the owner is the object whose component is read: an object reference given as {"Namespace.Component": {fields}, ...}
+        // is the blank child the field names (made when the field is empty), carrying those components.
+        internal static void Populate(JsonElement json, object target, int depth, GameObject owner = null)
         {
             if (json.ValueKind != JsonValueKind.Object)
             {
@@ -169,7 +171,7 @@ namespace UnityEngine
                 {
                     if (json.TryGetProperty(key, out JsonElement value))
                     {
-                        f.SetValue(target, ReadValue(value, f.FieldType, f.GetValue(target), depth + 1));
+                        f.SetValue(target, ReadValue(value, f.FieldType, f.GetValue(target), depth + 1, owner, f.Name));
                         break;
                     }
                 }
@@ -178,9 +180,13 @@ namespace UnityEngine
         }
 
         // Missing, null or mistyped values keep the field's current value; enums accept names or numbers.
-        private static object ReadValue(JsonElement json, Type type, object current, int depth)
+        private static object ReadValue(JsonElement json, Type type, object current, int depth, GameObject owner = null, string name = null)
         {
             JsonValueKind kind = json.ValueKind;
+            if (owner != null && kind == JsonValueKind.Object && (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)))
+            {
+                return ReadChild(json, type, current as Object, depth, owner, name);
+            }
             if (kind == JsonValueKind.Null || typeof(Object).IsAssignableFrom(type))
             {
                 return current;
@@ -208,7 +214,7 @@ namespace UnityEngine
                 if (ElementOf(type) != null)
                 {
                     Type element = ElementOf(type);
-                    object[] items = json.EnumerateArray().Select(item => ReadValue(item, element, element.IsValueType ? Activator.CreateInstance(element) : element == typeof(string) ? "" : null, depth)).ToArray();
+                    object[] items = json.EnumerateArray().Select(item => ReadValue(item, element, element.IsValueType ? Activator.CreateInstance(element) : element == typeof(string) ? "" : null, depth, owner, name)).ToArray();
                     Array array = Array.CreateInstance(element, items.Length);
                     Array.Copy(items, array, items.Length);
                     return type.IsArray ? array : Activator.CreateInstance(type, array);
@@ -216,7 +222,7 @@ namespace UnityEngine
                 object instance = kind == JsonValueKind.Object && depth <= MaxDepth ? current ?? Create(type) : current;
                 if (instance != null && kind == JsonValueKind.Object)
                 {
-                    Populate(json, instance, depth);
+                    Populate(json, instance, depth, owner);
                 }
                 return instance;
             }
@@ -224,6 +230,17 @@ namespace UnityEngine
             {
                 return current;
             }
+        }
+
+        private static object ReadChild(JsonElement json, Type type, Object current, int depth, GameObject owner, string name)
+        {
+            GameObject child = current is Component c ? c.gameObject : current as GameObject ?? BlankPrefabs.CreateChild(name, owner);
+            foreach (JsonProperty component in json.EnumerateObject())
+            {
+                Type componentType = typeof(JsonUtility).Assembly.GetType(component.Name) ?? throw new ArgumentException("no component type " + component.Name);
+                Populate(component.Value, child.GetComponent(componentType) ?? child.AddComponent(componentType), depth, child);
+            }
+            return type == typeof(GameObject) ? child : (object)child.GetComponent(type);
         }
     }
 }

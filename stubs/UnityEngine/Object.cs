@@ -19,6 +19,7 @@ namespace UnityEngine
     {
         private static int s_NextId;
         private static readonly ConcurrentDictionary<Type, FieldInfo[]> s_RemapFields = new ConcurrentDictionary<Type, FieldInfo[]>();
+        private static readonly MethodInfo s_MemberwiseClone = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
         internal int m_InstanceID = Interlocked.Increment(ref s_NextId);
         internal bool m_Destroyed;
         internal bool m_DestroyPending;
@@ -124,7 +125,7 @@ namespace UnityEngine
             FieldInfo[] fields = s_RemapFields.GetOrAdd(target.GetType(), type =>
             {
                 var list = new List<FieldInfo>();
-                for (Type t = type; t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
+                for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
                 {
                     list.AddRange(t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
                         .Where(f => !f.FieldType.IsValueType && f.FieldType != typeof(string)));
@@ -133,7 +134,7 @@ namespace UnityEngine
             });
             foreach (FieldInfo f in fields)
             {
-                object value = f.GetValue(target), mapped = RemapValue(value, map);
+                object value = f.GetValue(target), mapped = RemapValue(value, map, f.IsPublic || f.IsDefined(typeof(SerializeField), false));
                 if (!ReferenceEquals(value, mapped))
                 {
                     f.SetValue(target, mapped);
@@ -142,7 +143,7 @@ namespace UnityEngine
         }
 
         // Object references into the cloned hierarchy become their clones; arrays and List<T> are copied so the clone owns them.
-        private static object RemapValue(object value, Dictionary<Object, Object> map)
+        private static object RemapValue(object value, Dictionary<Object, Object> map, bool serialized)
         {
             if (value is Object o)
             {
@@ -153,7 +154,7 @@ namespace UnityEngine
                 var copy = (Array)array.Clone();
                 for (int i = 0; !copy.GetType().GetElementType().IsValueType && i < copy.Length; i++)
                 {
-                    copy.SetValue(RemapValue(copy.GetValue(i), map), i);
+                    copy.SetValue(RemapValue(copy.GetValue(i), map, serialized), i);
                 }
                 return copy;
             }
@@ -162,8 +163,15 @@ namespace UnityEngine
                 var copy = (IList)Activator.CreateInstance(value.GetType(), list.Count);
                 foreach (object item in list)
                 {
-                    copy.Add(RemapValue(item, map));
+                    copy.Add(RemapValue(item, map, serialized));
                 }
+                return copy;
+            }
+            // A serializable class in a serialized field is held by value (Unity copies it with the component): copied, its references remapped.
+            if (serialized && value != null && value.GetType().IsClass && value.GetType().IsDefined(typeof(SerializableAttribute), false) && value.GetType().Namespace?.StartsWith("System") != true)
+            {
+                object copy = s_MemberwiseClone.Invoke(value, null);
+                RemapFields(copy, map);
                 return copy;
             }
             return value;

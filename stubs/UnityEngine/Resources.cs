@@ -143,7 +143,7 @@ namespace UnityEngine
                     foreach (JsonProperty component in doc.RootElement.EnumerateObject())
                     {
                         Type type = typeof(Resources).Assembly.GetType(component.Name);
-                        JsonUtility.Populate(component.Value, type != null ? prefab.AddComponent(type) : throw new ArgumentException("no component type " + component.Name), 0);
+                        JsonUtility.Populate(component.Value, type != null ? prefab.AddComponent(type) : throw new ArgumentException("no component type " + component.Name), 0, prefab);
                     }
                 }
             }

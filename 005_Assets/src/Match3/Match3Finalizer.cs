@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Assets.External.Match3.scripts._api.Celebrations;
 using Common;
 using Match3Museum;
 using UnityEngine;
@@ -23,19 +22,21 @@ namespace Match3
         private readonly IAnimationMoveHolderManager _animationMoveHolderManager;
         private readonly IWinWindowConfig _winWindowConfig;
         private readonly ILevelInfoHolder _levelInfoHolder;
+        private readonly ICoroutine _coroutine;
+        private readonly IAdManager _adManager;
         private readonly Queue<Command> _commands = new Queue<Command>();
         private WinWindow _winWindow;
-        private AnimationMoveHolderSource _coinsSource;
-        private int _reward;
-        private int _total;
         private bool _finishing;
 
         public event EventHandler End;
 
         public Match3Finalizer(IMatch3LevelManager levelManager, IMatch3ObjectivesManager objectivesManager, ILevelConfig levelConfig, IPoolManager poolManager,
             IPlayerWallet playerWallet, IInputManager inputManager, IFieldManager fieldManager, IUIManager uiManager, IGUILayerHolder layerHolder,
-            IAnimationMoveHolderManager animationMoveHolderManager, IWinWindowConfig winWindowConfig, ILevelInfoHolder levelInfoHolder)
+            IAnimationMoveHolderManager animationMoveHolderManager, IWinWindowConfig winWindowConfig, ILevelInfoHolder levelInfoHolder,
+            ICoroutine coroutine, IAdManager adManager)
         {
+            _coroutine = coroutine;
+            _adManager = adManager;
             _levelManager = levelManager;
             _objectivesManager = objectivesManager;
             _levelConfig = levelConfig;
@@ -119,23 +120,69 @@ namespace Match3
         public void ShowWinWindow()
         {
             _winWindow = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("WinWindow"), _layerHolder.GetLayer(GUILayer.Windows), false).GetComponent<WinWindow>();
-            _reward = _levelConfig.Coins;
-            _total = _playerWallet.GetCoinsAmount();
-            _winWindow.SetReward(_reward);
-            _winWindow.SetTotal(_total);
-            var chain = _levelInfoHolder.GetCurrentChain();
-            _winWindow.SetMainReward(chain != null ? chain.NarrativeReward.Amount : 0);
             _winWindow.Continue += HandleWinWindowContinue;
         }
 
+        /// <summary>
+        /// The chain's narrative reward plays as the main reward, then the level's coins fly into
+        /// their total in the additional reward list, each as the win window config sorts them.
+        /// </summary>
         public void ShowWinCoinsForLevelCommand()
         {
-            _animationMoveHolderManager.AddedValueIncreased += HandleAddedValueIncreased;
-            _animationMoveHolderManager.RemovedValueDecreased += HandleRemovedValueDecreased;
-            _animationMoveHolderManager.AllMovesDone += HandleAllMovesDone;
-            _coinsSource = _winWindowConfig.GetAnimationMoveHolderSource(CurrencyItemType.Coins, CelebrationType.None);
-            _animationMoveHolderManager.StartAnimation(_coinsSource, CurrencyItemType.Coins, _reward,
-                _winWindow.RewardParent.position, _winWindow.transform, _winWindow.TotalParent);
+            var animations = new Queue<IWinWindowAnimationController>();
+            var chain = _levelInfoHolder.GetCurrentChain();
+            if (chain != null && chain.NarrativeReward.Amount > 0 && _winWindowConfig.IsMainReward(chain.NarrativeReward.CurrencyType))
+            {
+                var type = chain.NarrativeReward.CurrencyType;
+                animations.Enqueue(new MainRewardWinWindowAnimationWithCurrencyController(_winWindow, _coroutine, _animationMoveHolderManager, _winWindowConfig,
+                    type, _playerWallet.GetAmountByCurrency(type), chain.NarrativeReward.Amount, null, true));
+            }
+            if (_winWindowConfig.IsAdditionalReward(CurrencyItemType.Coins))
+            {
+                var coins = new AdditionalRewardWinWindowAnimationWithCurrencyController(_winWindow, _coroutine, _animationMoveHolderManager, _winWindowConfig,
+                    CurrencyItemType.Coins, _playerWallet.GetCoinsAmount(), _levelConfig.Coins);
+                var list = new AdditionalRewardListWinWindowAnimationController(_winWindow, new List<AdditionalRewardWinWindowAnimationWithCurrencyController> { coins }, _adManager, _coroutine, true);
+                if (_adManager.IsDoubleRewardAvailable())
+                {
+                    EventHandler<EventArgsGeneric<bool>> chosen = null;
+                    chosen = (sender, e) =>
+                    {
+                        _winWindow.DoubleRewardChosen -= chosen;
+                        list.SetResultOfAd(e.SomeObject);
+                    };
+                    _winWindow.DoubleRewardChosen += chosen;
+                }
+                animations.Enqueue(list);
+            }
+            foreach (var animation in animations)
+            {
+                animation.Init();
+            }
+            _adManager.ProcessRVComplete += HandleProcessRVComplete;
+            PlayNext(animations);
+        }
+
+        private void PlayNext(Queue<IWinWindowAnimationController> animations)
+        {
+            if (animations.Count == 0)
+            {
+                _winWindow?.ShowSkip();
+                return;
+            }
+            var animation = animations.Dequeue();
+            animation.AnimationFinished += (sender, e) => PlayNext(animations);
+            animation.Play();
+        }
+
+        /// <summary>
+        /// The video watched after a win doubles the level's coins.
+        /// </summary>
+        private void HandleProcessRVComplete(object sender, EventArgsGeneric<AdVideoSource> e)
+        {
+            if (e.SomeObject == AdVideoSource.AfterWin)
+            {
+                _playerWallet.Add(CurrencyItemsHelper.FromCoins(_levelConfig.Coins), new CurrencyDiffMetaData(WinMetaData), true);
+            }
         }
 
         /// <summary>
@@ -153,37 +200,10 @@ namespace Match3
             _playerWallet.Add(reward, new CurrencyDiffMetaData(WinMetaData), true);
         }
 
-        private void HandleAddedValueIncreased(object sender, EventArgsGeneric<AnimationMoveHolderSource, int> e)
-        {
-            if (e.SomeFirstObject == _coinsSource && _winWindow != null)
-            {
-                _total += e.SomeSecondObject;
-                _winWindow.SetTotal(_total);
-            }
-        }
-
-        private void HandleRemovedValueDecreased(object sender, EventArgsGeneric<AnimationMoveHolderSource, int> e)
-        {
-            if (e.SomeFirstObject == _coinsSource && _winWindow != null)
-            {
-                _reward -= e.SomeSecondObject;
-                _winWindow.SetReward(_reward);
-            }
-        }
-
-        private void HandleAllMovesDone(object sender, EventArgsGeneric<AnimationMoveHolderSource> e)
-        {
-            if (e.SomeObject == _coinsSource)
-            {
-                _animationMoveHolderManager.AddedValueIncreased -= HandleAddedValueIncreased;
-                _animationMoveHolderManager.RemovedValueDecreased -= HandleRemovedValueDecreased;
-                _animationMoveHolderManager.AllMovesDone -= HandleAllMovesDone;
-            }
-        }
-
         private void HandleWinWindowContinue(object sender, EventArgs e)
         {
             _winWindow.Continue -= HandleWinWindowContinue;
+            _adManager.ProcessRVComplete -= HandleProcessRVComplete;
             UnityEngine.Object.Destroy(_winWindow.gameObject);
             _winWindow = null;
             CloseMatch3();

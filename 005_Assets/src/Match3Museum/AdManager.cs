@@ -20,6 +20,7 @@ namespace Match3Museum
         public event EventHandler PayableStatusReceived;
         public event EventHandler RewardVideoStateChanged;
         public event EventHandler<EventArgsGeneric<string>> CustomSourceRvComplete;
+        public event EventHandler<EventArgsGeneric<AdVideoSource>> ProcessRVComplete;
 
         public bool IsAdEnabled { get; private set; }
 
@@ -49,6 +50,16 @@ namespace Match3Museum
             IronSource.Agent.showRewardedVideo();
         }
 
+        public bool IsDoubleRewardAvailable()
+        {
+            return IsCustomVideoAvailable(AdVideoSource.AfterWin.ToString());
+        }
+
+        public void ShowVideoToDoubleRewardsAfterWin()
+        {
+            ShowRewardVideo(AdVideoSource.AfterWin.ToString());
+        }
+
         private void HandleRewardedVideoAvailabilityChanged(bool available)
         {
             RewardVideoStateChanged?.Invoke(this, EventArgs.Empty);
@@ -63,6 +74,10 @@ namespace Match3Museum
             var source = _shownSource;
             _shownSource = null;
             CustomSourceRvComplete?.Invoke(this, new EventArgsGeneric<string>(source));
+            if (Enum.TryParse(source, out AdVideoSource videoSource))
+            {
+                ProcessRVComplete?.Invoke(this, new EventArgsGeneric<AdVideoSource>(videoSource));
+            }
         }
     }
 }

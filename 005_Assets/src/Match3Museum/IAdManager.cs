@@ -12,6 +12,7 @@ namespace Match3Museum
         event EventHandler PayableStatusReceived;
         event EventHandler RewardVideoStateChanged;
         event EventHandler<EventArgsGeneric<string>> CustomSourceRvComplete;
+        event EventHandler<EventArgsGeneric<AdVideoSource>> ProcessRVComplete;
 
         bool IsAdEnabled { get; }
         bool HasRewardVideo { get; }
@@ -21,5 +22,9 @@ namespace Match3Museum
         bool IsCustomVideoAvailable(string source);
 
         void ShowRewardVideo(string source);
+
+        bool IsDoubleRewardAvailable();
+
+        void ShowVideoToDoubleRewardsAfterWin();
     }
 }

@@ -1,50 +1,71 @@
 using System;
+using Common;
 using UnityEngine;
 using UnityEngine.UI;
 
 namespace Match3Museum
 {
     /// <summary>
-    /// The window of a won level: its main reward, and the coins the level pays flying from the reward
-    /// to the total; continue closes it.
+    /// The window of a won level: its main reward, and the list of additional rewards whose amounts
+    /// fly from the reward to the total; the continue button shows once they may be skipped, and
+    /// closes it.
     /// </summary>
     public class WinWindow : MonoBehaviour
     {
         [SerializeField] private Transform _rewardParent;
         [SerializeField] private Transform _totalParent;
-        [SerializeField] private Text _mainReward;
-        [SerializeField] private Text _reward;
-        [SerializeField] private Text _total;
+        [SerializeField] private MainRewardWinWindowAnimationView _mainRewardView;
+        [SerializeField] private AdditionalRewardListWinWindowAnimationView _additionalRewardListView;
         [SerializeField] private Button _continueButton;
+        [SerializeField] private Button _doubleRewardButton;
+        [SerializeField] private Button _noDoubleRewardButton;
 
         public event EventHandler Continue;
 
-        public Transform RewardParent => _rewardParent;
+        /// <summary>
+        /// The player's answer to the offer of a video that doubles the reward.
+        /// </summary>
+        public event EventHandler<EventArgsGeneric<bool>> DoubleRewardChosen;
 
-        public Transform TotalParent => _totalParent;
+        public MainRewardWinWindowAnimationView MainRewardWinWindowAnimationView => _mainRewardView;
+
+        public AdditionalRewardListWinWindowAnimationView AdditionalRewardListWinWindowAnimationView => _additionalRewardListView;
 
         private void Awake()
         {
+            _continueButton.gameObject.SetActive(false);
             _continueButton.onClick.AddListener(() => Continue?.Invoke(this, EventArgs.Empty));
+            _doubleRewardButton.onClick.AddListener(() => DoubleRewardChosen?.Invoke(this, new EventArgsGeneric<bool>(true)));
+            _noDoubleRewardButton.onClick.AddListener(() => DoubleRewardChosen?.Invoke(this, new EventArgsGeneric<bool>(false)));
+        }
+
+        public void SetMainRewardWinWindowAnimationViewParams(CurrencyItemType currencyItemType, string text, Sprite sprite, bool showMainRewardParent)
+        {
+            _mainRewardView.Init(currencyItemType, showMainRewardParent);
+            _mainRewardView.SetData(text, sprite);
+        }
+
+        public void SetAdditionalRewardWinWindowAnimationViewParams(CurrencyItemType currencyItemType)
+        {
+            _additionalRewardListView.AddMode(currencyItemType);
         }
 
         /// <summary>
-        /// The narrative reward of the level's chain (a star on the main chain); none hides it.
+        /// Every flight of the window goes from the reward to the total.
         /// </summary>
-        public void SetMainReward(int amount)
+        public Transform GetStartTransformByType(AnimationMoveHolderSource source)
         {
-            _mainReward.text = amount.ToString();
-            _mainReward.gameObject.SetActive(amount > 0);
+            return _rewardParent;
         }
 
-        public void SetReward(int amount)
+        public Transform GetEndTransformByType(AnimationMoveHolderSource source)
         {
-            _reward.text = amount.ToString();
+            return _totalParent;
         }
 
-        public void SetTotal(int amount)
+        public void ShowSkip()
         {
-            _total.text = amount.ToString();
+            _continueButton.gameObject.SetActive(true);
         }
     }
 }
