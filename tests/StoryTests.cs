@@ -61,12 +61,12 @@ namespace Match3Museum.Tests
         public void EachWonLevelFinishesAStageTheLastFinishesTheObjectiveAndTheStartButtonOpensTheNextLevel()
         {
             var folder = Game.NewSaveFolder();
+            WinLevel(Game.Start(folder).Container);
+
             var container = Game.Start(folder).Container;
             var objectives = container.Resolve<IObjectivesManager>();
             var completed = container.Resolve<IPoolManager>().Create<ObjectiveCompletedCondition>(FirstObjective);
             completed.StartListen();
-
-            WinLevel(container);
             Assert.Equal(1, objectives.GetCurrentObjective(FirstObjective).CurrentStageIndex);
             Assert.False(completed.CanExecute);
             container.Resolve<IPoolManager>().Create<DefaultM3StartButtonController>().HandleClick();

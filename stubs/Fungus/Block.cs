@@ -78,7 +78,7 @@ namespace Fungus
         {
             e.SomeObject.Finished -= HandleCommandFinished;
             var next = ActiveCommandIndex + 1;
-            _flowchart.RunStep(() => ExecuteCommand(next));
+            _flowchart.RunStep(this, () => ExecuteCommand(next));
         }
 
         internal void Stop()

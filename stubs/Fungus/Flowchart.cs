@@ -36,11 +36,11 @@ namespace Fungus
         [SerializeField] private string _launchBlockName = string.Empty;
 
         private readonly List<Block> _executingBlocks = new List<Block>();
+        private readonly List<Block> _pausedBlocks = new List<Block>();
         private readonly List<Action> _pausedSteps = new List<Action>();
         private IBlocksLoader _loader;
         private DiContainer _container;
         private ISaveManager _saveManager;
-        private bool _isPaused;
         private bool _isResting = true;
 
         public event System.EventHandler FlowLaunched;
@@ -97,7 +97,11 @@ namespace Fungus
         public void ForceExecuteBlock(string blockName, int commandIndex, Action onComplete)
         {
             var block = FindBlock(blockName);
-            block.Stop();
+            if (block != null)
+            {
+                block.Stop();
+                _executingBlocks.Remove(block);
+            }
             ExecuteBlock(block, commandIndex, onComplete);
         }
 
@@ -136,25 +140,25 @@ namespace Fungus
             ExecuteBlock(FindBlock(endingBlockName), 0, null);
         }
 
+        /// <summary>
+        /// Holds the blocks running now before their next command; a block started later runs on.
+        /// </summary>
         public void Pause()
         {
-            _isPaused = true;
+            _pausedBlocks.AddRange(_executingBlocks.Except(_pausedBlocks).ToList());
         }
 
         public void Continue()
         {
-            _isPaused = false;
+            _pausedBlocks.Clear();
             var steps = _pausedSteps.ToList();
             _pausedSteps.Clear();
             steps.ForEach(step => step());
         }
 
-        /// <summary>
-        /// A block's next command waits while the flowchart is paused.
-        /// </summary>
-        internal void RunStep(Action step)
+        internal void RunStep(Block block, Action step)
         {
-            if (_isPaused)
+            if (_pausedBlocks.Contains(block))
             {
                 _pausedSteps.Add(step);
                 return;

@@ -42,7 +42,7 @@ namespace Fungus
         public string Key { get { return key; } set { key = value; } }
 
         /// <summary>
-        /// Reads the value back from the text its ToString gives.
+        /// Reads the value back from the text its ToString gives (values of convertible types only).
         /// </summary>
         public abstract void Parse(string text);
     }
@@ -74,7 +74,10 @@ namespace Fungus
 
         public override void Parse(string text)
         {
-            Value = (T)Convert.ChangeType(text, typeof(T), CultureInfo.InvariantCulture);
+            if (typeof(IConvertible).IsAssignableFrom(typeof(T)))
+            {
+                Value = (T)Convert.ChangeType(text, typeof(T), CultureInfo.InvariantCulture);
+            }
         }
 
         protected bool Compare(CompareOperator compareOperator, int order)
