@@ -29,8 +29,8 @@ public static class Program
 
     /// <summary>
     /// Loads the first scene: the application object, the UI root (as its prefab gives it), the
-    /// GUI layers, the camera and the story flowchart (as its prefab gives it), then the context, which installs the bindings at once; the boot starts with the
-    /// first frame.
+    /// GUI layers, the camera and the story flowchart (as its prefab gives it), then the context,
+    /// which installs the bindings at once; the boot starts with the first frame.
     /// </summary>
     public static SceneContext CreateScene()
     {
