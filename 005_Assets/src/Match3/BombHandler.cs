@@ -18,11 +18,13 @@ namespace Match3
         private readonly ISlotDamageHandler _slotDamageHandler;
         private readonly IRemoveItems _removeItems;
         private readonly IEffectsManager _effectsManager;
+        private readonly Match3Museum.IObjectivesHandler _objectivesHandler;
 
         public event EventHandler<EventArgsGeneric<ItemType>> EndBombExplode;
 
-        public BombHandler(IBombBoostsConfig bombBoostsConfig, ISlotsManager slotsManager, ISlotDamageHandler slotDamageHandler, IRemoveItems removeItems, IEffectsManager effectsManager)
+        public BombHandler(IBombBoostsConfig bombBoostsConfig, ISlotsManager slotsManager, ISlotDamageHandler slotDamageHandler, IRemoveItems removeItems, IEffectsManager effectsManager, Match3Museum.IObjectivesHandler objectivesHandler)
         {
+            _objectivesHandler = objectivesHandler;
             _bombBoostsConfig = bombBoostsConfig;
             _slotsManager = slotsManager;
             _slotDamageHandler = slotDamageHandler;
@@ -50,6 +52,7 @@ namespace Match3
                     _slotDamageHandler.HandleDamage(removeData, handledSlots, slot, cell, damage.damage, TypeDamage.Bomb, damageData, true, slot);
                 }
             }
+            _objectivesHandler.ProcessDestroyedItems(damageData, TypeDamage.Bomb);
             _effectsManager.PlayEffect(slot, TypeOfEffect.SmallBoom + (type - ItemType.bomb_01), Vector3.zero, M3Utils.NullObject);
             _removeItems.Remove(type, removeData.SelectMany(r => r.array).Select(r => r.slot).ToList(), true);
             EndBombExplode?.Invoke(this, new EventArgsGeneric<ItemType>(type));

@@ -20,12 +20,15 @@ namespace Match3
         private readonly IItemsManager _itemsManager;
         private readonly ICoroutine _coroutine;
         private readonly INotificationsManager<M3GameNotifications> _notificationsManager;
+        private readonly Match3Museum.IObjectivesHandler _objectivesHandler;
 
         public event EventHandler<EventArgsGeneric<List<IItem>>> UseBooster;
 
         public LightningHandler(ISlotsManager slotsManager, ISlotDamageHandler slotDamageHandler, IRemoveItems removeItems, IEffectsManager effectsManager,
-            IWorkersManager workersManager, IItemsManager itemsManager, ICoroutine coroutine, INotificationsManager<M3GameNotifications> notificationsManager)
+            IWorkersManager workersManager, IItemsManager itemsManager, ICoroutine coroutine, INotificationsManager<M3GameNotifications> notificationsManager,
+            Match3Museum.IObjectivesHandler objectivesHandler)
         {
+            _objectivesHandler = objectivesHandler;
             _slotsManager = slotsManager;
             _slotDamageHandler = slotDamageHandler;
             _removeItems = removeItems;
@@ -52,6 +55,7 @@ namespace Match3
             {
                 _slotDamageHandler.HandleDamage(removeData, handledSlots, lightningSlot, slot, 1f, TypeDamage.Lightning, damageData, true, lightningSlot);
             }
+            _objectivesHandler.ProcessDestroyedItems(damageData, TypeDamage.Lightning);
             UseBooster?.Invoke(this, new EventArgsGeneric<List<IItem>>(new List<IItem> { lightningSlot.Item }));
             _effectsManager.PlayEffect(lightningSlot, TypeOfEffect.Lightning_effect, Vector3.zero, M3Utils.NullObject);
             _workersManager.AddWorker(new BoostLightningWorker(lightningSlot, targets.Select(s => new TakeDamageItem { type = s.Layer2Item, slot = s }).ToList(),

@@ -64,6 +64,7 @@ namespace Match3
         public void ApplyPike(ISlot slot, List<SlotDamageData> damageData)
         {
             _slotDamageHandler.HandleDamage(new List<RemovedData>(), new Dictionary<int, int>(), slot, slot, 1f, TypeDamage.Shovel, damageData, true, slot);
+            _objectivesHandler.ProcessDestroyedItems(damageData, TypeDamage.Shovel);
             Remove(slot.Layer2Item, new List<ISlot> { slot }, true);
         }
 
