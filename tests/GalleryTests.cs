@@ -1,5 +1,8 @@
 using System.Linq;
+using Assets.scripts.Common.Gallery;
+using Assets.scripts.Common.Gallery.Configs;
 using Assets.scripts.Common.Leaderboards;
+using Common;
 using Match3Museum.Popup;
 using TMPro;
 using UnityEngine.UI;
@@ -11,13 +14,33 @@ namespace Match3Museum.Tests
 {
     public class GalleryTests : IClassFixture<ServerFixture>
     {
-        private readonly DiContainer _container = Game.Start(Game.NewSaveFolder()).Container;
+        private readonly string _folder = Game.NewSaveFolder();
+        private readonly DiContainer _container;
+
+        public GalleryTests()
+        {
+            _container = Game.Start(_folder).Container;
+        }
 
         [Fact]
-        public void ThePlayerJoinsTheLeaderboardUnderTheNameTheyTypeAndTheirScoreShowsOnIt()
+        public void AChestsPiecesCompleteAPictureOfTheFloorWhichStaysCompleteAfterARestart()
+        {
+            _container.Resolve<ISaveManager>().Activate();
+
+            _container.Resolve<IPlayerWallet>().Add(CurrencyPack.FromItem(CurrencyItemType.GalleryM3ChestGold, 1), null, true);
+
+            var loaded = Game.Start(_folder).Container;
+            var pictures = loaded.Resolve<IPlayerGalleryPicturesController>();
+            Assert.Equal(3, pictures.GetCollectedPiecesCount(0, null));
+            Assert.Equal(1, Enumerable.Range(0, 2).Count(room => pictures.IsPictureCollected(0, room)));
+            Assert.Equal(35, loaded.Resolve<IFloorsProgress>().GetProgress(0));
+        }
+
+        [Fact]
+        public void ThePlayerJoinsTheLeaderboardUnderTheNameTheyTypeAndTheirGalleryScoreShowsOnIt()
         {
             var leaderboards = _container.Resolve<ILeaderboardsController>();
-            leaderboards.SetPlayerScore("leaderboard", 42);
+            _container.Resolve<IPlayerWallet>().Add(CurrencyPack.FromItem(CurrencyItemType.GalleryM3ChestGold, 1));
             _container.Resolve<IUIManager>().CreateWindow(LogicAtomWindow.GALLERY_LEADERBOARD);
 
             var nameView = Object.FindObjectOfType<GalleryLeaderboardNameWindow>();
@@ -27,7 +50,7 @@ namespace Match3Museum.Tests
 
             Assert.True(leaderboards.IsJoined("leaderboard"));
             Assert.Equal("Ann", _container.Resolve<IPlayerNameHolder>().Name);
-            Assert.Contains("42", PlankTexts());
+            Assert.Contains("19", PlankTexts());
         }
 
         [Fact]

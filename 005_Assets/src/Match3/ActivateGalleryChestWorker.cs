@@ -3,7 +3,7 @@ using System.Collections;
 
 namespace Match3
 {
-    public sealed class ActivateGalleryChestWorker : Common.Worker
+    public sealed class ActivateGalleryChestWorker : Worker
     {
         private bool _waitFinish = false;
         private readonly IUIManager _uiManager;

@@ -12,6 +12,11 @@ namespace Match3
 
         bool IsAllObjectivesDone { get; }
 
+        /// <summary>
+        /// The share of the objectives' items already collected, from 0 to 1.
+        /// </summary>
+        float Progress { get; }
+
         ReadOnlyCollection<IMatch3Objective> GetObjectives();
     }
 }

@@ -26,6 +26,8 @@ namespace Match3
 
         public bool IsAllObjectivesDone => _objectives.Count > 0 && _objectives.All(o => o.IsDone);
 
+        public float Progress => _objectives.Count == 0 ? 0f : 1f - (float)_objectives.Sum(o => o.Amount) / _objectives.Sum(o => o.TotalAmount);
+
         public ReadOnlyCollection<IMatch3Objective> GetObjectives()
         {
             return _objectives.AsReadOnly();

@@ -261,7 +261,7 @@ namespace Match3Museum
 
             // Resets the level's gallery reward to an empty pack; CheckRewards later replaces it
             // with the chest's currency.
-            _m3Reward.SetAdditionalReward("gallery_m3", new CurrencyPack(null));
+            _m3Reward.SetAdditionalReward("gallery_m3", new CurrencyPack());
         }
 
         public void Enable() {

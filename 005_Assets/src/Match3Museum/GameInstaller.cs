@@ -182,6 +182,13 @@ namespace Match3Museum
             Container.BindInterfacesTo<ScreenBoundsHelper>().AsSingle();
             Container.BindInterfacesTo<TouchInputController>().AsSingle();
             Container.BindInterfacesTo<GalleryLocationController>().AsSingle();
+            Container.BindInterfacesTo<GalleryObjectivesConfig>().FromInstance(Resources.Load<GalleryObjectivesConfig>("configs/GalleryObjectivesConfig"));
+            Container.BindInterfacesTo<GalleryLevelsConfig>().FromInstance(Resources.Load<GalleryLevelsConfig>("configs/GalleryLevelsConfig"));
+            Container.BindInterfacesTo<GalleryFlowConfig>().FromInstance(Resources.Load<GalleryFlowConfig>("configs/GalleryFlowConfig"));
+            Container.BindInterfacesTo<FloorsProgress>().AsSingle();
+            Container.BindInterfacesTo<GalleryLevelResults>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<LevelLosingStreakManager>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<GalleryPopupsController>().AsSingle().NonLazy();
             Container.BindInterfacesTo<PicturePieceHelper>().AsSingle();
             Container.BindInterfacesTo<GalleryLeaderboardConfig>().FromInstance(Resources.Load<GalleryLeaderboardConfig>("configs/GalleryLeaderboardConfig"));
             Container.BindInterfacesTo<GalleryLeagueHelper>().AsSingle();
@@ -189,6 +196,8 @@ namespace Match3Museum
             Container.BindInterfacesTo<LeaderboardsController>().AsSingle().WithArguments((object)new[] { GalleryConfig.LeaderboardName }).NonLazy();
             Container.BindInterfacesTo<LeaderboardRewardsController>().AsSingle().NonLazy();
             Container.BindInterfacesTo<LeaderboardPlayerRewardsController>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<PlayerScoreLeaderboardControllersFactory>().AsSingle();
+            Container.BindInterfacesTo<PlayerScoreLeaderboardSetter>().AsSingle().WithArguments((object)new[] { GalleryConfig.LeaderboardName }).NonLazy();
 
             Container.BindInterfacesTo<LocationsConfig>().FromInstance(Resources.Load<LocationsConfig>("configs/LocationsConfig"));
             Container.BindInterfacesTo<StoryLocationsModel>().AsSingle().NonLazy();
