@@ -5,6 +5,7 @@ using Assets.scripts.Common.Gallery.Configs;
 using Assets.scripts.Common.Gallery.Floors;
 using Assets.scripts.Common.Gallery.Flow;
 using Assets.scripts.Common.Gallery.Visual;
+using Assets.scripts.Common.Gallery.Visual.Lockers;
 using Assets.scripts.Common.Camera;
 using Assets.scripts.Common.Leaderboards;
 using Assets.scripts._ipml.Ads;
@@ -181,6 +182,7 @@ namespace Match3Museum
             Container.BindInterfacesTo<UILockerModel>().AsSingle();
             Container.BindInterfacesTo<ScreenBoundsHelper>().AsSingle();
             Container.BindInterfacesTo<TouchInputController>().AsSingle();
+            Container.BindInterfacesTo<ScrollLockersConfig>().FromInstance(Resources.Load<ScrollLockersConfig>("configs/ScrollLockersConfig"));
             Container.BindInterfacesTo<GalleryLocationController>().AsSingle();
             Container.BindInterfacesTo<GalleryObjectivesConfig>().FromInstance(Resources.Load<GalleryObjectivesConfig>("configs/GalleryObjectivesConfig"));
             Container.BindInterfacesTo<GalleryLevelsConfig>().FromInstance(Resources.Load<GalleryLevelsConfig>("configs/GalleryLevelsConfig"));
