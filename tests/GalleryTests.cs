@@ -25,8 +25,6 @@ namespace Match3Museum.Tests
         [Fact]
         public void AChestsPiecesCompleteAPictureOfTheFloorWhichStaysCompleteAfterARestart()
         {
-            _container.Resolve<ISaveManager>().Activate();
-
             _container.Resolve<IPlayerWallet>().Add(CurrencyPack.FromItem(CurrencyItemType.GalleryM3ChestGold, 1), null, true);
 
             var loaded = Game.Start(_folder).Container;
@@ -56,6 +54,7 @@ namespace Match3Museum.Tests
         [Fact]
         public void ALeaderboardCallForAUidReachesThatUidsBoard()
         {
+            _container.Resolve<ISaveManager>().StartTransaction(new EmptyTransactionHolder());
             var leaderboards = _container.Instantiate<LeaderboardsController>((object)new[] { "first", "second" });
             leaderboards.Join("second", "Bob");
             Program.RunUntil(() => !leaderboards.IsUpdateInProgress, Program.FrameLimit);

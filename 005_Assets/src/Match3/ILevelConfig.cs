@@ -11,6 +11,7 @@ namespace Match3
 
         List<KeyValuePair<Vector2Int, ItemType>> Borders { get; }
 
+        int BorderHp { get; }
         IGameType GameType { get; }
 
         int Amount { get; }

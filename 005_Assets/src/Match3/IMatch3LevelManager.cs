@@ -15,6 +15,7 @@ namespace Match3
         /// Raised at each level's end, when a forced ad may be shown.
         /// </summary>
         event EventHandler ForcedAdTime;
+        event EventHandler ExitFromMatch3;
 
         bool LevelStarted { get; }
 
@@ -27,10 +28,18 @@ namespace Match3
 
         void SetBoosts(CurrencyPack boosts);
 
+        void DoubleClick(int index);
+
+        void UseShovel(int index);
         void CollectItems(ItemType item, int count);
 
         void AddTurns(int count);
 
         void Finish(GameResultType result);
+
+        /// <summary>
+        /// The player leaves the match-3 screen (ExitFromMatch3).
+        /// </summary>
+        void Exit();
     }
 }

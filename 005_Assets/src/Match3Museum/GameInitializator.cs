@@ -63,6 +63,7 @@ namespace Match3Museum
             yield return _poolManager.Create<InitLeaderboardsCommand>();
             yield return _poolManager.Create<InitStoryTutorialCommand>();
             yield return _poolManager.Create<StartListenTutorialsCommand>();
+            yield return _poolManager.Create<LaunchFlowCommand>();
         }
 
         private void LoadGameState(Action done)
