@@ -2,7 +2,11 @@ using System.Linq;
 using Assets.scripts.Common.Gallery;
 using Assets.scripts.Common.Gallery.Configs;
 using Assets.scripts.Common.Leaderboards;
+using Assets.scripts.Common.Gallery.Floors;
+using Assets.scripts.Common.Gallery.M3;
+using Assets.scripts.Common.States.Narrative;
 using Common;
+using Match3;
 using Match3Museum.Popup;
 using TMPro;
 using UnityEngine.UI;
@@ -32,6 +36,56 @@ namespace Match3Museum.Tests
             Assert.Equal(3, pictures.GetCollectedPiecesCount(0, null));
             Assert.Equal(1, Enumerable.Range(0, 2).Count(room => pictures.IsPictureCollected(0, room)));
             Assert.Equal(35, loaded.Resolve<IFloorsProgress>().GetProgress(0));
+        }
+
+        [Fact]
+        public void TheStartButtonOpensTheFloorsLevelWhoseWinPaysTheChestsPiecesAndTheScoreAndUnlocksTheNextFloor()
+        {
+            var levels = _container.Resolve<IGalleryLevelsController>();
+            var levelManager = _container.Resolve<IMatch3LevelManager>();
+            var unlocked = _container.Resolve<IUnlockedFloorsStorage>();
+            string loaded = null;
+            _container.Resolve<ILevelDownloadingManager>().AfterLevelLoaded += (sender, e) => loaded = e.Object2;
+            _container.Resolve<INarrativeStatesModel>().SetType(NarrativeStateTypes.Gallery);
+            _container.Resolve<IPoolManager>().Create<ShowGalleryLocationCommand>().Do();
+            levels.Enable();
+            _container.Resolve<IGalleryM3ChestMechanics>().Enable();
+            _container.Resolve<IGalleryM3ScoreMechanics>().Enable();
+
+            UnityEngine.Random.InitState(1);
+            _container.Resolve<IPoolManager>().Create<GalleryM3StartButtonController>().HandleClick();
+            Assert.Equal("gd_level_0001", loaded);
+            Assert.False(unlocked.GetIsUnlocked(1));
+            var turns = _container.Resolve<ITurnFinder>();
+            while (levelManager.LevelStarted && !_container.Resolve<IMatch3ObjectivesManager>().IsAllObjectivesDone)
+            {
+                var hint = turns.FindMoves().DataHelp;
+                _container.Resolve<ISwapItemsManager>().ProcessSwap(hint.from.Index, hint.to.Index);
+                Program.RunUntil(() => !_container.Resolve<IWorkersManager>().IsBusy && !_container.Resolve<IFieldManager>().LastMovedState, 600);
+            }
+            Program.RunUntil(() => Object.FindObjectOfType<OpenChestWindow>() != null, Program.FrameLimit);
+
+            Assert.NotNull(Object.FindObjectOfType<OpenChestWindow>());
+            Assert.Equal(2, levels.GetDataByFloor(0).PlayerLevel);
+            Assert.Equal(3, _container.Resolve<IPlayerGalleryPicturesController>().GetCollectedPiecesCount(0, null));
+            Assert.Equal(5, _container.Resolve<IGalleryLevelResults>().GetTotalResult(0));
+            Assert.True(unlocked.GetIsUnlocked(1));
+        }
+
+        [Fact]
+        public void TheRandomCompleteChainDrawsALevelWithinTheDrawnFloorsCount()
+        {
+            _container.Resolve<IGalleryLevelsController>().Enable();
+            var chain = _container.Resolve<ILevelInfoHolder>().GetLevelChain(LevelChainType.GalleryCompleteRandom);
+            var config = _container.Resolve<IGalleryLevelsConfig>();
+            UnityEngine.Random.InitState(3);
+            for (var i = 0; i < 50; i++)
+            {
+                chain.CompleteLevel(LevelChainType.GalleryCompleteRandom, chain.LevelNumber);
+                chain.ValidateLevelNumber();
+                var floor = int.Parse(chain.FullLevelNumber.Split('-')[0]) - 1;
+                Assert.InRange(chain.LevelNumber, 1, config.GetFloorLevelsData(floor).LevelsCount);
+            }
         }
 
         [Fact]

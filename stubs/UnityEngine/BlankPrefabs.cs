@@ -34,6 +34,12 @@ namespace UnityEngine
             return go;
         }
 
+        internal static object Child(GameObject owner, Type type)
+        {
+            GameObject child = Create(type.Name, owner.m_Transform, owner.m_BlankDepth + 1, owner.m_Asset);
+            return type == typeof(GameObject) ? child : (object)child.GetComponent(type);
+        }
+
         internal static Component Grow(GameObject go, Type type) => go.m_Blank && !go.m_Destroyed && IsGrowable(type) ? go.AddComponent(type) : null;
 
         private static bool IsGrowable(Type type)

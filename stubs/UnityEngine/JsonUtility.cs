@@ -157,6 +157,9 @@ namespace UnityEngine
             }
         }
 
+        // Set while a JSON prefab is read: an object reference written as {} is a blank child of it.
+        [ThreadStatic] internal static GameObject PrefabOwner;
+
         internal static void Populate(JsonElement json, object target, int depth)
         {
             if (json.ValueKind != JsonValueKind.Object)
@@ -181,6 +184,10 @@ namespace UnityEngine
         private static object ReadValue(JsonElement json, Type type, object current, int depth)
         {
             JsonValueKind kind = json.ValueKind;
+            if (kind == JsonValueKind.Object && PrefabOwner != null && (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)))
+            {
+                return BlankPrefabs.Child(PrefabOwner, type);
+            }
             if (kind == JsonValueKind.Null || typeof(Object).IsAssignableFrom(type))
             {
                 return current;

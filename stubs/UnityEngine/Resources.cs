@@ -136,6 +136,7 @@ namespace UnityEngine
         private static GameObject LoadPrefab(string file, string name)
         {
             GameObject prefab = BlankPrefabs.CreateAsset(name);
+            JsonUtility.PrefabOwner = prefab;
             try
             {
                 using (JsonDocument doc = JsonUtility.Parse(File.ReadAllText(file)))
@@ -151,6 +152,10 @@ namespace UnityEngine
             {
                 Debug.LogError("Resources.Load: could not read '" + file + "' as a prefab: " + e.Message);
                 return null;
+            }
+            finally
+            {
+                JsonUtility.PrefabOwner = null;
             }
             return prefab;
         }

@@ -13,6 +13,11 @@ namespace Match3
 
         bool LoadingInProgress { get; }
 
-        void LoadLevel(string levelName);
+        /// <summary>
+        /// The chain of the level last loaded.
+        /// </summary>
+        LevelChainType ChainType { get; }
+
+        void LoadLevel(string levelName, LevelChainType chainType = LevelChainType.None);
     }
 }

@@ -15,6 +15,11 @@ namespace Match3Museum
 
         string LevelChainTypeAnalyticsString { get; }
 
+        /// <summary>
+        /// Whether the current chain's level is played for the first time.
+        /// </summary>
+        bool IsFirstPass { get; }
+
         int GetLevelNumber();
 
         ILevelChainAdapter GetCurrentChain();

@@ -29,6 +29,8 @@ namespace Match3Museum
 
         public string LevelChainTypeAnalyticsString => GetCurrentChain().LevelChainTypeAnalyticsString;
 
+        public bool IsFirstPass => GetCurrentChain().IsFirstPass;
+
         public int GetLevelNumber()
         {
             return GetCurrentChain().LevelNumber;

@@ -124,15 +124,14 @@ namespace Assets.scripts.Common.Gallery
         {
             if (_playerData.PlayerRandomLevel == 0 || _playerData.IsPlayerRandomLevelGenerationNeeded)
             {
+                _playerData.Floor = UnityEngine.Random.Range(0, _floorHolder.FloorsCount);
+
                 // With no level data for the floor, the count falls back to 1, so the level is
                 // always 1.
                 int floorLevelsCount = GetLevelData() == null ? 1 : GetLevelData().LevelsCount;
 
                 // Range(int, int) excludes the upper bound, so the level is 1..floorLevelsCount.
                 _playerData.PlayerRandomLevel = UnityEngine.Random.Range(0, floorLevelsCount) + 1;
-                // The floor is rolled after the level, so the level count comes from the previous
-                // floor, not the new one.
-                _playerData.Floor = UnityEngine.Random.Range(0, _floorHolder.FloorsCount);
 
                 _playerData.IsPlayerRandomLevelGenerationNeeded = false;
             }

@@ -80,7 +80,7 @@ namespace Assets.scripts.Common.Gallery.Floors
 	            // A null floorData means no play recorded on the previous floor, so the current
 	            // floor stays locked.
 	            var floorData = _levelsController.GetDataByFloor(floor - 1);
-	            if (floorData != null && floorData.PlayerLevel >= floorLevelsData.LevelsCount)
+	            if (floorData != null && floorData.PlayerLevel > floorLevelsData.LevelsCount)
 	            {
 	                _storage.UnlockFloor(floor);
 	            }
