@@ -62,6 +62,7 @@ namespace Match3Museum
             yield return _poolManager.Create<LoadPurchasesCommand>();
             yield return _poolManager.Create<PrepareAdsCommand>();
             yield return new CommandCallMethod("load_game_state", LoadGameState);
+            yield return _poolManager.Create<CheckTimersCommand>();
             yield return _poolManager.Create<InitActionsManagerCommand>();
             yield return _poolManager.Create<InitMaxLevelUiRestriction>();
             yield return _poolManager.Create<UnlockContentCommand>();

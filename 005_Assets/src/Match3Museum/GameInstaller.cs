@@ -1,3 +1,4 @@
+using Assets.External.Match3.scripts._api.Celebrations;
 using Assets.scripts.Common.CelebrationsProgressAdapter;
 using Assets.scripts.Common.PurchasableItems;
 using System.Collections.Generic;
@@ -260,6 +261,8 @@ namespace Match3Museum
             Container.BindInterfacesTo<ShopManager>().AsSingle().NonLazy();
 
             Container.BindInterfacesTo<CelebrationsConfig>().AsSingle();
+            Container.BindInterfacesTo<ComplexTimersStorage>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<ParamsStorage>().AsSingle().NonLazy();
             Container.BindInterfacesTo<CheckDataFactory>().AsSingle();
             Container.BindInterfacesTo<PurchasableItemsAggregator>().AsSingle().NonLazy();
             Container.BindInterfacesTo<EventsRewardConfig>().FromInstance(Resources.Load<EventsRewardConfig>("configs/EventsRewardConfig"));
