@@ -3,6 +3,8 @@ using Assets.scripts.Common.Gallery;
 using Assets.scripts.Common.Gallery.Configs;
 using Assets.scripts.Common.Leaderboards;
 using Assets.scripts.Common.Gallery.Floors;
+using Assets.scripts.Common.Gallery.Flow;
+using Assets.scripts.Common.Gallery.Visual;
 using Assets.scripts.Common.Gallery.M3;
 using Assets.scripts.Common.States.Narrative;
 using Common;
@@ -24,6 +26,38 @@ namespace Match3Museum.Tests
         public GalleryTests()
         {
             _container = Game.Start(_folder).Container;
+        }
+
+        [Fact]
+        public void TheGalleryOpensOnTheFirstFloorAndADragOfThePointerScrollsToItsNextRoom()
+        {
+            _container.Resolve<IPoolManager>().Create<ShowGalleryLocationCommand>().Do();
+
+            var rooms = _container.Resolve<IGalleryLocationController>().GetViewModels();
+            Assert.Equal(new[] { "picture_0_0", "picture_0_1" }, rooms.Select(r => r.Picture.Sprite.texture.name));
+            Assert.Equal(LogicAtomWindow.HUD, _container.Resolve<IUIManager>().GetTopWindow().TypeWindow);
+            UnityEngine.Input.MovePointer(new UnityEngine.Vector3(600, 300), true);
+            for (var x = 560; x >= 200; x -= 40)
+            {
+                UnityEngine.EngineLoop.Frame();
+                UnityEngine.Input.MovePointer(new UnityEngine.Vector3(x, 300), true);
+            }
+            UnityEngine.Input.MovePointer(new UnityEngine.Vector3(200, 300), false);
+            Program.RunUntil(() => false, 120);
+            Assert.Equal(1, _container.Resolve<IGalleryPictureModel>().CurrentPictureNumber);
+        }
+
+        [Fact]
+        public void AFinishedGalleryTaskTurnsOnItsInteractiveAndGivesTheTaskThatWaitedForIt()
+        {
+            var objectives = _container.Resolve<IObjectivesManager>();
+            Assert.Null(objectives.GetCurrentObjective("gallery_open_the_second_hall"));
+
+            objectives.GetCurrentObjective("gallery_open_the_first_hall").FinishCurrentStage();
+
+            Assert.True(_container.Resolve<IGalleryInteractivesController>().IsEnabled(0, "gallery_lamp"));
+            Assert.NotNull(objectives.GetCurrentObjective("gallery_open_the_second_hall"));
+            Assert.Equal(45, _container.Resolve<IFloorsProgress>().GetProgress(0));
         }
 
         [Fact]

@@ -3,6 +3,7 @@ using Assets.scripts._ipml.Audio.Music;
 using Assets.scripts.Common.Gallery;
 using Assets.scripts.Common.Gallery.Configs;
 using Assets.scripts.Common.Gallery.Floors;
+using Assets.scripts.Common.Flow;
 using Assets.scripts.Common.Gallery.Flow;
 using Assets.scripts.Common.Gallery.M3;
 using Assets.scripts.Common.Gallery.Visual;
@@ -203,6 +204,9 @@ namespace Match3Museum
             Container.BindInterfacesTo<GalleryPopupsController>().AsSingle().NonLazy();
             Container.BindInterfacesTo<GalleryLevelsController>().AsSingle().NonLazy();
             Container.BindInterfacesTo<UnlockedFloorsController>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<GalleryTasksController>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<GalleryFlowController>().AsSingle();
+            Container.BindInterfacesTo<CompletedPicturesListener>().AsSingle().NonLazy();
             Container.BindInterfacesTo<GalleryM3MechanicsConfig>().FromInstance(Resources.Load<GalleryM3MechanicsConfig>("configs/GalleryM3MechanicsConfig"));
             Container.BindInterfacesTo<M3Reward>().AsSingle().NonLazy();
             Container.BindInterfacesTo<GalleryM3ChestMechanics>().AsSingle().NonLazy();

@@ -106,7 +106,7 @@ namespace Assets.scripts.Common.Gallery.Flow
       {
         _poolManager.Create<TopWindowCondition>(LogicAtomWindow.HUD),
         _poolManager.Create<NoLoadingLevelCondition>(),
-        _poolManager.Create<NarrativeStateCondition>(NarrativeStateTypes.Gallery)
+        _poolManager.Create<Assets.scripts.Common.Scenarios.Global.Conditions.NarrativeStateCondition>(NarrativeStateTypes.Gallery)
       });
       _scenariosQueue.AddScenario(new ExtendedScenario(executeFlowchartBlockScenario, condition));
 
