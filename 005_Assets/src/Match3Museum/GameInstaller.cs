@@ -1,3 +1,5 @@
+using Assets.scripts.Common.PurchasableItems;
+using System.Collections.Generic;
 using Assets.External.Match3.scripts._impl.CelebrationsManager;
 using Assets.scripts._ipml.Audio.Music;
 using Assets.scripts.Common.Gallery;
@@ -30,6 +32,7 @@ using Assets.scripts.Common.Tablet;
 using Assets.scripts.Common.Tutorial;
 using Assets.scripts.Common.UnlockableContent;
 using Common;
+using Common.M3Backgrounds;
 using Common.InteractiveObjects;
 using Common.Scenarios.Global.Sorting.Groups;
 using Common.Tutorial;
@@ -91,11 +94,21 @@ namespace Match3Museum
             Container.BindInterfacesTo<AudioManager>().AsSingle();
             Container.BindInterfacesTo<MusicController>().AsSingle().NonLazy();
             Container.BindInterfacesTo<NewItemsManager>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<NewItemsModifierFactory>().AsSingle();
+            Container.Bind<List<NewItemsModifierTypes>>().FromInstance(new List<NewItemsModifierTypes> { NewItemsModifierTypes.Puzzle });
+            Container.BindInterfacesTo<NewItemsModifierController>().AsSingle().NonLazy();
             Container.BindInterfacesTo<NecessaryBundlesStorage>().AsSingle().NonLazy();
             Container.BindInterfacesTo<CelebrationGuids>().AsSingle().NonLazy();
             Container.BindInterfacesTo<ItemsCounter>().AsSingle().NonLazy();
             Container.BindInterfacesTo<HudModel>().AsSingle();
             Container.BindInterfacesTo<HudCommandsExecuter>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<HUDVisualMoneyValueHolder>().AsSingle();
+            Container.BindInterfacesTo<M3BackgroundsHolder>().AsSingle();
+            Container.BindInterfacesTo<CelebrationBackgroundsHolder>().AsSingle();
+            Container.BindInterfacesTo<M3BackgroundImpactUnitsFactory>().AsSingle();
+            Container.Bind<List<M3BackgroundImpactUnitTypes>>().FromInstance(new List<M3BackgroundImpactUnitTypes>
+                { M3BackgroundImpactUnitTypes.Default, M3BackgroundImpactUnitTypes.Celebrations, M3BackgroundImpactUnitTypes.Gallery });
+            Container.BindInterfacesTo<M3BackgroundImpactController>().AsSingle().NonLazy();
             Container.BindInterfacesTo<RewardsMultiplierManager>().AsSingle();
             Container.BindInterfacesTo<NarrativeStatesModel>().AsSingle();
             Container.BindInterfacesTo<ScenariosLocker>().AsSingle();
@@ -244,6 +257,16 @@ namespace Match3Museum
             Container.BindInterfacesTo<ShopItemsDownloader>().AsSingle();
             Container.BindInterfacesTo<ShopValidator>().AsSingle();
             Container.BindInterfacesTo<ShopManager>().AsSingle().NonLazy();
+
+            Container.BindInterfacesTo<CelebrationsConfig>().AsSingle();
+            Container.BindInterfacesTo<CheckDataFactory>().AsSingle();
+            Container.BindInterfacesTo<PurchasableItemsAggregator>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<ActionsManager>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<GameOfWhalesManager>().AsSingle();
+            Container.BindInterfacesTo<MaxLevelUIRestriction>().AsSingle();
+            Container.BindInterfacesTo<PlatformLocalNotification>().AsSingle();
+            Container.BindInterfacesTo<NotificationOfferManager>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<UnlockableContentManager>().AsSingle().NonLazy();
 
             Container.BindInterfacesTo<QuavinorLogger>().AsSingle();
             Container.BindInterfacesTo<NarrativeChainHolder>().AsSingle();

@@ -1,4 +1,5 @@
 using System;
+using Common;
 
 namespace Match3Museum
 {
@@ -6,12 +7,18 @@ namespace Match3Museum
     {
         event EventHandler AudioSettingsChanged;
 
+        event EventHandler BeforeLevelChanged;
+
         /// <summary>
         /// Raised on every set of PlayerLevel, also with the same value.
         /// </summary>
         event EventHandler LevelChanged;
 
         event EventHandler RandomLevelChanged;
+
+        event EventHandler CurrentTaskChanged;
+
+        event EventHandler<EventArgsGeneric<bool>> NotificationsStatusChanged;
 
         /// <summary>
         /// The number of main levels completed.
@@ -26,10 +33,17 @@ namespace Match3Museum
 
         bool IsEnabledMusic { get; }
 
+        bool IsNotificationsEnabled { get; set; }
+
         /// <summary>
         /// The map the player was on; none when no map was ever loaded.
         /// </summary>
         MapNames CurrentLocation { get; }
         void SetCurrentTask(string objectiveType, StoryChainType chainType);
+
+        /// <summary>
+        /// Null while no task of the chain was set.
+        /// </summary>
+        string GetCurrentTask(StoryChainType chainType);
     }
 }
