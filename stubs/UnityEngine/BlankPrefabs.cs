@@ -19,6 +19,8 @@ namespace UnityEngine
             return Create(name.Substring(name.LastIndexOf('/') + 1), null, 0, true);
         }
 
+        internal static GameObject CreateChild(string name, GameObject parent) => Create(name, parent.m_Transform, parent.m_BlankDepth + 1, parent.m_Asset);
+
         private static GameObject Create(string name, Transform parent, int depth, bool asset)
         {
             var go = new GameObject(name) { m_Blank = true, m_BlankDepth = depth, m_Asset = asset };
@@ -32,12 +34,6 @@ namespace UnityEngine
                 go.m_Transform.AttachRaw(parent);
             }
             return go;
-        }
-
-        internal static object Child(GameObject owner, Type type)
-        {
-            GameObject child = Create(type.Name, owner.m_Transform, owner.m_BlankDepth + 1, owner.m_Asset);
-            return type == typeof(GameObject) ? child : (object)child.GetComponent(type);
         }
 
         internal static Component Grow(GameObject go, Type type) => go.m_Blank && !go.m_Destroyed && IsGrowable(type) ? go.AddComponent(type) : null;

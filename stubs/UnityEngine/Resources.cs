@@ -136,7 +136,6 @@ namespace UnityEngine
         private static GameObject LoadPrefab(string file, string name)
         {
             GameObject prefab = BlankPrefabs.CreateAsset(name);
-            JsonUtility.PrefabOwner = prefab;
             try
             {
                 using (JsonDocument doc = JsonUtility.Parse(File.ReadAllText(file)))
@@ -144,7 +143,7 @@ namespace UnityEngine
                     foreach (JsonProperty component in doc.RootElement.EnumerateObject())
                     {
                         Type type = typeof(Resources).Assembly.GetType(component.Name);
-                        JsonUtility.Populate(component.Value, type != null ? prefab.AddComponent(type) : throw new ArgumentException("no component type " + component.Name), 0);
+                        JsonUtility.Populate(component.Value, type != null ? prefab.AddComponent(type) : throw new ArgumentException("no component type " + component.Name), 0, prefab);
                     }
                 }
             }
@@ -152,10 +151,6 @@ namespace UnityEngine
             {
                 Debug.LogError("Resources.Load: could not read '" + file + "' as a prefab: " + e.Message);
                 return null;
-            }
-            finally
-            {
-                JsonUtility.PrefabOwner = null;
             }
             return prefab;
         }

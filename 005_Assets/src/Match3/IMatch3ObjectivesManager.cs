@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 
 namespace Match3
@@ -10,6 +11,11 @@ namespace Match3
         /// </summary>
         event EventHandler ProgressChanged;
 
+        /// <summary>
+        /// Raised with a level's objectives before they run; listeners may add their own.
+        /// </summary>
+        event EventHandler<Common.EventArgsGeneric<List<IMatch3Objective>>> BeforeObjectivesLoaded;
+
         bool IsAllObjectivesDone { get; }
 
         /// <summary>
@@ -18,5 +24,7 @@ namespace Match3
         float Progress { get; }
 
         ReadOnlyCollection<IMatch3Objective> GetObjectives();
+
+        bool IsObjectiveItem(ItemType itemType);
     }
 }
