@@ -217,6 +217,7 @@ namespace Match3Museum
             Container.BindInterfacesTo<GalleryPopupsController>().AsSingle().NonLazy();
             Container.BindInterfacesTo<GalleryLevelsController>().AsSingle().NonLazy();
             Container.BindInterfacesTo<UnlockedFloorsController>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<CompletedFloorsController>().AsSingle().NonLazy();
             Container.BindInterfacesTo<GalleryTasksController>().AsSingle().NonLazy();
             Container.BindInterfacesTo<GalleryFlowController>().AsSingle();
             Container.BindInterfacesTo<CompletedPicturesListener>().AsSingle().NonLazy();
