@@ -66,7 +66,7 @@ namespace Fungus
         public override System.Collections.Generic.Dictionary<string, object> Serialize()
         {
             var dic = new System.Collections.Generic.Dictionary<string, object>();
-            dic.Add("className", typeof(PunchRotation).ToString());
+            dic.Add("className", typeof(ChangeCharacterPosition).ToString());
             // Only the spawn point name is saved; character name and direction keep their
             // serialized values on restore.
             dic.Add("nameRespawnPoint", nameRespawnPoint);

@@ -180,6 +180,8 @@ namespace Match3Museum
             Container.BindInterfacesTo<InteractiveObjectManager>().AsSingle().NonLazy();
             Container.BindInterfacesTo<InteractiveCustomizeSelector>().AsSingle();
             Container.BindInterfacesTo<UpgradesOwner>().AsSingle();
+            Container.BindInterfacesTo<NPCsConfig>().FromInstance(Resources.Load<NPCsConfig>("configs/NPCsConfig"));
+            Container.BindInterfacesTo<NPCsManager>().AsSingle().NonLazy();
             Container.BindInterfacesTo<AttachConfig>().FromInstance(Resources.Load<AttachConfig>("configs/AttachConfig"));
             Container.BindInterfacesTo<IsoConfig>().FromInstance(Resources.Load<IsoConfig>("configs/IsoConfig"));
             Container.BindInterfacesTo<CharacterModels>().FromInstance(Resources.Load<CharacterModels>("configs/CharacterModels"));

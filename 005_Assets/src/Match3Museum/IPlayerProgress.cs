@@ -16,5 +16,10 @@ namespace Match3Museum
         /// The map the player was on; none when no map was ever loaded.
         /// </summary>
         MapNames CurrentLocation { get; }
+
+        /// <summary>
+        /// The saved position of the story flowchart; an empty block name when none was saved.
+        /// </summary>
+        ExecutingBlockInfo CurrentExecutingBlocks { get; }
     }
 }
