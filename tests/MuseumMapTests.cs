@@ -1,6 +1,7 @@
 using System.Linq;
 using Assets.scripts.Common.Scenarios.Global.Commands;
 using Common;
+using Fungus;
 using UnityEngine;
 using Xunit;
 
@@ -84,6 +85,39 @@ namespace Match3Museum.Tests
             wardrobe.MarkAsOwned("grace_explorer", true);
             wardrobe.ChooseAppearance("grace_explorer");
             Assert.Equal("grace_explorer", grace.Skin.name);
+        }
+
+        [Fact]
+        public void NoPathLeadsToAWalledInPoint()
+        {
+            var container = Game.Start(Game.NewSaveFolder()).Container;
+            var map = container.Resolve<ILocationMap>();
+            map.LoadMap(MapNames.general_museum);
+            container.Resolve<ICharactersManager>().AddInSave(MapNames.general_museum, "grace", "grace", CharacterDirection.Bottom, new Vector3(0f, 1.5f), "", 1f, 20f);
+            var grace = container.Resolve<ICharactersManager>().GetCharacterByName("grace");
+            foreach (var tile in new[] { 12, 14, 5, 21 })
+            {
+                map.Map.SetPassability(tile, TypeOfTile.wall);
+            }
+
+            container.Resolve<ICharacterMoveManager>().MoveCharacterToPoint("", "grace", "egypt_hall", CharacterDirection.Left);
+            Program.RunUntil(() => false, 2);
+
+            Assert.False(grace.IsActiveTransaction);
+            Assert.Equal(new Vector2(0f, 1.5f), grace.Position);
+        }
+
+        [Fact]
+        public void ChangeCharacterPositionSerializedAndRestoredKeepsItsSpawnPoint()
+        {
+            var source = new GameObject("block").AddComponent<ChangeCharacterPosition>();
+            JsonUtility.FromJsonOverwrite("{\"nameRespawnPoint\": \"egypt_hall\"}", source);
+
+            var saved = source.Serialize();
+            var restored = (Fungus.Command)new GameObject("restored").AddComponent(typeof(Fungus.Command).Assembly.GetType((string)saved["className"]));
+            restored.DeSerialize(saved);
+
+            Assert.Equal("egypt_hall", ((ChangeCharacterPosition)restored).NameRespawnPoint);
         }
     }
 }
