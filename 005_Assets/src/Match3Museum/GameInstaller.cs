@@ -3,6 +3,10 @@ using Assets.scripts._ipml.Audio.Music;
 using Assets.scripts.Common.Gallery;
 using Assets.scripts.Common.Gallery.Configs;
 using Assets.scripts.Common.Gallery.Floors;
+using Assets.scripts.Common.Gallery.Flow;
+using Assets.scripts.Common.Gallery.Visual;
+using Assets.scripts.Common.Camera;
+using Assets.scripts.Common.Leaderboards;
 using Assets.scripts._ipml.Ads;
 using Assets.scripts._api.InteractiveObject.Loader;
 using Assets.scripts._api.LocationMap;
@@ -46,6 +50,7 @@ namespace Match3Museum
         public override void InstallBindings()
         {
             Container.Bind<IGameLoop>().FromInstance(GetComponent<GameLoop>());
+            Container.Bind<IGameLoop>().WithId("match3Loop").FromInstance(new GameObject("Match3Loop").AddComponent<GameLoop>());
             Container.BindInterfacesTo<ApplicationBehaviour>().FromInstance(FindObjectOfType<ApplicationBehaviour>());
             Container.Bind<IPoolManager>().To<PoolManager>().AsSingle();
             Container.Bind<ILoaderManager>().To<LoaderManager>().AsSingle();
@@ -125,7 +130,8 @@ namespace Match3Museum
             Container.BindInterfacesTo<Match3SearchHelper>().AsSingle();
             Container.BindInterfacesTo<RateDataCalculate>().AsSingle();
             Container.BindInterfacesTo<TurnFinder>().AsSingle();
-            Container.BindInterfacesTo<WorkersManager>().AsSingle();
+            Container.BindInterfacesAndSelfTo<WorkersManager>().AsSingle();
+            Container.BindInterfacesTo<TimersManager>().AsSingle();
             Container.BindInterfacesTo<EffectsManager>().AsSingle();
             Container.BindInterfacesTo<BordersManager>().AsSingle().NonLazy();
             Container.BindInterfacesTo<FieldManager>().AsSingle();
@@ -136,7 +142,13 @@ namespace Match3Museum
             Container.BindInterfacesTo<SwapItemsManager>().AsSingle();
             Container.BindInterfacesTo<GamePlayManager>().AsSingle().NonLazy();
             Container.BindInterfacesTo<LevelDownloadingManager>().AsSingle();
+            Container.BindInterfacesTo<Match3ObjectivesManager>().AsSingle();
             Container.BindInterfacesTo<Match3LevelManager>().AsSingle().NonLazy();
+            Container.Bind<IAnimationsHashes<TypeOfWindowsAnimations>>().To<AnimationsHashes<TypeOfWindowsAnimations>>().AsSingle();
+            Container.BindInterfacesTo<AnimationMoveHolderManager>().AsSingle();
+            Container.BindInterfacesTo<WinWindowConfig>().FromInstance(Resources.Load<WinWindowConfig>("configs/WinWindowConfig"));
+            Container.BindInterfacesTo<Match3Finalizer>().AsSingle();
+            Container.BindInterfacesTo<OutOfMovesHelper>().AsSingle().NonLazy();
 
             Container.BindInterfacesTo<PlayerWallet>().AsSingle().NonLazy();
             Container.BindInterfacesTo<CompletedCommandsStorage>().AsSingle().NonLazy();
@@ -161,6 +173,22 @@ namespace Match3Museum
             Container.BindInterfacesTo<PlayerGalleryChestRewardHandler>().AsSingle();
             Container.BindInterfacesTo<SpinRewardHandler>().AsSingle();
             Container.BindInterfacesTo<PlayerRewardManager>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<MasksConfig>().FromInstance(Resources.Load<MasksConfig>("configs/MasksConfig"));
+            Container.BindInterfacesTo<CarouselConfig>().FromInstance(Resources.Load<CarouselConfig>("configs/CarouselConfig"));
+            Container.BindInterfacesTo<SoftItemsConfig>().FromInstance(Resources.Load<SoftItemsConfig>("configs/SoftItemsConfig"));
+            Container.BindInterfacesTo<SoftItemsManager>().AsSingle();
+            Container.BindInterfacesTo<GalleryInteractivesController>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<UILockerModel>().AsSingle();
+            Container.BindInterfacesTo<ScreenBoundsHelper>().AsSingle();
+            Container.BindInterfacesTo<TouchInputController>().AsSingle();
+            Container.BindInterfacesTo<GalleryLocationController>().AsSingle();
+            Container.BindInterfacesTo<PicturePieceHelper>().AsSingle();
+            Container.BindInterfacesTo<GalleryLeaderboardConfig>().FromInstance(Resources.Load<GalleryLeaderboardConfig>("configs/GalleryLeaderboardConfig"));
+            Container.BindInterfacesTo<GalleryLeagueHelper>().AsSingle();
+            Container.BindInterfacesTo<PlayerNameHolder>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<LeaderboardsController>().AsSingle().WithArguments((object)new[] { GalleryConfig.LeaderboardName }).NonLazy();
+            Container.BindInterfacesTo<LeaderboardRewardsController>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<LeaderboardPlayerRewardsController>().AsSingle().NonLazy();
 
             Container.BindInterfacesTo<LocationsConfig>().FromInstance(Resources.Load<LocationsConfig>("configs/LocationsConfig"));
             Container.BindInterfacesTo<StoryLocationsModel>().AsSingle().NonLazy();
@@ -199,6 +227,7 @@ namespace Match3Museum
             Container.BindInterfacesTo<AdManager>().AsSingle();
             Container.BindInterfacesTo<AdsAggregator>().AsSingle();
             Container.BindInterfacesTo<ForcedAdConfig>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<ForcedAdController>().AsSingle().NonLazy();
             Container.Bind<IBoostCountsConfig>().FromInstance(Resources.Load<BoostCountsConfig>("Match3/boost_counts_config"));
             Container.BindInterfacesTo<OpenMatch3>().AsSingle();
         }
