@@ -6,11 +6,27 @@ namespace Match3Museum
     {
         event EventHandler AudioSettingsChanged;
 
+        /// <summary>
+        /// Raised on every set of PlayerLevel, also with the same value.
+        /// </summary>
         event EventHandler LevelChanged;
 
-        int PlayerLevel { get; }
+        event EventHandler RandomLevelChanged;
+
+        /// <summary>
+        /// The number of main levels completed.
+        /// </summary>
+        int PlayerLevel { get; set; }
+
+        int PlayerRandomLevel { get; set; }
+
+        bool IsPlayerRandomLevelGenerationNeeded { get; set; }
+
+        int Chapter { get; }
 
         bool IsEnabledMusic { get; }
+
+        void SetCurrentTask(string objectiveType, StoryChainType chainType);
 
         /// <summary>
         /// The map the player was on; none when no map was ever loaded.
