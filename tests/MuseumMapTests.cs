@@ -10,19 +10,39 @@ namespace Match3Museum.Tests
     public class MuseumMapTests : IClassFixture<ServerFixture>
     {
         [Fact]
-        public void ACharacterWalksAroundTheWallToItsPoint()
+        public void FromTheStartTheMuseumLoadsGraceStandsAtHerPointAndWalksAroundTheWall()
         {
             var container = Game.Start(Game.NewSaveFolder()).Container;
+            var flowchart = container.Resolve<IFlowchart>();
+            Program.RunUntil(flowchart.IsInRestingState, 60);
             var map = container.Resolve<ILocationMap>();
-            map.LoadMap(MapNames.general_museum);
-            container.Resolve<ICharactersManager>().AddInSave(MapNames.general_museum, "grace", "grace", CharacterDirection.Bottom, new Vector3(0f, 1.5f), "", 1f, 20f);
             var grace = container.Resolve<ICharactersManager>().GetCharacterByName("grace");
+            Assert.Equal(MapNames.general_museum, map.GetLoadedMapName());
+            Assert.Equal(new Vector2(0f, 1.5f), grace.Position);
+
             var walls = new[] { 3, 11, 19, 27 };
             var crossed = false;
             container.Resolve<ICharacterMoveManager>().MoveCharacterToPoint("", "grace", "egypt_hall", CharacterDirection.Left);
             Program.RunUntil(() => { crossed |= walls.Contains(map.Map.GetIndexFromVisualPosition(grace.Position)); return !grace.IsActiveTransaction; }, 600);
             Assert.Equal(new Vector2(4f, 3.5f), grace.Position);
             Assert.False(crossed);
+        }
+
+        [Fact]
+        public void ASecondStartLoadsTheSavedLocationAndResumesTheSavedBlock()
+        {
+            var folder = Game.NewSaveFolder();
+            var container = Game.Start(folder).Container;
+            Program.RunUntil(container.Resolve<IFlowchart>().IsInRestingState, 60);
+            container.Resolve<ILocationMap>().LoadMap(MapNames.egypt);
+            container.Resolve<ISaveManager>().Save();
+
+            container = Game.Start(folder).Container;
+
+            Assert.Equal(MapNames.egypt, container.Resolve<ILocationMap>().GetLoadedMapName());
+            var block = Assert.Single(container.Resolve<IFlowchart>().GetExecutingBlocks());
+            Assert.Equal("chapter1_intro", block.BlockName);
+            Assert.IsType<NeverEndsCommand>(block.ActiveCommand);
         }
 
         [Fact]

@@ -1,4 +1,4 @@
-// Stand-in for Fungus's Command and its attribute (the game's fork of Fungus, an outside library): a step of a block, started by Execute (OnEnter) and ended by Continue, which raises Finished; NeverEndsCommand holds its block at rest; Wait continues after its duration (0: the next frame); Call runs another block from a command index.
+// Stand-in for Fungus's Command and its attribute (the game's fork of Fungus, an outside library): a step of a block, started by Execute (OnEnter) and ended by Continue, which raises Finished; NeverEndsCommand holds its block at rest; Wait continues after its duration (0: the next frame); Call runs another block (its TargetBlock when that is one of the flowchart's blocks, else the block its prefab names) from a command index.
 using System;
 using System.Collections.Generic;
 using Common;
@@ -108,10 +108,11 @@ namespace Fungus
     {
         public Block TargetBlock;
         public int startIndex;
+        [SerializeField] private string targetBlockName = string.Empty;
 
         public override void OnEnter()
         {
-            GetFlowchart().ForceExecuteBlock(TargetBlock.BlockName, startIndex, null);
+            GetFlowchart().ForceExecuteBlock(TargetBlock != null && TargetBlock.FlowChart != null ? TargetBlock.BlockName : targetBlockName, startIndex, null);
             Continue();
         }
     }

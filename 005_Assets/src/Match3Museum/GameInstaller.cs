@@ -199,6 +199,7 @@ namespace Match3Museum
             Container.BindInterfacesTo<CameraMover>().AsSingle();
             Container.BindInterfacesTo<GameCamera>().AsSingle();
             Container.BindInterfacesTo<LocationMap>().AsSingle();
+            Container.BindInterfacesTo<PointsConfig>().FromInstance(Resources.Load<PointsConfig>("configs/PointsConfig"));
             Container.BindInterfacesTo<DynamicTilesController>().AsSingle().NonLazy();
             Container.BindInterfacesTo<TilesWalkable>().AsSingle();
             Container.BindInterfacesTo<CharactersManager>().AsSingle().NonLazy();
