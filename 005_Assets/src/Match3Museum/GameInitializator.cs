@@ -61,6 +61,7 @@ namespace Match3Museum
             yield return _poolManager.Create<PrepareAdsCommand>();
             yield return new CommandCallMethod("load_game_state", LoadGameState);
             yield return _poolManager.Create<InitLeaderboardsCommand>();
+            yield return _poolManager.Create<InitInteractivesCommand>();
             yield return _poolManager.Create<InitStoryTutorialCommand>();
             yield return _poolManager.Create<StartListenTutorialsCommand>();
             yield return _poolManager.Create<LaunchFlowCommand>();
