@@ -1,4 +1,5 @@
 using System.Collections;
+using Common;
 
 namespace Match3
 {
@@ -21,6 +22,7 @@ namespace Match3
         {
             _lightningProgress.SetProgress(_progress);
             _lightningProgress.PlayEffectProgress();
+            OnEndWork();
             yield break;
         }
     }

@@ -117,6 +117,7 @@ namespace Match3Museum
             Container.BindInterfacesTo<PlayerProgress>().AsSingle().NonLazy();
             Container.BindInterfacesTo<LevelInfoHolder>().AsSingle();
             Container.BindInterfacesTo<MetaGameStartController>().AsSingle();
+            Container.BindInterfacesTo<CurrentLevelListener>().AsSingle().NonLazy();
             Container.BindInterfacesTo<CameraConfig>().AsSingle();
             Container.BindInterfacesTo<NotificationsManager<M3GameNotifications>>().AsSingle();
             Container.BindInterfacesTo<CommonLevelConfig>().AsSingle();
@@ -134,7 +135,13 @@ namespace Match3Museum
             Container.BindInterfacesTo<TurnFinder>().AsSingle();
             Container.BindInterfacesAndSelfTo<WorkersManager>().AsSingle();
             Container.BindInterfacesTo<TimersManager>().AsSingle();
-            Container.BindInterfacesTo<EffectsManager>().AsSingle();
+            Container.BindInterfacesTo<EffectsManager>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<SlotDamageHandler>().AsSingle();
+            Container.Bind<IBombBoostsConfig>().FromInstance(Resources.Load<BombBoostsConfig>("Match3/BombBoostsConfig"));
+            Container.Bind<IBombChargeLightningConfig>().FromInstance(Resources.Load<BombChargeLightningConfig>("Match3/BombChargeLightningConfig"));
+            Container.BindInterfacesTo<BombHandler>().AsSingle();
+            Container.BindInterfacesTo<LightningEnergyHandler>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<LightningHandler>().AsSingle();
             Container.BindInterfacesTo<BordersManager>().AsSingle().NonLazy();
             Container.BindInterfacesTo<FieldManager>().AsSingle();
             Container.BindInterfacesTo<ItemMoveValidator>().AsSingle();

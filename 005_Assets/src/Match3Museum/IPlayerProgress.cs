@@ -26,8 +26,6 @@ namespace Match3Museum
 
         bool IsEnabledMusic { get; }
 
-        void SetCurrentTask(string objectiveType, StoryChainType chainType);
-
         /// <summary>
         /// The map the player was on; none when no map was ever loaded.
         /// </summary>
@@ -37,5 +35,7 @@ namespace Match3Museum
         /// The saved position of the story flowchart; an empty block name when none was saved.
         /// </summary>
         ExecutingBlockInfo CurrentExecutingBlocks { get; }
+
+        void SetCurrentTask(string objectiveType, StoryChainType chainType);
     }
 }

@@ -11,16 +11,16 @@ namespace Match3Museum
     /// </summary>
     public class PlayerProgress : IPlayerProgress
     {
-        private readonly ISaveManager _saveManager;
         private readonly IStoryLocationsModel _storyLocationsModel;
+        private readonly ISaveManager _saveManager;
         private readonly Dictionary<StoryChainType, string> _currentTasks = new Dictionary<StoryChainType, string>();
         private int _playerLevel;
         private int _playerRandomLevel;
 
-        public PlayerProgress(ISaveManager saveManager, IGameInitializator gameInitializator, IStoryLocationsModel storyLocationsModel)
+        public PlayerProgress(IStoryLocationsModel storyLocationsModel, ISaveManager saveManager, IGameInitializator gameInitializator)
         {
-            _saveManager = saveManager;
             _storyLocationsModel = storyLocationsModel;
+            _saveManager = saveManager;
             saveManager.BeforeSavingToRepository += HandleSave;
             gameInitializator.UpdateGameStateFromRepository += HandleLoad;
         }
