@@ -90,18 +90,17 @@ namespace Match3Museum.Tests
         }
 
         [Fact]
-        public void AChosenOutfitDressesTheCharacterOnTheMap()
+        public void AnOutfitTheStoryMadeAvailableDressesGraceOnceOwnedAndChosen()
         {
             var container = Game.Start(Game.NewSaveFolder()).Container;
-            container.Resolve<ILocationMap>().LoadMap(MapNames.general_museum);
-            container.Resolve<ICharactersManager>().AddInSave(MapNames.general_museum, "grace", "grace", CharacterDirection.Bottom, Vector3.zero, "", 1f, 1f);
+            Program.RunUntil(container.Resolve<IFlowchart>().IsInRestingState, 60);
             var wardrobe = container.Resolve<ICharactersCustomizationManager>();
             var grace = (EntityController)container.Resolve<ICharactersManager>().GetCharacterByName("grace");
             Assert.Equal("grace", grace.Skin.name);
+            Assert.True(wardrobe.IsAppearanceAvailable("grace_explorer"));
 
             wardrobe.ChooseAppearance("grace_explorer");
             Assert.Equal("grace", grace.Skin.name);
-            wardrobe.SetAppearanceAvailable("grace_explorer", true);
             wardrobe.MarkAsOwned("grace_explorer", true);
             wardrobe.ChooseAppearance("grace_explorer");
             Assert.Equal("grace_explorer", grace.Skin.name);

@@ -70,8 +70,10 @@ namespace Match3Museum
             {
                 return;
             }
-            transform.localPosition = Vector3.MoveTowards(transform.localPosition, _target, Speed * Time.deltaTime);
-            if (transform.localPosition == _target)
+            // Depth (z) belongs to the iso sorting, so the walk keeps it.
+            var target = new Vector3(_target.x, _target.y, transform.localPosition.z);
+            transform.localPosition = Vector3.MoveTowards(transform.localPosition, target, Speed * Time.deltaTime);
+            if (transform.localPosition == target)
             {
                 var onReached = _onReached;
                 _onReached = null;
