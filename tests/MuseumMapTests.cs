@@ -49,7 +49,6 @@ namespace Match3Museum.Tests
         public void AHiddenHallsGhostsAreRemovedAndABoughtImprovementShows()
         {
             var container = Game.Start(Game.NewSaveFolder()).Container;
-            container.Resolve<ILocationMap>().LoadMap(MapNames.general_museum);
             var objects = container.Resolve<IInteractiveObjectManager>();
             Assert.Equal(4, Object.FindObjectsOfType<GhostFly>().Length);
             Assert.True(objects.IsInteractiveObjectShown(InteractiveObjectsNames.museum_egypt_shadow));
@@ -68,7 +67,6 @@ namespace Match3Museum.Tests
         public void TheCameraFollowsADragWithinTheMap()
         {
             var container = Game.Start(Game.NewSaveFolder()).Container;
-            container.Resolve<ILocationMap>().LoadMap(MapNames.general_museum);
             var camera = Camera.main.transform;
             camera.position = new Vector3(1f, 3f);
             Input.MovePointer(new Vector3(500f, 900f), true);
@@ -111,7 +109,6 @@ namespace Match3Museum.Tests
         {
             var container = Game.Start(Game.NewSaveFolder()).Container;
             var map = container.Resolve<ILocationMap>();
-            map.LoadMap(MapNames.general_museum);
             container.Resolve<ICharactersManager>().AddInSave(MapNames.general_museum, "grace", "grace", CharacterDirection.Bottom, new Vector3(0f, 1.5f), "", 1f, 20f);
             var grace = container.Resolve<ICharactersManager>().GetCharacterByName("grace");
             foreach (var tile in new[] { 12, 14, 5, 21 })
