@@ -16,6 +16,7 @@ namespace Match3Museum
         private readonly Dictionary<StoryChainType, string> _currentTasks = new Dictionary<StoryChainType, string>();
         private int _playerLevel;
         private int _playerRandomLevel;
+        private bool _isNotificationsEnabled;
 
         public PlayerProgress(IStoryLocationsModel storyLocationsModel, ISaveManager saveManager, IGameInitializator gameInitializator)
         {
@@ -27,15 +28,22 @@ namespace Match3Museum
 
         public event EventHandler AudioSettingsChanged;
 
+        public event EventHandler BeforeLevelChanged;
+
         public event EventHandler LevelChanged;
 
         public event EventHandler RandomLevelChanged;
+
+        public event EventHandler CurrentTaskChanged;
+
+        public event EventHandler<EventArgsGeneric<bool>> NotificationsStatusChanged;
 
         public int PlayerLevel
         {
             get { return _playerLevel; }
             set
             {
+                BeforeLevelChanged?.Invoke(this, EventArgs.Empty);
                 _playerLevel = value;
                 LevelChanged?.Invoke(this, EventArgs.Empty);
                 _saveManager.Save();
@@ -58,6 +66,16 @@ namespace Match3Museum
 
         public bool IsEnabledMusic { get; private set; } = true;
 
+        public bool IsNotificationsEnabled
+        {
+            get { return _isNotificationsEnabled; }
+            set
+            {
+                _isNotificationsEnabled = value;
+                NotificationsStatusChanged?.Invoke(this, new EventArgsGeneric<bool>(value));
+            }
+        }
+
         public MapNames CurrentLocation => _storyLocationsModel.CurrentLocation;
 
         public ExecutingBlockInfo CurrentExecutingBlocks { get; private set; } = new ExecutingBlockInfo(string.Empty, 0);
@@ -65,6 +83,13 @@ namespace Match3Museum
         public void SetCurrentTask(string objectiveType, StoryChainType chainType)
         {
             _currentTasks[chainType] = objectiveType;
+            CurrentTaskChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        public string GetCurrentTask(StoryChainType chainType)
+        {
+            string task;
+            return _currentTasks.TryGetValue(chainType, out task) ? task : null;
         }
 
         private void HandleSave(object sender, EventArgsGeneric<IDataRepository> e)
@@ -74,6 +99,7 @@ namespace Match3Museum
             data.Put("random_level", _playerRandomLevel);
             data.Put("random_level_generation_needed", IsPlayerRandomLevelGenerationNeeded);
             data.Put("chapter", Chapter);
+            data.Put("notifications_enabled", _isNotificationsEnabled);
             e.SomeObject.Put("player_progress", data);
         }
 
@@ -84,6 +110,7 @@ namespace Match3Museum
             _playerRandomLevel = data.Get("random_level", 0);
             IsPlayerRandomLevelGenerationNeeded = data.Get("random_level_generation_needed", false);
             Chapter = data.Get("chapter", 0);
+            _isNotificationsEnabled = data.Get("notifications_enabled", false);
             var saved = e.SomeObject.Get<FlowchartStateData>("flow_blocks").Blocks.FirstOrDefault();
             CurrentExecutingBlocks = saved != null ? new ExecutingBlockInfo(saved.Name, saved.CommandIndex) : new ExecutingBlockInfo(string.Empty, 0);
         }
