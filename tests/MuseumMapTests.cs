@@ -34,15 +34,19 @@ namespace Match3Museum.Tests
             var folder = Game.NewSaveFolder();
             var container = Game.Start(folder).Container;
             Program.RunUntil(container.Resolve<IFlowchart>().IsInRestingState, 60);
+            container.Resolve<ICharactersManager>().GetCharacterByName("grace").Move(new Vector3(4f, 3.5f));
             container.Resolve<ILocationMap>().LoadMap(MapNames.egypt);
             container.Resolve<ISaveManager>().Save();
 
             container = Game.Start(folder).Container;
 
-            Assert.Equal(MapNames.egypt, container.Resolve<ILocationMap>().GetLoadedMapName());
+            var map = container.Resolve<ILocationMap>();
+            Assert.Equal(MapNames.egypt, map.GetLoadedMapName());
             var block = Assert.Single(container.Resolve<IFlowchart>().GetExecutingBlocks());
             Assert.Equal("chapter1_intro", block.BlockName);
             Assert.IsType<NeverEndsCommand>(block.ActiveCommand);
+            map.LoadMap(MapNames.general_museum);
+            Assert.Equal(new Vector2(4f, 3.5f), container.Resolve<ICharactersManager>().GetCharacterByName("grace").Position);
         }
 
         [Fact]

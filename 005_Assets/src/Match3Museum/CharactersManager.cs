@@ -31,7 +31,11 @@ namespace Match3Museum
             _resourcesManager = resourcesManager;
             _customizationManager = customizationManager;
             _locationMap.MapLoaded += (sender, e) => SpawnSaved(e.SomeSecondObject);
-            _locationMap.MapDestroyed += (sender, e) => _characters.Clear();
+            _locationMap.MapDestroyed += (sender, e) =>
+            {
+                KeepPlaces(e.SomeSecondObject);
+                _characters.Clear();
+            };
             _customizationManager.CustomizationChanged += (sender, e) => _characters.ForEach(Dress);
             saveManager.BeforeSavingToRepository += HandleBeforeSaving;
             gameInitializator.UpdateGameStateFromRepository += HandleUpdateGameState;
@@ -135,17 +139,22 @@ namespace Match3Museum
         }
 
         /// <summary>
-        /// The characters on the loaded map are saved where they stand now.
+        /// The characters on the map are kept where they stand now.
         /// </summary>
-        private void HandleBeforeSaving(object sender, EventArgsGeneric<IDataRepository> e)
+        private void KeepPlaces(MapNames map)
         {
             foreach (var character in _characters)
             {
-                var data = _saved.First(d => (string)d["map"] == _locationMap.GetLoadedMapName().ToString() && (string)d["name"] == character.CharacterName);
+                var data = _saved.First(d => (string)d["map"] == map.ToString() && (string)d["name"] == character.CharacterName);
                 data["x"] = character.Position.x;
                 data["y"] = character.Position.y;
                 data["direction"] = (int)character.Direction;
             }
+        }
+
+        private void HandleBeforeSaving(object sender, EventArgsGeneric<IDataRepository> e)
+        {
+            KeepPlaces(_locationMap.GetLoadedMapName());
             e.SomeObject.Put(SaveKey, _saved.Select(d => (object)d));
         }
 

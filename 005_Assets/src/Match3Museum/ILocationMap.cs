@@ -5,8 +5,8 @@ using UnityEngine;
 namespace Match3Museum
 {
     /// <summary>
-    /// The loaded museum map: MapLoaded and then AfterMapLoaded follow each load, MapDestroyed the
-    /// unload of the map before.
+    /// The loaded museum map: MapLoaded and then AfterMapLoaded follow each load; MapDestroyed
+    /// comes while the map loaded before is still there, just before it goes.
     /// </summary>
     public interface ILocationMap
     {

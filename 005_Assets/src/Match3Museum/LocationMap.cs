@@ -74,12 +74,11 @@ namespace Match3Museum
             {
                 return;
             }
-            var args = new EventArgsGeneric<ILocationVisual, MapNames>(_visual, _loadedMap);
+            MapDestroyed?.Invoke(this, new EventArgsGeneric<ILocationVisual, MapNames>(_visual, _loadedMap));
             Object.Destroy(_visual.gameObject);
             _visual = null;
             Map = null;
             _loadedMap = MapNames.none;
-            MapDestroyed?.Invoke(this, args);
         }
 
         /// <summary>
