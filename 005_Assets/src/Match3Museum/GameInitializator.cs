@@ -66,6 +66,7 @@ namespace Match3Museum
             yield return _poolManager.Create<InitMaxLevelUiRestriction>();
             yield return _poolManager.Create<UnlockContentCommand>();
             yield return _poolManager.Create<InitLeaderboardsCommand>();
+            yield return _poolManager.Create<InitGalleryFlowCommand>();
             yield return _poolManager.Create<InitInteractivesCommand>();
             yield return _poolManager.Create<InitStoryTutorialCommand>();
             yield return _poolManager.Create<StartListenTutorialsCommand>();
