@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Assets.scripts._api.LocationMap;
 using Common;
 
@@ -77,6 +78,8 @@ namespace Match3Museum
 
         public MapNames CurrentLocation => _storyLocationsModel.CurrentLocation;
 
+        public ExecutingBlockInfo CurrentExecutingBlocks { get; private set; } = new ExecutingBlockInfo(string.Empty, 0);
+
         public void SetCurrentTask(string objectiveType, StoryChainType chainType)
         {
             _currentTasks[chainType] = objectiveType;
@@ -108,6 +111,8 @@ namespace Match3Museum
             IsPlayerRandomLevelGenerationNeeded = data.Get("random_level_generation_needed", false);
             Chapter = data.Get("chapter", 0);
             _isNotificationsEnabled = data.Get("notifications_enabled", false);
+            var saved = e.SomeObject.Get<FlowchartStateData>("flow_blocks").Blocks.FirstOrDefault();
+            CurrentExecutingBlocks = saved != null ? new ExecutingBlockInfo(saved.Name, saved.CommandIndex) : new ExecutingBlockInfo(string.Empty, 0);
         }
     }
 }
