@@ -219,6 +219,7 @@ namespace Match3Museum
             Container.BindInterfacesTo<GalleryPopupsController>().AsSingle().NonLazy();
             Container.BindInterfacesTo<GalleryLevelsController>().AsSingle().NonLazy();
             Container.BindInterfacesTo<UnlockedFloorsController>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<CompletedFloorsController>().AsSingle().NonLazy();
             Container.BindInterfacesTo<GalleryTasksController>().AsSingle().NonLazy();
             Container.BindInterfacesTo<GalleryFlowController>().AsSingle();
             Container.BindInterfacesTo<CompletedPicturesListener>().AsSingle().NonLazy();
@@ -244,6 +245,7 @@ namespace Match3Museum
             Container.BindInterfacesTo<CameraMover>().AsSingle();
             Container.BindInterfacesTo<GameCamera>().AsSingle();
             Container.BindInterfacesTo<LocationMap>().AsSingle();
+            Container.BindInterfacesTo<PointsConfig>().FromInstance(Resources.Load<PointsConfig>("configs/PointsConfig"));
             Container.BindInterfacesTo<DynamicTilesController>().AsSingle().NonLazy();
             Container.BindInterfacesTo<TilesWalkable>().AsSingle();
             Container.BindInterfacesTo<CharactersManager>().AsSingle().NonLazy();
@@ -255,6 +257,8 @@ namespace Match3Museum
             Container.BindInterfacesTo<InteractiveObjectManager>().AsSingle().NonLazy();
             Container.BindInterfacesTo<InteractiveCustomizeSelector>().AsSingle();
             Container.BindInterfacesTo<UpgradesOwner>().AsSingle();
+            Container.BindInterfacesTo<NPCsConfig>().FromInstance(Resources.Load<NPCsConfig>("configs/NPCsConfig"));
+            Container.BindInterfacesTo<NPCsManager>().AsSingle().NonLazy();
             Container.BindInterfacesTo<AttachConfig>().FromInstance(Resources.Load<AttachConfig>("configs/AttachConfig"));
             Container.BindInterfacesTo<IsoConfig>().FromInstance(Resources.Load<IsoConfig>("configs/IsoConfig"));
             Container.BindInterfacesTo<CharacterModels>().FromInstance(Resources.Load<CharacterModels>("configs/CharacterModels"));
