@@ -1,4 +1,5 @@
 using System;
+using Common;
 
 namespace Match3Museum
 {
@@ -6,12 +7,16 @@ namespace Match3Museum
     {
         event EventHandler AudioSettingsChanged;
 
+        event EventHandler BeforeLevelChanged;
+
         /// <summary>
         /// Raised on every set of PlayerLevel, also with the same value.
         /// </summary>
         event EventHandler LevelChanged;
 
         event EventHandler RandomLevelChanged;
+
+        event EventHandler<EventArgsGeneric<bool>> NotificationsStatusChanged;
 
         /// <summary>
         /// The number of main levels completed.
@@ -25,6 +30,8 @@ namespace Match3Museum
         int Chapter { get; }
 
         bool IsEnabledMusic { get; }
+
+        bool IsNotificationsEnabled { get; set; }
 
         /// <summary>
         /// The map the player was on; none when no map was ever loaded.
