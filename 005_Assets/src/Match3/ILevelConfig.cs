@@ -20,6 +20,8 @@ namespace Match3
 
         int Coins { get; }
 
+        bool IsHardLevel { get; }
+
         ItemType GetItem(int x, int y);
 
         void Load(string json);

@@ -9,6 +9,8 @@ namespace Match3
     {
         event EventHandler LoadingStarted;
 
+        event EventHandler<EventArgsGeneric<Dictionary<string, object>, string, LevelChainType>> BeforeLevelLoaded;
+
         event EventHandler<EventArgsGeneric<Dictionary<string, object>, string, LevelChainType>> AfterLevelLoaded;
 
         bool LoadingInProgress { get; }

@@ -41,6 +41,8 @@ namespace Match3
 
         public int Coins { get; private set; }
 
+        public bool IsHardLevel { get; private set; }
+
         public void Load(string json)
         {
             var data = (Dictionary<string, object>)MiniJSON.jsonDecode(json);
@@ -58,6 +60,7 @@ namespace Match3
                 .Select(o => new KeyValuePair<ItemType, int>((ItemType)Enum.Parse(typeof(ItemType), (string)o["item"]), Convert.ToInt32(o["amount"])))
                 .ToList() : new List<KeyValuePair<ItemType, int>>();
             Coins = data.ContainsKey("coins") ? Convert.ToInt32(data["coins"]) : 0;
+            IsHardLevel = data.ContainsKey("hard") && Convert.ToBoolean(data["hard"]);
         }
 
         public ItemType GetItem(int x, int y)

@@ -16,6 +16,7 @@ namespace Match3
         private readonly ILevelConfig _levelConfig;
 
         public event EventHandler LoadingStarted;
+        public event EventHandler<EventArgsGeneric<Dictionary<string, object>, string, LevelChainType>> BeforeLevelLoaded;
         public event EventHandler<EventArgsGeneric<Dictionary<string, object>, string, LevelChainType>> AfterLevelLoaded;
 
         public LevelDownloadingManager(ILevelConfig levelConfig)
@@ -34,7 +35,9 @@ namespace Match3
             var text = Resources.Load<TextAsset>(LevelsPath + levelName).text;
             _levelConfig.Load(text);
             LoadingInProgress = false;
-            AfterLevelLoaded?.Invoke(this, new EventArgsGeneric<Dictionary<string, object>, string, LevelChainType>((Dictionary<string, object>)MiniJSON.jsonDecode(text), levelName, ChainType));
+            var args = new EventArgsGeneric<Dictionary<string, object>, string, LevelChainType>((Dictionary<string, object>)MiniJSON.jsonDecode(text), levelName, ChainType);
+            BeforeLevelLoaded?.Invoke(this, args);
+            AfterLevelLoaded?.Invoke(this, args);
         }
     }
 }

@@ -23,6 +23,7 @@ namespace Match3
         private readonly IAnimationMoveHolderManager _animationMoveHolderManager;
         private readonly IWinWindowConfig _winWindowConfig;
         private readonly ILevelInfoHolder _levelInfoHolder;
+        private readonly IM3Reward _m3Reward;
         private readonly Queue<Command> _commands = new Queue<Command>();
         private WinWindow _winWindow;
         private AnimationMoveHolderSource _coinsSource;
@@ -34,7 +35,7 @@ namespace Match3
 
         public Match3Finalizer(IMatch3LevelManager levelManager, IMatch3ObjectivesManager objectivesManager, ILevelConfig levelConfig, IPoolManager poolManager,
             IPlayerWallet playerWallet, IInputManager inputManager, IFieldManager fieldManager, IUIManager uiManager, IGUILayerHolder layerHolder,
-            IAnimationMoveHolderManager animationMoveHolderManager, IWinWindowConfig winWindowConfig, ILevelInfoHolder levelInfoHolder)
+            IAnimationMoveHolderManager animationMoveHolderManager, IWinWindowConfig winWindowConfig, ILevelInfoHolder levelInfoHolder, IM3Reward m3Reward)
         {
             _levelManager = levelManager;
             _objectivesManager = objectivesManager;
@@ -48,6 +49,7 @@ namespace Match3
             _animationMoveHolderManager = animationMoveHolderManager;
             _winWindowConfig = winWindowConfig;
             _levelInfoHolder = levelInfoHolder;
+            _m3Reward = m3Reward;
             _levelManager.MetaGameStarted += (sender, e) => _finishing = false;
         }
 
@@ -139,8 +141,8 @@ namespace Match3
         }
 
         /// <summary>
-        /// The level's coins and the narrative reward of the chain it belongs to (a star on the main
-        /// chain) reach the wallet together.
+        /// The level's coins, the narrative reward of the chain it belongs to (a star on the main
+        /// chain) and the additional rewards of the running events reach the wallet together.
         /// </summary>
         public void AddCoinsReward(int additionalCoins)
         {
@@ -150,6 +152,7 @@ namespace Match3
             {
                 reward.AddItem(chain.NarrativeReward);
             }
+            reward.AppendPack(_m3Reward.AdditionalReward);
             _playerWallet.Add(reward, new CurrencyDiffMetaData(WinMetaData), true);
         }
 

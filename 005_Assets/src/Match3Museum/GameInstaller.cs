@@ -259,6 +259,11 @@ namespace Match3Museum
             Container.Bind<IBoostCountsConfig>().FromInstance(Resources.Load<BoostCountsConfig>("Match3/boost_counts_config"));
             Container.BindInterfacesTo<OpenMatch3>().AsSingle();
 
+            Container.BindInterfacesTo<Assets.scripts.Common.States.CelebrationTagManager>().AsSingle();
+            Container.BindInterfacesTo<Common.RestorableInteractives.RestorationsAggregator>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<Assets.External.Match3.scripts.Mechanics.M3MechanicsAggregator>().AsSingle();
+            Container.BindInterfacesTo<M3Reward>().AsSingle();
+
             var flowchart = FindObjectOfType<Fungus.Flowchart>();
             Container.Bind<Fungus.IFlowchart>().FromInstance(flowchart);
             Container.Inject(flowchart);

@@ -124,9 +124,7 @@ namespace Common.RestorableInteractives
         {
             foreach (var restoration in _restorations)
             {
-                // Player params are read from a nested repository keyed by the tag value with
-                // "stored_params" appended, e.g. tag "spring" reads "springstored_params".
-                var res = e.SomeObject.GetNestedRepository(restoration.Restoration.Tag.Value + "stored_params").GetRawDictionary();
+                var res = e.SomeObject.GetNestedRepository(restoration.Restoration.Tag.Value + "_stored_params").GetRawDictionary();
                 restoration.SetPlayerParams(res);
             }
         }

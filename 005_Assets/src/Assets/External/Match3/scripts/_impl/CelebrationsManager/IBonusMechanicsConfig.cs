@@ -1,0 +1,11 @@
+using Common;
+
+namespace Assets.External.Match3.scripts._impl.CelebrationsManager
+{
+    public interface IBonusMechanicsConfig
+    {
+        int BonusLevelTime { get; }
+
+        CurrencyPack GetCurrencyPack(LevelType levelType);
+    }
+}
