@@ -79,5 +79,22 @@ namespace Match3Museum.Tests
             Assert.Equal(2, counter.CurrentProgress);
             Assert.False(counter.IsTargetReached);
         }
+            [Fact]
+        public void AJurassicBonusLevelIsOfferedOncePaysItsEggsAndTheMainChainGoesOn()
+        {
+            var mechanics = _container.Resolve<IPoolManager>().Create<EventBonusMechanics>("Match3/configs/DinoMechanicsConfig", "jurassic_hall", "dino_level_",
+                LevelChainType.BonusDino, "dino_bonus_level_counter", "dino_bonus_level_given", "m3_reward_dino");
+            mechanics.Enable();
+            Assert.Equal(LevelChainType.BonusDino, _container.Resolve<ILevelInfoHolder>().LevelChainType);
+
+            PlayLevel(1);
+
+            Assert.Equal(GameResultType.Win, _result);
+            var wallet = _container.Resolve<IPlayerWallet>();
+            Program.RunUntil(() => wallet.GetAmountByCurrency(CurrencyItemType.DinoEggs) == 30, 600);
+            Assert.Equal(30, wallet.GetAmountByCurrency(CurrencyItemType.DinoEggs));
+            Assert.Equal(LevelChainType.Main, _container.Resolve<ILevelInfoHolder>().LevelChainType);
+            Assert.Equal(3, mechanics.LevelsLeftToActivateBonus);
+        }
     }
 }

@@ -15,6 +15,8 @@ namespace Match3
 
         bool LoadingInProgress { get; }
 
-        void LoadLevel(string levelName);
+        LevelChainType ChainType { get; }
+
+        void LoadLevel(string levelName, LevelChainType chainType = LevelChainType.None);
     }
 }

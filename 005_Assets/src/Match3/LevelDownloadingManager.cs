@@ -28,8 +28,9 @@ namespace Match3
 
         public LevelChainType ChainType { get; private set; }
 
-        public void LoadLevel(string levelName)
+        public void LoadLevel(string levelName, LevelChainType chainType = LevelChainType.None)
         {
+            ChainType = chainType;
             LoadingInProgress = true;
             LoadingStarted?.Invoke(this, EventArgs.Empty);
             var text = Resources.Load<TextAsset>(LevelsPath + levelName).text;

@@ -265,6 +265,7 @@ namespace Match3Museum
             Container.BindInterfacesTo<Common.RestorableInteractives.RestorationsAggregator>().AsSingle().NonLazy();
             Container.BindInterfacesTo<Assets.External.Match3.scripts.Mechanics.M3MechanicsAggregator>().AsSingle();
             Container.BindInterfacesTo<M3Reward>().AsSingle();
+            Container.BindInterfacesTo<Match3ButtonsMediator>().AsSingle();
 
             var flowchart = FindObjectOfType<Fungus.Flowchart>();
             Container.Bind<Fungus.IFlowchart>().FromInstance(flowchart);

@@ -18,5 +18,19 @@ namespace Match3Museum
         int LevelNumber { get; }
 
         bool IsLevelNumberVisible { get; }
+
+        event EventHandler<Common.EventArgsGeneric<bool>> StateChanged;
+
+        void Init();
+
+        void Activate(int time, int? level = null);
+
+        void StartTimer();
+
+        void Complete();
+
+        void Deactivate();
+
+        void Reset();
     }
 }

@@ -20,7 +20,7 @@ namespace Match3Museum
         {
             var chain = _levelInfoHolder.GetCurrentChain();
             chain.ValidateLevelNumber();
-            _levelDownloadingManager.LoadLevel(chain.LevelName);
+            _levelDownloadingManager.LoadLevel(chain.LevelName, chain.LevelChainType);
         }
     }
 }
