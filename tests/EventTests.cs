@@ -2,6 +2,7 @@ using System.Linq;
 using Assets.External.Match3.scripts._api.Celebrations;
 using Assets.External.Match3.scripts._impl.CelebrationsManager;
 using Common;
+using Match3Museum.Popup;
 using Match3;
 using UnityEngine;
 using Xunit;
@@ -61,25 +62,51 @@ namespace Match3Museum.Tests
             Program.RunUntil(() => wallet.GetAmountByCurrency(CurrencyItemType.Hearts2019) == hearts, 600);
             Assert.Equal(hearts, wallet.GetAmountByCurrency(CurrencyItemType.Hearts2019));
         }
-            [Fact]
+            private const string RestorationId = "museum_lobby_thinker_restoration";
+        private static readonly CelebrationTypeInfo Thinker = new CelebrationTypeInfo(CelebrationType.Restoration, "museum_lobby_thinker");
+
+        private static IRestorationCounter AddRestoration(DiContainer container)
+        {
+            var counter = container.Resolve<IPoolManager>().Create<Assets.External.Match3.scripts._impl.CelebrationsManager.RestorationCounter>(RestorationId + "_current_progress", RestorationId + "_levels_completed");
+            container.Resolve<global::Common.RestorableInteractives.IRestorationsAggregator>().AddInteractiveRestoration(
+                new Assets.scripts.Common.RestorableInteractives.InteractiveRestoration(new Tag(RestorationId), Thinker, InteractiveObjectsNames.museum_lobby_thinker, counter));
+            container.Resolve<Assets.scripts.Common.States.ICelebrationTagManager>().AddTag(Thinker, TagNames.InteractiveRestoration, new Tag(RestorationId));
+            return counter;
+        }
+
+        [Fact]
         public void ARestorationReadsItsTargetFromTheMigratedKeyAndItsProgressComesBack()
         {
-            const string id = "museum_lobby_thinker_restoration";
             var folder = Game.NewSaveFolder(true);
             System.IO.File.WriteAllText(System.IO.Path.Combine(folder, "save.json"),
-                "{\"" + id + "_stored_params\": {\"levels_count\": 3}, \"" + id + "_current_progress\": 2}");
+                "{\"" + RestorationId + "_stored_params\": {\"levels_count\": 3}, \"" + RestorationId + "_current_progress\": 2}");
             var context = Game.Load(folder);
-            var counter = context.Container.Resolve<IPoolManager>().Create<Assets.External.Match3.scripts._impl.CelebrationsManager.RestorationCounter>(id + "_current_progress", id + "_levels_completed");
-            var aggregator = context.Container.Resolve<global::Common.RestorableInteractives.IRestorationsAggregator>();
-            aggregator.AddInteractiveRestoration(new Assets.scripts.Common.RestorableInteractives.InteractiveRestoration(new Tag(id),
-                new CelebrationTypeInfo(CelebrationType.Restoration, "museum_lobby_thinker"), InteractiveObjectsNames.museum_lobby_thinker, counter));
+            var counter = AddRestoration(context.Container);
             Assert.True(Program.RunUntilBooted(context, Program.FrameLimit));
 
             Assert.Equal(3, counter.Target);
             Assert.Equal(2, counter.CurrentProgress);
             Assert.False(counter.IsTargetReached);
         }
-            [Fact]
+
+        [Fact]
+        public void TheRestorationsEndWindowTellsWhetherTheObjectWasRestored()
+        {
+            AddRestoration(_container).Increase();
+            _container.Resolve<global::Common.RestorableInteractives.IRestorationsAggregator>().ActivateInteractiveRestoration(new Tag(RestorationId));
+            var uiManager = _container.Resolve<IUIManager>();
+
+            uiManager.CreateWindow(LogicAtomWindow.RESTORATION_FINISHED_WINDOW, new System.Collections.Generic.Dictionary<TypeOfParam, object>
+                { { TypeOfParam.Action, Thinker }, { TypeOfParam.Celebration, RestorationId } });
+
+            var view = Object.FindObjectOfType<PoseidonRestorationCelebrationFinishedWindow>();
+            Assert.Equal("museum_lobby_thinker", view.CelebrationSubType);
+            Assert.True(view.transform.Find("_successPart").gameObject.activeSelf);
+            view.GetComponentsInChildren<UnityEngine.UI.Button>(true).First(b => b.name == "_closeButton").onClick.Invoke();
+            Assert.Null(uiManager.GetWindow(LogicAtomWindow.RESTORATION_FINISHED_WINDOW));
+        }
+
+        [Fact]
         public void AJurassicBonusLevelIsOfferedOncePaysItsEggsAndTheMainChainGoesOn()
         {
             var mechanics = _container.Resolve<IPoolManager>().Create<EventBonusMechanics>("Match3/configs/DinoMechanicsConfig", "jurassic_hall", "dino_level_",
@@ -95,6 +122,20 @@ namespace Match3Museum.Tests
             Assert.Equal(30, wallet.GetAmountByCurrency(CurrencyItemType.DinoEggs));
             Assert.Equal(LevelChainType.Main, _container.Resolve<ILevelInfoHolder>().LevelChainType);
             Assert.Equal(3, mechanics.LevelsLeftToActivateBonus);
+        }
+            [Fact]
+        public void TheAddBatsWindowOpensFromItsTableAndItsGetButtonClosesItAfterItsAnimation()
+        {
+            var uiManager = _container.Resolve<IUIManager>();
+            var window = (AddEventCurrencyWindowController)uiManager.CreateWindow(LogicAtomWindow.ADD_BATS_WINDOW);
+            var clicked = false;
+            window.GetStarsClicked += (sender, e) => clicked = true;
+
+            Object.FindObjectOfType<AddEventCurrencyWindow>().GetComponentsInChildren<UnityEngine.UI.Button>(true).First(b => b.name == "_getStarsButton").onClick.Invoke();
+            Program.RunUntil(() => clicked, 120);
+
+            Assert.True(clicked);
+            Assert.Null(uiManager.GetWindow(LogicAtomWindow.ADD_BATS_WINDOW));
         }
     }
 }

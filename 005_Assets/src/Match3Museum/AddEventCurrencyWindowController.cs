@@ -36,6 +36,7 @@ namespace Match3Museum
 
         public override bool IsModal => true;
         public override LogicAtomWindow TypeWindow => _typeWindow;
+        protected virtual string PrefabName => _prefabName;
 
         #endregion
 
@@ -65,7 +66,7 @@ namespace Match3Museum
             base.Show(binder, localizationManager, args);
 
             AddEventCurrencyWindow view;
-            view = CreateView<AddEventCurrencyWindow>(binder, _prefabName, GUILayer.Popups);
+            view = CreateView<AddEventCurrencyWindow>(binder, PrefabName, GUILayer.Popups);
 
             // The Animator must be on the view's root object, because it is played right away and
             // again on close.

@@ -23,6 +23,7 @@ namespace Match3Museum
         /// </summary>
         private static readonly Dictionary<LogicAtomWindow, Type> Controllers = new Dictionary<LogicAtomWindow, Type>
         {
+            { LogicAtomWindow.ADD_BATS_WINDOW, typeof(AddBatsWindowController) },
             { LogicAtomWindow.CHARACTERS_INFO_WINDOW, typeof(CharactersInfoWindowController) },
             { LogicAtomWindow.FOUND_ARTEFACTS_WINDOW, typeof(Common.FoundArtifactsWindowController) },
             { LogicAtomWindow.GALLERY_FLOOR_CLOSED_WINDOW, typeof(GalleryFloorClosedWindowController) },
@@ -37,6 +38,7 @@ namespace Match3Museum
             { LogicAtomWindow.NEWYEAR2019_EVENT_START_WINDOW, typeof(NewYear2019StartWindowController) },
             { LogicAtomWindow.NEWYEAR2019_EVENT_END_WINDOW, typeof(NewYear2019EndWindowController) },
             { LogicAtomWindow.NEWYEAR2019_EVENT_MULTIPLIER_WINDOW, typeof(NewYear2019SnowflakesMultiplierWindowController) },
+            { LogicAtomWindow.RESTORATION_FINISHED_WINDOW, typeof(RestorationFinishedWindowController) },
             { LogicAtomWindow.RESTART_FIRST_CHAPTER_PROGRESS_REVERTED_WINDOW, typeof(RestartFirstChapterProgressRevertedWindowController) },
             { LogicAtomWindow.THANKS_FOR_WATCHING_WINDOW, typeof(ThanksForWatchingWindowController) },
             { LogicAtomWindow.VALENTINE_2019_START_WINDOW, typeof(Valentine2019StartWindowController) },
