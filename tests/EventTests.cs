@@ -16,6 +16,8 @@ namespace Match3Museum.Tests
         private readonly DiContainer _container;
         private readonly IMatch3LevelManager _levelManager;
         private GameResultType? _result;
+        private DontGiveUpWindow _dontGiveUp;
+        private string _dontGiveUpText;
 
         public EventTests()
         {
@@ -33,9 +35,11 @@ namespace Match3Museum.Tests
             while (_result == null)
             {
                 Program.RunUntil(() => !workers.IsBusy && !field.LastMovedState, 600);
-                var window = Object.FindObjectOfType<DontGiveUpWithMultiplierWindow>();
+                var window = Object.FindObjectOfType<DontGiveUpWindow>();
                 if (window != null)
                 {
+                    _dontGiveUp = window;
+                    _dontGiveUpText = window.GetComponentsInChildren<TMPro.TextMeshProUGUI>(true).FirstOrDefault(t => t.name == "_currencyCount")?.text;
                     window.GetComponentsInChildren<UnityEngine.UI.Button>(true).First(b => b.name == "_closeButton").onClick.Invoke();
                 }
                 else if (_levelManager.LevelStarted && _levelManager.CountTurns > 0 && !_container.Resolve<IMatch3ObjectivesManager>().IsAllObjectivesDone)
@@ -50,7 +54,7 @@ namespace Match3Museum.Tests
         [Theory]
         [InlineData(1, GameResultType.Win, 10)]
         [InlineData(14, GameResultType.OutOfMoves, 0)]
-        public void AValentine2019LevelPaysItsHeartsOnlyWhenWon(int seed, GameResultType result, int hearts)
+        public void AValentine2019LevelPaysItsHeartsOnlyWhenWonAndItsDontGiveUpWindowShowsThem(int seed, GameResultType result, int hearts)
         {
             var mechanics = _container.Resolve<IPoolManager>().Create<BaseActivatedM3Mechanics>("Match3/configs/Valentine2019MechanicsConfig", "m3_reward_valentine2019");
             mechanics.Enable();
@@ -61,6 +65,8 @@ namespace Match3Museum.Tests
             Assert.Equal(result, _result);
             Program.RunUntil(() => wallet.GetAmountByCurrency(CurrencyItemType.Hearts2019) == hearts, 600);
             Assert.Equal(hearts, wallet.GetAmountByCurrency(CurrencyItemType.Hearts2019));
+            Assert.Equal(result == GameResultType.Win ? null : "10", _dontGiveUpText);
+            Assert.True(result == GameResultType.Win || _dontGiveUp is DontGiveUpWindowValentine2019);
         }
             private const string RestorationId = "museum_lobby_thinker_restoration";
         private static readonly CelebrationTypeInfo Thinker = new CelebrationTypeInfo(CelebrationType.Restoration, "museum_lobby_thinker");

@@ -24,14 +24,16 @@ namespace Match3Museum
         private readonly IPoolManager _poolManager;
         private readonly IWorkersManager _workersManager;
         private readonly IGUILayerHolder _layerHolder;
+        private readonly IM3Reward _m3Reward;
         private readonly Dictionary<DontGiveUpType, bool> _states = new Dictionary<DontGiveUpType, bool>();
         private readonly HashSet<DontGiveUpType> _externalItems = new HashSet<DontGiveUpType>();
         private DontGiveUpWindow _window;
 
         public OutOfMovesHelper(IMatch3LevelManager levelManager, IMatch3ObjectivesManager objectivesManager, ILevelConfig levelConfig,
             IFieldManager fieldManager, IPlayerWallet playerWallet, Match3.IInputManager inputManager, IPoolManager poolManager,
-            IWorkersManager workersManager, IGUILayerHolder layerHolder)
+            IWorkersManager workersManager, IGUILayerHolder layerHolder, IM3Reward m3Reward)
         {
+            _m3Reward = m3Reward;
             _levelManager = levelManager;
             _objectivesManager = objectivesManager;
             _levelConfig = levelConfig;
@@ -71,6 +73,12 @@ namespace Match3Museum
                 var gallery = Create<DontGiveUpWindowGallery>("DontGiveUpWindowGallery");
                 gallery.SetFramesState(false, true);
                 _window = gallery;
+            }
+            else if (_externalItems.Contains(DontGiveUpType.Valentine2019))
+            {
+                var valentine = Create<DontGiveUpWindowValentine2019>("DontGiveUpWindowValentine2019");
+                valentine.SetCurrencyText(_m3Reward.AdditionalReward.GetCount(CurrencyItemType.Hearts2019).ToString());
+                _window = valentine;
             }
             else
             {
