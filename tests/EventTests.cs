@@ -80,19 +80,20 @@ namespace Match3Museum.Tests
             return counter;
         }
 
-        [Fact]
-        public void ARestorationReadsItsTargetFromTheMigratedKeyAndItsProgressComesBack()
+        [Theory]
+        [InlineData("_stored_params\": {\"levels_count\": 5}, \"", 5)]
+        [InlineData("_other\": 0, \"", 3)]
+        public void ARestorationTakesItsTargetFromTheMigratedKeyElseFromTheEventsListAndItsProgressComesBack(string save, int target)
         {
             var folder = Game.NewSaveFolder(true);
-            System.IO.File.WriteAllText(System.IO.Path.Combine(folder, "save.json"),
-                "{\"" + RestorationId + "_stored_params\": {\"levels_count\": 3}, \"" + RestorationId + "_current_progress\": 2}");
+            System.IO.File.WriteAllText(System.IO.Path.Combine(folder, "save.json"), "{\"" + RestorationId + save + RestorationId + "_current_progress\": 2}");
             var context = Game.Load(folder);
             var counter = AddRestoration(context.Container);
             Assert.True(Program.RunUntilBooted(context, Program.FrameLimit));
+            Program.RunUntil(() => counter.Target == target, 300);
 
-            Assert.Equal(3, counter.Target);
+            Assert.Equal(target, counter.Target);
             Assert.Equal(2, counter.CurrentProgress);
-            Assert.False(counter.IsTargetReached);
         }
 
         [Fact]

@@ -266,6 +266,7 @@ namespace Match3Museum
             Container.BindInterfacesTo<Assets.External.Match3.scripts.Mechanics.M3MechanicsAggregator>().AsSingle();
             Container.BindInterfacesTo<M3Reward>().AsSingle();
             Container.BindInterfacesTo<Match3ButtonsMediator>().AsSingle();
+            Container.Bind<IValentineConfig>().FromInstance(Resources.Load<ValentineConfig>("configs/ValentineConfig"));
             Container.Bind<IRestorationCelebrationConfig>().FromInstance(Resources.Load<RestorationCelebrationConfig>("configs/RestorationCelebrationConfig"));
 
             var flowchart = FindObjectOfType<Fungus.Flowchart>();
