@@ -15,6 +15,9 @@ namespace Match3
 
         bool LoadingInProgress { get; }
 
+        /// <summary>
+        /// The chain of the level last loaded.
+        /// </summary>
         LevelChainType ChainType { get; }
 
         void LoadLevel(string levelName, LevelChainType chainType = LevelChainType.None);

@@ -3,12 +3,12 @@ using Common;
 namespace Match3
 {
     /// <summary>
-    /// The rewards a level pays on a win on top of its coins, each set by name by the mechanics
-    /// that give it.
+    /// The level's additional rewards, one pack per named source, paid when the level is won.
+    /// Setting a source again replaces its pack.
     /// </summary>
     public interface IM3Reward
     {
-        void SetAdditionalReward(string name, CurrencyPack pack);
+        void SetAdditionalReward(string name, CurrencyPack reward);
 
         CurrencyPack AdditionalReward { get; }
     }

@@ -1,15 +1,27 @@
 using System.Collections.Generic;
 using Common;
+using Match3Museum;
 
 namespace Match3
 {
+    /// <summary>
+    /// Pays every additional reward into the wallet, so it takes the reward route, when the level
+    /// is won, and forgets them.
+    /// </summary>
     public class M3Reward : IM3Reward
     {
+        private readonly IPlayerWallet _playerWallet;
         private readonly Dictionary<string, CurrencyPack> _rewards = new Dictionary<string, CurrencyPack>();
 
-        public void SetAdditionalReward(string name, CurrencyPack pack)
+        public M3Reward(IMatch3LevelManager match3LevelManager, IPlayerWallet playerWallet)
         {
-            _rewards[name] = pack ?? new CurrencyPack();
+            _playerWallet = playerWallet;
+            match3LevelManager.AfterMetaGameWon += HandleAfterMetaGameWon;
+        }
+
+        public void SetAdditionalReward(string name, CurrencyPack reward)
+        {
+            _rewards[name] = reward;
         }
 
         public CurrencyPack AdditionalReward
@@ -17,12 +29,21 @@ namespace Match3
             get
             {
                 var total = new CurrencyPack();
-                foreach (var pack in _rewards.Values)
+                foreach (var reward in _rewards.Values)
                 {
-                    total.AppendPack(pack);
+                    total.AppendPack(reward);
                 }
                 return total;
             }
+        }
+
+        private void HandleAfterMetaGameWon(object sender, EventArgsGeneric<GameResultType> e)
+        {
+            foreach (var reward in _rewards)
+            {
+                _playerWallet.Add(reward.Value, new CurrencyDiffMetaData(reward.Key), true);
+            }
+            _rewards.Clear();
         }
     }
 }

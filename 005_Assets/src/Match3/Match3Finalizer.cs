@@ -22,7 +22,6 @@ namespace Match3
         private readonly IAnimationMoveHolderManager _animationMoveHolderManager;
         private readonly IWinWindowConfig _winWindowConfig;
         private readonly ILevelInfoHolder _levelInfoHolder;
-        private readonly IM3Reward _m3Reward;
         private readonly ICoroutine _coroutine;
         private readonly IAdManager _adManager;
         private readonly Queue<Command> _commands = new Queue<Command>();
@@ -34,7 +33,7 @@ namespace Match3
         public Match3Finalizer(IMatch3LevelManager levelManager, IMatch3ObjectivesManager objectivesManager, ILevelConfig levelConfig, IPoolManager poolManager,
             IPlayerWallet playerWallet, IInputManager inputManager, IFieldManager fieldManager, IUIManager uiManager, IGUILayerHolder layerHolder,
             IAnimationMoveHolderManager animationMoveHolderManager, IWinWindowConfig winWindowConfig, ILevelInfoHolder levelInfoHolder,
-            ICoroutine coroutine, IAdManager adManager, IM3Reward m3Reward)
+            ICoroutine coroutine, IAdManager adManager)
         {
             _coroutine = coroutine;
             _adManager = adManager;
@@ -50,7 +49,6 @@ namespace Match3
             _animationMoveHolderManager = animationMoveHolderManager;
             _winWindowConfig = winWindowConfig;
             _levelInfoHolder = levelInfoHolder;
-            _m3Reward = m3Reward;
             _levelManager.MetaGameStarted += (sender, e) => _finishing = false;
         }
 
@@ -188,8 +186,8 @@ namespace Match3
         }
 
         /// <summary>
-        /// The level's coins, the narrative reward of the chain it belongs to (a star on the main
-        /// chain) and the additional rewards of the running events reach the wallet together.
+        /// The level's coins and the narrative reward of the chain it belongs to (a star on the main
+        /// chain) reach the wallet together.
         /// </summary>
         public void AddCoinsReward(int additionalCoins)
         {
@@ -199,7 +197,6 @@ namespace Match3
             {
                 reward.AddItem(chain.NarrativeReward);
             }
-            reward.AppendPack(_m3Reward.AdditionalReward);
             _playerWallet.Add(reward, new CurrencyDiffMetaData(WinMetaData), true);
         }
 
