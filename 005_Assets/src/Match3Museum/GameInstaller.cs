@@ -1,3 +1,5 @@
+using Assets.External.Match3.scripts._api.Celebrations;
+using Assets.scripts.Common.CelebrationsProgressAdapter;
 using Assets.scripts.Common.PurchasableItems;
 using System.Collections.Generic;
 using Assets.External.Match3.scripts._impl.CelebrationsManager;
@@ -263,8 +265,12 @@ namespace Match3Museum
             Container.BindInterfacesTo<ShopManager>().AsSingle().NonLazy();
 
             Container.BindInterfacesTo<CelebrationsConfig>().AsSingle();
+            Container.BindInterfacesTo<ComplexTimersStorage>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<ParamsStorage>().AsSingle().NonLazy();
             Container.BindInterfacesTo<CheckDataFactory>().AsSingle();
             Container.BindInterfacesTo<PurchasableItemsAggregator>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<EventsRewardConfig>().FromInstance(Resources.Load<EventsRewardConfig>("configs/EventsRewardConfig"));
+            Container.BindInterfacesTo<CelebrationsProgressAdapter>().AsSingle();
             Container.BindInterfacesTo<ActionsManager>().AsSingle().NonLazy();
             Container.BindInterfacesTo<GameOfWhalesManager>().AsSingle();
             Container.BindInterfacesTo<MaxLevelUIRestriction>().AsSingle();
