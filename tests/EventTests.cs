@@ -144,5 +144,25 @@ namespace Match3Museum.Tests
             Assert.True(clicked);
             Assert.Null(uiManager.GetWindow(LogicAtomWindow.ADD_BATS_WINDOW));
         }
+            [Fact]
+        public void TheRestorationWindowShowsItsProgressAndItsPlayButtonStartsALevel()
+        {
+            var counter = AddRestoration(_container);
+            counter.SetTarget(4);
+            counter.Increase();
+            _container.Resolve<Assets.scripts.Common.States.ICelebrationTagManager>().AddTag(Thinker, TagNames.Timer, new Tag(RestorationId));
+            _container.Resolve<IComplexTimersStorage>().RegisterTimer(new Tag(RestorationId));
+            _container.Resolve<global::Common.RestorableInteractives.IRestorationsAggregator>().ActivateInteractiveRestoration(new Tag(RestorationId));
+            var uiManager = _container.Resolve<IUIManager>();
+
+            uiManager.CreateWindow(LogicAtomWindow.POSEIDON_RESTORATION_WINDOW);
+            var view = Object.FindObjectOfType<RestorationCelebrationWindow>();
+            Assert.Equal(0.25f, view.transform.Find("_progressImage").GetComponent<UnityEngine.UI.Image>().fillAmount);
+            view.GetComponentsInChildren<UnityEngine.UI.Button>(true).First(b => b.name == "_playButton").onClick.Invoke();
+            Program.RunUntil(() => _levelManager.LevelStarted, 300);
+
+            Assert.Null(uiManager.GetWindow(LogicAtomWindow.POSEIDON_RESTORATION_WINDOW));
+            Assert.True(_levelManager.LevelStarted);
+        }
     }
 }

@@ -294,6 +294,7 @@ namespace Match3Museum
             Container.BindInterfacesTo<Common.RestorableInteractives.RestorationsAggregator>().AsSingle().NonLazy();
             Container.BindInterfacesTo<Assets.External.Match3.scripts.Mechanics.M3MechanicsAggregator>().AsSingle();
             Container.BindInterfacesTo<Match3ButtonsMediator>().AsSingle();
+            Container.BindInterfacesTo<CelebrationRewardsManager>().AsSingle().NonLazy();
             Container.Bind<IValentineConfig>().FromInstance(Resources.Load<ValentineConfig>("configs/ValentineConfig"));
             Container.Bind<IRestorationCelebrationConfig>().FromInstance(Resources.Load<RestorationCelebrationConfig>("configs/RestorationCelebrationConfig"));
 
