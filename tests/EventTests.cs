@@ -164,5 +164,5 @@ namespace Match3Museum.Tests
             Assert.Null(uiManager.GetWindow(LogicAtomWindow.POSEIDON_RESTORATION_WINDOW));
             Assert.True(_levelManager.LevelStarted);
         }
-    }
+        }
 }

@@ -16,6 +16,15 @@ namespace Match3
 
         public bool IsDeleted { get; private set; }
 
+        public ItemType Layer2Item => Type;
+
+        public int Hp => IsDeleted ? 0 : 1;
+
+        public bool IsDummy()
+        {
+            return false;
+        }
+
         public void UpdateVisual()
         {
             GameObject.name = Type.ToString();

@@ -7,6 +7,9 @@ namespace Match3
     {
         public readonly ISlot slot;
         public readonly IItem item;
+        public TypeOfEffect damageEffect;
+        public int hp;
+        public bool isBottom;
 
         public SlotDamageData(ISlot slot, IItem item)
         {

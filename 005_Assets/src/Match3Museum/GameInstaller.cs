@@ -299,6 +299,7 @@ namespace Match3Museum
             Container.BindInterfacesTo<Assets.External.Match3.scripts.Mechanics.M3MechanicsAggregator>().AsSingle();
             Container.BindInterfacesTo<Match3ButtonsMediator>().AsSingle();
             Container.BindInterfacesTo<CelebrationRewardsManager>().AsSingle().NonLazy();
+            Container.Bind<IHalloweenM3MechanicsConfig>().FromInstance(Resources.Load<HalloweenM3MechanicsConfig>("Match3/configs/HalloweenM3MechanicsConfig"));
             Container.Bind<IValentineConfig>().FromInstance(Resources.Load<ValentineConfig>("configs/ValentineConfig"));
             Container.Bind<IRestorationCelebrationConfig>().FromInstance(Resources.Load<RestorationCelebrationConfig>("configs/RestorationCelebrationConfig"));
 
