@@ -294,6 +294,15 @@ namespace Match3Museum
             Container.Bind<IBoostCountsConfig>().FromInstance(Resources.Load<BoostCountsConfig>("Match3/boost_counts_config"));
             Container.BindInterfacesTo<OpenMatch3>().AsSingle();
 
+            Container.BindInterfacesTo<Assets.scripts.Common.States.CelebrationTagManager>().AsSingle();
+            Container.BindInterfacesTo<Common.RestorableInteractives.RestorationsAggregator>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<Assets.External.Match3.scripts.Mechanics.M3MechanicsAggregator>().AsSingle();
+            Container.BindInterfacesTo<Match3ButtonsMediator>().AsSingle();
+            Container.BindInterfacesTo<CelebrationRewardsManager>().AsSingle().NonLazy();
+            Container.Bind<IHalloweenM3MechanicsConfig>().FromInstance(Resources.Load<HalloweenM3MechanicsConfig>("Match3/configs/HalloweenM3MechanicsConfig"));
+            Container.Bind<IValentineConfig>().FromInstance(Resources.Load<ValentineConfig>("configs/ValentineConfig"));
+            Container.Bind<IRestorationCelebrationConfig>().FromInstance(Resources.Load<RestorationCelebrationConfig>("configs/RestorationCelebrationConfig"));
+
             var flowchart = FindObjectOfType<Fungus.Flowchart>();
             Container.Bind<Fungus.IFlowchart>().FromInstance(flowchart);
             Container.Inject(flowchart);
