@@ -21,11 +21,15 @@ namespace Match3Museum
         private readonly Dictionary<string, List<int>> _takenAmounts = new Dictionary<string, List<int>>();
 
         public CelebrationRewardsManager(ICelebrationsProgressAdapter progressAdapter, IPlayerWallet playerWallet,
-            IPurchasableItemsAggregator purchasableItemsAggregator, ISaveManager saveManager, IGameInitializator gameInitializator)
+            IPurchasableItemsAggregator purchasableItemsAggregator, IObjectivesManager objectivesManager, ISaveManager saveManager,
+            IGameInitializator gameInitializator)
         {
             _progressAdapter = progressAdapter;
             _playerWallet = playerWallet;
             purchasableItemsAggregator.PurchasableItemBought += HandlePurchasableItemBought;
+            // A bought objective is finished at once, while the item's bought event waits for the
+            // story to rest.
+            objectivesManager.FinishedObjective += HandleFinishedObjective;
             saveManager.BeforeSavingToRepository += HandleBeforeSaving;
             gameInitializator.UpdateGameStateFromRepository += HandleUpdateGameState;
         }
@@ -71,6 +75,14 @@ namespace Match3Museum
         private void HandlePurchasableItemBought(object sender, EventArgsGeneric<CelebrationTypeInfo> e)
         {
             UpdateRewards(e.SomeObject);
+        }
+
+        private void HandleFinishedObjective(object sender, EventArgsGeneric<IObjective> e)
+        {
+            foreach (var celebrationTypeInfo in _rewards.Keys.ToList())
+            {
+                UpdateRewards(celebrationTypeInfo);
+            }
         }
 
         private void UpdateRewards(CelebrationTypeInfo celebrationTypeInfo)

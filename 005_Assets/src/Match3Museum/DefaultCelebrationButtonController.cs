@@ -9,7 +9,7 @@ namespace Match3Museum
     /// <summary>
     /// An event's HUD button: shown with its event's time left, a click opens the event's window.
     /// </summary>
-    public abstract class DefaultCelebrationButtonController
+    public abstract class DefaultCelebrationButtonController : ICelebrationButtonController
     {
         private readonly IGameLoop _gameLoop;
         private readonly Func<string, string, bool> _buttonsLocked;
