@@ -2,6 +2,8 @@ namespace Common
 {
     public enum LoadResourceRuleTypes
     {
-        ByEvent
+        ByEvent,
+        ByNarrativeLocation,
+        ByGalleryFloor
     }
 }

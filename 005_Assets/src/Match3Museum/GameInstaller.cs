@@ -8,6 +8,7 @@ using Assets.scripts.Common.Bindings;
 using Assets.scripts.Common.Chains;
 using Assets.scripts.Common.Carousel;
 using Assets.scripts.Common.HUD;
+using Assets.scripts.Common.M3StartButtons;
 using Assets.scripts.Common.NewItemsNotifications;
 using Assets.scripts.Common.ResourcesManager;
 using Assets.scripts.Common.Rewards;
@@ -65,6 +66,7 @@ namespace Match3Museum
             Container.Bind<IGUILayerHolder>().FromInstance(FindObjectOfType<GUILayerHolder>());
             Container.BindInterfacesTo<UIManager>().AsSingle();
             Container.BindInterfacesTo<WebClientUi>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<ResourcesConfig>().FromInstance(Resources.Load<ResourcesConfig>("configs/ResourcesConfig"));
             Container.BindInterfacesTo<ResourcesManager>().AsSingle();
             Container.BindInterfacesTo<StartGame>().AsSingle().NonLazy();
             Container.BindInterfacesTo<PositionConverter>().AsSingle();
@@ -170,6 +172,8 @@ namespace Match3Museum
             Container.BindInterfacesTo<ForcedAdConfig>().AsSingle().NonLazy();
             Container.Bind<IBoostCountsConfig>().FromInstance(Resources.Load<BoostCountsConfig>("Match3/boost_counts_config"));
             Container.BindInterfacesTo<OpenMatch3>().AsSingle();
+            Container.BindInterfacesTo<Splash>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<StartM3ButtonsAggregator>().AsSingle();
         }
     }
 }

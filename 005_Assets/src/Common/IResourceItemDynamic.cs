@@ -1,0 +1,9 @@
+namespace Common
+{
+    /// <summary>
+    /// A resource item of the resources config that a loaded bundle holds.
+    /// </summary>
+    public interface IResourceItemDynamic
+    {
+    }
+}

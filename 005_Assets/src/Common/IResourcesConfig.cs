@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Common
+{
+    public interface IResourcesConfig
+    {
+        IEnumerable<ResourceItem> AllItems { get; }
+    }
+}

@@ -1,0 +1,18 @@
+using TMPro;
+using UnityEngine;
+
+namespace Match3Museum
+{
+    /// <summary>
+    /// The start button's view: the level it starts.
+    /// </summary>
+    public class BaseM3StartButtonView : MonoBehaviour
+    {
+        [SerializeField] private TextMeshProUGUI _level;
+
+        public void SetLevel(string level)
+        {
+            _level.text = level;
+        }
+    }
+}

@@ -1,0 +1,46 @@
+using Assets.scripts.Common.Gallery;
+using Assets.scripts.Common.Scenarios.Global.Conditions;
+using Assets.scripts.Common.Scenarios.Global.Conditions.FlowchartConditions;
+using Assets.scripts.Common.States.Narrative;
+using Common;
+using Xunit;
+
+namespace Match3Museum.Tests
+{
+    public class ModeTests : IClassFixture<ServerFixture>
+    {
+        [Fact]
+        public void TheAppLoadingConditionHoldsUntilTheBootListIsDone()
+        {
+            var context = Game.Load(Game.NewSaveFolder());
+            var condition = context.Container.Resolve<IPoolManager>().Create<AppLoadingFinishedCondition>();
+            condition.StartListen();
+            Assert.False(condition.CanExecute);
+
+            Assert.True(Program.RunUntilBooted(context, Program.FrameLimit));
+
+            Assert.True(condition.CanExecute);
+        }
+
+        [Fact]
+        public void AModeBundleIsLoadedWhileItsRuleFitsAndUnloadedAfter()
+        {
+            var container = Game.Start(Game.NewSaveFolder()).Container;
+            var resources = container.Resolve<IResourcesManager>();
+            var model = container.Resolve<INarrativeStatesModel>();
+            var context = new LoadResourceContext(MapNames.general_museum, null, model, container.Resolve<IGalleryFloorHolder>());
+            var condition = container.Resolve<IPoolManager>().Create<BundleLoadedCondition>("Gallery");
+            condition.StartListen();
+
+            model.SetType(NarrativeStateTypes.Gallery);
+            Assert.True(resources.HasCollectionsToLoad(context));
+            resources.LoadAppropriateCollections(context);
+            Assert.True(condition.CanExecute);
+            Assert.False(resources.HasCollectionsToLoad(context));
+
+            model.SetType(NarrativeStateTypes.Story);
+            resources.UnloadUnusedCollections(context);
+            Assert.False(resources.IsBundleLoaded("Gallery"));
+        }
+    }
+}
