@@ -3,6 +3,8 @@ using Assets.scripts.Common.Scenarios.Global.Conditions;
 using Assets.scripts.Common.Scenarios.Global.Conditions.FlowchartConditions;
 using Assets.scripts.Common.States.Narrative;
 using Common;
+using Match3;
+using Match3Museum.Popup;
 using Xunit;
 
 namespace Match3Museum.Tests
@@ -20,6 +22,22 @@ namespace Match3Museum.Tests
             Assert.True(Program.RunUntilBooted(context, Program.FrameLimit));
 
             Assert.True(condition.CanExecute);
+        }
+
+        [Fact]
+        public void TheStartButtonOpensTheLevelThroughOpenMatch3AndItsWindow()
+        {
+            var container = Game.Start(Game.NewSaveFolder()).Container;
+            var loader = container.Resolve<ILoaderManager>();
+            var loaded = false;
+            loader.LoaderDone += (s, e) => loaded = true;
+
+            container.Resolve<IPoolManager>().Create<DefaultM3StartButtonController>().HandleClick();
+            Program.RunUntil(() => loaded, 60);
+
+            Assert.True(loaded);
+            Assert.True(container.Resolve<IMatch3LevelManager>().LevelStarted);
+            Assert.Equal(LogicAtomWindow.TEST_MODE_PUZZLE_WINDOW, container.Resolve<IUIManager>().GetTopWindow().TypeWindow);
         }
 
         [Fact]

@@ -2,6 +2,7 @@ using Assets.External.Match3.scripts._impl.CelebrationsManager;
 using Assets.scripts._ipml.Audio.Music;
 using Assets.scripts.Common.Gallery;
 using Assets.scripts.Common.Gallery.Configs;
+using Assets.scripts.Common.Gallery.Visual.Lockers;
 using Assets.scripts.Common.Gallery.Floors;
 using Assets.scripts.Common.Gallery.Flow;
 using Assets.scripts.Common.Gallery.Visual;
@@ -183,6 +184,7 @@ namespace Match3Museum
             Container.BindInterfacesTo<UILockerModel>().AsSingle();
             Container.BindInterfacesTo<ScreenBoundsHelper>().AsSingle();
             Container.BindInterfacesTo<TouchInputController>().AsSingle();
+            Container.BindInterfacesTo<ScrollLockersConfig>().FromInstance(Resources.Load<ScrollLockersConfig>("configs/ScrollLockersConfig"));
             Container.BindInterfacesTo<GalleryLocationController>().AsSingle();
             Container.BindInterfacesTo<PicturePieceHelper>().AsSingle();
             Container.BindInterfacesTo<GalleryLeaderboardConfig>().FromInstance(Resources.Load<GalleryLeaderboardConfig>("configs/GalleryLeaderboardConfig"));
@@ -232,6 +234,8 @@ namespace Match3Museum
             Container.BindInterfacesTo<OpenMatch3>().AsSingle();
             Container.BindInterfacesTo<Splash>().AsSingle().NonLazy();
             Container.BindInterfacesTo<StartM3ButtonsAggregator>().AsSingle();
+            Container.BindInterfacesTo<NarrativeStatesController>().AsSingle();
+            Container.BindInterfacesTo<LoadResourceContextManager>().AsSingle();
         }
     }
 }

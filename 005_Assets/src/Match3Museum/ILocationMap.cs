@@ -6,9 +6,9 @@ namespace Match3Museum
 {
     /// <summary>
     /// The loaded museum map: MapLoaded and then AfterMapLoaded follow each load, MapDestroyed the
-    /// unload of the map before.
+    /// unload of the map before; it is in progress while a map loads.
     /// </summary>
-    public interface ILocationMap
+    public interface ILocationMap : Assets.scripts.Common.States.IActionWithProgress
     {
         event EventHandler<EventArgsGeneric<ILocationVisual, MapNames>> MapLoaded;
         event EventHandler<EventArgsGeneric<ILocationVisual, MapNames>> AfterMapLoaded;

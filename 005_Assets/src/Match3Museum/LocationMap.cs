@@ -32,6 +32,10 @@ namespace Match3Museum
         public event EventHandler<EventArgsGeneric<ILocationVisual, MapNames>> MapLoaded;
         public event EventHandler<EventArgsGeneric<ILocationVisual, MapNames>> AfterMapLoaded;
         public event EventHandler<EventArgsGeneric<ILocationVisual, MapNames>> MapDestroyed;
+        public event EventHandler<EventArgsGeneric<bool>> InProgressStateChanged;
+        public event EventHandler<EventArgsGeneric<float>> ProgressChanged;
+
+        public bool IsInProgress { get; private set; }
 
         public Transform Transform => _visual != null ? _visual.Transform : null;
 
@@ -54,6 +58,7 @@ namespace Match3Museum
 
         public void LoadMap(MapNames mapName)
         {
+            SetInProgress(true);
             Destroy();
             var location = _locationsConfig.GetLocationByName(mapName);
             _visual = new GameObject(mapName.ToString()).AddComponent<LocationVisual>();
@@ -62,6 +67,8 @@ namespace Match3Museum
             _loadedMap = mapName;
             _storyLocationsModel.LoadLocation(mapName, LoadMapType.UserChoice);
             SetCameraBounds(location);
+            ProgressChanged?.Invoke(this, new EventArgsGeneric<float>(1f));
+            SetInProgress(false);
 
             var args = new EventArgsGeneric<ILocationVisual, MapNames>(_visual, mapName);
             MapLoaded?.Invoke(this, args);
@@ -80,6 +87,12 @@ namespace Match3Museum
             Map = null;
             _loadedMap = MapNames.none;
             MapDestroyed?.Invoke(this, args);
+        }
+
+        private void SetInProgress(bool inProgress)
+        {
+            IsInProgress = inProgress;
+            InProgressStateChanged?.Invoke(this, new EventArgsGeneric<bool>(inProgress));
         }
 
         /// <summary>
