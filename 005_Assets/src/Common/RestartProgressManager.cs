@@ -193,9 +193,10 @@ namespace Common
 
                 foreach (var stage in levelsInfo[i].Stages)
                 {
-                    // Every stage's star reward goes back to the wallet, tagged with the chapter
-                    // number for tracking.
-                    _playerWallet.Add(CurrencyItemsHelper.FromStarsAndMoney(stage._amountStartForComplete), new CurrencyDiffMetaData("restart_chapter_" + restartData.ChapterNumber));
+                    // Every stage's price goes back to the wallet, in stars or in coins as its start
+                    // currency says, tagged with the chapter number for tracking.
+                    var coins = stage.RewardToStart != null && stage.RewardToStart.CurrencyType == CurrencyItemType.Coins ? stage._amountStartForComplete : 0;
+                    _playerWallet.Add(CurrencyItemsHelper.FromStarsAndMoney(stage._amountStartForComplete - coins, coins), new CurrencyDiffMetaData("restart_chapter_" + restartData.ChapterNumber));
                 }
 
                 _objectivesManager.ResetObjective(levelsInfo[i].ObjectiveType);

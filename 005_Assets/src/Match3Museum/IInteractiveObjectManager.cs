@@ -23,5 +23,9 @@ namespace Match3Museum
         void ShowInteractiveObject(InteractiveObjectsNames name, ShowInteractiveFlowTypes flowType, bool withSound, bool withSave, bool force);
 
         void HideInteractiveObject(InteractiveObjectsNames name, bool withSave, bool force);
+
+        void ResetAll();
+
+        void ResetInteractives(InteractiveObjectsNames[] names);
     }
 }

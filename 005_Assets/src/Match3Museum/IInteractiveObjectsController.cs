@@ -30,5 +30,9 @@ namespace Match3Museum
         bool IsVisible(InteractiveObjectsNames name, int improvementIndex = 0);
 
         void SetVisible(InteractiveObjectsNames name, bool visible, bool isSaveNeeded);
+
+        void ResetAll();
+
+        void ResetInteractives(InteractiveObjectsNames[] names);
     }
 }

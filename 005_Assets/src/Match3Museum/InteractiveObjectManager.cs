@@ -61,6 +61,22 @@ namespace Match3Museum
             _interactiveObjectsController.SetVisible(name, false, withSave);
         }
 
+        public void ResetAll()
+        {
+            ResetInteractives(_visuals.Select(v => v.NameInteractive).ToArray());
+        }
+
+        /// <summary>
+        /// Hides the shown objects of these names that their reset left invisible.
+        /// </summary>
+        public void ResetInteractives(InteractiveObjectsNames[] names)
+        {
+            foreach (var visual in _visuals.Where(v => names.Contains(v.NameInteractive) && v.IsVisible && !_interactiveObjectsController.IsVisible(v.NameInteractive)))
+            {
+                visual.Hide();
+            }
+        }
+
         private void HandleMapLoaded(object sender, EventArgsGeneric<ILocationVisual, MapNames> e)
         {
             _loaderManager.Reset();

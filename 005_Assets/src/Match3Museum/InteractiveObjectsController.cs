@@ -80,6 +80,21 @@ namespace Match3Museum
             }
         }
 
+        public void ResetAll()
+        {
+            _bought.Clear();
+            _hidden.Clear();
+        }
+
+        public void ResetInteractives(InteractiveObjectsNames[] names)
+        {
+            foreach (var name in names)
+            {
+                _bought.Remove(name);
+                _hidden.Remove(name.ToString());
+            }
+        }
+
         private void HandleBeforeSaving(object sender, EventArgsGeneric<IDataRepository> e)
         {
             var repository = new DataRepository();
