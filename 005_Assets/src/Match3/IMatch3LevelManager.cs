@@ -15,6 +15,7 @@ namespace Match3
         /// Raised at each level's end, when a forced ad may be shown.
         /// </summary>
         event EventHandler ForcedAdTime;
+        event EventHandler ExitFromMatch3;
 
         bool LevelStarted { get; }
 
@@ -27,6 +28,9 @@ namespace Match3
 
         void SetBoosts(CurrencyPack boosts);
 
+        void DoubleClick(int index);
+
+        void UseShovel(int index);
         void CollectItems(ItemType item, int count);
 
         void AddTurns(int count);

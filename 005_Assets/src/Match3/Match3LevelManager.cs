@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Common;
 using UnityEngine;
 using Zenject;
@@ -8,12 +9,16 @@ namespace Match3
     /// <summary>
     /// Builds the board of each loaded level and starts play on it; a swap spends a turn (on a level
     /// played against time the clock runs instead), and the objectives are checked whenever the board
-    /// is still.
+    /// is still. The chosen bomb and lightning boosts are put on the board; a double click fires the
+    /// bomb under it; the shovel, while the chosen boosts hold one, digs out the item it is used on.
     /// </summary>
     public class Match3LevelManager : IMatch3LevelManager, IMatch3LoadState
     {
         private readonly IFieldManager _fieldManager;
         private readonly IGamePlayManager _gamePlayManager;
+        private readonly ISlotsManager _slotsManager;
+        private readonly IBombHandler _bombHandler;
+        private readonly IMatchingHandler _matchingHandler;
         private readonly ILevelConfig _levelConfig;
         private readonly IMatch3ObjectivesManager _objectivesManager;
         private readonly IPoolManager _poolManager;
@@ -30,12 +35,18 @@ namespace Match3
         public event EventHandler<EventArgsGeneric<ItemType, int>> ItemsCollected;
         public event EventHandler ForcedAdTime;
         public event EventHandler SomeActionOnLevel;
+        public event EventHandler ExitFromMatch3;
         public event EventHandler StateChanged;
 
         public Match3LevelManager(ILevelDownloadingManager levelDownloadingManager, IFieldManager fieldManager, IGamePlayManager gamePlayManager,
             ISwapItemsManager swapItemsManager, ILevelConfig levelConfig, IMatch3ObjectivesManager objectivesManager, IPoolManager poolManager,
-            IWorkersManager workersManager, [Inject(Id = "match3Loop")] IGameLoop gameLoop, IEffectsManager effectsManager)
+            IWorkersManager workersManager, [Inject(Id = "match3Loop")] IGameLoop gameLoop, IEffectsManager effectsManager,
+            ISlotsManager slotsManager, IBombHandler bombHandler, IMatchingHandler matchingHandler, IInputManager inputManager, IIndicesHelper indicesHelper)
         {
+            _slotsManager = slotsManager;
+            _bombHandler = bombHandler;
+            _matchingHandler = matchingHandler;
+            inputManager.DoubleClick += (sender, e) => DoubleClick(indicesHelper.GetIndicesFromPosition(e.SomeObject, out _));
             _fieldManager = fieldManager;
             _gamePlayManager = gamePlayManager;
             _levelConfig = levelConfig;
@@ -63,6 +74,29 @@ namespace Match3
         public void SetBoosts(CurrencyPack boosts)
         {
             _boosts = boosts;
+        }
+
+        public void DoubleClick(int index)
+        {
+            var slot = _slotsManager.GetSlot(index);
+            if (slot != null && _bombHandler.Explode(slot))
+            {
+                SomeActionOnLevel?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        public void UseShovel(int index)
+        {
+            var slot = _slotsManager.GetSlot(index);
+            if (slot == null || slot.Item == null || _boosts == null || _boosts.GetCount(CurrencyItemType.Shovels) <= 0)
+            {
+                return;
+            }
+            _boosts.SubstrackPack(CurrencyPack.FromItem(CurrencyItemType.Shovels, 1));
+            var worker = _poolManager.Create<SpawnShovelWorker>(slot);
+            worker.EndWork += (sender, e) => _matchingHandler.ApplyPike(slot, new List<SlotDamageData>());
+            _workersManager.AddWorker(worker);
+            SomeActionOnLevel?.Invoke(this, EventArgs.Empty);
         }
 
         public void CollectItems(ItemType item, int count)
@@ -99,6 +133,9 @@ namespace Match3
             _effectsManager.Enable();
             _gameLoop.Run();
             _fieldManager.CreateField();
+            PlaceBoosts(CurrencyItemType.Bombs, ItemType.bomb_01);
+            PlaceBoosts(CurrencyItemType.Lightnings, ItemType.lightning);
+            PlaceBoosts(CurrencyItemType.BombsAndLightnings, ItemType.bomb_01, ItemType.lightning);
             IsLoading = false;
             StateChanged?.Invoke(this, EventArgs.Empty);
             CountTurns = _levelConfig.Amount;
@@ -107,6 +144,22 @@ namespace Match3
             LevelStarted = true;
             _gamePlayManager.Initialize();
             MetaGameStarted?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Each chosen boost puts its items on random items of the new board and is taken from its
+        /// count.
+        /// </summary>
+        private void PlaceBoosts(CurrencyItemType boost, params ItemType[] items)
+        {
+            for (; _boosts != null && _boosts.GetCount(boost) > 0; _boosts.SubstrackPack(CurrencyPack.FromItem(boost, 1)))
+            {
+                foreach (var item in items)
+                {
+                    var slots = _slotsManager.GetAllSlots(s => s.IsMatchingItem);
+                    _slotsManager.ReplaceItem(slots[UnityEngine.Random.Range(0, slots.Count)].Index, item);
+                }
+            }
         }
 
         private void HandleAfterSwap(object sender, EventArgsGeneric<int, int> e)

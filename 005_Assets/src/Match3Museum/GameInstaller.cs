@@ -102,6 +102,8 @@ namespace Match3Museum
             Container.BindInterfacesTo<ScenariosLocker>().AsSingle();
             Container.BindInterfacesTo<ScenarioGroupsHolder>().AsSingle();
             Container.BindInterfacesTo<ScenariosQueue>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<FlowchartScenarioLocksListener>().AsSingle();
+            Container.BindInterfacesTo<FlowchartPauseManager>().AsSingle();
             Container.BindInterfacesTo<FinishedTutorialsListener>().AsSingle();
             Container.BindInterfacesTo<TutorialsAggregator>().AsSingle();
             Container.BindInterfacesTo<TutorialManager>().AsSingle();
@@ -115,9 +117,10 @@ namespace Match3Museum
             Container.BindInterfacesTo<ConditionsManager>().AsSingle();
             Container.BindInterfacesTo<M3TransactionsHolder>().AsSingle();
 
-            Container.BindInterfacesTo<PlayerProgress>().AsSingle();
+            Container.BindInterfacesTo<PlayerProgress>().AsSingle().NonLazy();
             Container.BindInterfacesTo<LevelInfoHolder>().AsSingle();
             Container.BindInterfacesTo<MetaGameStartController>().AsSingle();
+            Container.BindInterfacesTo<CurrentLevelListener>().AsSingle().NonLazy();
             Container.BindInterfacesTo<CameraConfig>().AsSingle();
             Container.BindInterfacesTo<NotificationsManager<M3GameNotifications>>().AsSingle();
             Container.BindInterfacesTo<CommonLevelConfig>().AsSingle();
@@ -135,7 +138,13 @@ namespace Match3Museum
             Container.BindInterfacesTo<TurnFinder>().AsSingle();
             Container.BindInterfacesAndSelfTo<WorkersManager>().AsSingle();
             Container.BindInterfacesTo<TimersManager>().AsSingle();
-            Container.BindInterfacesTo<EffectsManager>().AsSingle();
+            Container.BindInterfacesTo<EffectsManager>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<SlotDamageHandler>().AsSingle();
+            Container.Bind<IBombBoostsConfig>().FromInstance(Resources.Load<BombBoostsConfig>("Match3/BombBoostsConfig"));
+            Container.Bind<IBombChargeLightningConfig>().FromInstance(Resources.Load<BombChargeLightningConfig>("Match3/BombChargeLightningConfig"));
+            Container.BindInterfacesTo<BombHandler>().AsSingle();
+            Container.BindInterfacesTo<LightningEnergyHandler>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<LightningHandler>().AsSingle();
             Container.BindInterfacesTo<BordersManager>().AsSingle().NonLazy();
             Container.BindInterfacesTo<FieldManager>().AsSingle();
             Container.BindInterfacesTo<ItemMoveValidator>().AsSingle();
@@ -236,6 +245,10 @@ namespace Match3Museum
             Container.BindInterfacesTo<StartM3ButtonsAggregator>().AsSingle();
             Container.BindInterfacesTo<NarrativeStatesController>().AsSingle();
             Container.BindInterfacesTo<LoadResourceContextManager>().AsSingle();
+
+            var flowchart = FindObjectOfType<Fungus.Flowchart>();
+            Container.Bind<Fungus.IFlowchart>().FromInstance(flowchart);
+            Container.Inject(flowchart);
         }
     }
 }

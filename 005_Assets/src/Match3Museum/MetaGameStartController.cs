@@ -22,7 +22,9 @@ namespace Match3Museum
         public void StartMatch3()
         {
             _openMatch3.Execute(false, false, false, false);
-            _levelDownloadingManager.LoadLevel(_levelInfoHolder.LevelName);
+            var chain = _levelInfoHolder.GetCurrentChain();
+            chain.ValidateLevelNumber();
+            _levelDownloadingManager.LoadLevel(chain.LevelName);
         }
     }
 }
