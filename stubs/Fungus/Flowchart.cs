@@ -1,4 +1,4 @@
-// Stand-in for the Fungus flowchart (the game's fork of Fungus, an outside library no registry serves): loads its blocks by name through the game's RuntimeBlocksLoader, runs them, keeps its variables, resolves services from the scene's container and saves the executing blocks and variables as FlowchartStateData under "flow_blocks".
+// Stand-in for the Fungus flowchart (the game's fork of Fungus, an outside library no registry serves): loads its blocks by name through the game's RuntimeBlocksLoader, runs them, keeps its variables, resolves services from the scene's container and saves the executing blocks and variables as FlowchartStateData under "flow_blocks"; the saved blocks are the initialization blocks the story stands at on load, which a chapter restart moves.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -26,6 +26,22 @@ namespace Fungus
         void SoftStopStoryChain(StoryChainType storyChainType, string endingBlockName);
         VariableBase GetVariable(string key);
         void SetIntVariable(string key, int value);
+        IEnumerable<InitializationBlockInfo> GetInitializationBlocksInfo(StoryChainType chainType);
+        void ResetInitializationBlock(string blockName);
+        void SetInitializationBlock(string blockName);
+    }
+
+    public class InitializationBlockInfo
+    {
+        public InitializationBlockInfo(string blockName, int index)
+        {
+            BlockName = blockName;
+            Index = index;
+        }
+
+        public string BlockName { get; private set; }
+
+        public int Index { get; private set; }
     }
 
     public class Flowchart : MonoBehaviour, IFlowchart
@@ -37,6 +53,7 @@ namespace Fungus
 
         private readonly List<Block> _executingBlocks = new List<Block>();
         private readonly List<Action> _pausedSteps = new List<Action>();
+        private List<InitializationBlockInfo> _initializationBlocks = new List<InitializationBlockInfo>();
         private IBlocksLoader _loader;
         private DiContainer _container;
         private ISaveManager _saveManager;
@@ -194,6 +211,21 @@ namespace Fungus
             variable.Value = value;
         }
 
+        public IEnumerable<InitializationBlockInfo> GetInitializationBlocksInfo(StoryChainType chainType)
+        {
+            return _initializationBlocks.Where(b => FindBlock(b.BlockName) is Block block && block.ChainType == chainType).ToList();
+        }
+
+        public void ResetInitializationBlock(string blockName)
+        {
+            _initializationBlocks.RemoveAll(b => b.BlockName == blockName);
+        }
+
+        public void SetInitializationBlock(string blockName)
+        {
+            _initializationBlocks.Add(new InitializationBlockInfo(blockName, 0));
+        }
+
         private FlowchartStateData GetState()
         {
             var state = new FlowchartStateData();
@@ -204,6 +236,7 @@ namespace Fungus
 
         private void SetState(FlowchartStateData state)
         {
+            _initializationBlocks = state.Blocks.Select(b => new InitializationBlockInfo(b.Name, b.CommandIndex)).ToList();
             foreach (var saved in state.Variables)
             {
                 var variable = GetVariable(saved.Name);

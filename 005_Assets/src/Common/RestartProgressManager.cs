@@ -326,7 +326,7 @@ namespace Common
                         var savedPopup = item;
                         // Marked shown only when the scenario actually starts, and the handler
                         // detaches itself so it fires once.
-                        EventHandler handler = null;
+                        System.EventHandler handler = null;
                         handler = (sender, generic) =>
                         {
                             ((IScenario)sender).Started -= handler;

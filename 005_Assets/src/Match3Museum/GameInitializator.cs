@@ -60,6 +60,7 @@ namespace Match3Museum
             yield return _poolManager.Create<LoadPurchasesCommand>();
             yield return _poolManager.Create<PrepareAdsCommand>();
             yield return new CommandCallMethod("load_game_state", LoadGameState);
+            yield return _poolManager.Create<RestartProgressCommand>();
             yield return _poolManager.Create<InitLeaderboardsCommand>();
             yield return _poolManager.Create<InitStoryTutorialCommand>();
             yield return _poolManager.Create<StartListenTutorialsCommand>();

@@ -22,7 +22,9 @@ using Assets.scripts.Common.M3StartButtons;
 using Assets.scripts.Common.NewItemsNotifications;
 using Assets.scripts.Common.ResourcesManager;
 using Assets.scripts.Common.Rewards;
+using Assets.scripts._ipml.Flowchart.TransitionGraph;
 using Assets.scripts.Common.Scenarios.Global;
+using Assets.scripts.Common.Scenarios.Global.Conditions.ConfigConditions;
 using Assets.scripts.Common.Scenarios.Global.Locks;
 using Assets.scripts.Common.Scenarios.Tutorial;
 using Assets.scripts.Common.States.Narrative;
@@ -249,6 +251,12 @@ namespace Match3Museum
             var flowchart = FindObjectOfType<Fungus.Flowchart>();
             Container.Bind<Fungus.IFlowchart>().FromInstance(flowchart);
             Container.Inject(flowchart);
+            Container.BindInterfacesTo<FlowchartCommandsConfig>().FromInstance(Resources.Load<FlowchartCommandsConfig>("configs/FlowchartCommandsConfig"));
+            Container.BindInterfacesTo<FlowchartTransitionGraphConfig>().FromInstance(Resources.Load<FlowchartTransitionGraphConfig>("configs/FlowchartTransitionGraphConfig"));
+            Container.BindInterfacesTo<FlowchartCharactersFixManager>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<RestartProgressConfig>().FromInstance(Resources.Load<RestartProgressConfig>("configs/RestartProgressConfig"));
+            Container.BindInterfacesTo<ScenarioConditionsFactory>().AsSingle();
+            Container.BindInterfacesTo<RestartProgressManager>().AsSingle().NonLazy();
         }
     }
 }

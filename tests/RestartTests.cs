@@ -1,0 +1,39 @@
+using System.IO;
+using Common;
+using Xunit;
+
+namespace Match3Museum.Tests
+{
+    public class RestartTests : IClassFixture<ServerFixture>
+    {
+        private const string Objective = "objective_turn_on_the_lights";
+
+        private static IPlayerWallet StartFromSaveAt(int commandIndex, out IObjectivesManager objectives)
+        {
+            var folder = Game.NewSaveFolder();
+            File.WriteAllText(Path.Combine(folder, "save.json"), "{\"flow_blocks\":{\"blocks\":[{\"n\":\"chapter1_intro\",\"i\":" + commandIndex
+                + "}],\"variables\":[]},\"objectives_data\":{\"current_quests\":{},\"finished_quests\":{\"Main\":[\"" + Objective + "\"]}}}");
+            var container = Game.Start(folder).Container;
+            objectives = container.Resolve<IObjectivesManager>();
+            return container.Resolve<IPlayerWallet>();
+        }
+
+        [Fact]
+        public void ASaveWhoseChapterNeedsARestartIsRestartedAndItsStarsPaidBack()
+        {
+            var wallet = StartFromSaveAt(0, out var objectives);
+
+            Assert.False(objectives.IsObjectiveFinished(Objective));
+            Assert.Equal(2, wallet.GetAmountByCurrency(CurrencyItemType.Stars));
+        }
+
+        [Fact]
+        public void AChapterThatNeedsNoRestartIsLeftAlone()
+        {
+            var wallet = StartFromSaveAt(2, out var objectives);
+
+            Assert.True(objectives.IsObjectiveFinished(Objective));
+            Assert.Equal(0, wallet.GetAmountByCurrency(CurrencyItemType.Stars));
+        }
+    }
+}
