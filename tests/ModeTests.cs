@@ -44,21 +44,18 @@ namespace Match3Museum.Tests
         public void AModeBundleIsLoadedWhileItsRuleFitsAndUnloadedAfter()
         {
             var container = Game.Start(Game.NewSaveFolder()).Container;
-            var resources = container.Resolve<IResourcesManager>();
+            var poolManager = container.Resolve<IPoolManager>();
             var model = container.Resolve<INarrativeStatesModel>();
-            var context = new LoadResourceContext(MapNames.general_museum, null, model, container.Resolve<IGalleryFloorHolder>());
-            var condition = container.Resolve<IPoolManager>().Create<BundleLoadedCondition>("Gallery");
+            var condition = poolManager.Create<BundleLoadedCondition>("Gallery");
             condition.StartListen();
 
             model.SetType(NarrativeStateTypes.Gallery);
-            Assert.True(resources.HasCollectionsToLoad(context));
-            resources.LoadAppropriateCollections(context);
+            poolManager.Create<LoadAppropriateCollectionsCommand>().Do();
             Assert.True(condition.CanExecute);
-            Assert.False(resources.HasCollectionsToLoad(context));
 
             model.SetType(NarrativeStateTypes.Story);
-            resources.UnloadUnusedCollections(context);
-            Assert.False(resources.IsBundleLoaded("Gallery"));
+            poolManager.Create<UnloadUnusedResourcesCommand>().Do();
+            Assert.False(container.Resolve<IResourcesManager>().IsBundleLoaded("Gallery"));
         }
     }
 }
