@@ -4,29 +4,39 @@ using LocalizationSystem;
 namespace Match3Museum
 {
     /// <summary>
-    /// The start button of a match-3 level: a click starts the level; its view, once given, shows
-    /// the level's number and follows the level's changes.
+    /// The start button of a match-3 level: a click starts the level.
     /// </summary>
     public abstract class BaseM3StartButtonController : IM3StartButtonController
     {
-        private readonly ILevelInfoHolder _levelInfoHolder;
         private readonly IMetaGameStartController _startMatch3;
+        private readonly ILevelInfoHolder _levelInfoHolder;
 
         protected BaseM3StartButtonController(IPlayerProgress playerData, ILevelInfoHolder levelInfoHolder, ILocalizationManager localizationManager,
             IMetaGameStartController startMatch3)
         {
-            _levelInfoHolder = levelInfoHolder;
             _startMatch3 = startMatch3;
-            _levelInfoHolder.Changed += OnLevelChanged;
+            _levelInfoHolder = levelInfoHolder;
         }
 
-        protected BaseM3StartButtonView View { get; set; }
+        protected BaseM3StartButtonView View { get; private set; }
 
-        public virtual void HandleClick()
+        public void SetView(BaseM3StartButtonView view)
         {
-            _startMatch3.StartMatch3();
+            View = view;
+            UpdateView();
         }
 
+        /// <summary>
+        /// Shows the level of the active chain.
+        /// </summary>
+        protected virtual void UpdateView()
+        {
+            View.SetLevel(_levelInfoHolder.GetCurrentChain().DisplayedLevelString);
+        }
+
+        /// <summary>
+        /// A change of what the button starts; with no view yet there is nothing to update.
+        /// </summary>
         protected void OnLevelChanged(object sender, EventArgs e)
         {
             if (View != null)
@@ -35,9 +45,9 @@ namespace Match3Museum
             }
         }
 
-        protected virtual void UpdateView()
+        public virtual void HandleClick()
         {
-            View.SetLevel(_levelInfoHolder.GetLevelNumber().ToString());
+            _startMatch3.StartMatch3();
         }
     }
 }

@@ -8,11 +8,12 @@ namespace Match3Museum
     /// </summary>
     public class BaseM3StartButtonView : MonoBehaviour
     {
-        [SerializeField] private TextMeshProUGUI _level;
+        [SerializeField]
+        private TextMeshProUGUI _levelText;
 
         public void SetLevel(string level)
         {
-            _level.text = level;
+            _levelText.text = level;
         }
     }
 }
