@@ -11,7 +11,7 @@ namespace Match3Museum.Tests
         private static IPlayerWallet StartFromSaveAt(int commandIndex, out IObjectivesManager objectives)
         {
             var folder = Game.NewSaveFolder();
-            File.WriteAllText(Path.Combine(folder, "save.json"), "{\"flow_blocks\":{\"blocks\":[{\"n\":\"chapter1_intro\",\"i\":" + commandIndex
+            File.WriteAllText(Path.Combine(folder, "save.json"), "{\"tutorial_finished_scenarios\":[\"story_objectives_tutorial_scenario\"],\"flow_blocks\":{\"blocks\":[{\"n\":\"chapter1_intro\",\"i\":" + commandIndex
                 + "}],\"variables\":[]},\"objectives_data\":{\"current_quests\":{},\"finished_quests\":{\"Main\":[\"" + Objective + "\"]}}}");
             var container = Game.Start(folder).Container;
             objectives = container.Resolve<IObjectivesManager>();
