@@ -119,7 +119,6 @@ namespace Match3Museum.Tests
             RunUntilStable();
             Assert.Single(_slotsManager.GetAllSlots(s => s.Layer2Item == ItemType.bomb_01));
             Assert.Equal(0, boosts.GetCount(CurrencyItemType.Bombs));
-            levelManager.SetBoosts(boosts);
             var dug = Slot(2, 2).Item;
             var fallen = Slot(2, 3).Item;
 

@@ -1,9 +1,12 @@
+using Assets.scripts.Common.PurchasableItems;
+using System.Collections.Generic;
 using Assets.External.Match3.scripts._impl.CelebrationsManager;
 using Assets.scripts._ipml.Audio.Music;
 using Assets.scripts.Common.Gallery;
 using Assets.scripts.Common.Gallery.Configs;
 using Assets.scripts.Common.Gallery.Floors;
 using Assets.scripts.Common.Gallery.Flow;
+using Assets.scripts.Common.Gallery.M3;
 using Assets.scripts.Common.Gallery.Visual;
 using Assets.scripts.Common.Gallery.Visual.Lockers;
 using Assets.scripts.Common.Camera;
@@ -32,6 +35,7 @@ using Assets.scripts.Common.Tablet;
 using Assets.scripts.Common.Tutorial;
 using Assets.scripts.Common.UnlockableContent;
 using Common;
+using Common.M3Backgrounds;
 using Common.InteractiveObjects;
 using Common.Scenarios.Global.Sorting.Groups;
 using Common.Tutorial;
@@ -94,11 +98,21 @@ namespace Match3Museum
             Container.BindInterfacesTo<AudioManager>().AsSingle();
             Container.BindInterfacesTo<MusicController>().AsSingle().NonLazy();
             Container.BindInterfacesTo<NewItemsManager>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<NewItemsModifierFactory>().AsSingle();
+            Container.Bind<List<NewItemsModifierTypes>>().FromInstance(new List<NewItemsModifierTypes> { NewItemsModifierTypes.Puzzle });
+            Container.BindInterfacesTo<NewItemsModifierController>().AsSingle().NonLazy();
             Container.BindInterfacesTo<NecessaryBundlesStorage>().AsSingle().NonLazy();
             Container.BindInterfacesTo<CelebrationGuids>().AsSingle().NonLazy();
             Container.BindInterfacesTo<ItemsCounter>().AsSingle().NonLazy();
             Container.BindInterfacesTo<HudModel>().AsSingle();
             Container.BindInterfacesTo<HudCommandsExecuter>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<HUDVisualMoneyValueHolder>().AsSingle();
+            Container.BindInterfacesTo<M3BackgroundsHolder>().AsSingle();
+            Container.BindInterfacesTo<CelebrationBackgroundsHolder>().AsSingle();
+            Container.BindInterfacesTo<M3BackgroundImpactUnitsFactory>().AsSingle();
+            Container.Bind<List<M3BackgroundImpactUnitTypes>>().FromInstance(new List<M3BackgroundImpactUnitTypes>
+                { M3BackgroundImpactUnitTypes.Default, M3BackgroundImpactUnitTypes.Celebrations, M3BackgroundImpactUnitTypes.Gallery });
+            Container.BindInterfacesTo<M3BackgroundImpactController>().AsSingle().NonLazy();
             Container.BindInterfacesTo<RewardsMultiplierManager>().AsSingle();
             Container.BindInterfacesTo<NarrativeStatesModel>().AsSingle();
             Container.BindInterfacesTo<ScenariosLocker>().AsSingle();
@@ -197,6 +211,20 @@ namespace Match3Museum
             Container.BindInterfacesTo<TouchInputController>().AsSingle();
             Container.BindInterfacesTo<ScrollLockersConfig>().FromInstance(Resources.Load<ScrollLockersConfig>("configs/ScrollLockersConfig"));
             Container.BindInterfacesTo<GalleryLocationController>().AsSingle();
+            Container.BindInterfacesTo<GalleryObjectivesConfig>().FromInstance(Resources.Load<GalleryObjectivesConfig>("configs/GalleryObjectivesConfig"));
+            Container.BindInterfacesTo<GalleryLevelsConfig>().FromInstance(Resources.Load<GalleryLevelsConfig>("configs/GalleryLevelsConfig"));
+            Container.BindInterfacesTo<GalleryFlowConfig>().FromInstance(Resources.Load<GalleryFlowConfig>("configs/GalleryFlowConfig"));
+            Container.BindInterfacesTo<FloorsProgress>().AsSingle();
+            Container.BindInterfacesTo<GalleryLevelResults>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<LevelLosingStreakManager>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<GalleryPopupsController>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<GalleryLevelsController>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<UnlockedFloorsController>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<GalleryM3MechanicsConfig>().FromInstance(Resources.Load<GalleryM3MechanicsConfig>("configs/GalleryM3MechanicsConfig"));
+            Container.BindInterfacesTo<M3Reward>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<GalleryM3ChestMechanics>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<GalleryScoreMechanicsHelper>().AsSingle();
+            Container.BindInterfacesTo<GalleryM3ScoreMechanics>().AsSingle();
             Container.BindInterfacesTo<PicturePieceHelper>().AsSingle();
             Container.BindInterfacesTo<GalleryLeaderboardConfig>().FromInstance(Resources.Load<GalleryLeaderboardConfig>("configs/GalleryLeaderboardConfig"));
             Container.BindInterfacesTo<GalleryLeagueHelper>().AsSingle();
@@ -204,6 +232,8 @@ namespace Match3Museum
             Container.BindInterfacesTo<LeaderboardsController>().AsSingle().WithArguments((object)new[] { GalleryConfig.LeaderboardName }).NonLazy();
             Container.BindInterfacesTo<LeaderboardRewardsController>().AsSingle().NonLazy();
             Container.BindInterfacesTo<LeaderboardPlayerRewardsController>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<PlayerScoreLeaderboardControllersFactory>().AsSingle();
+            Container.BindInterfacesTo<PlayerScoreLeaderboardSetter>().AsSingle().WithArguments((object)new[] { GalleryConfig.LeaderboardName }).NonLazy();
 
             Container.BindInterfacesTo<LocationsConfig>().FromInstance(Resources.Load<LocationsConfig>("configs/LocationsConfig"));
             Container.BindInterfacesTo<StoryLocationsModel>().AsSingle().NonLazy();
@@ -231,6 +261,16 @@ namespace Match3Museum
             Container.BindInterfacesTo<ShopItemsDownloader>().AsSingle();
             Container.BindInterfacesTo<ShopValidator>().AsSingle();
             Container.BindInterfacesTo<ShopManager>().AsSingle().NonLazy();
+
+            Container.BindInterfacesTo<CelebrationsConfig>().AsSingle();
+            Container.BindInterfacesTo<CheckDataFactory>().AsSingle();
+            Container.BindInterfacesTo<PurchasableItemsAggregator>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<ActionsManager>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<GameOfWhalesManager>().AsSingle();
+            Container.BindInterfacesTo<MaxLevelUIRestriction>().AsSingle();
+            Container.BindInterfacesTo<PlatformLocalNotification>().AsSingle();
+            Container.BindInterfacesTo<NotificationOfferManager>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<UnlockableContentManager>().AsSingle().NonLazy();
 
             Container.BindInterfacesTo<QuavinorLogger>().AsSingle();
             Container.BindInterfacesTo<NarrativeChainHolder>().AsSingle();

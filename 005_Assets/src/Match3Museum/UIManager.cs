@@ -29,6 +29,8 @@ namespace Match3Museum
             { LogicAtomWindow.GALLERY_LEADERBOARD, typeof(GalleryLeaderboardWindowController) },
             { LogicAtomWindow.GALLERY_LEADERBOARD_NAME, typeof(GalleryLeaderboardNameWindowController) },
             { LogicAtomWindow.GALLERY_WELCOME, typeof(GalleryWelcomeWindowController) },
+            { LogicAtomWindow.GLOBAL_NOTIFICATIONS_WINDOW, typeof(GlobalNotificationsWindowController) },
+            { LogicAtomWindow.HUD, typeof(HudWindowController) },
             { LogicAtomWindow.HALLOWEEN_EVENT_START_WINDOW, typeof(HalloweenStartWindowController) },
             { LogicAtomWindow.HALLOWEEN_EVENT_END_WINDOW, typeof(HalloweenEndWindowController) },
             { LogicAtomWindow.OPEN_CHEST_WINDOW, typeof(OpenChestWindowController) },
