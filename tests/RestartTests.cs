@@ -21,7 +21,7 @@ namespace Match3Museum.Tests
         [Fact]
         public void ASaveWhoseChapterNeedsARestartIsRestartedAndItsStarsPaidBack()
         {
-            var wallet = StartFromSaveAt(0, out var objectives);
+            var wallet = StartFromSaveAt(100, out var objectives);
 
             Assert.False(objectives.IsObjectiveFinished(Objective));
             Assert.Equal(2, wallet.GetAmountByCurrency(CurrencyItemType.Stars));

@@ -242,7 +242,7 @@ namespace Common
                         currentBlockIndex--;
                         if (currentBlockIndex < 0)
                         {
-                            var prevBlockNodes = _flowchartGraph.GetPrevNodes(currentBlockName)
+                            var prevBlockNodes = (_flowchartGraph.GetPrevNodes(currentBlockName) ?? new FlowchartNode[0])
                                 .Select(b => _flowchartCommandsConfig.GetBlockByName(b.Block)).ToArray();
                             if (prevBlockNodes.Length == 0)
                             {
