@@ -27,7 +27,6 @@ namespace Match3Museum.Tests
             var wallet = container.Resolve<IPlayerWallet>();
             var serverTime = container.Resolve<IServerTimeLoader>();
             var eggs = CurrencyItemType.DinoEggs;
-            container.Resolve<IChainsFilterAggregator>().AddFilter(ChainFilterTypes.Narrative);
             container.Resolve<INarrativeChainHolder>().SetCurrentChain(StoryChainType.JurassicHallEvent);
 
             var tag = new Tag("test_event_ad_manager");

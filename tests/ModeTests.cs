@@ -1,6 +1,9 @@
 using Assets.scripts.Common.Gallery;
+using Assets.scripts.Common.Gallery.Visual;
+using Assets.scripts.Common.M3StartButtons;
 using Assets.scripts.Common.Scenarios.Global.Conditions;
 using Assets.scripts.Common.Scenarios.Global.Conditions.FlowchartConditions;
+using Assets.scripts.Common.States;
 using Assets.scripts.Common.States.Narrative;
 using Common;
 using Xunit;
@@ -20,6 +23,34 @@ namespace Match3Museum.Tests
             Assert.True(Program.RunUntilBooted(context, Program.FrameLimit));
 
             Assert.True(condition.CanExecute);
+        }
+
+        [Fact]
+        public void TheGameStartsInTheStoryOnTheMapAndSwitchesToTheGalleryAndBack()
+        {
+            var container = Game.Start(Game.NewSaveFolder()).Container;
+            var states = container.Resolve<IStatesManager<GameStateTypes>>();
+            var narrative = container.Resolve<INarrativeStatesController>();
+            var map = container.Resolve<ILocationMap>();
+            var buttons = container.Resolve<IStartM3ButtonsAggregator>();
+            var resources = container.Resolve<IResourcesManager>();
+            Assert.Equal(GameStateTypes.Story, states.CurrentState);
+            Assert.True(map.IsLoaded());
+            Assert.IsType<DefaultM3StartButtonController>(buttons.GetCurrentController());
+
+            states.SetState(GameStateTypes.Gallery);
+            Program.RunUntil(() => !narrative.IsInProgress, 120);
+            Assert.False(map.IsLoaded());
+            Assert.NotEmpty(container.Resolve<IGalleryLocationController>().GetViewModels());
+            Assert.True(resources.IsBundleLoaded("Gallery"));
+            Assert.IsType<GalleryM3StartButtonController>(buttons.GetCurrentController());
+
+            states.SetState(GameStateTypes.Story);
+            Program.RunUntil(() => !narrative.IsInProgress, 120);
+            Assert.True(map.IsLoaded());
+            Assert.Empty(container.Resolve<IGalleryLocationController>().GetViewModels());
+            Assert.False(resources.IsBundleLoaded("Gallery"));
+            Assert.IsType<DefaultM3StartButtonController>(buttons.GetCurrentController());
         }
 
         [Fact]

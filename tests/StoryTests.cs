@@ -52,7 +52,7 @@ namespace Match3Museum.Tests
 
             var block = container.Resolve<ISaveManager>().Load().Get<FlowchartStateData>("flow_blocks").Blocks.Single();
             Assert.Equal("chapter1_intro", block.Name);
-            Assert.Equal(3, block.CommandIndex);
+            Assert.Equal(2, block.CommandIndex);
             Assert.True(container.Resolve<IFlowchart>().GetExecutingBlocks().Single().ActiveCommand is NeverEndsCommand);
             Assert.Equal(3, ((IntegerVariable)container.Resolve<IFlowchart>().GetVariable("fountainscore")).Value);
         }

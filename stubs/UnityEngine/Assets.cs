@@ -171,6 +171,13 @@ namespace UnityEngine
         {
             return new AudioClip { name = name, samples = lengthSamples, channels = channels, frequency = frequency };
         }
+
+        // A PCM .wav file with the plain 44-byte header: only its length is read, nothing is decoded.
+        internal static AudioClip FromWav(string name, byte[] bytes)
+        {
+            int channels = BitConverter.ToInt16(bytes, 22), frequency = BitConverter.ToInt32(bytes, 24), bits = BitConverter.ToInt16(bytes, 34);
+            return Create(name, BitConverter.ToInt32(bytes, 40) / (channels * bits / 8), channels, frequency, false);
+        }
     }
 
     public sealed class Mesh : Object

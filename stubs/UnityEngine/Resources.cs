@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's Resources (Unity engine, not rebuilt): loads files under UNITY_RESOURCES_PATH (or <app>/Resources) as TextAssets, JSON ScriptableObjects or blank placeholders; prefabs load as blank objects (BlankPrefabs), a JSON prefab as a blank object with the components it names (a component type loads that component of it).
+// Stand-in for UnityEngine's Resources (Unity engine, not rebuilt): loads files under UNITY_RESOURCES_PATH (or <app>/Resources) as TextAssets, JSON ScriptableObjects, audio clips of a .wav's length or blank placeholders; prefabs load as blank objects (BlankPrefabs), a JSON prefab as a blank object with the components it names (a component type loads that component of it).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -117,6 +117,10 @@ namespace UnityEngine
             if (type == typeof(GameObject) && ext.Equals(".json", StringComparison.OrdinalIgnoreCase))
             {
                 return LoadPrefab(file, name);
+            }
+            if (type == typeof(AudioClip) && ext.Equals(".wav", StringComparison.OrdinalIgnoreCase))
+            {
+                return AudioClip.FromWav(name, File.ReadAllBytes(file));
             }
             if (typeof(Component).IsAssignableFrom(type) && ext.Equals(".json", StringComparison.OrdinalIgnoreCase))
             {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Assets.scripts.Common.States;
 using Common;
 using Zenject;
 
@@ -69,6 +70,9 @@ namespace Match3Museum
             yield return _poolManager.Create<InitLeaderboardsCommand>();
             yield return _poolManager.Create<InitStoryTutorialCommand>();
             yield return _poolManager.Create<StartListenTutorialsCommand>();
+            yield return _poolManager.Create<InitNarrativeVisualStateControllerCommand>();
+            yield return _poolManager.Create<SwitchGameStateCommand>(GameStateTypes.Story);
+            yield return _poolManager.Create<ShowNarrativeVisualCommand>();
             yield return _poolManager.Create<LaunchFlowCommand>();
         }
 

@@ -30,6 +30,7 @@ using Assets.scripts.Common.Scenarios.Global;
 using Assets.scripts.Common.Scenarios.Global.Conditions.ConfigConditions;
 using Assets.scripts.Common.Scenarios.Global.Locks;
 using Assets.scripts.Common.Scenarios.Tutorial;
+using Assets.scripts.Common.States;
 using Assets.scripts.Common.States.Narrative;
 using Assets.scripts.Common.Tablet;
 using Assets.scripts.Common.Tutorial;
@@ -286,6 +287,10 @@ namespace Match3Museum
             Container.BindInterfacesTo<Splash>().AsSingle().NonLazy();
             Container.BindInterfacesTo<StartM3ButtonsAggregator>().AsSingle();
             Container.BindInterfacesTo<NarrativeStatesController>().AsSingle();
+            Container.BindInterfacesTo<GalleryMusicConfig>().FromInstance(Resources.Load<GalleryMusicConfig>("configs/GalleryMusicConfig"));
+            Container.BindInterfacesTo<GalleryChainManager>().AsSingle();
+            Container.BindInterfacesTo<GameStatesFactory>().AsSingle();
+            Container.BindInterfacesTo<GameStatesManager>().AsSingle();
             Container.BindInterfacesTo<LoadResourceContextManager>().AsSingle();
 
             var flowchart = FindObjectOfType<Fungus.Flowchart>();
