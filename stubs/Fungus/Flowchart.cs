@@ -1,4 +1,4 @@
-// Stand-in for the Fungus flowchart (the game's fork of Fungus, an outside library no registry serves): loads its blocks by name through the game's RuntimeBlocksLoader, runs them, keeps its variables, resolves services from the scene's container and saves the executing blocks and variables as FlowchartStateData under "flow_blocks"; the saved blocks are the initialization blocks the story stands at on load, which a chapter restart moves.
+// Stand-in for the Fungus flowchart (the game's fork of Fungus, an outside library no registry serves): loads its blocks by name through the game's RuntimeBlocksLoader, runs them, keeps its variables, resolves services from the scene's container and saves the executing blocks and variables as FlowchartStateData under "flow_blocks" when a command starts and when a block ends; the saved blocks are the initialization blocks the story stands at on load, which a chapter restart moves.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -135,6 +135,7 @@ namespace Fungus
             {
                 _executingBlocks.Remove(block);
                 CheckRestingState();
+                _saveManager?.Save(false, false);
                 onComplete?.Invoke();
             });
         }

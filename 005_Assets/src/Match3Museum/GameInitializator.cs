@@ -68,6 +68,8 @@ namespace Match3Museum
             yield return _poolManager.Create<InitMaxLevelUiRestriction>();
             yield return _poolManager.Create<UnlockContentCommand>();
             yield return _poolManager.Create<InitLeaderboardsCommand>();
+            yield return _poolManager.Create<InitGalleryFlowCommand>();
+            yield return _poolManager.Create<InitInteractivesCommand>();
             yield return _poolManager.Create<InitStoryTutorialCommand>();
             yield return _poolManager.Create<StartListenTutorialsCommand>();
             yield return _poolManager.Create<InitNarrativeVisualStateControllerCommand>();

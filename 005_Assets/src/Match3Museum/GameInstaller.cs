@@ -5,6 +5,7 @@ using Assets.scripts._ipml.Audio.Music;
 using Assets.scripts.Common.Gallery;
 using Assets.scripts.Common.Gallery.Configs;
 using Assets.scripts.Common.Gallery.Floors;
+using Assets.scripts.Common.Flow;
 using Assets.scripts.Common.Gallery.Flow;
 using Assets.scripts.Common.Gallery.M3;
 using Assets.scripts.Common.Gallery.Visual;
@@ -221,6 +222,10 @@ namespace Match3Museum
             Container.BindInterfacesTo<GalleryPopupsController>().AsSingle().NonLazy();
             Container.BindInterfacesTo<GalleryLevelsController>().AsSingle().NonLazy();
             Container.BindInterfacesTo<UnlockedFloorsController>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<CompletedFloorsController>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<GalleryTasksController>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<GalleryFlowController>().AsSingle();
+            Container.BindInterfacesTo<CompletedPicturesListener>().AsSingle().NonLazy();
             Container.BindInterfacesTo<GalleryM3MechanicsConfig>().FromInstance(Resources.Load<GalleryM3MechanicsConfig>("configs/GalleryM3MechanicsConfig"));
             Container.BindInterfacesTo<M3Reward>().AsSingle().NonLazy();
             Container.BindInterfacesTo<GalleryM3ChestMechanics>().AsSingle().NonLazy();
@@ -243,6 +248,7 @@ namespace Match3Museum
             Container.BindInterfacesTo<CameraMover>().AsSingle();
             Container.BindInterfacesTo<GameCamera>().AsSingle();
             Container.BindInterfacesTo<LocationMap>().AsSingle();
+            Container.BindInterfacesTo<PointsConfig>().FromInstance(Resources.Load<PointsConfig>("configs/PointsConfig"));
             Container.BindInterfacesTo<DynamicTilesController>().AsSingle().NonLazy();
             Container.BindInterfacesTo<TilesWalkable>().AsSingle();
             Container.BindInterfacesTo<CharactersManager>().AsSingle().NonLazy();
@@ -254,6 +260,8 @@ namespace Match3Museum
             Container.BindInterfacesTo<InteractiveObjectManager>().AsSingle().NonLazy();
             Container.BindInterfacesTo<InteractiveCustomizeSelector>().AsSingle();
             Container.BindInterfacesTo<UpgradesOwner>().AsSingle();
+            Container.BindInterfacesTo<NPCsConfig>().FromInstance(Resources.Load<NPCsConfig>("configs/NPCsConfig"));
+            Container.BindInterfacesTo<NPCsManager>().AsSingle().NonLazy();
             Container.BindInterfacesTo<AttachConfig>().FromInstance(Resources.Load<AttachConfig>("configs/AttachConfig"));
             Container.BindInterfacesTo<IsoConfig>().FromInstance(Resources.Load<IsoConfig>("configs/IsoConfig"));
             Container.BindInterfacesTo<CharacterModels>().FromInstance(Resources.Load<CharacterModels>("configs/CharacterModels"));

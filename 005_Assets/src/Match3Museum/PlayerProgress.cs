@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Assets.scripts._api.LocationMap;
 using Common;
 
@@ -12,14 +13,17 @@ namespace Match3Museum
     {
         private readonly IStoryLocationsModel _storyLocationsModel;
         private readonly ISaveManager _saveManager;
+        private readonly Fungus.IFlowchart _flowchart;
         private readonly Dictionary<StoryChainType, string> _currentTasks = new Dictionary<StoryChainType, string>();
         private int _playerLevel;
         private int _playerRandomLevel;
         private bool _isNotificationsEnabled;
 
-        public PlayerProgress(IStoryLocationsModel storyLocationsModel, ISaveManager saveManager, IGameInitializator gameInitializator)
+        public PlayerProgress(IStoryLocationsModel storyLocationsModel, ISaveManager saveManager, IGameInitializator gameInitializator,
+            Fungus.IFlowchart flowchart)
         {
             _storyLocationsModel = storyLocationsModel;
+            _flowchart = flowchart;
             _saveManager = saveManager;
             saveManager.BeforeSavingToRepository += HandleSave;
             gameInitializator.UpdateGameStateFromRepository += HandleLoad;
@@ -76,6 +80,19 @@ namespace Match3Museum
         }
 
         public MapNames CurrentLocation => _storyLocationsModel.CurrentLocation;
+
+        /// <summary>
+        /// The story's saved block, where the flowchart's initialization block stands (a chapter
+        /// restart moves it).
+        /// </summary>
+        public ExecutingBlockInfo CurrentExecutingBlocks
+        {
+            get
+            {
+                var block = _flowchart.GetInitializationBlocksInfo(StoryChainType.Main).FirstOrDefault();
+                return block != null ? new ExecutingBlockInfo(block.BlockName, block.Index) : new ExecutingBlockInfo(string.Empty, 0);
+            }
+        }
 
         public void SetCurrentTask(string objectiveType, StoryChainType chainType)
         {
