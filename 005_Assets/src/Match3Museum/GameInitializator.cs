@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Assets.scripts.Common.States;
 using Common;
 using Zenject;
 
@@ -63,6 +64,7 @@ namespace Match3Museum
             yield return _poolManager.Create<PrepareAdsCommand>();
             yield return new CommandCallMethod("load_game_state", LoadGameState);
             yield return _poolManager.Create<CheckTimersCommand>();
+            yield return _poolManager.Create<RestartProgressCommand>();
             yield return _poolManager.Create<InitActionsManagerCommand>();
             yield return _poolManager.Create<InitMaxLevelUiRestriction>();
             yield return _poolManager.Create<UnlockContentCommand>();
@@ -71,6 +73,9 @@ namespace Match3Museum
             yield return _poolManager.Create<InitInteractivesCommand>();
             yield return _poolManager.Create<InitStoryTutorialCommand>();
             yield return _poolManager.Create<StartListenTutorialsCommand>();
+            yield return _poolManager.Create<InitNarrativeVisualStateControllerCommand>();
+            yield return _poolManager.Create<SwitchGameStateCommand>(GameStateTypes.Story);
+            yield return _poolManager.Create<ShowNarrativeVisualCommand>();
             yield return _poolManager.Create<LaunchFlowCommand>();
         }
 

@@ -24,12 +24,16 @@ using Assets.scripts.Common.Bindings;
 using Assets.scripts.Common.Chains;
 using Assets.scripts.Common.Carousel;
 using Assets.scripts.Common.HUD;
+using Assets.scripts.Common.M3StartButtons;
 using Assets.scripts.Common.NewItemsNotifications;
 using Assets.scripts.Common.ResourcesManager;
 using Assets.scripts.Common.Rewards;
+using Assets.scripts._ipml.Flowchart.TransitionGraph;
 using Assets.scripts.Common.Scenarios.Global;
+using Assets.scripts.Common.Scenarios.Global.Conditions.ConfigConditions;
 using Assets.scripts.Common.Scenarios.Global.Locks;
 using Assets.scripts.Common.Scenarios.Tutorial;
+using Assets.scripts.Common.States;
 using Assets.scripts.Common.States.Narrative;
 using Assets.scripts.Common.Tablet;
 using Assets.scripts.Common.Tutorial;
@@ -84,6 +88,7 @@ namespace Match3Museum
             Container.Bind<IGUILayerHolder>().FromInstance(FindObjectOfType<GUILayerHolder>());
             Container.BindInterfacesTo<UIManager>().AsSingle();
             Container.BindInterfacesTo<WebClientUi>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<ResourcesConfig>().FromInstance(Resources.Load<ResourcesConfig>("configs/ResourcesConfig"));
             Container.BindInterfacesTo<ResourcesManager>().AsSingle();
             Container.BindInterfacesTo<StartGame>().AsSingle().NonLazy();
             Container.BindInterfacesTo<PositionConverter>().AsSingle();
@@ -293,6 +298,14 @@ namespace Match3Museum
             Container.BindInterfacesTo<ForcedAdController>().AsSingle().NonLazy();
             Container.Bind<IBoostCountsConfig>().FromInstance(Resources.Load<BoostCountsConfig>("Match3/boost_counts_config"));
             Container.BindInterfacesTo<OpenMatch3>().AsSingle();
+            Container.BindInterfacesTo<Splash>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<StartM3ButtonsAggregator>().AsSingle();
+            Container.BindInterfacesTo<NarrativeStatesController>().AsSingle();
+            Container.BindInterfacesTo<GalleryMusicConfig>().FromInstance(Resources.Load<GalleryMusicConfig>("configs/GalleryMusicConfig"));
+            Container.BindInterfacesTo<GalleryChainManager>().AsSingle();
+            Container.BindInterfacesTo<GameStatesFactory>().AsSingle();
+            Container.BindInterfacesTo<GameStatesManager>().AsSingle();
+            Container.BindInterfacesTo<LoadResourceContextManager>().AsSingle();
 
             Container.BindInterfacesTo<Assets.scripts.Common.States.CelebrationTagManager>().AsSingle();
             Container.BindInterfacesTo<Common.RestorableInteractives.RestorationsAggregator>().AsSingle().NonLazy();
@@ -306,6 +319,12 @@ namespace Match3Museum
             var flowchart = FindObjectOfType<Fungus.Flowchart>();
             Container.Bind<Fungus.IFlowchart>().FromInstance(flowchart);
             Container.Inject(flowchart);
+            Container.BindInterfacesTo<FlowchartCommandsConfig>().FromInstance(Resources.Load<FlowchartCommandsConfig>("configs/FlowchartCommandsConfig"));
+            Container.BindInterfacesTo<FlowchartTransitionGraphConfig>().FromInstance(Resources.Load<FlowchartTransitionGraphConfig>("configs/FlowchartTransitionGraphConfig"));
+            Container.BindInterfacesTo<FlowchartCharactersFixManager>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<RestartProgressConfig>().FromInstance(Resources.Load<RestartProgressConfig>("configs/RestartProgressConfig"));
+            Container.BindInterfacesTo<ScenarioConditionsFactory>().AsSingle();
+            Container.BindInterfacesTo<RestartProgressManager>().AsSingle().NonLazy();
         }
     }
 }

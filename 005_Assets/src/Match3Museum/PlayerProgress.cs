@@ -13,14 +13,17 @@ namespace Match3Museum
     {
         private readonly IStoryLocationsModel _storyLocationsModel;
         private readonly ISaveManager _saveManager;
+        private readonly Fungus.IFlowchart _flowchart;
         private readonly Dictionary<StoryChainType, string> _currentTasks = new Dictionary<StoryChainType, string>();
         private int _playerLevel;
         private int _playerRandomLevel;
         private bool _isNotificationsEnabled;
 
-        public PlayerProgress(IStoryLocationsModel storyLocationsModel, ISaveManager saveManager, IGameInitializator gameInitializator)
+        public PlayerProgress(IStoryLocationsModel storyLocationsModel, ISaveManager saveManager, IGameInitializator gameInitializator,
+            Fungus.IFlowchart flowchart)
         {
             _storyLocationsModel = storyLocationsModel;
+            _flowchart = flowchart;
             _saveManager = saveManager;
             saveManager.BeforeSavingToRepository += HandleSave;
             gameInitializator.UpdateGameStateFromRepository += HandleLoad;
@@ -78,7 +81,18 @@ namespace Match3Museum
 
         public MapNames CurrentLocation => _storyLocationsModel.CurrentLocation;
 
-        public ExecutingBlockInfo CurrentExecutingBlocks { get; private set; } = new ExecutingBlockInfo(string.Empty, 0);
+        /// <summary>
+        /// The story's saved block, where the flowchart's initialization block stands (a chapter
+        /// restart moves it).
+        /// </summary>
+        public ExecutingBlockInfo CurrentExecutingBlocks
+        {
+            get
+            {
+                var block = _flowchart.GetInitializationBlocksInfo(StoryChainType.Main).FirstOrDefault();
+                return block != null ? new ExecutingBlockInfo(block.BlockName, block.Index) : new ExecutingBlockInfo(string.Empty, 0);
+            }
+        }
 
         public void SetCurrentTask(string objectiveType, StoryChainType chainType)
         {
@@ -111,8 +125,6 @@ namespace Match3Museum
             IsPlayerRandomLevelGenerationNeeded = data.Get("random_level_generation_needed", false);
             Chapter = data.Get("chapter", 0);
             _isNotificationsEnabled = data.Get("notifications_enabled", false);
-            var saved = e.SomeObject.Get<FlowchartStateData>("flow_blocks").Blocks.FirstOrDefault();
-            CurrentExecutingBlocks = saved != null ? new ExecutingBlockInfo(saved.Name, saved.CommandIndex) : new ExecutingBlockInfo(string.Empty, 0);
         }
     }
 }
