@@ -1,4 +1,3 @@
-using Assets.scripts.Common.Gallery;
 using Assets.scripts.Common.Gallery.Visual;
 using Assets.scripts.Common.M3StartButtons;
 using Assets.scripts.Common.Scenarios.Global.Conditions;
@@ -37,12 +36,14 @@ namespace Match3Museum.Tests
             Assert.Equal(GameStateTypes.Story, states.CurrentState);
             Assert.True(map.IsLoaded());
             Assert.IsType<DefaultM3StartButtonController>(buttons.GetCurrentController());
+            var bundleLoaded = container.Resolve<IPoolManager>().Create<BundleLoadedCondition>("Gallery");
+            bundleLoaded.StartListen();
 
             states.SetState(GameStateTypes.Gallery);
             Program.RunUntil(() => !narrative.IsInProgress, 120);
             Assert.False(map.IsLoaded());
             Assert.NotEmpty(container.Resolve<IGalleryLocationController>().GetViewModels());
-            Assert.True(resources.IsBundleLoaded("Gallery"));
+            Assert.True(bundleLoaded.CanExecute);
             Assert.IsType<GalleryM3StartButtonController>(buttons.GetCurrentController());
 
             states.SetState(GameStateTypes.Story);
@@ -51,24 +52,6 @@ namespace Match3Museum.Tests
             Assert.Empty(container.Resolve<IGalleryLocationController>().GetViewModels());
             Assert.False(resources.IsBundleLoaded("Gallery"));
             Assert.IsType<DefaultM3StartButtonController>(buttons.GetCurrentController());
-        }
-
-        [Fact]
-        public void AModeBundleIsLoadedWhileItsRuleFitsAndUnloadedAfter()
-        {
-            var container = Game.Start(Game.NewSaveFolder()).Container;
-            var poolManager = container.Resolve<IPoolManager>();
-            var model = container.Resolve<INarrativeStatesModel>();
-            var condition = poolManager.Create<BundleLoadedCondition>("Gallery");
-            condition.StartListen();
-
-            model.SetType(NarrativeStateTypes.Gallery);
-            poolManager.Create<LoadAppropriateCollectionsCommand>().Do();
-            Assert.True(condition.CanExecute);
-
-            model.SetType(NarrativeStateTypes.Story);
-            poolManager.Create<UnloadUnusedResourcesCommand>().Do();
-            Assert.False(container.Resolve<IResourcesManager>().IsBundleLoaded("Gallery"));
         }
     }
 }
