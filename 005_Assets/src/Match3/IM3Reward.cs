@@ -9,5 +9,7 @@ namespace Match3
     public interface IM3Reward
     {
         void SetAdditionalReward(string name, CurrencyPack reward);
+
+        CurrencyPack AdditionalReward { get; }
     }
 }

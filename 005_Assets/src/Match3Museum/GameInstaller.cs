@@ -1,3 +1,5 @@
+using Assets.External.Match3.scripts._api.Celebrations;
+using Assets.scripts.Common.CelebrationsProgressAdapter;
 using Assets.scripts.Common.PurchasableItems;
 using System.Collections.Generic;
 using Assets.External.Match3.scripts._impl.CelebrationsManager;
@@ -272,8 +274,12 @@ namespace Match3Museum
             Container.BindInterfacesTo<ShopManager>().AsSingle().NonLazy();
 
             Container.BindInterfacesTo<CelebrationsConfig>().AsSingle();
+            Container.BindInterfacesTo<ComplexTimersStorage>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<ParamsStorage>().AsSingle().NonLazy();
             Container.BindInterfacesTo<CheckDataFactory>().AsSingle();
             Container.BindInterfacesTo<PurchasableItemsAggregator>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<EventsRewardConfig>().FromInstance(Resources.Load<EventsRewardConfig>("configs/EventsRewardConfig"));
+            Container.BindInterfacesTo<CelebrationsProgressAdapter>().AsSingle();
             Container.BindInterfacesTo<ActionsManager>().AsSingle().NonLazy();
             Container.BindInterfacesTo<GameOfWhalesManager>().AsSingle();
             Container.BindInterfacesTo<MaxLevelUIRestriction>().AsSingle();
@@ -300,6 +306,15 @@ namespace Match3Museum
             Container.BindInterfacesTo<GameStatesFactory>().AsSingle();
             Container.BindInterfacesTo<GameStatesManager>().AsSingle();
             Container.BindInterfacesTo<LoadResourceContextManager>().AsSingle();
+
+            Container.BindInterfacesTo<Assets.scripts.Common.States.CelebrationTagManager>().AsSingle();
+            Container.BindInterfacesTo<Common.RestorableInteractives.RestorationsAggregator>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<Assets.External.Match3.scripts.Mechanics.M3MechanicsAggregator>().AsSingle();
+            Container.BindInterfacesTo<Match3ButtonsMediator>().AsSingle();
+            Container.BindInterfacesTo<CelebrationRewardsManager>().AsSingle().NonLazy();
+            Container.Bind<IHalloweenM3MechanicsConfig>().FromInstance(Resources.Load<HalloweenM3MechanicsConfig>("Match3/configs/HalloweenM3MechanicsConfig"));
+            Container.Bind<IValentineConfig>().FromInstance(Resources.Load<ValentineConfig>("configs/ValentineConfig"));
+            Container.Bind<IRestorationCelebrationConfig>().FromInstance(Resources.Load<RestorationCelebrationConfig>("configs/RestorationCelebrationConfig"));
 
             var flowchart = FindObjectOfType<Fungus.Flowchart>();
             Container.Bind<Fungus.IFlowchart>().FromInstance(flowchart);
