@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Common;
 using Match3;
+using Match3Museum.Popup;
 using UnityEngine;
 using Xunit;
 
@@ -113,7 +114,7 @@ namespace Match3Museum.Tests
             var config = _container.Resolve<IBoostCountsConfig>();
             var boosts = CurrencyPack.FromItems(new[] { CurrencyItemType.Shovels, CurrencyItemType.Bombs }.Select(t => new CurrencyItem(t, config.GetCount(t))));
             var levelManager = _container.Resolve<IMatch3LevelManager>();
-            levelManager.SetBoosts(boosts);
+            _container.Resolve<IUIManager>().OpenWindowEvent += (sender, e) => { if (e.SomeObject.TypeWindow == LogicAtomWindow.TEST_MODE_PUZZLE_WINDOW) levelManager.SetBoosts(boosts); };
             Random.InitState(1);
             OpenLevelFromStartButton();
             RunUntilStable();

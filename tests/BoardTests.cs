@@ -23,7 +23,7 @@ namespace Match3Museum.Tests
 
         private void OpenLevelFromStartButton()
         {
-            _container.Resolve<IPoolManager>().Create<DefaultM3StartButtonController>().HandleClick();
+            Game.ClickStart<DefaultM3StartButtonController>(_container);
             Assert.True(_container.Resolve<IMatch3LevelManager>().LevelStarted);
         }
 

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using Common;
+using Match3;
 using UnityEngine;
 using Xunit;
 using Zenject;
@@ -40,6 +42,15 @@ namespace Match3Museum.Tests
             var context = Load(saveFolder);
             Assert.True(Program.RunUntilBooted(context, Program.FrameLimit));
             return context;
+        }
+
+        /// <summary>
+        /// Clicks the start button and runs the frames OpenMatch3's loader takes to load the level.
+        /// </summary>
+        public static void ClickStart<T>(DiContainer container) where T : BaseM3StartButtonController
+        {
+            container.Resolve<IPoolManager>().Create<T>().HandleClick();
+            Program.RunUntil(() => container.Resolve<IMatch3LevelManager>().LevelStarted, 10);
         }
     }
 }

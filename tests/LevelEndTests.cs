@@ -1,6 +1,7 @@
 using System.Linq;
 using Common;
 using Match3;
+using Match3Museum.Popup;
 using UnityEngine;
 using Xunit;
 using Zenject;
@@ -112,7 +113,9 @@ namespace Match3Museum.Tests
         {
             var exited = false;
             _levelManager.ExitFromMatch3 += (sender, e) => exited = true;
+            var ui = _container.Resolve<IUIManager>();
             OpenLevelFromStartButton(14);
+            Assert.Equal(LogicAtomWindow.TEST_MODE_PUZZLE_WINDOW, ui.GetTopWindow().TypeWindow);
             PlayHints();
 
             Assert.Equal(0, _levelManager.CountTurns);
@@ -124,6 +127,7 @@ namespace Match3Museum.Tests
             Assert.Equal(GameResultType.OutOfMoves, _result);
             Assert.False(_levelManager.LevelStarted);
             Assert.True(exited);
+            Assert.Equal(LogicAtomWindow.HUD, ui.GetTopWindow().TypeWindow);
             Assert.False(window);
             Assert.All(_container.Resolve<ISlotsManager>().GetAllSlots(null), s => Assert.False(s.Item.GameObject.activeInHierarchy));
         }

@@ -27,7 +27,7 @@ namespace Match3Museum.Tests
             var configs = container.Resolve<IConfigs>();
             wallet.Add(CurrencyPack.FromItem(CurrencyItemType.Lives, configs.MaxEnergy));
 
-            container.Resolve<IPoolManager>().Create<DefaultM3StartButtonController>().HandleClick();
+            Game.ClickStart<DefaultM3StartButtonController>(container);
             MakeAMove(container);
             Assert.Equal(configs.MaxEnergy - 1, Lives(wallet));
             MakeAMove(container);

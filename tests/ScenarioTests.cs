@@ -153,7 +153,7 @@ namespace Match3Museum.Tests
         [Fact]
         public void NoActionsOnLevelHoldsAScenarioWhileTheBoardMovesAfterASwap()
         {
-            _poolManager.Create<DefaultM3StartButtonController>().HandleClick();
+            Game.ClickStart<DefaultM3StartButtonController>(_container);
             var slots = _container.Resolve<ISlotsManager>();
             var workers = _container.Resolve<IWorkersManager>();
             var boardStillWhenRun = false;
