@@ -10,6 +10,11 @@ namespace Soomla.Traceback.Singletons
     {
         private static readonly Dictionary<Type, UnitySingleton> Instances = new Dictionary<Type, UnitySingleton>();
 
+        static UnitySingleton()
+        {
+            TracebackNative.Register();
+        }
+
         protected virtual bool DontDestroySingleton => false;
 
         public static T GetSynchronousCodeGeneratedInstance<T>() where T : CodeGeneratedSingleton

@@ -1,5 +1,7 @@
-// Stand-in for UnityEngine's Android bridge (Unity engine, not rebuilt): plain objects that call nothing, since native Android SDKs are not rebuilt here.
+// Stand-in for UnityEngine's Android bridge (Unity engine, not rebuilt): plain objects that call nothing, since native Android SDKs are not rebuilt here,
+// except a static call to a Java class that a stand-in SDK plays (NativeClasses).
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -24,8 +26,15 @@ namespace UnityEngine
         {
         }
 
+        /// <summary>The Java classes that stand-in SDKs play, by class name: static calls go to them.</summary>
+        public static readonly Dictionary<string, Action<string, object[]>> NativeClasses = new Dictionary<string, Action<string, object[]>>();
+
         public void CallStatic(string methodName, params object[] args)
         {
+            if (className != null && NativeClasses.TryGetValue(className, out var native))
+            {
+                native(methodName, args);
+            }
         }
 
         public void Set<T>(string fieldName, T val)

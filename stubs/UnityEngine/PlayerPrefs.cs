@@ -57,6 +57,7 @@ namespace UnityEngine
         }
 
         public static void SetFloat(string key, float value) => Set(s => s.floats, key, value);
+        public static void SetString(string key, string value) => Set(s => s.strings, key, value);
         public static string GetString(string key, string defaultValue = "") => Get(s => s.strings, key, defaultValue);
 
         public static bool HasKey(string key)

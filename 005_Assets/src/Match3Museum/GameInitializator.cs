@@ -55,8 +55,10 @@ namespace Match3Museum
             yield return _poolManager.Create<PreInitGUICommand>();
             yield return _poolManager.Create<InitMaskUICommand>();
             yield return _poolManager.Create<InitUIManagerCommand>();
+            yield return _poolManager.Create<InitGDPRCommand>();
             yield return _poolManager.Create<InitHudCommand>();
             yield return _poolManager.Create<LoadServerTimeCommand>();
+            yield return _poolManager.Create<InitAppleReviewToolsCommand>();
             yield return _poolManager.Create<LoadPurchasesCommand>();
             yield return _poolManager.Create<PrepareAdsCommand>();
             yield return new CommandCallMethod("load_game_state", LoadGameState);

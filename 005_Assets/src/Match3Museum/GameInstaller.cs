@@ -49,6 +49,10 @@ namespace Match3Museum
             Container.Bind<IServerTimeLoader>().To<ServerTimeLoader>().AsSingle();
             Container.Bind<IServerVariablesLoader>().To<ServerVariablesLoader>().AsSingle().NonLazy();
             Container.BindInterfacesTo<PushNotificationManager>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<SoomlaManager>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<GDPRManager>().AsSingle();
+            Container.BindInterfacesTo<PlatformConsts>().AsSingle();
+            Container.BindInterfacesTo<AppleReviewUtils>().AsSingle();
 
             Container.Bind<IPlatformCultureNamesGetter>().To<WindowsNamesGetter>().AsSingle();
             Container.BindInterfacesTo<NamesGetterComposite>().AsSingle();
