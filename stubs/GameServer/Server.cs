@@ -1,7 +1,7 @@
 // Stand-in for the game's server (not rebuilt): a small HTTP server on 127.0.0.1, on a free port,
 // answering the calls of the game's web client: the time from its own clock, the variables and
 // the events from the JSON files of data/ (copied next to the build as GameServer/), leaderboards
-// kept in memory, one session token.
+// kept in memory, one session token, and the files uploaded to it (kept in Uploads).
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -11,6 +11,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Text.Json;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 
 namespace GameServer
@@ -26,18 +27,32 @@ namespace GameServer
         /// <summary>The address to give the game, ending with a slash; set by Start.</summary>
         public string Url { get; private set; }
 
+        /// <summary>The files uploaded (multipart form posts to /upload): their names and contents.</summary>
+        public List<KeyValuePair<string, string>> Uploads { get; } = new List<KeyValuePair<string, string>>();
+
         /// <summary>How far the server's clock runs ahead of the real one (the host and tests move it).</summary>
         public TimeSpan ClockOffset { get; set; }
 
+        /// <summary>Starts listening; started again after Stop, it listens at the same address.</summary>
         public void Start()
         {
+            if (Url != null)
+            {
+                Listen(Url);
+                return;
+            }
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
             Url = "http://127.0.0.1:" + port + "/";
+            Listen(Url);
+        }
+
+        private void Listen(string url)
+        {
             _listener = new HttpListener();
-            _listener.Prefixes.Add(Url);
+            _listener.Prefixes.Add(url);
             _listener.Start();
             _listening = Task.Run(Listen);
         }
@@ -116,6 +131,8 @@ namespace GameServer
                     return SetScore(body, false);
                 case "POST /leaderboard/score":
                     return SetScore(body, true);
+                case "POST /upload":
+                    return Upload(body);
                 case "POST /migration":
                     return Json(new Dictionary<string, object> { ["rc"] = 0 });
                 default:
@@ -139,6 +156,20 @@ namespace GameServer
                     board.Scores[name] = Math.Max(score, board.Scores.TryGetValue(name, out int old) ? old : 0);
                     board.Player = name;
                 }
+            }
+            return Json(new Dictionary<string, object> { ["rc"] = 0 });
+        }
+
+        private string Upload(string body)
+        {
+            Match file = Regex.Match(body, "filename=\"([^\"]*)\"\r\n\r\n(.*)\r\n--[0-9a-f]+--\r\n$", RegexOptions.Singleline);
+            if (!file.Success)
+            {
+                return Json(new Dictionary<string, object> { ["rc"] = 1 });
+            }
+            lock (Uploads)
+            {
+                Uploads.Add(new KeyValuePair<string, string>(file.Groups[1].Value, file.Groups[2].Value));
             }
             return Json(new Dictionary<string, object> { ["rc"] = 0 });
         }

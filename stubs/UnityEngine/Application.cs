@@ -84,6 +84,12 @@ namespace UnityEngine
         }
 
         internal static void RaiseQuitting() => quitting?.Invoke();
+
+        internal static void ResetEvents()
+        {
+            logMessageReceived = null;
+            quitting = null;
+        }
     }
 
     public static class Screen

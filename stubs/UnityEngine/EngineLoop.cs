@@ -140,6 +140,7 @@ namespace UnityEngine
             Random.ResetState();
             Resources.ClearCache();
             PlayerPrefs.DropCache();
+            Application.ResetEvents();
             QuitRequested = false;
         }
 

@@ -93,6 +93,7 @@ namespace Common
                     if (!currentFinishedQuests.Contains(q))
                         currentFinishedQuests.Add(q);
 
+                finished.Remove(chain.ToString());
                 finished.Put(chain.ToString(), currentFinishedQuests);
 
                 //saving active quests

@@ -18,7 +18,9 @@ using Assets.scripts.Common.States.Narrative;
 using Assets.scripts.Common.Tablet;
 using Assets.scripts.Common.Tutorial;
 using Assets.scripts.Common.UnlockableContent;
+using CalveVel.Helpers.Http;
 using Common;
+using CSA;
 using Common.Scenarios.Global.Sorting.Groups;
 using Common.Tutorial;
 using LocalizationSystem;
@@ -53,6 +55,10 @@ namespace Match3Museum
             Container.BindInterfacesTo<GDPRManager>().AsSingle();
             Container.BindInterfacesTo<PlatformConsts>().AsSingle();
             Container.BindInterfacesTo<AppleReviewUtils>().AsSingle();
+            Container.Bind<XSFHttpConsts>().AsSingle();
+            Container.BindInterfacesTo<XSFHttpUploader>().AsSingle();
+            Container.BindInterfacesTo<CsaPackSender>().AsSingle();
+            Container.BindInterfacesTo<CsaPacksControllerContainer>().AsSingle().NonLazy();
 
             Container.Bind<IPlatformCultureNamesGetter>().To<WindowsNamesGetter>().AsSingle();
             Container.BindInterfacesTo<NamesGetterComposite>().AsSingle();

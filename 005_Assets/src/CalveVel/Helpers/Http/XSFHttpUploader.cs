@@ -23,6 +23,7 @@ namespace CalveVel.Helpers.Http
         private string _errorResponse;
         private WWW _currentRequest;
         private string _currentCoroutineMethod;
+        private Coroutine _currentCoroutine;
         private UploadQueueItem _currentItem;
         private bool _isDisposeRunning;
         private bool _stopDisposeRunning;
@@ -82,7 +83,7 @@ namespace CalveVel.Helpers.Http
         {
             _fileProgressCallback = fileProgressCallback;
             _currentCoroutineMethod = "StartUploadFile";
-            _coroutine.StartCoroutine(_currentCoroutineMethod, localFileName);
+            _currentCoroutine = _coroutine.StartCoroutine(StartUploadFile(localFileName));
         }
 
         private void UploadData(string fileName, byte[] dataBytes, Action<float> fileProgressCallback)
@@ -93,7 +94,7 @@ namespace CalveVel.Helpers.Http
             // text is appended to the same field.
             _serverResponse = fileName;
             _currentCoroutineMethod = "StartUploadData";
-            _coroutine.StartCoroutine(_currentCoroutineMethod, dataBytes);
+            _currentCoroutine = _coroutine.StartCoroutine(StartUploadData(dataBytes));
         }
 
         private void UploadFiles(string[] localFileNames, Action<float> fileProgressCallback, Action<float> folderProgressCallback)
@@ -105,7 +106,7 @@ namespace CalveVel.Helpers.Http
             _currentCoroutineMethod = "StartUploadFile";
             // ReInitVariables has set _filesCount to 0, so the first file of the list is sent.
             // Each later file is started from UploadFileCallback.
-            _coroutine.StartCoroutine(_currentCoroutineMethod, _fileLinksList[_filesCount]);
+            _currentCoroutine = _coroutine.StartCoroutine(StartUploadFile(_fileLinksList[_filesCount]));
         }
 
         private void ReInitVariables()
@@ -275,7 +276,7 @@ namespace CalveVel.Helpers.Http
 
         public void AbortThread()
         {
-            _coroutine.StopCoroutine(_currentCoroutineMethod);
+            _coroutine.StopCoroutine(_currentCoroutine);
             _fileLinksList = null;
         }
 
@@ -297,7 +298,7 @@ namespace CalveVel.Helpers.Http
             if (_filesCount != _fileLinksList.Length)
             {
                 _currentCoroutineMethod = "StartUploadFile";
-                _coroutine.StartCoroutine(_currentCoroutineMethod, _fileLinksList[_filesCount]);
+                _currentCoroutine = _coroutine.StartCoroutine(StartUploadFile(_fileLinksList[_filesCount]));
             }
             else
             {
