@@ -8,7 +8,18 @@ namespace Match3
     {
         event EventHandler Initialized;
 
+        event EventHandler SlotsAreHidden;
+
+        /// <summary>
+        /// Fades the items out; SlotsAreHidden follows.
+        /// </summary>
+        void HideSlotsWithFade();
+
         void Initialize(List<ISlot> slots);
+
+        void Initialize(Dictionary<int, ItemType> items);
+
+        void ReplaceItem(int index, ItemType item);
 
         ISlot GetSlot(int index);
 

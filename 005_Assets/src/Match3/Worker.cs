@@ -1,16 +1,18 @@
 using System;
 using System.Collections;
-using Common;
 
-namespace Match3
+namespace Common
 {
     /// <summary>
     /// A step of the board's work, run by the workers manager as a coroutine. A worker that waits
-    /// for its finish holds the queue until it raises EndWork.
+    /// for its finish holds the queue until it raises EndWork; a stopped manager stops its worker.
     /// </summary>
     public abstract class Worker
     {
         protected bool dcr = true;
+        protected bool _wait = true;
+
+        protected bool _waitFinish = true;
 
         public event EventHandler<EventArgsGeneric<object>> EndWork;
 
@@ -20,6 +22,8 @@ namespace Match3
 
         public virtual bool CanWork => true;
 
+        public bool IsStopped { get; set; }
+
         protected bool IsWorking { get; set; }
 
         public virtual void Initialize(params object[] args)
@@ -28,9 +32,14 @@ namespace Match3
 
         public abstract IEnumerator Start();
 
-        protected void OnEndWork(EventArgsGeneric<object> e)
+        protected void OnEndWork(EventArgsGeneric<object> e = null)
         {
             EndWork?.Invoke(this, e);
+        }
+
+        protected void OnEndWork()
+        {
+            OnEndWork(null);
         }
     }
 }
