@@ -15,6 +15,7 @@ namespace Match3Museum
         private readonly Dictionary<StoryChainType, string> _currentTasks = new Dictionary<StoryChainType, string>();
         private int _playerLevel;
         private int _playerRandomLevel;
+        private bool _isNotificationsEnabled;
 
         public PlayerProgress(IStoryLocationsModel storyLocationsModel, ISaveManager saveManager, IGameInitializator gameInitializator)
         {
@@ -26,15 +27,22 @@ namespace Match3Museum
 
         public event EventHandler AudioSettingsChanged;
 
+        public event EventHandler BeforeLevelChanged;
+
         public event EventHandler LevelChanged;
 
         public event EventHandler RandomLevelChanged;
+
+        public event EventHandler CurrentTaskChanged;
+
+        public event EventHandler<EventArgsGeneric<bool>> NotificationsStatusChanged;
 
         public int PlayerLevel
         {
             get { return _playerLevel; }
             set
             {
+                BeforeLevelChanged?.Invoke(this, EventArgs.Empty);
                 _playerLevel = value;
                 LevelChanged?.Invoke(this, EventArgs.Empty);
                 _saveManager.Save();
@@ -57,11 +65,28 @@ namespace Match3Museum
 
         public bool IsEnabledMusic { get; private set; } = true;
 
+        public bool IsNotificationsEnabled
+        {
+            get { return _isNotificationsEnabled; }
+            set
+            {
+                _isNotificationsEnabled = value;
+                NotificationsStatusChanged?.Invoke(this, new EventArgsGeneric<bool>(value));
+            }
+        }
+
         public MapNames CurrentLocation => _storyLocationsModel.CurrentLocation;
 
         public void SetCurrentTask(string objectiveType, StoryChainType chainType)
         {
             _currentTasks[chainType] = objectiveType;
+            CurrentTaskChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        public string GetCurrentTask(StoryChainType chainType)
+        {
+            string task;
+            return _currentTasks.TryGetValue(chainType, out task) ? task : null;
         }
 
         private void HandleSave(object sender, EventArgsGeneric<IDataRepository> e)
@@ -71,6 +96,7 @@ namespace Match3Museum
             data.Put("random_level", _playerRandomLevel);
             data.Put("random_level_generation_needed", IsPlayerRandomLevelGenerationNeeded);
             data.Put("chapter", Chapter);
+            data.Put("notifications_enabled", _isNotificationsEnabled);
             e.SomeObject.Put("player_progress", data);
         }
 
@@ -81,6 +107,7 @@ namespace Match3Museum
             _playerRandomLevel = data.Get("random_level", 0);
             IsPlayerRandomLevelGenerationNeeded = data.Get("random_level_generation_needed", false);
             Chapter = data.Get("chapter", 0);
+            _isNotificationsEnabled = data.Get("notifications_enabled", false);
         }
     }
 }
