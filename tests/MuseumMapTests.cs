@@ -1,6 +1,7 @@
 using System.Linq;
 using Assets.scripts.Common.Scenarios.Global.Commands;
 using Common;
+using Fungus;
 using UnityEngine;
 using Xunit;
 
@@ -9,13 +10,16 @@ namespace Match3Museum.Tests
     public class MuseumMapTests : IClassFixture<ServerFixture>
     {
         [Fact]
-        public void ACharacterWalksAroundTheWallToItsPoint()
+        public void FromTheStartTheMuseumLoadsGraceStandsAtHerPointAndWalksAroundTheWall()
         {
             var container = Game.Start(Game.NewSaveFolder()).Container;
+            var flowchart = container.Resolve<IFlowchart>();
+            Program.RunUntil(flowchart.IsInRestingState, 60);
             var map = container.Resolve<ILocationMap>();
-            map.LoadMap(MapNames.general_museum);
-            container.Resolve<ICharactersManager>().AddInSave(MapNames.general_museum, "grace", "grace", CharacterDirection.Bottom, new Vector3(0f, 1.5f), "", 1f, 20f);
             var grace = container.Resolve<ICharactersManager>().GetCharacterByName("grace");
+            Assert.Equal(MapNames.general_museum, map.GetLoadedMapName());
+            Assert.Equal(new Vector2(0f, 1.5f), grace.Position);
+
             var walls = new[] { 3, 11, 19, 27 };
             var crossed = false;
             container.Resolve<ICharacterMoveManager>().MoveCharacterToPoint("", "grace", "egypt_hall", CharacterDirection.Left);
@@ -25,10 +29,30 @@ namespace Match3Museum.Tests
         }
 
         [Fact]
+        public void ASecondStartLoadsTheSavedLocationAndResumesTheSavedBlock()
+        {
+            var folder = Game.NewSaveFolder();
+            var container = Game.Start(folder).Container;
+            Program.RunUntil(container.Resolve<IFlowchart>().IsInRestingState, 60);
+            container.Resolve<ICharactersManager>().GetCharacterByName("grace").Move(new Vector3(4f, 3.5f));
+            container.Resolve<ILocationMap>().LoadMap(MapNames.egypt);
+            container.Resolve<ISaveManager>().Save();
+
+            container = Game.Start(folder).Container;
+
+            var map = container.Resolve<ILocationMap>();
+            Assert.Equal(MapNames.egypt, map.GetLoadedMapName());
+            var block = Assert.Single(container.Resolve<IFlowchart>().GetExecutingBlocks());
+            Assert.Equal("chapter1_intro", block.BlockName);
+            Assert.IsType<NeverEndsCommand>(block.ActiveCommand);
+            map.LoadMap(MapNames.general_museum);
+            Assert.Equal(new Vector2(4f, 3.5f), container.Resolve<ICharactersManager>().GetCharacterByName("grace").Position);
+        }
+
+        [Fact]
         public void AHiddenHallsGhostsAreRemovedAndABoughtImprovementShows()
         {
             var container = Game.Start(Game.NewSaveFolder()).Container;
-            container.Resolve<ILocationMap>().LoadMap(MapNames.general_museum);
             var objects = container.Resolve<IInteractiveObjectManager>();
             Assert.Equal(4, Object.FindObjectsOfType<GhostFly>().Length);
             Assert.True(objects.IsInteractiveObjectShown(InteractiveObjectsNames.museum_egypt_shadow));
@@ -47,7 +71,6 @@ namespace Match3Museum.Tests
         public void TheCameraFollowsADragWithinTheMap()
         {
             var container = Game.Start(Game.NewSaveFolder()).Container;
-            container.Resolve<ILocationMap>().LoadMap(MapNames.general_museum);
             var camera = Camera.main.transform;
             camera.position = new Vector3(1f, 3f);
             Input.MovePointer(new Vector3(500f, 900f), true);
@@ -69,21 +92,52 @@ namespace Match3Museum.Tests
         }
 
         [Fact]
-        public void AChosenOutfitDressesTheCharacterOnTheMap()
+        public void AnOutfitTheStoryMadeAvailableDressesGraceOnceOwnedAndChosen()
         {
             var container = Game.Start(Game.NewSaveFolder()).Container;
-            container.Resolve<ILocationMap>().LoadMap(MapNames.general_museum);
-            container.Resolve<ICharactersManager>().AddInSave(MapNames.general_museum, "grace", "grace", CharacterDirection.Bottom, Vector3.zero, "", 1f, 1f);
+            Program.RunUntil(container.Resolve<IFlowchart>().IsInRestingState, 60);
             var wardrobe = container.Resolve<ICharactersCustomizationManager>();
             var grace = (EntityController)container.Resolve<ICharactersManager>().GetCharacterByName("grace");
             Assert.Equal("grace", grace.Skin.name);
+            Assert.True(wardrobe.IsAppearanceAvailable("grace_explorer"));
 
             wardrobe.ChooseAppearance("grace_explorer");
             Assert.Equal("grace", grace.Skin.name);
-            wardrobe.SetAppearanceAvailable("grace_explorer", true);
             wardrobe.MarkAsOwned("grace_explorer", true);
             wardrobe.ChooseAppearance("grace_explorer");
             Assert.Equal("grace_explorer", grace.Skin.name);
+        }
+
+        [Fact]
+        public void NoPathLeadsToAWalledInPoint()
+        {
+            var container = Game.Start(Game.NewSaveFolder()).Container;
+            var map = container.Resolve<ILocationMap>();
+            container.Resolve<ICharactersManager>().AddInSave(MapNames.general_museum, "grace", "grace", CharacterDirection.Bottom, new Vector3(0f, 1.5f), "", 1f, 20f);
+            var grace = container.Resolve<ICharactersManager>().GetCharacterByName("grace");
+            foreach (var tile in new[] { 12, 14, 5, 21 })
+            {
+                map.Map.SetPassability(tile, TypeOfTile.wall);
+            }
+
+            container.Resolve<ICharacterMoveManager>().MoveCharacterToPoint("", "grace", "egypt_hall", CharacterDirection.Left);
+            Program.RunUntil(() => false, 2);
+
+            Assert.False(grace.IsActiveTransaction);
+            Assert.Equal(new Vector2(0f, 1.5f), grace.Position);
+        }
+
+        [Fact]
+        public void ChangeCharacterPositionSerializedAndRestoredKeepsItsSpawnPoint()
+        {
+            var source = new GameObject("block").AddComponent<ChangeCharacterPosition>();
+            JsonUtility.FromJsonOverwrite("{\"nameRespawnPoint\": \"egypt_hall\"}", source);
+
+            var saved = source.Serialize();
+            var restored = (Fungus.Command)new GameObject("restored").AddComponent(typeof(Fungus.Command).Assembly.GetType((string)saved["className"]));
+            restored.DeSerialize(saved);
+
+            Assert.Equal("egypt_hall", ((ChangeCharacterPosition)restored).NameRespawnPoint);
         }
     }
 }
