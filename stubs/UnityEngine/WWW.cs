@@ -1,7 +1,9 @@
-// Stand-in for UnityEngine's WWW (Unity engine, not rebuilt): a POST of the given bytes and headers
-// through HttpClient; isDone once the answer (or the failure) is in, error holds the failure.
+// Stand-in for UnityEngine's WWW (Unity engine, not rebuilt): a download of a file:// URL, read at
+// once (other URLs fail), or a POST of the given bytes and headers through HttpClient; isDone once
+// the answer (or the failure) is in, error holds the failure.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Net.Http;
 using System.Threading.Tasks;
 
@@ -10,7 +12,20 @@ namespace UnityEngine
     public class WWW : IDisposable
     {
         private static readonly HttpClient Client = new HttpClient();
-        private readonly Task _request;
+        private readonly Task _request = Task.CompletedTask;
+
+        public WWW(string url)
+        {
+            var path = url.StartsWith("file://", StringComparison.Ordinal) ? url.Substring("file://".Length) : null;
+            if (path != null && File.Exists(path))
+            {
+                text = File.ReadAllText(path);
+            }
+            else
+            {
+                error = "can not load " + url;
+            }
+        }
 
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
         {

@@ -193,9 +193,10 @@ namespace Common
 
                 foreach (var stage in levelsInfo[i].Stages)
                 {
-                    // Every stage's star reward goes back to the wallet, tagged with the chapter
-                    // number for tracking.
-                    _playerWallet.Add(CurrencyItemsHelper.FromStarsAndMoney(stage._amountStartForComplete), new CurrencyDiffMetaData("restart_chapter_" + restartData.ChapterNumber));
+                    // Every stage's price goes back to the wallet, in stars or in coins as its start
+                    // currency says, tagged with the chapter number for tracking.
+                    var coins = stage.RewardToStart != null && stage.RewardToStart.CurrencyType == CurrencyItemType.Coins ? stage._amountStartForComplete : 0;
+                    _playerWallet.Add(CurrencyItemsHelper.FromStarsAndMoney(stage._amountStartForComplete - coins, coins), new CurrencyDiffMetaData("restart_chapter_" + restartData.ChapterNumber));
                 }
 
                 _objectivesManager.ResetObjective(levelsInfo[i].ObjectiveType);
@@ -241,7 +242,7 @@ namespace Common
                         currentBlockIndex--;
                         if (currentBlockIndex < 0)
                         {
-                            var prevBlockNodes = _flowchartGraph.GetPrevNodes(currentBlockName)
+                            var prevBlockNodes = (_flowchartGraph.GetPrevNodes(currentBlockName) ?? new FlowchartNode[0])
                                 .Select(b => _flowchartCommandsConfig.GetBlockByName(b.Block)).ToArray();
                             if (prevBlockNodes.Length == 0)
                             {
@@ -325,7 +326,7 @@ namespace Common
                         var savedPopup = item;
                         // Marked shown only when the scenario actually starts, and the handler
                         // detaches itself so it fires once.
-                        EventHandler handler = null;
+                        System.EventHandler handler = null;
                         handler = (sender, generic) =>
                         {
                             ((IScenario)sender).Started -= handler;

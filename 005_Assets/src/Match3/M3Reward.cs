@@ -24,6 +24,19 @@ namespace Match3
             _rewards[name] = reward;
         }
 
+        public CurrencyPack AdditionalReward
+        {
+            get
+            {
+                var total = new CurrencyPack();
+                foreach (var reward in _rewards.Values)
+                {
+                    total.AppendPack(reward);
+                }
+                return total;
+            }
+        }
+
         private void HandleAfterMetaGameWon(object sender, EventArgsGeneric<GameResultType> e)
         {
             foreach (var reward in _rewards)

@@ -6,7 +6,7 @@ namespace Match3Museum
     /// <summary>
     /// The start button of a match-3 level: a click starts the level.
     /// </summary>
-    public abstract class BaseM3StartButtonController
+    public abstract class BaseM3StartButtonController : IM3StartButtonController
     {
         private readonly IMetaGameStartController _startMatch3;
         private readonly ILevelInfoHolder _levelInfoHolder;

@@ -6,9 +6,9 @@ namespace Match3Museum
 {
     /// <summary>
     /// The loaded museum map: MapLoaded and then AfterMapLoaded follow each load; MapDestroyed
-    /// comes while the map loaded before is still there, just before it goes.
+    /// comes while the map loaded before is still there, just before it goes; it is in progress while a map loads.
     /// </summary>
-    public interface ILocationMap
+    public interface ILocationMap : Assets.scripts.Common.States.IActionWithProgress
     {
         event EventHandler<EventArgsGeneric<ILocationVisual, MapNames>> MapLoaded;
         event EventHandler<EventArgsGeneric<ILocationVisual, MapNames>> AfterMapLoaded;
