@@ -56,6 +56,14 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>No browser is opened: the last address asked for is kept.</summary>
+        public static string OpenedURL { get; private set; }
+
+        public static void OpenURL(string url)
+        {
+            OpenedURL = url;
+        }
+
         public static void Quit()
         {
             EngineLoop.QuitRequested = true;

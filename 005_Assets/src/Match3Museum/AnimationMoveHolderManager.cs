@@ -25,7 +25,7 @@ namespace Match3Museum
         }
 
         public void StartAnimation(AnimationMoveHolderSource source, CurrencyItemType currencyType, int amount, Vector3 startPosition,
-            Transform parent, Transform end, CelebrationType celebrationType = CelebrationType.None)
+            Transform parent = null, Transform end = null, CelebrationType celebrationType = CelebrationType.None)
         {
             _coroutine.StartCoroutine(Fly(source, amount, startPosition, parent, end));
         }
@@ -41,7 +41,7 @@ namespace Match3Museum
                 var piece = new GameObject("piece");
                 piece.transform.SetParent(parent, false);
                 piece.transform.position = startPosition;
-                DOTween.To(() => piece.transform.position, v => piece.transform.position = v, end.position, FlyTime).OnComplete(() =>
+                DOTween.To(() => piece.transform.position, v => piece.transform.position = v, end != null ? end.position : startPosition, FlyTime).OnComplete(() =>
                 {
                     UnityEngine.Object.Destroy(piece);
                     RemovedValueDecreased?.Invoke(this, new EventArgsGeneric<AnimationMoveHolderSource, int>(source, value));

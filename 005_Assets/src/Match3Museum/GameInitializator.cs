@@ -62,6 +62,7 @@ namespace Match3Museum
             yield return _poolManager.Create<LoadServerTimeCommand>();
             yield return _poolManager.Create<InitAppleReviewToolsCommand>();
             yield return _poolManager.Create<LoadCelebrationsConfigCommand>();
+            yield return _poolManager.Create<InitGetSocialSdkCommand>();
             yield return _poolManager.Create<LoadPurchasesCommand>();
             yield return _poolManager.Create<PrepareAdsCommand>();
             yield return new CommandCallMethod("load_game_state", LoadGameState);
@@ -78,6 +79,7 @@ namespace Match3Museum
             yield return _poolManager.Create<InitNarrativeVisualStateControllerCommand>();
             yield return _poolManager.Create<SwitchGameStateCommand>(GameStateTypes.Story);
             yield return _poolManager.Create<ShowNarrativeVisualCommand>();
+            yield return _poolManager.Create<CheckInviteFriendsStateCommand>();
             yield return _poolManager.Create<LaunchFlowCommand>();
         }
 

@@ -76,6 +76,8 @@ namespace Match3Museum
             Container.BindInterfacesTo<PushNotificationManager>().AsSingle().NonLazy();
             Container.BindInterfacesTo<SoomlaManager>().AsSingle().NonLazy();
             Container.BindInterfacesTo<GDPRManager>().AsSingle();
+            Container.BindInterfacesTo<GetSocialManager>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<SocialManager>().AsSingle().NonLazy();
             Container.BindInterfacesTo<PlatformConsts>().AsSingle();
             Container.BindInterfacesTo<AppleReviewUtils>().AsSingle();
             Container.Bind<XSFHttpConsts>().AsSingle();

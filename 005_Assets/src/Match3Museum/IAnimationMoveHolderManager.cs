@@ -16,6 +16,6 @@ namespace Match3Museum
         event EventHandler<EventArgsGeneric<AnimationMoveHolderSource, int>> RemovedValueDecreased;
 
         void StartAnimation(AnimationMoveHolderSource source, CurrencyItemType currencyType, int amount, Vector3 startPosition,
-            Transform parent, Transform end, CelebrationType celebrationType = CelebrationType.None);
+            Transform parent = null, Transform end = null, CelebrationType celebrationType = CelebrationType.None);
     }
 }

@@ -25,6 +25,7 @@ namespace Match3Museum
         {
             { LogicAtomWindow.ADD_BATS_WINDOW, typeof(AddBatsWindowController) },
             { LogicAtomWindow.CHARACTERS_INFO_WINDOW, typeof(CharactersInfoWindowController) },
+            { LogicAtomWindow.FACEBOOK_COMMUNITY_WINDOW, typeof(FacebookCommunityWindowController) },
             { LogicAtomWindow.FOUND_ARTEFACTS_WINDOW, typeof(Common.FoundArtifactsWindowController) },
             { LogicAtomWindow.GALLERY_FLOOR_CLOSED_WINDOW, typeof(GalleryFloorClosedWindowController) },
             { LogicAtomWindow.GALLERY_LEADERBOARD, typeof(GalleryLeaderboardWindowController) },
@@ -33,6 +34,9 @@ namespace Match3Museum
             { LogicAtomWindow.GLOBAL_NOTIFICATIONS_WINDOW, typeof(GlobalNotificationsWindowController) },
             { LogicAtomWindow.HUD, typeof(HudWindowController) },
             { LogicAtomWindow.HALLOWEEN_EVENT_WINDOW, typeof(HalloweenWindowController) },
+            { LogicAtomWindow.INVITE_FRIENDS_WINDOW, typeof(InviteFriendsWindowController) },
+            { LogicAtomWindow.INVITE_FRIENDS_REWARD_WINDOW, typeof(InviteFriendsRewardWindowController) },
+            { LogicAtomWindow.INVITED_FRIEND_REWARD_WINDOW, typeof(InvitedFriendRewardWindowController) },
             { LogicAtomWindow.HALLOWEEN_EVENT_START_WINDOW, typeof(HalloweenStartWindowController) },
             { LogicAtomWindow.HALLOWEEN_EVENT_END_WINDOW, typeof(HalloweenEndWindowController) },
             { LogicAtomWindow.OPEN_CHEST_WINDOW, typeof(OpenChestWindowController) },
