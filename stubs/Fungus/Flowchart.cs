@@ -25,6 +25,7 @@ namespace Fungus
         List<Block> GetExecutingBlocks();
         void ForceExecuteBlock(string blockName, int commandIndex, Action onComplete);
         void SoftStopStoryChain(StoryChainType storyChainType, string endingBlockName);
+        string GetDefaultInitializationBlockName(StoryChainType storyChainType);
         VariableBase GetVariable(string key);
         void SetIntVariable(string key, int value);
         IEnumerable<InitializationBlockInfo> GetInitializationBlocksInfo(StoryChainType chainType);
@@ -101,6 +102,12 @@ namespace Fungus
         public List<Block> GetAllBlocks()
         {
             return _blockNames.Select(FindBlock).Where(b => b != null).ToList();
+        }
+
+        /// <summary>The first block of the chain, where the chain starts.</summary>
+        public string GetDefaultInitializationBlockName(StoryChainType storyChainType)
+        {
+            return GetAllBlocks().Where(b => b.ChainType == storyChainType).Select(b => b.BlockName).FirstOrDefault();
         }
 
         public Block FindBlock(string blockName)

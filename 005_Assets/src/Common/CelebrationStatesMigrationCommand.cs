@@ -81,13 +81,13 @@ namespace Common
                 // untouched.
                 if (data.HasKey(storedParams) || startDate != DateTime.MinValue || stopDate != DateTime.MinValue)
                 {
-                    bool alreadyStarted = data.Get<bool>(eventId + "_already_started", false);
-                    bool alreadyStopped = data.Get<bool>(eventId + "_already_stopped", false);
+                    bool alreadyStarted = data.Get(eventId + "_already_started", false);
+                    bool alreadyStopped = data.Get(eventId + "_already_stopped", false);
 
                     // A stopped event without a stop date gets start plus event_duration seconds.
                     // For example, a start of 10:00 with a duration of 3600 gives a stop of 11:00.
                     if (alreadyStopped && stopDate == DateTime.MinValue) {
-                        stopDate = startDate.AddSeconds(data.GetNestedRepository(storedParams).Get<int>("event_duration", 0));
+                        stopDate = startDate.AddSeconds(data.GetNestedRepository(storedParams).Get("event_duration", 0));
                     }
 
                     Debug.LogError(celebration.CelebrationTypeInfo.FullName + " - " + startDate + " - " + stopDate + " - " + alreadyStarted + " - " + alreadyStopped);

@@ -41,7 +41,7 @@ namespace Common
             // Removed first so Put writes a fresh wallet in place of any empty one found by
             // IsMigrationNeeded.
             repository.Remove("player_wallet");
-            repository.Put("player_wallet", walletData);
+            repository.Put("player_wallet", (Assets.scripts.Common.ISerializableToRepository)walletData);
 
             // Old keys are removed only after the wallet is built, since their values are read
             // above.

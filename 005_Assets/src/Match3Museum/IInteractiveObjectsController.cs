@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Common;
 
 namespace Match3Museum
@@ -34,5 +35,7 @@ namespace Match3Museum
         void ResetAll();
 
         void ResetInteractives(InteractiveObjectsNames[] names);
+
+        List<InteractiveObjectOptionInfo> GetDefaultOptionsForInteractive(InteractiveObjectsNames name);
     }
 }

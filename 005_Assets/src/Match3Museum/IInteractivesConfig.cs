@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace Match3Museum
 {
     public interface IInteractivesConfig
@@ -6,5 +8,7 @@ namespace Match3Museum
         /// Null when the config has no data for the name.
         /// </summary>
         InteractiveData GetDataByName(InteractiveObjectsNames name);
+
+        List<InteractiveData> AllData { get; }
     }
 }

@@ -11,6 +11,7 @@ namespace Match3Museum
     public class InteractiveData
     {
         public InteractiveObjectsNames nameInteractive;
+        public MapNames MapName;
         public List<InteractiveImprovementData> Improvements = new List<InteractiveImprovementData>();
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Common;
 
 namespace Match3Museum
@@ -93,6 +94,15 @@ namespace Match3Museum
                 _bought.Remove(name);
                 _hidden.Remove(name.ToString());
             }
+        }
+
+        /// <summary>
+        /// One option per improvement of the config, none bought; the first can be bought.
+        /// </summary>
+        public List<InteractiveObjectOptionInfo> GetDefaultOptionsForInteractive(InteractiveObjectsNames name)
+        {
+            var data = _interactivesConfig.GetDataByName(name);
+            return data == null ? new List<InteractiveObjectOptionInfo>() : data.Improvements.Select((improvement, index) => new InteractiveObjectOptionInfo(false, index == 0)).ToList();
         }
 
         private void HandleBeforeSaving(object sender, EventArgsGeneric<IDataRepository> e)

@@ -12,6 +12,8 @@ namespace Match3Museum
         [SerializeField]
         private List<InteractiveData> _interactives;
 
+        public List<InteractiveData> AllData => _interactives;
+
         public InteractiveData GetDataByName(InteractiveObjectsNames name)
         {
             return _interactives.FirstOrDefault(t => t.nameInteractive == name);

@@ -11,5 +11,6 @@ namespace Assets.scripts.Common.States {
 		LastCall,
 		Ending,
 		Dispose,
+		Finished,
 	}
 }
