@@ -18,5 +18,7 @@ namespace Common
         void LoadAppropriateCollections(LoadResourceContext context);
 
         void UnloadUnusedCollections(LoadResourceContext context);
+
+        bool HasLocalCopy { get; }
     }
 }

@@ -38,9 +38,11 @@ using Assets.scripts.Common.States.Narrative;
 using Assets.scripts.Common.Tablet;
 using Assets.scripts.Common.Tutorial;
 using Assets.scripts.Common.UnlockableContent;
+using CalveVel.Helpers.Http;
 using Common;
 using Common.M3Backgrounds;
 using Common.InteractiveObjects;
+using CSA;
 using Common.Scenarios.Global.Sorting.Groups;
 using Common.Tutorial;
 using LocalizationSystem;
@@ -72,6 +74,16 @@ namespace Match3Museum
             Container.Bind<IServerTimeLoader>().To<ServerTimeLoader>().AsSingle();
             Container.Bind<IServerVariablesLoader>().To<ServerVariablesLoader>().AsSingle().NonLazy();
             Container.BindInterfacesTo<PushNotificationManager>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<SoomlaManager>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<GDPRManager>().AsSingle();
+            Container.BindInterfacesTo<GetSocialManager>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<SocialManager>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<PlatformConsts>().AsSingle();
+            Container.BindInterfacesTo<AppleReviewUtils>().AsSingle();
+            Container.Bind<XSFHttpConsts>().AsSingle();
+            Container.BindInterfacesTo<XSFHttpUploader>().AsSingle();
+            Container.BindInterfacesTo<CsaPackSender>().AsSingle();
+            Container.BindInterfacesTo<CsaPacksControllerContainer>().AsSingle().NonLazy();
 
             Container.Bind<IPlatformCultureNamesGetter>().To<WindowsNamesGetter>().AsSingle();
             Container.BindInterfacesTo<NamesGetterComposite>().AsSingle();
