@@ -71,11 +71,11 @@ namespace Match3Museum.Tests
             for (var level = 1; level <= 2; level++)
             {
                 container.Resolve<Match3.ILevelDownloadingManager>().LoadLevel("gd_level_0005");
-                Program.RunUntil(() => !levelManager.LevelStarted, 300);
+                Program.RunUntil(() => !levelManager.LevelStarted, Program.FrameLimit);
                 IronSource.Agent.CompleteRewardedVideo();
                 Assert.Equal(level == 1 ? 0 : 25, wallet.GetCoinsAmount());
             }
-            Program.RunUntil(() => opened.Contains(LogicAtomWindow.THANKS_FOR_WATCHING_WINDOW), 300);
+            Program.RunUntil(() => opened.Contains(LogicAtomWindow.THANKS_FOR_WATCHING_WINDOW), Program.FrameLimit);
 
             Assert.Contains(LogicAtomWindow.THANKS_FOR_WATCHING_WINDOW, opened);
         }

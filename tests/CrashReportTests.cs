@@ -23,7 +23,7 @@ namespace Match3Museum.Tests
             UnityEngine.Debug.LogException(new InvalidOperationException("museum on fire"));
 
             Assert.Contains(Directory.GetFiles(Path.Combine(folder, "csa"), "m", SearchOption.AllDirectories), m => File.ReadAllText(m).Contains("museum on fire"));
-            Program.RunUntil(() => Report("museum on fire"), 300);
+            Program.RunUntil(() => Report("museum on fire"), Program.FrameLimit);
             Assert.True(Report("museum on fire"));
         }
 
@@ -38,7 +38,7 @@ namespace Match3Museum.Tests
             Assert.False(Report("first fire"));
 
             UnityEngine.Debug.LogException(new InvalidOperationException("second fire"));
-            Program.RunUntil(() => Report("second fire"), 300);
+            Program.RunUntil(() => Report("second fire"), Program.FrameLimit);
 
             Assert.True(Report("first fire"));
             Assert.True(Report("second fire"));

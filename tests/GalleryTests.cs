@@ -95,7 +95,7 @@ namespace Match3Museum.Tests
             {
                 var hint = turns.FindMoves().DataHelp;
                 _container.Resolve<ISwapItemsManager>().ProcessSwap(hint.from.Index, hint.to.Index);
-                Program.RunUntil(() => !_container.Resolve<IWorkersManager>().IsBusy && !_container.Resolve<IFieldManager>().LastMovedState, 600);
+                Program.RunUntil(() => !_container.Resolve<IWorkersManager>().IsBusy && !_container.Resolve<IFieldManager>().LastMovedState, Program.FrameLimit);
             }
             Program.RunUntil(() => Object.FindObjectOfType<OpenChestWindow>() != null, Program.FrameLimit);
 

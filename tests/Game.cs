@@ -50,7 +50,7 @@ namespace Match3Museum.Tests
         public static void ClickStart<T>(DiContainer container) where T : BaseM3StartButtonController
         {
             container.Resolve<IPoolManager>().Create<T>().HandleClick();
-            Program.RunUntil(() => container.Resolve<IMatch3LevelManager>().LevelStarted, 10);
+            Program.RunUntil(() => container.Resolve<IMatch3LevelManager>().LevelStarted, Program.FrameLimit);
         }
     }
 }

@@ -21,7 +21,7 @@ namespace Match3Museum.Tests
 
             wallet.Add(CurrencyItemsHelper.FromCoins(150));
             wallet.Add(CurrencyPack.FromItem(CurrencyItemType.Lives, 2));
-            Program.RunUntil(() => Text("_timeTillNextLifeText") != time, 180);
+            Program.RunUntil(() => Text("_timeTillNextLifeText") != time, Program.FrameLimit);
 
             Assert.Equal("150", Text("_moneyText"));
             Assert.Equal(wallet.GetLivesAmount().ToString(), Text("_lifeText"));

@@ -35,7 +35,7 @@ namespace Match3Museum.Tests
         {
             var workers = _container.Resolve<IWorkersManager>();
             var field = _container.Resolve<IFieldManager>();
-            Program.RunUntil(() => !workers.IsBusy && !field.LastMovedState, 600);
+            Program.RunUntil(() => !workers.IsBusy && !field.LastMovedState, Program.FrameLimit);
             for (var i = 0; i < 5; i++)
             {
                 EngineLoop.Frame();
@@ -67,13 +67,13 @@ namespace Match3Museum.Tests
             OpenLevelFromStartButton(1);
             Assert.Equal(5, _levelManager.CountTurns);
             PlayHints();
-            Program.RunUntil(() => _result != null, 600);
+            Program.RunUntil(() => _result != null, Program.FrameLimit);
 
             Assert.True(won);
             Assert.Equal(GameResultType.Win, _result);
             var window = Object.FindObjectOfType<WinWindow>();
             var rewards = window.AdditionalRewardListWinWindowAnimationView.transform;
-            Program.RunUntil(() => window.transform.Find("_continueButton").gameObject.activeSelf && !rewards.Find("_additionalRewardComponent/_objectToShow").gameObject.activeSelf, 600);
+            Program.RunUntil(() => window.transform.Find("_continueButton").gameObject.activeSelf && !rewards.Find("_additionalRewardComponent/_objectToShow").gameObject.activeSelf, Program.FrameLimit);
             Assert.Equal((coins + 50).ToString(), rewards.Find("_additionalRewardInfoParentComponent/_text").GetComponent<UnityEngine.UI.Text>().text);
             Assert.Equal(stars.ToString(), window.MainRewardWinWindowAnimationView.transform.Find("_label").GetComponent<UnityEngine.UI.Text>().text);
             Assert.Equal(coins + 50, wallet.GetCoinsAmount());
@@ -92,12 +92,12 @@ namespace Match3Museum.Tests
                 var coins = wallet.GetCoinsAmount();
                 OpenLevelFromStartButton(1);
                 PlayHints();
-                Program.RunUntil(() => _result != null, 600);
+                Program.RunUntil(() => _result != null, Program.FrameLimit);
                 var window = Object.FindObjectOfType<WinWindow>();
 
                 window.transform.Find("_doubleRewardButton").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
                 IronSource.Agent.CompleteRewardedVideo();
-                Program.RunUntil(() => window.transform.Find("_continueButton").gameObject.activeSelf, 300);
+                Program.RunUntil(() => window.transform.Find("_continueButton").gameObject.activeSelf, Program.FrameLimit);
 
                 Assert.Equal(coins + 100, wallet.GetCoinsAmount());
                 Assert.Equal("100", window.AdditionalRewardListWinWindowAnimationView.transform.Find("_additionalRewardComponent/_text").GetComponent<UnityEngine.UI.Text>().text);
@@ -194,7 +194,7 @@ namespace Match3Museum.Tests
 
             OpenLevelFromStartButton(1);
             PlayHints();
-            Program.RunUntil(() => _result != null, 600);
+            Program.RunUntil(() => _result != null, Program.FrameLimit);
 
             Assert.Equal(GameResultType.Win, _result);
             Assert.True(dropped >= 6);
@@ -207,7 +207,7 @@ namespace Match3Museum.Tests
             _container.Resolve<ILevelDownloadingManager>().LoadLevel("gd_level_0005");
             Assert.True(_levelManager.LevelStarted);
 
-            Program.RunUntil(() => _result != null, 300);
+            Program.RunUntil(() => _result != null, Program.FrameLimit);
 
             Assert.Equal(GameResultType.OutOfTime, _result);
             Assert.False(_levelManager.LevelStarted);

@@ -35,7 +35,7 @@ namespace Match3Museum.Tests
 
             _server.Server.ClockOffset = TimeSpan.FromSeconds(configs.EnergyAccumulationTime);
             LoadServerTime(container.Resolve<IServerTimeLoader>());
-            Program.RunUntil(() => Lives(wallet) == configs.MaxEnergy, 120);
+            Program.RunUntil(() => Lives(wallet) == configs.MaxEnergy, Program.FrameLimit);
             Assert.Equal(configs.MaxEnergy, Lives(wallet));
         }
 
@@ -53,7 +53,7 @@ namespace Match3Museum.Tests
             wallet.Spend(CurrencyPack.FromItem(CurrencyItemType.Lives, 1));
             Assert.Equal(maxEnergy, Lives(wallet));
 
-            Program.RunUntil(() => !energies.Current.UnlimitedEnergyStatus, 300);
+            Program.RunUntil(() => !energies.Current.UnlimitedEnergyStatus, Program.FrameLimit);
             wallet.Spend(CurrencyPack.FromItem(CurrencyItemType.Lives, 1));
             Assert.Equal(maxEnergy - 1, Lives(wallet));
         }
@@ -98,7 +98,7 @@ namespace Match3Museum.Tests
             swapItemsManager.AfterSwap += (sender, e) => swapped = true;
             var move = container.Resolve<ITurnFinder>().FindMoves().DataHelp;
             swapItemsManager.ProcessSwap(move.from.Index, move.to.Index);
-            Program.RunUntil(() => swapped, 300);
+            Program.RunUntil(() => swapped, Program.FrameLimit);
         }
 
         private static void LoadServerTime(IServerTimeLoader serverTime)

@@ -40,14 +40,14 @@ namespace Match3Museum.Tests
             bundleLoaded.StartListen();
 
             states.SetState(GameStateTypes.Gallery);
-            Program.RunUntil(() => !narrative.IsInProgress, 120);
+            Program.RunUntil(() => !narrative.IsInProgress, Program.FrameLimit);
             Assert.False(map.IsLoaded());
             Assert.NotEmpty(container.Resolve<IGalleryLocationController>().GetViewModels());
             Assert.True(bundleLoaded.CanExecute);
             Assert.IsType<GalleryM3StartButtonController>(buttons.GetCurrentController());
 
             states.SetState(GameStateTypes.Story);
-            Program.RunUntil(() => !narrative.IsInProgress, 120);
+            Program.RunUntil(() => !narrative.IsInProgress, Program.FrameLimit);
             Assert.True(map.IsLoaded());
             Assert.Empty(container.Resolve<IGalleryLocationController>().GetViewModels());
             Assert.False(resources.IsBundleLoaded("Gallery"));

@@ -14,7 +14,7 @@ namespace Match3Museum.Tests
         {
             var container = Game.Start(Game.NewSaveFolder()).Container;
             var flowchart = container.Resolve<IFlowchart>();
-            Program.RunUntil(flowchart.IsInRestingState, 60);
+            Program.RunUntil(flowchart.IsInRestingState, Program.FrameLimit);
             var map = container.Resolve<ILocationMap>();
             var grace = container.Resolve<ICharactersManager>().GetCharacterByName("grace");
             Assert.Equal(MapNames.general_museum, map.GetLoadedMapName());
@@ -23,7 +23,7 @@ namespace Match3Museum.Tests
             var walls = new[] { 3, 11, 19, 27 };
             var crossed = false;
             container.Resolve<ICharacterMoveManager>().MoveCharacterToPoint("", "grace", "egypt_hall", CharacterDirection.Left);
-            Program.RunUntil(() => { crossed |= walls.Contains(map.Map.GetIndexFromVisualPosition(grace.Position)); return !grace.IsActiveTransaction; }, 600);
+            Program.RunUntil(() => { crossed |= walls.Contains(map.Map.GetIndexFromVisualPosition(grace.Position)); return !grace.IsActiveTransaction; }, Program.FrameLimit);
             Assert.Equal(new Vector2(4f, 3.5f), grace.Position);
             Assert.False(crossed);
         }
@@ -33,7 +33,7 @@ namespace Match3Museum.Tests
         {
             var folder = Game.NewSaveFolder();
             var container = Game.Start(folder).Container;
-            Program.RunUntil(container.Resolve<IFlowchart>().IsInRestingState, 60);
+            Program.RunUntil(container.Resolve<IFlowchart>().IsInRestingState, Program.FrameLimit);
             container.Resolve<ICharactersManager>().GetCharacterByName("grace").Move(new Vector3(4f, 3.5f));
             container.Resolve<ILocationMap>().LoadMap(MapNames.egypt);
             container.Resolve<ISaveManager>().Save();
@@ -87,7 +87,7 @@ namespace Match3Museum.Tests
             var arrived = false;
             toShadow.Finished += (s, e) => arrived = true;
             toShadow.Execute();
-            Program.RunUntil(() => arrived, 120);
+            Program.RunUntil(() => arrived, Program.FrameLimit);
             Assert.Equal(new Vector3(4f, 3.5f), camera.position);
         }
 
@@ -95,7 +95,7 @@ namespace Match3Museum.Tests
         public void AnOutfitTheStoryMadeAvailableDressesGraceOnceOwnedAndChosen()
         {
             var container = Game.Start(Game.NewSaveFolder()).Container;
-            Program.RunUntil(container.Resolve<IFlowchart>().IsInRestingState, 60);
+            Program.RunUntil(container.Resolve<IFlowchart>().IsInRestingState, Program.FrameLimit);
             var wardrobe = container.Resolve<ICharactersCustomizationManager>();
             var grace = (EntityController)container.Resolve<ICharactersManager>().GetCharacterByName("grace");
             Assert.Equal("grace", grace.Skin.name);

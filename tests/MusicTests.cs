@@ -15,7 +15,7 @@ namespace Match3Museum.Tests
         {
             var container = Game.Start(Game.NewSaveFolder()).Container;
             container.Resolve<IStatesManager<GameStateTypes>>().SetState(GameStateTypes.Gallery);
-            Program.RunUntil(() => !container.Resolve<INarrativeStatesController>().IsInProgress, 120);
+            Program.RunUntil(() => !container.Resolve<INarrativeStatesController>().IsInProgress, Program.FrameLimit);
             string Playing() => Object.FindObjectsOfType<AudioSource>().Where(a => a.isPlaying && a.clip != null).Select(a => a.clip.name).FirstOrDefault();
             var modeMusic = Playing();
             Assert.NotNull(modeMusic);

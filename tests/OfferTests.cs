@@ -42,7 +42,7 @@ namespace Match3Museum.Tests
             Assert.Equal(0, opened);
 
             wallet.Add(CurrencyItemsHelper.FromCoins(1));
-            Program.RunUntil(() => opened > 0, 60);
+            Program.RunUntil(() => opened > 0, Program.FrameLimit);
             Assert.Equal(1, opened);
             Object.FindObjectOfType<GlobalNotificationsWindow>().transform.Find("_okButton").GetComponent<Button>().onClick.Invoke();
             Assert.True(container.Resolve<IPlayerProgress>().IsNotificationsEnabled);

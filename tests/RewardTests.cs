@@ -25,7 +25,7 @@ namespace Match3Museum.Tests
             Assert.Equal(new[] { 1, 2 }, rewards.GetRewardFullInfoList(halloween).Select(r => r.NeededAmount));
 
             container.Resolve<IPurchasableItemsAggregator>().HandlePurchasedItem("objective_turn_on_the_lights", new CurrencyDiffMetaData("event"), 2);
-            Program.RunUntil(() => wallet.GetCoinsAmount() > coins, 60);
+            Program.RunUntil(() => wallet.GetCoinsAmount() > coins, Program.FrameLimit);
 
             Assert.Equal(coins + 50, wallet.GetCoinsAmount());
             Assert.Equal(new[] { true, false }, rewards.GetRewardListForCelebrationTypeInfo(halloween).Select(r => r.IsTaken));

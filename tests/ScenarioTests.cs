@@ -166,7 +166,7 @@ namespace Match3Museum.Tests
             }), _poolManager.Create<NoActionsOnLevelCondition>()));
             Assert.True(_queue.HasScenario(new ScenarioId("after_move")));
 
-            Program.RunUntil(() => !_queue.HasScenario(new ScenarioId("after_move")), 300);
+            Program.RunUntil(() => !_queue.HasScenario(new ScenarioId("after_move")), Program.FrameLimit);
             Assert.True(boardStillWhenRun);
         }
     }
