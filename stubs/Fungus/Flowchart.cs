@@ -27,6 +27,8 @@ namespace Fungus
         void SoftStopStoryChain(StoryChainType storyChainType, string endingBlockName);
         VariableBase GetVariable(string key);
         void SetIntVariable(string key, int value);
+        bool GetBooleanVariable(string key);
+        string GetDefaultInitializationBlockName(StoryChainType chainType);
         IEnumerable<InitializationBlockInfo> GetInitializationBlocksInfo(StoryChainType chainType);
         void ResetInitializationBlock(string blockName);
         void SetInitializationBlock(string blockName);
@@ -217,6 +219,16 @@ namespace Fungus
                 variable.Key = key;
             }
             variable.Value = value;
+        }
+
+        public bool GetBooleanVariable(string key)
+        {
+            return GetVariable(key) is BooleanVariable variable && variable.Value;
+        }
+
+        public string GetDefaultInitializationBlockName(StoryChainType chainType)
+        {
+            return GetInitializationBlocksInfo(chainType).Select(b => b.BlockName).FirstOrDefault() ?? string.Empty;
         }
 
         public IEnumerable<InitializationBlockInfo> GetInitializationBlocksInfo(StoryChainType chainType)

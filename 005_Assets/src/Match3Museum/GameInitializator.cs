@@ -64,6 +64,7 @@ namespace Match3Museum
             yield return _poolManager.Create<PrepareAdsCommand>();
             yield return new CommandCallMethod("load_game_state", LoadGameState);
             yield return _poolManager.Create<CheckTimersCommand>();
+            yield return _poolManager.Create<RestoreCelebrationsCommand>();
             yield return _poolManager.Create<RestartProgressCommand>();
             yield return _poolManager.Create<InitActionsManagerCommand>();
             yield return _poolManager.Create<InitMaxLevelUiRestriction>();

@@ -312,6 +312,15 @@ namespace Match3Museum
             Container.BindInterfacesTo<Assets.External.Match3.scripts.Mechanics.M3MechanicsAggregator>().AsSingle();
             Container.BindInterfacesTo<Match3ButtonsMediator>().AsSingle();
             Container.BindInterfacesTo<CelebrationRewardsManager>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<DinoManager>().AsSingle();
+            Container.BindInterfacesTo<Assets.scripts.Common.Reminder.ActiveEventsReminder>().AsSingle();
+            Container.Bind<Assets.scripts.Common.M3Backgrounds.IM3BackgroundsConfig>().FromInstance(Resources.Load<Assets.scripts.Common.M3Backgrounds.M3BackgroundsConfig>("configs/M3BackgroundsConfig"));
+            Container.BindInterfacesTo<Assets.scripts.Common.Bindings.CelebrationCurrencyBindings>().AsSingle();
+            Container.BindInterfacesTo<Assets.scripts.Common.Scenarios.Global.Builder.ScenariosBuilder>().AsSingle();
+            Container.BindInterfacesTo<Assets.scripts.Common.EventResources.ActiveEventsResourcesManager>().AsSingle();
+            Container.BindInterfacesTo<ValentinePlan>().AsSingle();
+            Container.BindInterfacesTo<ValentineFountainManager>().AsSingle();
+            Container.BindInterfacesTo<Assets.scripts.Common.Celebrations.ImprovedCelebrationsManager>().AsSingle().NonLazy();
             Container.Bind<IHalloweenM3MechanicsConfig>().FromInstance(Resources.Load<HalloweenM3MechanicsConfig>("Match3/configs/HalloweenM3MechanicsConfig"));
             Container.Bind<IValentineConfig>().FromInstance(Resources.Load<ValentineConfig>("configs/ValentineConfig"));
             Container.Bind<IRestorationCelebrationConfig>().FromInstance(Resources.Load<RestorationCelebrationConfig>("configs/RestorationCelebrationConfig"));

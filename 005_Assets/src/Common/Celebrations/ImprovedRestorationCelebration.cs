@@ -108,7 +108,7 @@ namespace Common.Celebrations
             // The restoration tag is the event id itself, and the counter keys its two saved
             // values on that id plus a suffix.
             _restorationTag = new Tag(EventId);
-            IRestorationCounter counter = _poolManager.Create<RestorationCounter>(EventId + RestorationCounterStorageSuffixes.CurrentProgress,
+            IRestorationCounter counter = _poolManager.Create<Assets.External.Match3.scripts._impl.CelebrationsManager.RestorationCounter>(EventId + RestorationCounterStorageSuffixes.CurrentProgress,
                 EventId + RestorationCounterStorageSuffixes.LevelsCompleted);
             InteractiveRestoration restoration = new InteractiveRestoration(_restorationTag, CelebrationTypeInfo, _interactiveObjectsName, counter);
             _restorationsAggregator.AddInteractiveRestoration(restoration);

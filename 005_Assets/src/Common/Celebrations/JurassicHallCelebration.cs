@@ -112,7 +112,7 @@ namespace Common.Celebrations
         /// </summary>
         private void CreateTutorial()
         {
-            const CurrencyItemType currency = CurrencyItemType.DinoEggs;
+            CurrencyItemType currency = CurrencyItemType.DinoEggs;
 
             // Stays 0 when the first chapter has no levels or no stages. In that case the tutorial
             // still runs, adds 0 eggs and shows "0" in the step 2 text.

@@ -255,7 +255,7 @@ namespace Assets.scripts.Common.Celebrations
                 {
                     _poolManager.Create<TopWindowCondition>(LogicAtomWindow.HUD),
                     _poolManager.Create<NoLoadingLevelCondition>(),
-                    _poolManager.Create<NarrativeStateCondition>(Assets.scripts.Common.States.Narrative.NarrativeStateTypes.Story)
+                    _poolManager.Create<global::Common.NarrativeStateCondition>(Assets.scripts.Common.States.Narrative.NarrativeStateTypes.Story)
                 }));
 
             // Targets the first slot whose second layer holds bomb_04. The null check guards empty
