@@ -56,6 +56,14 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>No browser is opened: the last address asked for is kept.</summary>
+        public static string OpenedURL { get; private set; }
+
+        public static void OpenURL(string url)
+        {
+            OpenedURL = url;
+        }
+
         public static void Quit()
         {
             EngineLoop.QuitRequested = true;
@@ -84,6 +92,12 @@ namespace UnityEngine
         }
 
         internal static void RaiseQuitting() => quitting?.Invoke();
+
+        internal static void ResetEvents()
+        {
+            logMessageReceived = null;
+            quitting = null;
+        }
     }
 
     public static class Screen

@@ -27,6 +27,11 @@ namespace Common
 
         public event EventHandler BundlesLoadedEvent;
 
+        /// <summary>
+        /// Every resource and bundle ships in the build's Resources, so there is always a local copy.
+        /// </summary>
+        public bool HasLocalCopy => true;
+
         public T LoadResource<T>(string name) where T : Object
         {
             var info = _loadedBundles.Values.SelectMany(b => b).FirstOrDefault(i => i.Path == name);

@@ -56,10 +56,13 @@ namespace Match3Museum
             yield return _poolManager.Create<PreInitGUICommand>();
             yield return _poolManager.Create<InitMaskUICommand>();
             yield return _poolManager.Create<InitUIManagerCommand>();
+            yield return _poolManager.Create<InitGDPRCommand>();
             yield return _poolManager.Create<InitMatch3UICommand>();
             yield return _poolManager.Create<InitHudCommand>();
             yield return _poolManager.Create<LoadServerTimeCommand>();
+            yield return _poolManager.Create<InitAppleReviewToolsCommand>();
             yield return _poolManager.Create<LoadCelebrationsConfigCommand>();
+            yield return _poolManager.Create<InitGetSocialSdkCommand>();
             yield return _poolManager.Create<LoadPurchasesCommand>();
             yield return _poolManager.Create<PrepareAdsCommand>();
             yield return new CommandCallMethod("load_game_state", LoadGameState);
@@ -77,6 +80,7 @@ namespace Match3Museum
             yield return _poolManager.Create<InitNarrativeVisualStateControllerCommand>();
             yield return _poolManager.Create<SwitchGameStateCommand>(GameStateTypes.Story);
             yield return _poolManager.Create<ShowNarrativeVisualCommand>();
+            yield return _poolManager.Create<CheckInviteFriendsStateCommand>();
             yield return _poolManager.Create<LaunchFlowCommand>();
         }
 
