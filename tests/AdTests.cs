@@ -29,9 +29,8 @@ namespace Match3Museum.Tests
             var eggs = CurrencyItemType.DinoEggs;
             container.Resolve<INarrativeChainHolder>().SetCurrentChain(StoryChainType.JurassicHallEvent);
 
-            var tag = new Tag("test_event_ad_manager");
+            var tag = new Tag("jurassic_hall_event_ad_manager");
             var ads = container.Resolve<IAdsAggregator>();
-            ads.AddAdsManager(container.Resolve<IPoolManager>().Create<EventAdManager>(tag, CelebrationType.JurassicHall, eggs, eggs.ToString(), StoryChainType.JurassicHallEvent));
             ads.UpdateAdManager(tag, new Dictionary<string, object>
             {
                 [$"max_{eggs.ToString().ToLower()}_ad_rewards_count"] = 5,

@@ -73,10 +73,7 @@ namespace Match3Museum.Tests
 
         private static IRestorationCounter AddRestoration(DiContainer container)
         {
-            var counter = container.Resolve<IPoolManager>().Create<Assets.External.Match3.scripts._impl.CelebrationsManager.RestorationCounter>(RestorationId + "_current_progress", RestorationId + "_levels_completed");
-            container.Resolve<global::Common.RestorableInteractives.IRestorationsAggregator>().AddInteractiveRestoration(
-                new Assets.scripts.Common.RestorableInteractives.InteractiveRestoration(new Tag(RestorationId), Thinker, InteractiveObjectsNames.museum_lobby_thinker, counter));
-            container.Resolve<Assets.scripts.Common.States.ICelebrationTagManager>().AddTag(Thinker, TagNames.InteractiveRestoration, new Tag(RestorationId));
+            var counter = container.Resolve<global::Common.RestorableInteractives.IRestorationsAggregator>().GetRestorationByTag(new Tag(RestorationId)).Counter;
             return counter;
         }
 
@@ -99,7 +96,9 @@ namespace Match3Museum.Tests
         [Fact]
         public void TheRestorationsEndWindowTellsWhetherTheObjectWasRestored()
         {
-            AddRestoration(_container).Increase();
+            var counter = AddRestoration(_container);
+            counter.SetTarget(1);
+            counter.Increase();
             _container.Resolve<global::Common.RestorableInteractives.IRestorationsAggregator>().ActivateInteractiveRestoration(new Tag(RestorationId));
             var uiManager = _container.Resolve<IUIManager>();
 
@@ -116,8 +115,8 @@ namespace Match3Museum.Tests
         [Fact]
         public void AJurassicBonusLevelIsOfferedOncePaysItsEggsAndTheMainChainGoesOn()
         {
-            var mechanics = _container.Resolve<IPoolManager>().Create<EventBonusMechanics>("Match3/configs/DinoMechanicsConfig", "jurassic_hall", "dino_level_",
-                LevelChainType.BonusDino, "dino_bonus_level_counter", "dino_bonus_level_given", "m3_reward_dino");
+            var mechanics = _container.Resolve<IPoolManager>().Create<EventBonusMechanics>("Match3/configs/DinoMechanicsConfig", "jurassic_hall_test", "dino_level_",
+                LevelChainType.BonusDino, "dino_bonus_level_counter_test", "dino_bonus_level_given_test", "m3_reward_dino");
             mechanics.Enable();
             Assert.Equal(LevelChainType.BonusDino, _container.Resolve<ILevelInfoHolder>().LevelChainType);
 

@@ -29,7 +29,6 @@ namespace Fungus
         VariableBase GetVariable(string key);
         void SetIntVariable(string key, int value);
         bool GetBooleanVariable(string key);
-        string GetDefaultInitializationBlockName(StoryChainType chainType);
         IEnumerable<InitializationBlockInfo> GetInitializationBlocksInfo(StoryChainType chainType);
         void ResetInitializationBlock(string blockName);
         void SetInitializationBlock(string blockName);
@@ -109,7 +108,7 @@ namespace Fungus
         /// <summary>The first block of the chain, where the chain starts.</summary>
         public string GetDefaultInitializationBlockName(StoryChainType storyChainType)
         {
-            return GetAllBlocks().Where(b => b.ChainType == storyChainType).Select(b => b.BlockName).FirstOrDefault();
+            return GetAllBlocks().Where(b => b.ChainType == storyChainType).Select(b => b.BlockName).FirstOrDefault() ?? string.Empty;
         }
 
         public Block FindBlock(string blockName)
@@ -231,11 +230,6 @@ namespace Fungus
         public bool GetBooleanVariable(string key)
         {
             return GetVariable(key) is BooleanVariable variable && variable.Value;
-        }
-
-        public string GetDefaultInitializationBlockName(StoryChainType chainType)
-        {
-            return GetInitializationBlocksInfo(chainType).Select(b => b.BlockName).FirstOrDefault() ?? string.Empty;
         }
 
         public IEnumerable<InitializationBlockInfo> GetInitializationBlocksInfo(StoryChainType chainType)

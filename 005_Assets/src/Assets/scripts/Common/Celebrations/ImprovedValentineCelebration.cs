@@ -397,10 +397,9 @@ namespace Assets.scripts.Common.Celebrations
         {
             var carouselShownTag = new Tag("valentine_2018_carousel_shown");
 
-            // The carousel opens the add-hearts window but is keyed to Bats, with its reward taken
-            // from the events reward config for this celebration.
+            // The carousel's reward is taken from the events reward config for this celebration.
             var carouselInfo = new CarouselInfo(carouselShownTag, LogicAtomWindow.ADD_HEARTS_WINDOW,
-                                                CurrencyItemType.Bats, _eventsRewardConfig.GetCarouselReward(CelebrationTypeInfo));
+                                                CurrencyItemType.Hearts, _eventsRewardConfig.GetCarouselReward(CelebrationTypeInfo));
 
             // CreateOverride replaces the carousel's default info with this event's info. The
             // shown tag is registered as well so it can be looked up for this celebration.
