@@ -28,6 +28,7 @@ namespace Fungus
         string GetDefaultInitializationBlockName(StoryChainType storyChainType);
         VariableBase GetVariable(string key);
         void SetIntVariable(string key, int value);
+        bool GetBooleanVariable(string key);
         IEnumerable<InitializationBlockInfo> GetInitializationBlocksInfo(StoryChainType chainType);
         void ResetInitializationBlock(string blockName);
         void SetInitializationBlock(string blockName);
@@ -107,7 +108,7 @@ namespace Fungus
         /// <summary>The first block of the chain, where the chain starts.</summary>
         public string GetDefaultInitializationBlockName(StoryChainType storyChainType)
         {
-            return GetAllBlocks().Where(b => b.ChainType == storyChainType).Select(b => b.BlockName).FirstOrDefault();
+            return GetAllBlocks().Where(b => b.ChainType == storyChainType).Select(b => b.BlockName).FirstOrDefault() ?? string.Empty;
         }
 
         public Block FindBlock(string blockName)
@@ -224,6 +225,11 @@ namespace Fungus
                 variable.Key = key;
             }
             variable.Value = value;
+        }
+
+        public bool GetBooleanVariable(string key)
+        {
+            return GetVariable(key) is BooleanVariable variable && variable.Value;
         }
 
         public IEnumerable<InitializationBlockInfo> GetInitializationBlocksInfo(StoryChainType chainType)
