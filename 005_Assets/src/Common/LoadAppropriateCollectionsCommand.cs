@@ -18,7 +18,7 @@ namespace Common
         private readonly IImprovedCelebrationsManager _improvedCelebrationsManager;
 
         public LoadAppropriateCollectionsCommand(IResourcesManager resourcesManager, ILocationMap locationMap, INarrativeStatesModel narrativeStatesModel,
-            IGalleryFloorHolder galleryFloorHolder, IImprovedCelebrationsManager improvedCelebrationsManager = null)
+            IGalleryFloorHolder galleryFloorHolder, IImprovedCelebrationsManager improvedCelebrationsManager)
         {
             _resourcesManager = resourcesManager;
             _locationMap = locationMap;
