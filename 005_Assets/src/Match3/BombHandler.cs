@@ -44,15 +44,15 @@ namespace Match3
             var removeData = new List<RemovedData>();
             var handledSlots = new Dictionary<int, int>();
             var damageData = new List<SlotDamageData>();
-            _slotDamageHandler.HandleDamage(removeData, handledSlots, slot, slot, 1f, TypeDamage.Bomb, damageData, true, slot);
+            _slotDamageHandler.HandleDamage(removeData, handledSlots, slot, slot, 1f, TypeDamage.Bomb | TypeDamage.SpecialDestroyAnimation, damageData, true, slot);
             foreach (var damage in data.damageData)
             {
                 foreach (var cell in damage.indices.Select(offset => _slotsManager.GetSlot(slot.SlotIndices + offset)).Where(cell => cell != null))
                 {
-                    _slotDamageHandler.HandleDamage(removeData, handledSlots, slot, cell, damage.damage, TypeDamage.Bomb, damageData, true, slot);
+                    _slotDamageHandler.HandleDamage(removeData, handledSlots, slot, cell, damage.damage, TypeDamage.Bomb | TypeDamage.SpecialDestroyAnimation, damageData, true, slot);
                 }
             }
-            _objectivesHandler.ProcessDestroyedItems(damageData, TypeDamage.Bomb);
+            _objectivesHandler.ProcessDestroyedItems(damageData, TypeDamage.Bomb | TypeDamage.SpecialDestroyAnimation);
             _effectsManager.PlayEffect(slot, TypeOfEffect.SmallBoom + (type - ItemType.bomb_01), Vector3.zero, M3Utils.NullObject);
             _removeItems.Remove(type, removeData.SelectMany(r => r.array).Select(r => r.slot).ToList(), true);
             EndBombExplode?.Invoke(this, new EventArgsGeneric<ItemType>(type));

@@ -50,12 +50,12 @@ namespace Match3
             var targets = _slotsManager.GetAllSlots(s => s.Layer2Item == target && s != lightningSlot);
             var removeData = new List<RemovedData>();
             var handledSlots = new Dictionary<int, int>();
-            _slotDamageHandler.HandleDamage(removeData, handledSlots, lightningSlot, lightningSlot, 1f, TypeDamage.Lightning, damageData, true, lightningSlot);
+            _slotDamageHandler.HandleDamage(removeData, handledSlots, lightningSlot, lightningSlot, 1f, TypeDamage.Lightning | TypeDamage.SpecialDestroyAnimation, damageData, true, lightningSlot);
             foreach (var slot in targets)
             {
-                _slotDamageHandler.HandleDamage(removeData, handledSlots, lightningSlot, slot, 1f, TypeDamage.Lightning, damageData, true, lightningSlot);
+                _slotDamageHandler.HandleDamage(removeData, handledSlots, lightningSlot, slot, 1f, TypeDamage.Lightning | TypeDamage.SpecialDestroyAnimation, damageData, true, lightningSlot);
             }
-            _objectivesHandler.ProcessDestroyedItems(damageData, TypeDamage.Lightning);
+            _objectivesHandler.ProcessDestroyedItems(damageData, TypeDamage.Lightning | TypeDamage.SpecialDestroyAnimation);
             UseBooster?.Invoke(this, new EventArgsGeneric<List<IItem>>(new List<IItem> { lightningSlot.Item }));
             _effectsManager.PlayEffect(lightningSlot, TypeOfEffect.Lightning_effect, Vector3.zero, M3Utils.NullObject);
             _workersManager.AddWorker(new BoostLightningWorker(lightningSlot, targets.Select(s => new TakeDamageItem { type = s.Layer2Item, slot = s }).ToList(),

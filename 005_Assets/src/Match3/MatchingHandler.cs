@@ -114,9 +114,9 @@ namespace Match3
             var damageData = new List<SlotDamageData>();
             foreach (var slot in _matched)
             {
-                _slotDamageHandler.HandleDamage(new List<RemovedData>(), handledSlots, slot, slot, 1f, TypeDamage.Match, damageData, true, slot);
+                _slotDamageHandler.HandleDamage(new List<RemovedData>(), handledSlots, slot, slot, 1f, TypeDamage.Match | TypeDamage.SpecialDestroyAnimation, damageData, true, slot);
             }
-            _objectivesHandler.ProcessDestroyedItems(damageData, TypeDamage.Match);
+            _objectivesHandler.ProcessDestroyedItems(damageData, TypeDamage.Match | TypeDamage.SpecialDestroyAnimation);
 
             if (_matched.Count == 0)
             {

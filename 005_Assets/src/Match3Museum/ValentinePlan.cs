@@ -11,7 +11,7 @@ namespace Match3Museum
 
         public void Reset()
         {
-            _playerProgress.SetCurrentTask(string.Empty, StoryChainType.ValentineEvent);
+            _playerProgress.SetCurrentTask(null, StoryChainType.ValentineEvent);
         }
     }
 }
