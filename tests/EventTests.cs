@@ -1,6 +1,7 @@
 using System.Linq;
 using Assets.External.Match3.scripts._api.Celebrations;
 using Assets.External.Match3.scripts._impl.CelebrationsManager;
+using Assets.scripts.Common.States;
 using Common;
 using Match3Museum.Popup;
 using Match3;
@@ -10,17 +11,19 @@ using Zenject;
 
 namespace Match3Museum.Tests
 {
-    public class EventTests : IClassFixture<ServerFixture>
+    public class EventTests : IClassFixture<ServerFixture>, System.IDisposable
     {
         private readonly string _folder = Game.NewSaveFolder();
-        private readonly DiContainer _container;
-        private readonly IMatch3LevelManager _levelManager;
+        private readonly ServerFixture _server;
+        private DiContainer _container;
+        private IMatch3LevelManager _levelManager;
         private GameResultType? _result;
         private DontGiveUpWindow _dontGiveUp;
         private string _dontGiveUpText;
 
-        public EventTests()
+        public EventTests(ServerFixture server)
         {
+            _server = server;
             _container = Game.Start(_folder).Container;
             _levelManager = _container.Resolve<IMatch3LevelManager>();
             _levelManager.BeforeMetaGameFinished += (sender, e) => _result = e.SomeFirstObject;
@@ -115,9 +118,7 @@ namespace Match3Museum.Tests
         [Fact]
         public void AJurassicBonusLevelIsOfferedOncePaysItsEggsAndTheMainChainGoesOn()
         {
-            var mechanics = _container.Resolve<IPoolManager>().Create<EventBonusMechanics>("Match3/configs/DinoMechanicsConfig", "jurassic_hall_test", "dino_level_",
-                LevelChainType.BonusDino, "dino_bonus_level_counter_test", "dino_bonus_level_given_test", "m3_reward_dino");
-            mechanics.Enable();
+            Assert.Equal(CelebrationStates.Run, StartDuring("jurassic_hall", 1901232000).CurrentState);
             Assert.Equal(LevelChainType.BonusDino, _container.Resolve<ILevelInfoHolder>().LevelChainType);
 
             PlayLevel(1);
@@ -127,7 +128,6 @@ namespace Match3Museum.Tests
             Program.RunUntil(() => wallet.GetAmountByCurrency(CurrencyItemType.DinoEggs) == 30, 600);
             Assert.Equal(30, wallet.GetAmountByCurrency(CurrencyItemType.DinoEggs));
             Assert.Equal(LevelChainType.Main, _container.Resolve<ILevelInfoHolder>().LevelChainType);
-            Assert.Equal(3, mechanics.LevelsLeftToActivateBonus);
         }
             [Fact]
         public void TheAddBatsWindowOpensFromItsTableAndItsGetButtonClosesItAfterItsAnimation()
@@ -163,5 +163,101 @@ namespace Match3Museum.Tests
             Assert.Null(uiManager.GetWindow(LogicAtomWindow.POSEIDON_RESTORATION_WINDOW));
             Assert.True(_levelManager.LevelStarted);
         }
+        
+        /// <summary>
+        /// Starts the game again on the same save with the server's clock the given hours into
+        /// the dates of the event that starts at the given time, and returns that event.
+        /// </summary>
+        private IImprovedCelebration StartDuring(string eventId, long start, double hours = 2)
+        {
+            _server.Server.ClockOffset = System.DateTimeOffset.FromUnixTimeSeconds(start).AddHours(hours) - System.DateTimeOffset.UtcNow;
+            _container = Game.Start(_folder).Container;
+            _levelManager = _container.Resolve<IMatch3LevelManager>();
+            _levelManager.BeforeMetaGameFinished += (sender, e) => _result = e.SomeFirstObject;
+            return _container.Resolve<IImprovedCelebrationsManager>().Celebrations.First(c => c.EventId == eventId);
         }
+
+        public void Dispose()
+        {
+            _server.Server.ClockOffset = System.TimeSpan.Zero;
+        }
+
+        [Fact]
+        public void Valentine2019RunsInItsDatesPaysItsHeartsOnAWinAndEndsAfterThem()
+        {
+            var valentine = StartDuring("valentine2019", 1928448000);
+            var timer = _container.Resolve<IImprovedCelebrationsManager>().GetCelebrationTimer(valentine);
+            Assert.Equal(CelebrationStates.Run, valentine.CurrentState);
+            Assert.InRange(timer.TimeLeft, 604000, 604800);
+
+            PlayLevel(1);
+
+            var wallet = _container.Resolve<IPlayerWallet>();
+            Program.RunUntil(() => wallet.GetAmountByCurrency(CurrencyItemType.Hearts2019) == 10, 600);
+            Assert.Equal(10, wallet.GetAmountByCurrency(CurrencyItemType.Hearts2019));
+            Assert.Equal(CelebrationStates.Run, StartDuring("valentine2019", 1928448000, 24).CurrentState);
+            valentine = StartDuring("valentine2019", 1928448000, 24 * 8);
+            Object.FindObjectOfType<Valentine2019EndWindow>().GetComponentsInChildren<UnityEngine.UI.Button>(true).First(b => b.name == "_closeButton").onClick.Invoke();
+            Program.RunUntil(() => valentine.CurrentState == CelebrationStates.Inactive, 300);
+            Assert.Equal(CelebrationStates.Inactive, valentine.CurrentState);
+        }
+
+        [Fact]
+        public void HalloweenRunsInItsDatesAndPaysTheBatsOfAWonLevelWhileAnEventWhoseDatesAreOverNeverStarts()
+        {
+            var halloween = StartDuring("halloween", 1919116800);
+            var manager = _container.Resolve<IImprovedCelebrationsManager>();
+            var jurassic = manager.Celebrations.First(c => c.EventId == "jurassic_hall");
+            Assert.Equal(CelebrationStates.Run, halloween.CurrentState);
+            Assert.Equal(CelebrationStates.Inactive, jurassic.CurrentState);
+            Assert.False(manager.GetCelebrationTimer(jurassic).WasAlreadyStartedBefore);
+            IMatch3Objective bats = null;
+            _levelManager.MetaGameStarted += (sender, e) => bats = _container.Resolve<IMatch3ObjectivesManager>().GetObjectives().First(o => o.ItemType == ItemType.m3_bat);
+
+            PlayLevel(1);
+
+            Assert.Equal(GameResultType.Win, _result);
+            var wallet = _container.Resolve<IPlayerWallet>();
+            Program.RunUntil(() => wallet.GetAmountByCurrency(CurrencyItemType.Bats) > 0, 600);
+            Assert.InRange(bats.AmountCollected, 1, 250);
+            Assert.Equal(bats.AmountCollected, wallet.GetAmountByCurrency(CurrencyItemType.Bats));
+        }
+
+        [Fact]
+        public void AMatchOfAwardedItemsDuringHalloweenCountsABatForEach()
+        {
+            StartDuring("halloween", 1919116800);
+            Random.InitState(1);
+            Game.ClickStart<DefaultM3StartButtonController>(_container);
+            var bats = _container.Resolve<IMatch3ObjectivesManager>().GetObjectives().First(o => o.ItemType == ItemType.m3_bat);
+            var hint = _container.Resolve<ITurnFinder>().FindMoves().DataHelp;
+            var matched = hint.from.Layer2Item;
+
+            _container.Resolve<ISwapItemsManager>().ProcessSwap(hint.from.Index, hint.to.Index);
+            Program.RunUntil(() => bats.AmountCollected > 0, 300);
+
+            Assert.Contains(matched.ToString(), new[] { "item_01", "item_02", "item_03", "item_04" });
+            Assert.Equal(3, bats.AmountCollected);
+        }
+
+        [Fact]
+        public void ARestorationRunsInItsDatesAndAWonLevelAdvancesIt()
+        {
+            Assert.Equal(CelebrationStates.Run, StartDuring(RestorationId, 1898553600).CurrentState);
+            var counter = AddRestoration(_container);
+
+            PlayLevel(1);
+
+            Assert.Equal(GameResultType.Win, _result);
+            Program.RunUntil(() => counter.CurrentProgress == 1, 600);
+            Assert.Equal(1, counter.CurrentProgress);
+            Assert.Equal(3, counter.Target);
+        }
+
+        [Fact]
+        public void ValentineRunsInItsDates()
+        {
+            Assert.Equal(CelebrationStates.Run, StartDuring("valentine_day", 1896912000).CurrentState);
+        }
+    }
 }

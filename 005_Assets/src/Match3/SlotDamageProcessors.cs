@@ -25,6 +25,7 @@ namespace Match3
             current.SetDamage((int)damage, typeDamage, damageData);
             if (current.Item != null)
             {
+                current.Item.MarkAsDeleted();
                 damageData.Add(new SlotDamageData(current, current.Item));
                 var removed = new RemovedData();
                 removed.array.Add(new RemovedItemData { itemType = current.Layer2Item, slot = current, item = current.Item });

@@ -333,6 +333,7 @@ namespace Match3Museum
             Container.BindInterfacesTo<ValentinePlan>().AsSingle();
             Container.BindInterfacesTo<ValentineFountainManager>().AsSingle();
             Container.BindInterfacesTo<Assets.scripts.Common.Celebrations.ImprovedCelebrationsManager>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<NewYearSnowflakesMultiplier>().AsSingle();
             Container.Bind<IHalloweenM3MechanicsConfig>().FromInstance(Resources.Load<HalloweenM3MechanicsConfig>("Match3/configs/HalloweenM3MechanicsConfig"));
             Container.Bind<IValentineConfig>().FromInstance(Resources.Load<ValentineConfig>("configs/ValentineConfig"));
             Container.Bind<IRestorationCelebrationConfig>().FromInstance(Resources.Load<RestorationCelebrationConfig>("configs/RestorationCelebrationConfig"));

@@ -97,7 +97,7 @@ namespace Assets.External.Match3.scripts._impl.CelebrationsManager
                         _poolManager.Create<AppLoadingFinishedCondition>(),
                         _poolManager.Create<NoLoadingLevelCondition>(),
                         _poolManager.Create<TopWindowCondition>(LogicAtomWindow.HUD),
-                        _poolManager.Create<NarrativeStateCondition>(NarrativeStateTypes.Story),
+                        _poolManager.Create<global::Common.NarrativeStateCondition>(NarrativeStateTypes.Story),
                     })
                 )
             );
