@@ -23,7 +23,7 @@ namespace Match3Museum.Tests
 
         private void OpenLevelFromStartButton()
         {
-            Game.ClickStart<DefaultM3StartButtonController>(_container);
+            Game.ClickStart(_container);
             Assert.True(_container.Resolve<IMatch3LevelManager>().LevelStarted);
         }
 

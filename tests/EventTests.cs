@@ -29,7 +29,7 @@ namespace Match3Museum.Tests
         private void PlayLevel(int seed)
         {
             Random.InitState(seed);
-            _container.Resolve<IPoolManager>().Create<DefaultM3StartButtonController>().HandleClick();
+            Game.ClickHud("_startMatch3Button");
             var workers = _container.Resolve<IWorkersManager>();
             var field = _container.Resolve<IFieldManager>();
             while (_result == null)

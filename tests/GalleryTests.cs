@@ -87,7 +87,7 @@ namespace Match3Museum.Tests
             _container.Resolve<IGalleryM3ScoreMechanics>().Enable();
 
             UnityEngine.Random.InitState(1);
-            Game.ClickStart<GalleryM3StartButtonController>(_container);
+            Game.ClickStart(_container);
             Assert.Equal("gd_level_0001", loaded);
             Assert.False(unlocked.GetIsUnlocked(1));
             var turns = _container.Resolve<ITurnFinder>();

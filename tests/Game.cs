@@ -3,6 +3,7 @@ using System.IO;
 using Common;
 using Match3;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 using Zenject;
 
@@ -45,11 +46,19 @@ namespace Match3Museum.Tests
         }
 
         /// <summary>
-        /// Clicks the start button and runs the frames OpenMatch3's loader takes to load the level.
+        /// Clicks a button of the HUD's view, as a player does.
         /// </summary>
-        public static void ClickStart<T>(DiContainer container) where T : BaseM3StartButtonController
+        public static void ClickHud(string button)
         {
-            container.Resolve<IPoolManager>().Create<T>().HandleClick();
+            UnityEngine.Object.FindObjectOfType<HudView>().transform.Find(button).GetComponent<Button>().onClick.Invoke();
+        }
+
+        /// <summary>
+        /// Clicks the HUD's play button and runs the frames OpenMatch3's loader takes to load the level.
+        /// </summary>
+        public static void ClickStart(DiContainer container)
+        {
+            ClickHud("_startMatch3Button");
             Program.RunUntil(() => container.Resolve<IMatch3LevelManager>().LevelStarted, Program.FrameLimit);
         }
     }

@@ -27,7 +27,7 @@ namespace Match3Museum.Tests
         private void OpenLevelFromStartButton(int seed)
         {
             Random.InitState(seed);
-            _container.Resolve<IPoolManager>().Create<DefaultM3StartButtonController>().HandleClick();
+            Game.ClickHud("_startMatch3Button");
             RunUntilStable();
         }
 

@@ -27,7 +27,7 @@ namespace Match3Museum.Tests
             var configs = container.Resolve<IConfigs>();
             wallet.Add(CurrencyPack.FromItem(CurrencyItemType.Lives, configs.MaxEnergy));
 
-            Game.ClickStart<DefaultM3StartButtonController>(container);
+            Game.ClickStart(container);
             MakeAMove(container);
             Assert.Equal(configs.MaxEnergy - 1, Lives(wallet));
             MakeAMove(container);

@@ -153,7 +153,7 @@ namespace Match3Museum.Tests
         [Fact]
         public void NoActionsOnLevelHoldsAScenarioWhileTheBoardMovesAfterASwap()
         {
-            Game.ClickStart<DefaultM3StartButtonController>(_container);
+            Game.ClickStart(_container);
             var slots = _container.Resolve<ISlotsManager>();
             var workers = _container.Resolve<IWorkersManager>();
             var boardStillWhenRun = false;

@@ -69,7 +69,7 @@ namespace Match3Museum.Tests
             completed.StartListen();
             Assert.Equal(1, objectives.GetCurrentObjective(FirstObjective).CurrentStageIndex);
             Assert.False(completed.CanExecute);
-            Game.ClickStart<DefaultM3StartButtonController>(container);
+            Game.ClickStart(container);
             Assert.Equal(ItemType.item_01, container.Resolve<ILevelConfig>().GetItem(4, 0));
 
             WinLevel(container);
@@ -93,7 +93,7 @@ namespace Match3Museum.Tests
             }
 
             Assert.Equal(LevelChainType.Random, levels.LevelChainType);
-            Game.ClickStart<DefaultM3StartButtonController>(container);
+            Game.ClickStart(container);
             Assert.InRange(levels.GetLevelNumber(), 1, 4);
             Assert.True(container.Resolve<IMatch3LevelManager>().LevelStarted);
         }

@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+
 namespace Common
 {
     /// <summary>
@@ -8,5 +11,7 @@ namespace Common
         void BindSource(T source, IEventSource eventSource, int id = 0);
 
         void Release(T source, int id = 0);
+
+        void BindAction(T source, Func<string, string, bool> predicate, Action<int> action, int id, Dictionary<T, int> boundSources);
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 using UnityEngine.Events;
 
 namespace Common
@@ -46,6 +47,7 @@ namespace Common
         /// The action gets the id when its source raises and the predicate allows it; the bindings
         /// are this binder's own unless another window's are given.
         /// </summary>
+        [OverloadResolutionPriority(1)]
         public void BindAction(T source, Func<T, int, bool> predicate, Action<int> action, int id = 0, Dictionary<ComplexKey<T>, Action> bindings = null)
         {
             (bindings ?? _actions)[new ComplexKey<T>(source, id)] = () =>
@@ -55,6 +57,19 @@ namespace Common
                     action(id);
                 }
             };
+        }
+
+        /// <summary>
+        /// The check gets the source's and the id's names (the tutorials' blocked-buttons check);
+        /// the source and its id are kept in the given bound sources.
+        /// </summary>
+        public void BindAction(T source, Func<string, string, bool> predicate, Action<int> action, int id, Dictionary<T, int> boundSources)
+        {
+            if (boundSources != null)
+            {
+                boundSources[source] = id;
+            }
+            BindAction(source, (s, i) => predicate(s.ToString(), i.ToString()), action, id);
         }
 
         public void BindAction<TParam>(T source, Func<T, TParam, bool> predicate, Action<TParam> action, int id = 0, Dictionary<ComplexKey<T>, Action> bindings = null)

@@ -57,6 +57,8 @@ namespace Common
 
         public bool IsHidden { get; private set; }
 
+        internal Dictionary<TypeOfParam, object> Args { get; private set; }
+
         internal void SetType(LogicAtomWindow typeWindow)
         {
             _typeWindow = typeWindow;
@@ -65,6 +67,7 @@ namespace Common
         public virtual void Show(UIBinder<EventSources> binder, ILocalizationManager localizationManager, Dictionary<TypeOfParam, object> args)
         {
             _localizationManager = localizationManager;
+            Args = args;
             OnBindAction(binder);
         }
 

@@ -38,8 +38,14 @@ namespace Match3Museum
         [SerializeField] private Button _startMatch3Button;
         [SerializeField] private Button _openGalleryButton;
         [SerializeField] private Button _openStoryButton;
+        [SerializeField] private Button _openLeaderboardButton;
+        [SerializeField] private Button _openObjectiveButton;
+        [SerializeField] private NotificationInRandomLevelHudComponent _notificationInRandomLevel;
+        [SerializeField] private BaseM3StartButtonView _m3StartButtonView;
         [SerializeField] private List<HudGroupSerializeItem> _groups = new List<HudGroupSerializeItem>();
 
+
+        public BaseM3StartButtonView M3StartButtonView => _m3StartButtonView;
 
         public void SetLife(string text, bool unlimitedLivesStatus, Sprite icon)
         {
@@ -110,6 +116,9 @@ namespace Match3Museum
             binder.BindSource(EventSources.HUD_START_MATCH3, new ButtonEventSource(_startMatch3Button));
             binder.BindSource(EventSources.HUD_OPEN_GALLERY_BUTTON, new ButtonEventSource(_openGalleryButton));
             binder.BindSource(EventSources.HUD_OPEN_STORY_BUTTON, new ButtonEventSource(_openStoryButton));
+            binder.BindSource(EventSources.HUD_OPEN_LEADERBOARD, new ButtonEventSource(_openLeaderboardButton));
+            binder.BindSource(EventSources.HUD_OPEN_OBJECTIVE, new ButtonEventSource(_openObjectiveButton));
+            _notificationInRandomLevel.BindInteractiveUIElements(binder);
         }
 
         public override void RegisterManagedUIElements(IWindow owner) { }
