@@ -75,5 +75,35 @@ namespace Match3Museum.Tests
             Assert.True(levelManager.LevelStarted);
             Assert.IsType<GalleryM3StartButtonController>(container.Resolve<IStartM3ButtonsAggregator>().GetCurrentController());
         }
+
+        /// <summary>
+        /// Level 1 played from the HUD's play button to its win: the star it pays shows and the
+        /// gallery, unlocked by the first main level, loses its lock.
+        /// </summary>
+        [Fact]
+        public void AWonLevelShowsItsStarOnTheHudAndTheGalleryButtonLosesItsLock()
+        {
+            var container = Game.Start(Game.NewSaveFolder()).Container;
+            var levelManager = container.Resolve<IMatch3LevelManager>();
+            var hud = Object.FindObjectOfType<HudView>().transform;
+            Assert.Equal("0", hud.Find("_starsText").GetComponent<TextMeshProUGUI>().text);
+            Assert.True(hud.Find("_galleryLock").gameObject.activeSelf);
+            Assert.False(string.IsNullOrEmpty(hud.Find("_m3StartButtonView/_levelText").GetComponent<TextMeshProUGUI>().text));
+
+            UnityEngine.Random.InitState(1);
+            Game.ClickStart(container);
+            var turns = container.Resolve<ITurnFinder>();
+            var workers = container.Resolve<IWorkersManager>();
+            while (levelManager.LevelStarted && !container.Resolve<IMatch3ObjectivesManager>().IsAllObjectivesDone)
+            {
+                var hint = turns.FindMoves().DataHelp;
+                container.Resolve<ISwapItemsManager>().ProcessSwap(hint.from.Index, hint.to.Index);
+                Program.RunUntil(() => !workers.IsBusy && !container.Resolve<IFieldManager>().LastMovedState, Program.FrameLimit);
+            }
+            Program.RunUntil(() => !hud.Find("_galleryLock").gameObject.activeSelf && hud.Find("_starsText").GetComponent<TextMeshProUGUI>().text == "1", Program.FrameLimit);
+
+            Assert.Equal("1", hud.Find("_starsText").GetComponent<TextMeshProUGUI>().text);
+            Assert.False(hud.Find("_galleryLock").gameObject.activeSelf);
+        }
     }
 }

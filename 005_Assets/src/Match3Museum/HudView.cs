@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Assets.scripts.Common.HUD;
 using Common;
 using TMPro;
@@ -42,6 +43,11 @@ namespace Match3Museum
         [SerializeField] private Button _openObjectiveButton;
         [SerializeField] private NotificationInRandomLevelHudComponent _notificationInRandomLevel;
         [SerializeField] private BaseM3StartButtonView _m3StartButtonView;
+        [SerializeField] private TextMeshProUGUI _actionTimersText;
+        [SerializeField] private Transform _picturesRoot;
+        [SerializeField] private TextMeshProUGUI _currentPictureText;
+        private readonly List<Button> _pictureButtons = new List<Button>();
+        private IUIBinder<EventSources> _binder;
         [SerializeField] private List<HudGroupSerializeItem> _groups = new List<HudGroupSerializeItem>();
 
 
@@ -111,8 +117,35 @@ namespace Match3Museum
 
         public void SetActions(List<ActionInProgress> actions) => _actionsText.text = actions.Count.ToString();
 
+        public void SetActionTimerTexts(List<ActionInProgress> actions) => _actionTimersText.text = string.Join("\n", actions.Select(a => a.GetID()));
+
+        /// <summary>
+        /// A choose button per picture, bound under the picture's index; a locked picture's button
+        /// takes no click.
+        /// </summary>
+        public void SetPictures(HUDPictureItemDescription[] pictures)
+        {
+            for (var i = 0; i < _pictureButtons.Count; i++)
+            {
+                _binder.Release(EventSources.HUD_GALLERY_CHOOSE_PICTURE_BUTTON, i);
+                Destroy(_pictureButtons[i].gameObject);
+            }
+            _pictureButtons.Clear();
+            for (var i = 0; i < pictures.Length; i++)
+            {
+                var button = new GameObject("picture_" + i).AddComponent<Button>();
+                button.transform.SetParent(_picturesRoot, false);
+                button.interactable = !pictures[i].IsLocked;
+                _binder.BindSource(EventSources.HUD_GALLERY_CHOOSE_PICTURE_BUTTON, new ButtonEventSource(button), i);
+                _pictureButtons.Add(button);
+            }
+        }
+
+        public void SetCurrentPictureIndex(int index) => _currentPictureText.text = index.ToString();
+
         public override void BindInteractiveUIElements(IUIBinder<EventSources> binder, int id = 0)
         {
+            _binder = binder;
             binder.BindSource(EventSources.HUD_START_MATCH3, new ButtonEventSource(_startMatch3Button));
             binder.BindSource(EventSources.HUD_OPEN_GALLERY_BUTTON, new ButtonEventSource(_openGalleryButton));
             binder.BindSource(EventSources.HUD_OPEN_STORY_BUTTON, new ButtonEventSource(_openStoryButton));

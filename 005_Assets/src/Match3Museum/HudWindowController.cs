@@ -2,9 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Assets.scripts.Common.Bindings;
+using Assets.scripts.Common.Gallery;
+using Assets.scripts.Common.Gallery.Floors;
+using Assets.scripts.Common.Gallery.Visual;
 using Assets.scripts.Common.HUD;
 using Assets.scripts.Common.HUD.UpdateHudActions;
+using Assets.scripts.Common.Leaderboards;
 using Assets.scripts.Common.M3StartButtons;
+using Assets.scripts.Common.NewItemsNotifications;
 using Assets.scripts.Common.States;
 using Assets.scripts.Common.UnlockableContent;
 using Common;
@@ -12,12 +17,12 @@ using Common;
 namespace Match3Museum
 {
     /// <summary>
-    /// The HUD window: its view shows the lives, the time to the next life and the wallet's
-    /// currencies, updated through the HUD commands executer whenever they change; its buttons
-    /// start the level, switch the mode and open the leaderboard and the objectives, unless a
-    /// tutorial blocks them.
+    /// The HUD window: its view shows the lives, the time to the next life, the wallet's
+    /// currencies and what else the HUD shows, updated through the HUD commands executer whenever
+    /// it changes; its buttons start the level, switch the mode and open the leaderboard and the
+    /// objectives, unless a tutorial blocks them. It gives the start button in use its view.
     /// </summary>
-    public class HudWindowController : Window
+    public class HudWindowController : Window, IM3ButtonsAttacher
     {
         private readonly IHudCommandsExecuter _hudCommandsExecuter;
         private readonly IHUDVisualMoneyValueHolder _visualMoneyValueHolder;
@@ -29,34 +34,73 @@ namespace Match3Museum
         private readonly IStartM3ButtonsAggregator _startM3ButtonsAggregator;
         private readonly IUnlockableContentManager _unlockableContentManager;
         private readonly INotificationOfferManager _notificationOfferManager;
-        private IHud _hudView;
+        private readonly IActionsManager _actionsManager;
+        private readonly IGameOfWhalesManager _gameOfWhalesManager;
+        private readonly ILeaderboardsController _leaderboardsController;
+        private readonly IServerVariablesLoader _serverVariablesLoader;
+        private readonly IGalleryLocationController _galleryLocationController;
+        private readonly IGalleryPictureModel _galleryPictureModel;
+        private readonly IGalleryFloorHolder _galleryFloorHolder;
+        private readonly IUnlockedFloorsStorage _unlockedFloorsStorage;
+        private readonly INewItemsManager _newItemsManager;
+        private UIBinder<EventSources> _binder;
+        private HudView _hudView;
 
         public HudWindowController(LogicAtomWindow windowType, IHudCommandsExecuter hudCommandsExecuter,
             IHUDVisualMoneyValueHolder visualMoneyValueHolder, ICurrencyBindings currencyBindings, IPlayerWallet playerWallet,
             IEnergiesManager energiesManager, IUIManager uiManager, IPoolManager poolManager, IStartM3ButtonsAggregator startM3ButtonsAggregator,
-            IUnlockableContentManager unlockableContentManager, INotificationOfferManager notificationOfferManager) : base(windowType)
+            IUnlockableContentManager unlockableContentManager, INotificationOfferManager notificationOfferManager, IActionsManager actionsManager,
+            IGameOfWhalesManager gameOfWhalesManager, ILeaderboardsController leaderboardsController, IServerVariablesLoader serverVariablesLoader,
+            IGalleryLocationController galleryLocationController, IGalleryPictureModel galleryPictureModel, IGalleryFloorHolder galleryFloorHolder,
+            IUnlockedFloorsStorage unlockedFloorsStorage, INewItemsManager newItemsManager) : base(windowType)
         {
-            _uiManager = uiManager;
-            _poolManager = poolManager;
-            _startM3ButtonsAggregator = startM3ButtonsAggregator;
-            _unlockableContentManager = unlockableContentManager;
-            _notificationOfferManager = notificationOfferManager;
             _hudCommandsExecuter = hudCommandsExecuter;
             _visualMoneyValueHolder = visualMoneyValueHolder;
             _currencyBindings = currencyBindings;
             _playerWallet = playerWallet;
             _livesManager = energiesManager.GetEnergyManager(CurrencyItemType.Lives);
+            _uiManager = uiManager;
+            _poolManager = poolManager;
+            _startM3ButtonsAggregator = startM3ButtonsAggregator;
+            _unlockableContentManager = unlockableContentManager;
+            _notificationOfferManager = notificationOfferManager;
+            _actionsManager = actionsManager;
+            _gameOfWhalesManager = gameOfWhalesManager;
+            _leaderboardsController = leaderboardsController;
+            _serverVariablesLoader = serverVariablesLoader;
+            _galleryLocationController = galleryLocationController;
+            _galleryPictureModel = galleryPictureModel;
+            _galleryFloorHolder = galleryFloorHolder;
+            _unlockedFloorsStorage = unlockedFloorsStorage;
+            _newItemsManager = newItemsManager;
         }
 
         public override void Show(UIBinder<EventSources> binder, LocalizationSystem.ILocalizationManager localizationManager, Dictionary<TypeOfParam, object> args)
         {
             base.Show(binder, localizationManager, args);
+            _binder = binder;
             _hudView = CreateView<HudView>(binder, "Hud");
 
             _playerWallet.CurrencyChanged += HandleCurrencyChanged;
+            _currencyBindings.BindingsChanged += HandleCurrencyChanged;
             _livesManager.TimerChanged += HandleLivesTimerChanged;
+            _livesManager.EnergyDecremented += HandleLifeLost;
+            _unlockableContentManager.UnlockStateChanged += HandleUnlockStateChanged;
+            _notificationOfferManager.MaxLevelReachedNotificationStatus += HandleMaxLevelReachedNotificationStatus;
+            _actionsManager.ActionPresented += HandleActionsChanged;
+            _actionsManager.InitializedStateChanged += HandleActionsChanged;
+            _gameOfWhalesManager.SpecialOfferShowingPlanned += HandleSpecialOfferShowingPlanned;
+            _leaderboardsController.UpdateInProgressStateChanged += HandleLeaderboardsUpdateStateChanged;
+            _serverVariablesLoader.VariablesLoaded += HandleServerVariablesLoaded;
+            _galleryLocationController.VisualCreated += HandlePicturesChanged;
+            _galleryFloorHolder.AfterCurrentFloorChanged += HandlePicturesChanged;
+            _galleryPictureModel.CurrentPictureChanged += HandleCurrentPictureChanged;
+            _startM3ButtonsAggregator.ControllerAdded += HandleStartButtonChanged;
+            _startM3ButtonsAggregator.ControllerRemoved += HandleStartButtonChanged;
             UpdateCurrencies();
             SetTimeTillNextLife(_livesManager.TimeBeforeNextEnergy);
+            HandleUnlockStateChanged(this, null);
+            HandleStartButtonChanged(this, null);
         }
 
         protected override void OnBindAction(UIBinder<EventSources> binder)
@@ -94,13 +138,35 @@ namespace Match3Museum
             }
         }
 
+        /// <summary>
+        /// Gives the start button in use the HUD's start button view.
+        /// </summary>
+        public void ReAttachM3Button()
+        {
+            (_startM3ButtonsAggregator.GetCurrentController() as BaseM3StartButtonController)?.SetView(_hudView.M3StartButtonView);
+        }
+
         protected override void OnClose()
         {
             _playerWallet.CurrencyChanged -= HandleCurrencyChanged;
+            _currencyBindings.BindingsChanged -= HandleCurrencyChanged;
             _livesManager.TimerChanged -= HandleLivesTimerChanged;
+            _livesManager.EnergyDecremented -= HandleLifeLost;
+            _unlockableContentManager.UnlockStateChanged -= HandleUnlockStateChanged;
+            _notificationOfferManager.MaxLevelReachedNotificationStatus -= HandleMaxLevelReachedNotificationStatus;
+            _actionsManager.ActionPresented -= HandleActionsChanged;
+            _actionsManager.InitializedStateChanged -= HandleActionsChanged;
+            _gameOfWhalesManager.SpecialOfferShowingPlanned -= HandleSpecialOfferShowingPlanned;
+            _leaderboardsController.UpdateInProgressStateChanged -= HandleLeaderboardsUpdateStateChanged;
+            _serverVariablesLoader.VariablesLoaded -= HandleServerVariablesLoaded;
+            _galleryLocationController.VisualCreated -= HandlePicturesChanged;
+            _galleryFloorHolder.AfterCurrentFloorChanged -= HandlePicturesChanged;
+            _galleryPictureModel.CurrentPictureChanged -= HandleCurrentPictureChanged;
+            _startM3ButtonsAggregator.ControllerAdded -= HandleStartButtonChanged;
+            _startM3ButtonsAggregator.ControllerRemoved -= HandleStartButtonChanged;
         }
 
-        private void HandleCurrencyChanged(object sender, CurrencyPack e)
+        private void HandleCurrencyChanged(object sender, EventArgs e)
         {
             UpdateCurrencies();
         }
@@ -110,11 +176,79 @@ namespace Match3Museum
             SetTimeTillNextLife(_livesManager.TimeBeforeNextEnergy);
         }
 
+        private void HandleLifeLost(object sender, EventArgsGeneric<int> e)
+        {
+            _hudCommandsExecuter.Add(new PlayLoseLifeAnimationHudCommand(_hudView));
+        }
+
+        private void HandleUnlockStateChanged(object sender, UnlockableContentChangedEventArgs e)
+        {
+            _hudCommandsExecuter.Add(new SetGalleryButtonStateHudCommand(_hudView, _unlockableContentManager.IsUnlocked(UnlockableContentTypes.Gallery)));
+        }
+
+        private void HandleMaxLevelReachedNotificationStatus(object sender, EventArgsGeneric<bool> e)
+        {
+            _hudCommandsExecuter.Add(new ShowMaxLevelReachedNotificationHudCommand(_hudView, e.SomeObject));
+        }
+
+        private void HandleActionsChanged(object sender, EventArgs e)
+        {
+            _hudCommandsExecuter.Add(new SetActionsHudCommand(_hudView, _actionsManager.Actions));
+            _hudCommandsExecuter.Add(new SetActionsTimerTextsHudCommand(_hudView, _actionsManager.Actions));
+        }
+
+        private void HandleSpecialOfferShowingPlanned(object sender, EventArgsGeneric<SpecialOfferInfo> e)
+        {
+            _hudCommandsExecuter.Add(new SetGameOfWhalesOfferInfoHudCommand(_hudView, e.SomeObject.offer));
+        }
+
+        private void HandleLeaderboardsUpdateStateChanged(object sender, EventArgs e)
+        {
+            _hudCommandsExecuter.Add(new SetLeaderboardsAnimatorStateCommand(_hudView, _leaderboardsController.IsUpdateInProgress ? "update" : "idle"));
+        }
+
+        private void HandleServerVariablesLoaded(object sender, EventArgsGeneric<IDataRepository> e)
+        {
+            _hudCommandsExecuter.Add(new ShowFBCommunityButtonCommand(_hudView, !string.IsNullOrEmpty(e.SomeObject.Get("facebook_community_url", string.Empty))));
+        }
+
+        /// <summary>
+        /// The floor's pictures while the gallery is shown: finished when collected, locked on a
+        /// locked floor, new while their puzzle is; a picture's button scrolls to it.
+        /// </summary>
+        private void HandlePicturesChanged(object sender, EventArgs e)
+        {
+            var floor = _galleryFloorHolder.CurrentFloor;
+            var pictures = _galleryLocationController.GetViewModels().Select((room, index) => new HUDPictureItemDescription(room.IsPictureCollected,
+                !_unlockedFloorsStorage.GetIsUnlocked(floor), _newItemsManager.GetItems(NewItemTypes.Puzzle).Any(item => item.Id == floor + "_" + index))).ToArray();
+            _hudCommandsExecuter.Add(new SetPicturesHudCommand(_hudView, pictures, _binder, IsButtonEnabled, index => _galleryPictureModel.TargetPictureNumber = index));
+            _hudCommandsExecuter.Add(new SetCurrentPictureIndexHudCommand(_hudView, _galleryPictureModel.CurrentPictureNumber));
+            if (pictures.Length > 1)
+            {
+                _hudCommandsExecuter.Add(new ShowGalleryTipsAnimationHudCommand(_hudView));
+            }
+        }
+
+        private void HandleCurrentPictureChanged(object sender, EventArgsGeneric<int> e)
+        {
+            _hudCommandsExecuter.Add(new SetCurrentPictureIndexHudCommand(_hudView, e.SomeObject));
+            _hudCommandsExecuter.Add(new HideGalleryTipsAnimationHudCommand(_hudView));
+        }
+
+        private void HandleStartButtonChanged(object sender, EventArgsGeneric<IM3StartButtonController> e)
+        {
+            _hudCommandsExecuter.Add(new ReattachM3ButtonCommand(_hudView, this));
+            _hudCommandsExecuter.Add(new ShowMach3ButtonHudCommand(_hudView));
+            _hudCommandsExecuter.Add(new PlayMatch3ButtonAnimationHudCommand(_hudView));
+        }
+
         private void UpdateCurrencies()
         {
             _hudCommandsExecuter.Add(new SetLifeHudCommand(_hudView, _playerWallet.GetLivesAmount().ToString(), _livesManager.UnlimitedEnergyStatus, null));
             _hudCommandsExecuter.Add(new SetMoneyHudCommand(_hudView, _visualMoneyValueHolder, _playerWallet.GetAmountByCurrency(CurrencyItemType.Coins)));
             _hudCommandsExecuter.Add(new SetCasualHudCommand(_currencyBindings, _playerWallet, _hudView));
+            _hudCommandsExecuter.Add(new SetStarsHudCommand(_hudView, _playerWallet.GetAmountByCurrency(_currencyBindings.GetCurrencyByGroup(CurrencyGroups.Narrative))));
+            _hudCommandsExecuter.Add(new SetDoubloonsHudCommand(_hudView, _playerWallet.GetAmountByCurrency(CurrencyItemType.Doubloons)));
         }
 
         private void SetTimeTillNextLife(TimeSpan time)

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Assets.scripts.Common.HUD;
+using Common;
 using UnityEngine;
 
 namespace Match3Museum
@@ -30,5 +31,8 @@ namespace Match3Museum
         void ShowMach3Button();
         void ApplyForWideResolutions();
         void SetActions(List<ActionInProgress> actions);
+        void SetActionTimerTexts(List<ActionInProgress> actions);
+        void SetPictures(HUDPictureItemDescription[] pictures);
+        void SetCurrentPictureIndex(int index);
     }
 }
