@@ -78,18 +78,18 @@ namespace Match3Museum.Tests
         }
 
         [Theory]
-        [InlineData("_stored_params\": {\"levels_count\": 5}, \"", 5)]
-        [InlineData("_other\": 0, \"", 3)]
-        public void ARestorationTakesItsTargetFromTheMigratedKeyElseFromTheEventsListAndItsProgressComesBack(string save, int target)
+        [InlineData("{\"" + RestorationId + "_stored_params\": {\"levels_count\": 5}, \"" + RestorationId + "_current_progress\": 2}")]
+        [InlineData("{\"flow_blocks\": {\"variables\": [{\"n\": \"poseidon_2018_levels_completed\", \"v\": \"2\"}]}, \"poseidon_restoration_current_progress\": 2}")]
+        public void AnOldSavesRestorationComesBackWithItsProgressAndTheEventsListsTargetForAnEventNotStarted(string save)
         {
             var folder = Game.NewSaveFolder(true);
-            System.IO.File.WriteAllText(System.IO.Path.Combine(folder, "save.json"), "{\"" + RestorationId + save + RestorationId + "_current_progress\": 2}");
+            System.IO.File.WriteAllText(System.IO.Path.Combine(folder, "save.json"), save);
             var context = Game.Load(folder);
             var counter = AddRestoration(context.Container);
             Assert.True(Program.RunUntilBooted(context, Program.FrameLimit));
-            Program.RunUntil(() => counter.Target == target, 300);
+            Program.RunUntil(() => counter.Target == 3, 300);
 
-            Assert.Equal(target, counter.Target);
+            Assert.Equal(3, counter.Target);
             Assert.Equal(2, counter.CurrentProgress);
         }
 

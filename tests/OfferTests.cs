@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Assets.scripts.Common.UnlockableContent;
 using Common;
 using Match3Museum.Popup;
+using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
@@ -75,6 +76,50 @@ namespace Match3Museum.Tests
             Assert.True(storage.IsPassed);
             wallet.Spend(CurrencyItemsHelper.FromCoins(10));
             Assert.Equal(2, flips);
+        }
+
+        [Fact]
+        public void TimeAfterPurchasePassesOnceTheSecondsSinceTheLastPaidPurchaseReachItsValueAndThatTimeIsSaved()
+        {
+            var folder = Game.NewSaveFolder();
+            var container = Game.Start(folder).Container;
+            container.Resolve<ISaveManager>().Activate();
+            var shop = container.Resolve<IShopManager>();
+            UnityPurchasing.PayNextPurchase();
+            shop.Purchase(shop.FindItemWithProductId("archeologist_pack"));
+            var check = container.Resolve<ICheckDataFactory>().CreateCheck(new CheckData { name = "time_after_purchase", compare = "GreaterThanOrEquals", value = 1 });
+            var changed = false;
+            check.Changed += (s, e) => changed = true;
+            check.Subscribe();
+            Assert.False(check.Passed());
+
+            changed = false;
+            Program.RunUntil(() => changed, Program.FrameLimit);
+            Assert.True(check.Passed());
+
+            var factory = Game.Start(folder).Container.Resolve<ICheckDataFactory>();
+            Assert.False(factory.CreateCheck(new CheckData { name = "time_after_purchase", compare = "GreaterThanOrEquals", value = 3600 }).Passed());
+        }
+
+        [Fact]
+        public void GoneOffersPassForAShownOfferWhoseWindowIsClosedAndGoneOrActiveOffersAlsoWhileItIsOpen()
+        {
+            var folder = Game.NewSaveFolder(true);
+            System.IO.File.WriteAllText(System.IO.Path.Combine(folder, "save.json"),
+                "{\"tutorial_finished_scenarios\": [\"story_objectives_tutorial_scenario\"], \"notification_offers_time_info\": {\"Update\": \"636000000000000000\"}}");
+            var container = Game.Start(folder).Container;
+            var factory = container.Resolve<ICheckDataFactory>();
+            var gone = factory.CreateCheck(new CheckData { name = "gone_offers", value = "Update" });
+            var goneOrActive = factory.CreateCheck(new CheckData { name = "gone_or_active_offers", value = "Update" });
+            Assert.True(gone.Passed());
+            Assert.True(goneOrActive.Passed());
+            Assert.False(factory.CreateCheck(new CheckData { name = "gone_or_active_offers", value = "EmptyLives" }).Passed());
+
+            container.Resolve<IPlayerWallet>().Add(CurrencyItemsHelper.FromCoins(5000));
+            Program.RunUntil(() => container.Resolve<IUIManager>().GetWindow(LogicAtomWindow.GLOBAL_NOTIFICATIONS_WINDOW) != null, Program.FrameLimit);
+
+            Assert.False(gone.Passed());
+            Assert.True(goneOrActive.Passed());
         }
 
         [Fact]

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using Assets.scripts._ipml.Audio.Music;
 using Xunit;
@@ -34,6 +35,26 @@ namespace Match3Museum.Tests
             Assert.Empty(loaded.Keys);
             var block = context.Container.Resolve<ISaveManager>().Load().Get<FlowchartStateData>("flow_blocks").Blocks[0];
             Assert.Equal("chapter1_intro", block.Name);
+        }
+
+        [Fact]
+        public void AnOldSavesCurrenciesMigrateIntoTheWalletOnceAndTheSaveWrittenAfterHoldsOnlyTheWallet()
+        {
+            var folder = Game.NewSaveFolder(true);
+            var path = Path.Combine(folder, "save.json");
+            File.WriteAllText(path, "{\"tutorial_finished_scenarios\": [\"story_objectives_tutorial_scenario\"], \"money\": 300, \"life\": 4, \"stars\": 2}");
+
+            for (var start = 0; start < 2; start++)
+            {
+                var wallet = Game.Start(folder).Container.Resolve<IPlayerWallet>();
+
+                Assert.Equal(300, wallet.GetAmountByCurrency(Common.CurrencyItemType.Coins));
+                Assert.Equal(4, wallet.GetAmountByCurrency(Common.CurrencyItemType.Lives));
+                Assert.Equal(2, wallet.GetAmountByCurrency(Common.CurrencyItemType.Stars));
+                var save = (Dictionary<string, object>)Common.MiniJSON.jsonDecode(File.ReadAllText(path));
+                Assert.Contains("player_wallet", save.Keys);
+                Assert.DoesNotContain(save.Keys, k => k == "money" || k == "life" || k == "stars");
+            }
         }
 
         [Fact]

@@ -107,8 +107,16 @@ namespace Match3Museum
                 case PURCHASE_AVG:
                     result = _poolManager.Create<PurchaseAvgCheck>(checkData);
                     break;
+                case TIME_AFTER_PURCHASE:
+                    result = _poolManager.Create<TimeAfterPurchaseCheck>(checkData);
+                    break;
                 case TIME_WITHOUT_ACTIVE_EVENTS:
                     result = _poolManager.Create<TimeWithoutActiveEventsCheck>(checkData);
+                    break;
+                case GONE_OFFERS:
+                    // The same check type serves both offer names; the first argument "gone" or
+                    // "gone_or_active" selects what counts as a matching offer.
+                    result = _poolManager.Create<WasOfferCheck>("gone", checkData);
                     break;
                 case FOUNTAIN_SCORE:
                     result = _poolManager.Create<FountainScoreCondition>(checkData);
@@ -118,6 +126,9 @@ namespace Match3Museum
                     break;
                 case VISIBLE_INTERACTIBLES:
                     result = _poolManager.Create<IsInteractiveObjectVisible>(checkData);
+                    break;
+                case GONE_OR_ACTIVE_OFFERS:
+                    result = _poolManager.Create<WasOfferCheck>("gone_or_active", checkData);
                     break;
                 case IS_VALENTINE_EVENT_ACTIVE:
                     result = _poolManager.Create<IsEventActiveCheck>(checkData, CelebrationType.Valentine);

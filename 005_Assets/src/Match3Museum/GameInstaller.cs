@@ -69,6 +69,8 @@ namespace Match3Museum
             Container.Bind<IPoolManager>().To<PoolManager>().AsSingle();
             Container.Bind<ILoaderManager>().To<LoaderManager>().AsSingle();
             Container.Bind<ISaveManager>().To<SaveManager>().AsSingle();
+            Container.Bind<ISaveMigrationSystem>().To<SaveMigrationSystem>().AsSingle();
+            Container.Bind<ISaveMigrationCommandsFactory>().To<SaveMigrationCommandsFactory>().AsSingle();
             Container.BindInterfacesAndSelfTo<GameInitializator>().AsSingle().NonLazy();
             Container.Bind<IWebClient>().To<WebClient>().AsSingle();
             Container.Bind<IServerTimeLoader>().To<ServerTimeLoader>().AsSingle();

@@ -17,5 +17,10 @@ namespace Match3Museum
         void ShowNotificationOffer(NotificationOfferType notificationOfferType);
 
         void EnableNotifications();
+
+        /// <summary>
+        /// True once the offer has a show time, which only timed offers keep and save.
+        /// </summary>
+        bool WasOfferShown(NotificationOfferType notificationOfferType);
     }
 }

@@ -6,7 +6,7 @@ namespace Match3Museum
 {
     /// <summary>
     /// Collects every service's state into one repository and writes it to the local save. Nothing
-    /// is written before Activate or while a transaction is open.
+    /// but a save migrated on Load is written before Activate or while a transaction is open.
     /// </summary>
     public interface ISaveManager
     {
@@ -22,7 +22,7 @@ namespace Match3Museum
         void StopTransaction(ITransactionHolder holder);
 
         /// <summary>
-        /// The last save, or null when there is none.
+        /// The last save, migrated to the current form, or null when there is none.
         /// </summary>
         IDataRepository Load();
     }

@@ -7,7 +7,7 @@ namespace Match3Museum
     /// <summary>
     /// The real-money shop. ShopItemProcessPurchaseComplete tells each purchase attempt with
     /// whether it was paid; UserPurchasesRecieved gives the stored history (received, revenue,
-    /// count).
+    /// count). LastPurchaseTime is the last paid purchase's server time, DateTime.MinValue before any.
     /// </summary>
     public interface IShopManager : IRewardHandler
     {
@@ -20,6 +20,7 @@ namespace Match3Museum
         bool AreUserPurchasesReceived { get; }
         float Revenue { get; }
         int Count { get; }
+        DateTime LastPurchaseTime { get; }
 
         void LoadPurchases();
 

@@ -407,6 +407,12 @@ namespace Match3Museum
             _playerProgress.IsNotificationsEnabled = true;
             _platformLocalNotification.Register();
         }
+
+        public bool WasOfferShown(NotificationOfferType notificationOfferType)
+        {
+            return _notificationConfigItemsList.Any(t => t.NotificationSettings.NotificationOfferType == notificationOfferType &&
+                                                         t.LastShowDateTime != DateTime.MinValue);
+        }
     }
 
     /// <summary>

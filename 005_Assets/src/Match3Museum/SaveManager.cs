@@ -9,6 +9,7 @@ namespace Match3Museum
     /// <summary>
     /// Writes the save as JSON to save.json in the persistent data folder. The "~" copy is written
     /// and, with checkConsistency, read back first; doCleanup removes it once the main file stands.
+    /// A save read is migrated first (SaveMigrationType.Local) and written back when that changed it.
     /// </summary>
     public class SaveManager : ISaveManager
     {
@@ -16,6 +17,7 @@ namespace Match3Museum
         private const string BackupPrefix = "~";
 
         private readonly HashSet<ITransactionHolder> _transactions = new HashSet<ITransactionHolder>();
+        private readonly ISaveMigrationSystem _saveMigrationSystem;
         private bool _isActive;
         private bool _isSavePending;
         private bool _pendingCheckConsistency;
@@ -23,6 +25,11 @@ namespace Match3Museum
 
         public event EventHandler<EventArgsGeneric<IDataRepository>> BeforeSavingToRepository;
         public event EventHandler<EventArgsGeneric<Dictionary<string, object>>> BeforeSaving;
+
+        public SaveManager(ISaveMigrationSystem saveMigrationSystem)
+        {
+            _saveMigrationSystem = saveMigrationSystem;
+        }
 
         public void Activate()
         {
@@ -63,7 +70,21 @@ namespace Match3Museum
         public IDataRepository Load()
         {
             var dictionary = Read(GetPath(FileName)) ?? Read(GetPath(BackupPrefix + FileName));
-            return dictionary == null ? null : dictionary.ToRepository();
+            if (dictionary == null)
+            {
+                return null;
+            }
+            var json = MiniJSON.jsonEncode(dictionary);
+            EventHandler<EventArgsGeneric<Dictionary<string, object>>> migrateFinished = (sender, e) => dictionary = e.SomeObject;
+            _saveMigrationSystem.MigrateFinished += migrateFinished;
+            _saveMigrationSystem.Migrate(SaveMigrationType.Local, dictionary);
+            _saveMigrationSystem.MigrateFinished -= migrateFinished;
+            var migratedJson = MiniJSON.jsonEncode(dictionary);
+            if (migratedJson != json)
+            {
+                Write(migratedJson, true, true);
+            }
+            return dictionary.ToRepository();
         }
 
         private void SaveInternal(bool checkConsistency, bool doCleanup)
@@ -80,7 +101,11 @@ namespace Match3Museum
                 beforeSaving(this, new EventArgsGeneric<Dictionary<string, object>>(repository.GetRawDictionary()));
             }
 
-            var json = MiniJSON.jsonEncode(repository.GetRawDictionary());
+            Write(MiniJSON.jsonEncode(repository.GetRawDictionary()), checkConsistency, doCleanup);
+        }
+
+        private static void Write(string json, bool checkConsistency, bool doCleanup)
+        {
             var backupPath = GetPath(BackupPrefix + FileName);
             File.WriteAllText(backupPath, json);
             if (checkConsistency && Read(backupPath) == null)

@@ -8,19 +8,22 @@ namespace Match3Museum
 {
     /// <summary>
     /// Sells the downloaded items through the store. Only a purchase the store processes counts;
-    /// revenue and count of purchases are saved.
+    /// revenue, count of purchases and the last purchase's time on the server clock are saved.
     /// </summary>
     public class ShopManager : IShopManager, IStoreListener
     {
         private const string RevenueKey = "shop_revenue";
         private const string CountKey = "shop_purchases_count";
+        private const string LastPurchaseTimeKey = "shop_last_purchase_time";
 
         private readonly IShopItemsDownloader _shopItemsDownloader;
         private readonly ISaveManager _saveManager;
+        private readonly IServerTimeLoader _serverTimeLoader;
         private IStoreController _storeController;
 
-        public ShopManager(IShopItemsDownloader shopItemsDownloader, ISaveManager saveManager, IGameInitializator gameInitializator)
+        public ShopManager(IShopItemsDownloader shopItemsDownloader, ISaveManager saveManager, IGameInitializator gameInitializator, IServerTimeLoader serverTimeLoader)
         {
+            _serverTimeLoader = serverTimeLoader;
             _shopItemsDownloader = shopItemsDownloader;
             _saveManager = saveManager;
             _shopItemsDownloader.ItemsLoaded += HandleItemsLoaded;
@@ -37,6 +40,7 @@ namespace Match3Museum
         public bool AreUserPurchasesReceived { get; private set; }
         public float Revenue { get; private set; }
         public int Count { get; private set; }
+        public DateTime LastPurchaseTime { get; private set; }
 
         public void LoadPurchases()
         {
@@ -80,6 +84,7 @@ namespace Match3Museum
             var shopItem = FindItemWithProductId(e.purchasedProduct.definition.id);
             Revenue += shopItem.InitialPrice;
             Count++;
+            LastPurchaseTime = _serverTimeLoader.CurrentTime;
             _saveManager.Save(false, false);
             OnPurchaseComplete(shopItem, true);
             return PurchaseProcessingResult.Complete;
@@ -109,12 +114,14 @@ namespace Match3Museum
         {
             e.SomeObject.Put(RevenueKey, Revenue);
             e.SomeObject.Put(CountKey, Count);
+            e.SomeObject.Put(LastPurchaseTimeKey, LastPurchaseTime);
         }
 
         private void HandleUpdateGameState(object sender, EventArgsGeneric<IDataRepository> e)
         {
             Revenue = e.SomeObject.Get(RevenueKey, 0f);
             Count = e.SomeObject.Get(CountKey, 0);
+            LastPurchaseTime = e.SomeObject.Get(LastPurchaseTimeKey, DateTime.MinValue);
             AreUserPurchasesReceived = true;
             UserPurchasesRecieved?.Invoke(this, new EventArgsGeneric<bool, float, int>(true, Revenue, Count));
         }
