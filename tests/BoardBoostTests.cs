@@ -114,7 +114,7 @@ namespace Match3Museum.Tests
             var config = _container.Resolve<IBoostCountsConfig>();
             var boosts = CurrencyPack.FromItems(new[] { CurrencyItemType.Shovels, CurrencyItemType.Bombs }.Select(t => new CurrencyItem(t, config.GetCount(t))));
             var levelManager = _container.Resolve<IMatch3LevelManager>();
-            _container.Resolve<IUIManager>().OpenWindowEvent += (sender, e) => { if (e.SomeObject.TypeWindow == LogicAtomWindow.TEST_MODE_PUZZLE_WINDOW) levelManager.SetBoosts(boosts); };
+            _container.Resolve<IUIManager>().OpenWindowEvent += (sender, e) => { if (e.SomeObject.TypeWindow == LogicAtomWindow.MATCH3_WINDOW) levelManager.SetBoosts(boosts); };
             Random.InitState(1);
             OpenLevelFromStartButton();
             RunUntilStable();

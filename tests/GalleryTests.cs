@@ -97,6 +97,9 @@ namespace Match3Museum.Tests
                 _container.Resolve<ISwapItemsManager>().ProcessSwap(hint.from.Index, hint.to.Index);
                 Program.RunUntil(() => !_container.Resolve<IWorkersManager>().IsBusy && !_container.Resolve<IFieldManager>().LastMovedState, Program.FrameLimit);
             }
+            var chest = Object.FindObjectOfType<Match3ChestUi>();
+            Assert.Equal(UnityEngine.Animator.StringToHash("Base Layer.gallery_rewards_close_fly"), chest.GetComponentInChildren<UnityEngine.Animator>().GetCurrentAnimatorStateInfo(0).fullPathHash);
+            Assert.Single(chest.GetComponentsInChildren<UnityEngine.Transform>(), t => t.name == "_gameObject");
             Program.RunUntil(() => Object.FindObjectOfType<OpenChestWindow>() != null, Program.FrameLimit);
 
             Assert.NotNull(Object.FindObjectOfType<OpenChestWindow>());

@@ -1,4 +1,5 @@
 using System.Linq;
+using Assets.scripts.Common.Scenarios.Global.Conditions;
 using Common;
 using Match3;
 using Match3Museum.Popup;
@@ -114,8 +115,10 @@ namespace Match3Museum.Tests
             var exited = false;
             _levelManager.ExitFromMatch3 += (sender, e) => exited = true;
             var ui = _container.Resolve<IUIManager>();
+            var onLevel = _container.Resolve<IPoolManager>().Create<TopWindowCondition>(LogicAtomWindow.MATCH3_WINDOW);
+            onLevel.StartListen();
             OpenLevelFromStartButton(14);
-            Assert.Equal(LogicAtomWindow.TEST_MODE_PUZZLE_WINDOW, ui.GetTopWindow().TypeWindow);
+            Assert.True(onLevel.CanExecute);
             PlayHints();
 
             Assert.Equal(0, _levelManager.CountTurns);
@@ -127,6 +130,7 @@ namespace Match3Museum.Tests
             Assert.Equal(GameResultType.OutOfMoves, _result);
             Assert.False(_levelManager.LevelStarted);
             Assert.True(exited);
+            Assert.False(onLevel.CanExecute);
             Assert.Equal(LogicAtomWindow.HUD, ui.GetTopWindow().TypeWindow);
             Assert.False(window);
             Assert.All(_container.Resolve<ISlotsManager>().GetAllSlots(null), s => Assert.False(s.Item.GameObject.activeInHierarchy));

@@ -106,7 +106,7 @@ namespace Match3
 
         public void HidePanel()
         {
-            _uiManager.HideWindow(LogicAtomWindow.TEST_MODE_PUZZLE_WINDOW);
+            _uiManager.HideWindow(LogicAtomWindow.MATCH3_WINDOW);
         }
 
         public void BeforeShowWinWindow()
@@ -212,7 +212,7 @@ namespace Match3
         private void CloseMatch3()
         {
             _fieldManager.FieldVisual?.Hide();
-            _uiManager.CloseWindow(LogicAtomWindow.TEST_MODE_PUZZLE_WINDOW);
+            _uiManager.CloseWindow(LogicAtomWindow.MATCH3_WINDOW);
             _levelManager.Exit();
         }
     }

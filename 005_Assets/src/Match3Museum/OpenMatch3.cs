@@ -77,7 +77,7 @@ namespace Match3Museum
             _match3LevelManager.SetBoosts(pack);
 
             // The reason is "restart" in retry mode and "map" otherwise.
-            _uiManager.CreateWindow(LogicAtomWindow.TEST_MODE_PUZZLE_WINDOW, new Dictionary<TypeOfParam, object> { { TypeOfParam.Reason, _isRetryMode ? "restart" : "map" } });
+            _uiManager.CreateWindow(LogicAtomWindow.MATCH3_WINDOW, new Dictionary<TypeOfParam, object> { { TypeOfParam.Reason, _isRetryMode ? "restart" : "map" } });
             // The loader moves on only after callback, so the window is created before the game
             // visual state is awaited.
             callback();

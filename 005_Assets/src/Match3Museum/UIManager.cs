@@ -37,6 +37,7 @@ namespace Match3Museum
             { LogicAtomWindow.INVITE_FRIENDS_WINDOW, typeof(InviteFriendsWindowController) },
             { LogicAtomWindow.INVITE_FRIENDS_REWARD_WINDOW, typeof(InviteFriendsRewardWindowController) },
             { LogicAtomWindow.INVITED_FRIEND_REWARD_WINDOW, typeof(InvitedFriendRewardWindowController) },
+            { LogicAtomWindow.MATCH3_WINDOW, typeof(Match3WindowController) },
             { LogicAtomWindow.HALLOWEEN_EVENT_START_WINDOW, typeof(HalloweenStartWindowController) },
             { LogicAtomWindow.HALLOWEEN_EVENT_END_WINDOW, typeof(HalloweenEndWindowController) },
             { LogicAtomWindow.OPEN_CHEST_WINDOW, typeof(OpenChestWindowController) },
