@@ -87,7 +87,7 @@ namespace Match3Museum.Tests
             _container.Resolve<IGalleryM3ScoreMechanics>().Enable();
 
             UnityEngine.Random.InitState(1);
-            Game.ClickStart<GalleryM3StartButtonController>(_container);
+            Game.ClickStart(_container);
             Assert.Equal("gd_level_0001", loaded);
             Assert.False(unlocked.GetIsUnlocked(1));
             var turns = _container.Resolve<ITurnFinder>();
@@ -97,6 +97,9 @@ namespace Match3Museum.Tests
                 _container.Resolve<ISwapItemsManager>().ProcessSwap(hint.from.Index, hint.to.Index);
                 Program.RunUntil(() => !_container.Resolve<IWorkersManager>().IsBusy && !_container.Resolve<IFieldManager>().LastMovedState, Program.FrameLimit);
             }
+            var chest = Object.FindObjectOfType<Match3ChestUi>();
+            Assert.Equal(UnityEngine.Animator.StringToHash("Base Layer.gallery_rewards_close_fly"), chest.GetComponentInChildren<UnityEngine.Animator>().GetCurrentAnimatorStateInfo(0).fullPathHash);
+            Assert.Single(chest.GetComponentsInChildren<UnityEngine.Transform>(), t => t.name == "_gameObject");
             Program.RunUntil(() => Object.FindObjectOfType<OpenChestWindow>() != null, Program.FrameLimit);
 
             Assert.NotNull(Object.FindObjectOfType<OpenChestWindow>());

@@ -1,4 +1,9 @@
+using Assets.scripts.Common.M3StartButtons;
+using Assets.scripts.Common.States;
+using Assets.scripts.Common.States.Narrative;
 using Common;
+using Match3;
+using Match3Museum.Popup;
 using TMPro;
 using Xunit;
 using Object = UnityEngine.Object;
@@ -26,6 +31,79 @@ namespace Match3Museum.Tests
             Assert.Equal("150", Text("_moneyText"));
             Assert.Equal(wallet.GetLivesAmount().ToString(), Text("_lifeText"));
             Assert.NotEqual(time, Text("_timeTillNextLifeText"));
+        }
+
+        /// <summary>
+        /// A new player's objectives tutorial points at the objectives button: the play button
+        /// does nothing until the step is done. The gallery button does nothing while the gallery
+        /// is locked.
+        /// </summary>
+        [Fact]
+        public void TheHudsButtonsStartTheLevelSwitchTheModeAndOpenTheirWindowsUnlessATutorialBlocksThem()
+        {
+            var container = Game.Start(Game.NewSaveFolder(true)).Container;
+            var ui = container.Resolve<IUIManager>();
+            var levelManager = container.Resolve<IMatch3LevelManager>();
+            var states = container.Resolve<IStatesManager<GameStateTypes>>();
+            var narrative = container.Resolve<INarrativeStatesController>();
+            Game.ClickHud("_startMatch3Button");
+            Program.RunUntil(() => false, 30);
+            Assert.False(levelManager.LevelStarted);
+
+            Game.ClickHud("_openObjectiveButton");
+            Assert.NotNull(ui.GetWindow(LogicAtomWindow.OBJECTIVE_WINDOW));
+            ui.CloseWindow(LogicAtomWindow.TUTORIAL_WINDOW);
+            ui.CloseWindow(LogicAtomWindow.OBJECTIVE_WINDOW);
+            Game.ClickHud("_openGalleryButton");
+            Assert.Equal(GameStateTypes.Story, states.CurrentState);
+
+            container.Resolve<IPlayerProgress>().PlayerLevel = 1;
+            Game.ClickHud("_openGalleryButton");
+            Program.RunUntil(() => !narrative.IsInProgress, Program.FrameLimit);
+            Assert.Equal(GameStateTypes.Gallery, states.CurrentState);
+            Game.ClickHud("_openLeaderboardButton");
+            Assert.NotNull(ui.GetWindow(LogicAtomWindow.GALLERY_LEADERBOARD));
+            ui.CloseWindow(LogicAtomWindow.GALLERY_LEADERBOARD_NAME);
+            ui.CloseWindow(LogicAtomWindow.GALLERY_LEADERBOARD);
+
+            Game.ClickHud("_openStoryButton");
+            Program.RunUntil(() => !narrative.IsInProgress, Program.FrameLimit);
+            Assert.Equal(GameStateTypes.Story, states.CurrentState);
+            Game.ClickHud("_openGalleryButton");
+            Program.RunUntil(() => !narrative.IsInProgress, Program.FrameLimit);
+            Game.ClickStart(container);
+            Assert.True(levelManager.LevelStarted);
+            Assert.IsType<GalleryM3StartButtonController>(container.Resolve<IStartM3ButtonsAggregator>().GetCurrentController());
+        }
+
+        /// <summary>
+        /// Level 1 played from the HUD's play button to its win: the star it pays shows and the
+        /// gallery, unlocked by the first main level, loses its lock.
+        /// </summary>
+        [Fact]
+        public void AWonLevelShowsItsStarOnTheHudAndTheGalleryButtonLosesItsLock()
+        {
+            var container = Game.Start(Game.NewSaveFolder()).Container;
+            var levelManager = container.Resolve<IMatch3LevelManager>();
+            var hud = Object.FindObjectOfType<HudView>().transform;
+            Assert.Equal("0", hud.Find("_starsText").GetComponent<TextMeshProUGUI>().text);
+            Assert.True(hud.Find("_galleryLock").gameObject.activeSelf);
+            Assert.False(string.IsNullOrEmpty(hud.Find("_m3StartButtonView/_levelText").GetComponent<TextMeshProUGUI>().text));
+
+            UnityEngine.Random.InitState(1);
+            Game.ClickStart(container);
+            var turns = container.Resolve<ITurnFinder>();
+            var workers = container.Resolve<IWorkersManager>();
+            while (levelManager.LevelStarted && !container.Resolve<IMatch3ObjectivesManager>().IsAllObjectivesDone)
+            {
+                var hint = turns.FindMoves().DataHelp;
+                container.Resolve<ISwapItemsManager>().ProcessSwap(hint.from.Index, hint.to.Index);
+                Program.RunUntil(() => !workers.IsBusy && !container.Resolve<IFieldManager>().LastMovedState, Program.FrameLimit);
+            }
+            Program.RunUntil(() => !hud.Find("_galleryLock").gameObject.activeSelf && hud.Find("_starsText").GetComponent<TextMeshProUGUI>().text == "1", Program.FrameLimit);
+
+            Assert.Equal("1", hud.Find("_starsText").GetComponent<TextMeshProUGUI>().text);
+            Assert.False(hud.Find("_galleryLock").gameObject.activeSelf);
         }
     }
 }
