@@ -228,7 +228,7 @@ namespace Match3Museum.Tests
         {
             StartDuring("halloween", 1919116800);
             Random.InitState(1);
-            Game.ClickStart<DefaultM3StartButtonController>(_container);
+            Game.ClickStart(_container);
             var bats = _container.Resolve<IMatch3ObjectivesManager>().GetObjectives().First(o => o.ItemType == ItemType.m3_bat);
             var hint = _container.Resolve<ITurnFinder>().FindMoves().DataHelp;
             var matched = hint.from.Layer2Item;
