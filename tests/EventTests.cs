@@ -29,10 +29,10 @@ namespace Match3Museum.Tests
             _levelManager.BeforeMetaGameFinished += (sender, e) => _result = e.SomeFirstObject;
         }
 
-        private void PlayLevel(int seed)
+        private void PlayLevel(int seed, System.Action start = null)
         {
             Random.InitState(seed);
-            Game.ClickHud("_startMatch3Button");
+            (start ?? (() => Game.ClickHud("_startMatch3Button")))();
             var workers = _container.Resolve<IWorkersManager>();
             var field = _container.Resolve<IFieldManager>();
             while (_result == null)
@@ -120,8 +120,10 @@ namespace Match3Museum.Tests
         {
             Assert.Equal(CelebrationStates.Run, StartDuring("jurassic_hall", 1901232000).CurrentState);
             Assert.Equal(LevelChainType.BonusDino, _container.Resolve<ILevelInfoHolder>().LevelChainType);
+            HudEventButton(EventSources.HUD_OPEN_JURASSIC).Button.onClick.Invoke();
+            Assert.NotNull(_container.Resolve<IUIManager>().GetWindow(LogicAtomWindow.JURASSIC_HALL_EVENT_WINDOW));
 
-            PlayLevel(1);
+            PlayLevel(1, () => Game.ClickHud("_startM3ButtonsRoot/JurassicHallStartButton"));
 
             Assert.Equal(GameResultType.Win, _result);
             var wallet = _container.Resolve<IPlayerWallet>();
@@ -177,6 +179,14 @@ namespace Match3Museum.Tests
             return _container.Resolve<IImprovedCelebrationsManager>().Celebrations.First(c => c.EventId == eventId);
         }
 
+        private static EventUI HudEventButton(EventSources source)
+        {
+            Program.RunUntil(() => Object.FindObjectsOfType<EventUI>().Any(b => b.EventSources == source), 60);
+            return Object.FindObjectsOfType<EventUI>().FirstOrDefault(b => b.EventSources == source);
+        }
+
+        private static Transform Hud(string path) => Object.FindObjectOfType<HudView>().transform.Find(path);
+
         public void Dispose()
         {
             _server.Server.ClockOffset = System.TimeSpan.Zero;
@@ -189,17 +199,26 @@ namespace Match3Museum.Tests
             var timer = _container.Resolve<IImprovedCelebrationsManager>().GetCelebrationTimer(valentine);
             Assert.Equal(CelebrationStates.Run, valentine.CurrentState);
             Assert.InRange(timer.TimeLeft, 604000, 604800);
+            var button = HudEventButton(EventSources.HUD_OPEN_VALENTINE2019);
+            Assert.Matches(@"^[67]d \d\d:\d\d:\d\d$", button.transform.Find("_timeLeftText").GetComponent<TMPro.TextMeshProUGUI>().text);
+            Assert.NotNull(Hud("_celebrationCurrenciesRoot/Valentine2019Currency"));
+            button.Button.onClick.Invoke();
+            Assert.NotNull(_container.Resolve<IUIManager>().GetWindow(LogicAtomWindow.VALENTINE_2019_WINDOW));
+            Object.FindObjectOfType<Valentine2019Window>().transform.Find("_continueButton").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
 
             PlayLevel(1);
 
             var wallet = _container.Resolve<IPlayerWallet>();
-            Program.RunUntil(() => wallet.GetAmountByCurrency(CurrencyItemType.Hearts2019) == 10, 600);
+            Program.RunUntil(() => Hud("_casualText").GetComponent<TMPro.TextMeshProUGUI>().text == "10", 600);
             Assert.Equal(10, wallet.GetAmountByCurrency(CurrencyItemType.Hearts2019));
+            Assert.Equal("10", Hud("_casualText").GetComponent<TMPro.TextMeshProUGUI>().text);
             Assert.Equal(CelebrationStates.Run, StartDuring("valentine2019", 1928448000, 24).CurrentState);
             valentine = StartDuring("valentine2019", 1928448000, 24 * 8);
             Object.FindObjectOfType<Valentine2019EndWindow>().GetComponentsInChildren<UnityEngine.UI.Button>(true).First(b => b.name == "_closeButton").onClick.Invoke();
             Program.RunUntil(() => valentine.CurrentState == CelebrationStates.Inactive, 300);
             Assert.Equal(CelebrationStates.Inactive, valentine.CurrentState);
+            Assert.Null(HudEventButton(EventSources.HUD_OPEN_VALENTINE2019));
+            Assert.Null(Hud("_celebrationCurrenciesRoot/Valentine2019Currency"));
         }
 
         [Fact]
@@ -211,6 +230,9 @@ namespace Match3Museum.Tests
             Assert.Equal(CelebrationStates.Run, halloween.CurrentState);
             Assert.Equal(CelebrationStates.Inactive, jurassic.CurrentState);
             Assert.False(manager.GetCelebrationTimer(jurassic).WasAlreadyStartedBefore);
+            Hud("_celebrationCurrenciesRoot/HalloweenCurrency").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+            Assert.NotNull(_container.Resolve<IUIManager>().GetWindow(LogicAtomWindow.ADD_BATS_WINDOW));
+            Object.FindObjectOfType<AddEventCurrencyWindow>().GetComponentsInChildren<UnityEngine.UI.Button>(true).First(b => b.name == "_closeButton").onClick.Invoke();
             IMatch3Objective bats = null;
             _levelManager.MetaGameStarted += (sender, e) => bats = _container.Resolve<IMatch3ObjectivesManager>().GetObjectives().First(o => o.ItemType == ItemType.m3_bat);
 
@@ -245,8 +267,9 @@ namespace Match3Museum.Tests
         {
             Assert.Equal(CelebrationStates.Run, StartDuring(RestorationId, 1898553600).CurrentState);
             var counter = AddRestoration(_container);
+            Assert.NotNull(HudEventButton(EventSources.HUD_OPEN_RESTORATION));
 
-            PlayLevel(1);
+            PlayLevel(1, () => Object.FindObjectOfType<RestorationCelebrationWindow>().GetComponentsInChildren<UnityEngine.UI.Button>(true).First(b => b.name == "_playButton").onClick.Invoke());
 
             Assert.Equal(GameResultType.Win, _result);
             Program.RunUntil(() => counter.CurrentProgress == 1, 600);
@@ -255,9 +278,12 @@ namespace Match3Museum.Tests
         }
 
         [Fact]
-        public void ValentineRunsInItsDates()
+        public void ValentineRunsInItsDatesWithItsButtonAndCurrencyOnTheHud()
         {
             Assert.Equal(CelebrationStates.Run, StartDuring("valentine_day", 1896912000).CurrentState);
+            Assert.NotNull(Hud("_celebrationCurrenciesRoot/ValentineCurrency"));
+            HudEventButton(EventSources.HUD_OPEN_VALENTINE).Button.onClick.Invoke();
+            Assert.NotNull(_container.Resolve<IUIManager>().GetWindow(LogicAtomWindow.VALENTINE_WINDOW));
         }
     }
 }

@@ -9,9 +9,12 @@ namespace Match3Museum
     /// <summary>
     /// An event's HUD button: shown with its event's time left, a click opens the event's window.
     /// </summary>
-    public abstract class DefaultCelebrationButtonController : ICelebrationButtonController
+    public class DefaultCelebrationButtonController : ICelebrationButtonController
     {
         private readonly IGameLoop _gameLoop;
+        private readonly IUIManager _uiManager;
+        private readonly EventSources _eventSources;
+        private readonly LogicAtomWindow _window;
         private readonly Func<string, string, bool> _buttonsLocked;
         private readonly IImprovedCelebrationsManager _celebrationsManager;
         private IImprovedCelebration _celebration;
@@ -25,13 +28,25 @@ namespace Match3Museum
             CelebrationType = celebrationType;
         }
 
+        public DefaultCelebrationButtonController(IGameLoop gameLoop, Func<string, string, bool> buttonsLocked, IUIManager uiManager,
+            IImprovedCelebrationsManager celebrationsManager, CelebrationType celebrationType, EventSources eventSources, LogicAtomWindow window)
+            : this(gameLoop, buttonsLocked, celebrationsManager, celebrationType)
+        {
+            _uiManager = uiManager;
+            _eventSources = eventSources;
+            _window = window;
+        }
+
         public CelebrationType CelebrationType { get; private set; }
 
-        public abstract EventSources EventSources { get; }
+        public virtual EventSources EventSources => _eventSources;
 
         protected IEventUI View { get; private set; }
 
-        protected abstract void OpenPopup();
+        protected virtual void OpenPopup()
+        {
+            _uiManager.CreateWindow(_window);
+        }
 
         public void SetCelebration(IImprovedCelebration celebration)
         {

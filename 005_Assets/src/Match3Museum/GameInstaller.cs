@@ -332,6 +332,7 @@ namespace Match3Museum
             Container.BindInterfacesTo<Assets.scripts.Common.Bindings.CelebrationCurrencyBindings>().AsSingle();
             Container.BindInterfacesTo<Assets.scripts.Common.Scenarios.Global.Builder.ScenariosBuilder>().AsSingle();
             Container.BindInterfacesTo<Assets.scripts.Common.EventResources.ActiveEventsResourcesManager>().AsSingle();
+            Container.BindInterfacesTo<Assets.scripts.Common.EventResources.ActiveEventsResourcesConfig>().FromInstance(Resources.Load<Assets.scripts.Common.EventResources.ActiveEventsResourcesConfig>("configs/ActiveEventsResourcesConfig"));
             Container.BindInterfacesTo<ValentinePlan>().AsSingle();
             Container.BindInterfacesTo<ValentineFountainManager>().AsSingle();
             Container.BindInterfacesTo<Assets.scripts.Common.Celebrations.ImprovedCelebrationsManager>().AsSingle().NonLazy();

@@ -47,6 +47,15 @@ namespace Match3Museum
         [SerializeField] private Transform _picturesRoot;
         [SerializeField] private TextMeshProUGUI _currentPictureText;
         private readonly List<Button> _pictureButtons = new List<Button>();
+        [SerializeField] private Transform _eventsRoot;
+        [SerializeField] private Transform _celebrationCurrenciesRoot;
+        [SerializeField] private Transform _startM3ButtonsRoot;
+        [SerializeField] private GameObject _casualSnowflakes;
+        [SerializeField] private GameObject _casualHeart;
+        [SerializeField] private GameObject _casualDino;
+        [SerializeField] private GameObject _casualBats;
+        private readonly List<IEventUI> _eventList = new List<IEventUI>();
+        private readonly HashSet<Assets.External.Match3.scripts._api.Celebrations.CelebrationType> _runningEvents = new HashSet<Assets.External.Match3.scripts._api.Celebrations.CelebrationType>();
         private IUIBinder<EventSources> _binder;
         [SerializeField] private List<HudGroupSerializeItem> _groups = new List<HudGroupSerializeItem>();
 
@@ -142,6 +151,73 @@ namespace Match3Museum
         }
 
         public void SetCurrentPictureIndex(int index) => _currentPictureText.text = index.ToString();
+
+        public List<IEventUI> EventList => _eventList;
+
+        public void AddCelebrationEventInfo(EventSources eventSources, Assets.External.Match3.scripts._api.Celebrations.CelebrationType celebrationType, GameObject resource)
+        {
+            _eventList.Add(AddInfo(resource, _eventsRoot).GetComponent<EventUI>());
+        }
+
+        public void RemoveCelebrationEventInfo(EventSources eventSources, string resourceName)
+        {
+            var view = _eventList.FirstOrDefault(e => e.EventSources == eventSources);
+            _eventList.Remove(view);
+            RemoveInfo(_eventsRoot, resourceName);
+        }
+
+        public void AddCelebrationCurrencyInfo(EventSources eventSources, GameObject resource)
+        {
+            _binder.BindSource(eventSources, new ButtonEventSource(AddInfo(resource, _celebrationCurrenciesRoot).GetComponent<Button>()));
+        }
+
+        public void RemoveCelebrationCurrencyInfo(string resourceName) => RemoveInfo(_celebrationCurrenciesRoot, resourceName);
+
+        public void AddCelebrationStartM3Info(EventSources eventSources, List<EventSources> additionalEventSources, GameObject resource)
+        {
+            _binder.BindSource(eventSources, new ButtonEventSource(AddInfo(resource, _startM3ButtonsRoot).GetComponent<Button>()));
+        }
+
+        public void RemoveCelebrationStartM3Info(EventSources eventSources, string resourceName) => RemoveInfo(_startM3ButtonsRoot, resourceName);
+
+        /// <summary>
+        /// The HUD's event group shows while an event runs.
+        /// </summary>
+        public void CheckEventStarted(Assets.External.Match3.scripts._api.Celebrations.CelebrationType celebrationType)
+        {
+            _runningEvents.Add(celebrationType);
+            SetGroupVisible(HudGroupTypes.Celebrations, true);
+        }
+
+        public void CheckEventFinished(Assets.External.Match3.scripts._api.Celebrations.CelebrationType celebrationType)
+        {
+            _runningEvents.Remove(celebrationType);
+            SetGroupVisible(HudGroupTypes.Celebrations, _runningEvents.Count > 0);
+        }
+
+        public void SetCasualState(bool snowflakes, bool heart, bool dino, bool bats)
+        {
+            _casualSnowflakes.SetActive(snowflakes);
+            _casualHeart.SetActive(heart);
+            _casualDino.SetActive(dino);
+            _casualBats.SetActive(bats);
+        }
+
+        private GameObject AddInfo(GameObject resource, Transform root)
+        {
+            var info = Instantiate(resource, root);
+            info.name = resource.name;
+            return info;
+        }
+
+        private void RemoveInfo(Transform root, string resourceName)
+        {
+            var info = root.Find(resourceName);
+            if (info != null)
+            {
+                Destroy(info.gameObject);
+            }
+        }
 
         public override void BindInteractiveUIElements(IUIBinder<EventSources> binder, int id = 0)
         {

@@ -1,12 +1,16 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Assets.External.Match3.scripts._api.Celebrations;
+using Assets.scripts._ipml.UI;
 using Assets.scripts.Common.Bindings;
+using Assets.scripts.Common.EventResources;
 using Assets.scripts.Common.Gallery;
 using Assets.scripts.Common.Gallery.Floors;
 using Assets.scripts.Common.Gallery.Visual;
 using Assets.scripts.Common.HUD;
 using Assets.scripts.Common.HUD.UpdateHudActions;
+using Assets.scripts.Common.HUD.UpdateHudCommands;
 using Assets.scripts.Common.Leaderboards;
 using Assets.scripts.Common.M3StartButtons;
 using Assets.scripts.Common.NewItemsNotifications;
@@ -43,6 +47,13 @@ namespace Match3Museum
         private readonly IGalleryFloorHolder _galleryFloorHolder;
         private readonly IUnlockedFloorsStorage _unlockedFloorsStorage;
         private readonly INewItemsManager _newItemsManager;
+        private readonly IActiveEventsResourcesManager _activeEventsResourcesManager;
+        private readonly IActiveEventsResourcesConfig _activeEventsResourcesConfig;
+        private readonly IResourcesManager _resourcesManager;
+        private readonly IImprovedCelebrationsManager _celebrationsManager;
+        private readonly ICarouselConfig _carouselConfig;
+        private readonly Dictionary<EventSources, ICelebrationButtonController> _eventButtons = new Dictionary<EventSources, ICelebrationButtonController>();
+        private readonly HashSet<CelebrationType> _activeEvents = new HashSet<CelebrationType>();
         private UIBinder<EventSources> _binder;
         private HudView _hudView;
 
@@ -52,7 +63,9 @@ namespace Match3Museum
             IUnlockableContentManager unlockableContentManager, INotificationOfferManager notificationOfferManager, IActionsManager actionsManager,
             IGameOfWhalesManager gameOfWhalesManager, ILeaderboardsController leaderboardsController, IServerVariablesLoader serverVariablesLoader,
             IGalleryLocationController galleryLocationController, IGalleryPictureModel galleryPictureModel, IGalleryFloorHolder galleryFloorHolder,
-            IUnlockedFloorsStorage unlockedFloorsStorage, INewItemsManager newItemsManager) : base(windowType)
+            IUnlockedFloorsStorage unlockedFloorsStorage, INewItemsManager newItemsManager, IActiveEventsResourcesManager activeEventsResourcesManager,
+            IActiveEventsResourcesConfig activeEventsResourcesConfig, IResourcesManager resourcesManager, IImprovedCelebrationsManager celebrationsManager,
+            ICarouselConfig carouselConfig) : base(windowType)
         {
             _hudCommandsExecuter = hudCommandsExecuter;
             _visualMoneyValueHolder = visualMoneyValueHolder;
@@ -73,6 +86,11 @@ namespace Match3Museum
             _galleryFloorHolder = galleryFloorHolder;
             _unlockedFloorsStorage = unlockedFloorsStorage;
             _newItemsManager = newItemsManager;
+            _activeEventsResourcesManager = activeEventsResourcesManager;
+            _activeEventsResourcesConfig = activeEventsResourcesConfig;
+            _resourcesManager = resourcesManager;
+            _celebrationsManager = celebrationsManager;
+            _carouselConfig = carouselConfig;
         }
 
         public override void Show(UIBinder<EventSources> binder, LocalizationSystem.ILocalizationManager localizationManager, Dictionary<TypeOfParam, object> args)
@@ -97,6 +115,13 @@ namespace Match3Museum
             _galleryPictureModel.CurrentPictureChanged += HandleCurrentPictureChanged;
             _startM3ButtonsAggregator.ControllerAdded += HandleStartButtonChanged;
             _startM3ButtonsAggregator.ControllerRemoved += HandleStartButtonChanged;
+            _activeEventsResourcesManager.CelebrationCurrencyInfoAdded += HandleCelebrationCurrencyInfoAdded;
+            _activeEventsResourcesManager.CelebrationCurrencyInfoRemoved += HandleCelebrationCurrencyInfoRemoved;
+            _activeEventsResourcesManager.EventButtonInfoAdded += HandleEventButtonInfoAdded;
+            _activeEventsResourcesManager.EventButtonInfoRemoved += HandleEventButtonInfoRemoved;
+            _activeEventsResourcesManager.StartM3ButtonInfoAdded += HandleStartM3ButtonInfoAdded;
+            _activeEventsResourcesManager.StartM3ButtonInfoRemoved += HandleStartM3ButtonInfoRemoved;
+            _celebrationsManager.ActiveCelebrationsChanged += HandleActiveCelebrationsChanged;
             UpdateCurrencies();
             SetTimeTillNextLife(_livesManager.TimeBeforeNextEnergy);
             HandleUnlockStateChanged(this, null);
@@ -164,6 +189,13 @@ namespace Match3Museum
             _galleryPictureModel.CurrentPictureChanged -= HandleCurrentPictureChanged;
             _startM3ButtonsAggregator.ControllerAdded -= HandleStartButtonChanged;
             _startM3ButtonsAggregator.ControllerRemoved -= HandleStartButtonChanged;
+            _activeEventsResourcesManager.CelebrationCurrencyInfoAdded -= HandleCelebrationCurrencyInfoAdded;
+            _activeEventsResourcesManager.CelebrationCurrencyInfoRemoved -= HandleCelebrationCurrencyInfoRemoved;
+            _activeEventsResourcesManager.EventButtonInfoAdded -= HandleEventButtonInfoAdded;
+            _activeEventsResourcesManager.EventButtonInfoRemoved -= HandleEventButtonInfoRemoved;
+            _activeEventsResourcesManager.StartM3ButtonInfoAdded -= HandleStartM3ButtonInfoAdded;
+            _activeEventsResourcesManager.StartM3ButtonInfoRemoved -= HandleStartM3ButtonInfoRemoved;
+            _celebrationsManager.ActiveCelebrationsChanged -= HandleActiveCelebrationsChanged;
         }
 
         private void HandleCurrencyChanged(object sender, EventArgs e)
@@ -242,8 +274,92 @@ namespace Match3Museum
             _hudCommandsExecuter.Add(new PlayMatch3ButtonAnimationHudCommand(_hudView));
         }
 
+        /// <summary>
+        /// A click on an event's currency opens the window that sells more of it.
+        /// </summary>
+        private void HandleCelebrationCurrencyInfoAdded(object sender, EventArgsGeneric<EventSources> e)
+        {
+            _hudCommandsExecuter.Add(new AddCelebrationCurrencyInfoCommand(_activeEventsResourcesConfig, _resourcesManager, _binder, _hudView, e.SomeObject, IsButtonEnabled,
+                currency => _uiManager.CreateWindow(_carouselConfig.GetWindowByCurrency(currency)), null));
+        }
+
+        private void HandleCelebrationCurrencyInfoRemoved(object sender, EventArgsGeneric<EventSources> e)
+        {
+            _hudCommandsExecuter.Add(new RemoveCelebrationCurrencyInfoCommand(_activeEventsResourcesConfig, _binder, _hudView, e.SomeObject));
+        }
+
+        private void HandleEventButtonInfoAdded(object sender, EventArgsGeneric<EventSources> e)
+        {
+            var controller = _eventButtons[e.SomeObject] = CreateEventButtonController(e.SomeObject);
+            _hudCommandsExecuter.Add(new AddEventButtonInfoCommand(_activeEventsResourcesConfig, _resourcesManager, _binder, _hudView, e.SomeObject, controller, null, _celebrationsManager));
+        }
+
+        private void HandleEventButtonInfoRemoved(object sender, EventArgsGeneric<EventSources> e)
+        {
+            ICelebrationButtonController controller;
+            if (_eventButtons.TryGetValue(e.SomeObject, out controller))
+            {
+                _eventButtons.Remove(e.SomeObject);
+                _hudCommandsExecuter.Add(new RemoveEventButtonInfoCommand(_activeEventsResourcesConfig, _binder, _hudView, e.SomeObject, controller));
+            }
+        }
+
+        private ICelebrationButtonController CreateEventButtonController(EventSources source)
+        {
+            Func<string, string, bool> check = IsButtonEnabled;
+            switch (source)
+            {
+                case EventSources.HUD_OPEN_HALLOWEEN:
+                    return _poolManager.Create<HalloweenCelebrationButtonController>(check, CelebrationType.Halloween);
+                case EventSources.HUD_OPEN_VALENTINE2019:
+                    return _poolManager.Create<Valentine2019CelebrationButtonController>(check, CelebrationType.Valentine2019);
+                case EventSources.HUD_OPEN_NEWYEAR2019:
+                    return _poolManager.Create<NewYear2019CelebrationButtonController>(check, CelebrationType.NewYear2019);
+                case EventSources.HUD_OPEN_VALENTINE:
+                    return _poolManager.Create<DefaultCelebrationButtonController>(check, CelebrationType.Valentine, source, LogicAtomWindow.VALENTINE_WINDOW);
+                case EventSources.HUD_OPEN_JURASSIC:
+                    return _poolManager.Create<DefaultCelebrationButtonController>(check, CelebrationType.JurassicHall, source, LogicAtomWindow.JURASSIC_HALL_EVENT_WINDOW);
+                default:
+                    return _poolManager.Create<DefaultCelebrationButtonController>(check, CelebrationType.Restoration, source, LogicAtomWindow.POSEIDON_RESTORATION_WINDOW);
+            }
+        }
+
+        /// <summary>
+        /// An event's start button starts the level of the start button in use, the event's own
+        /// while it runs.
+        /// </summary>
+        private void HandleStartM3ButtonInfoAdded(object sender, EventArgsGeneric<EventSources> e)
+        {
+            _hudCommandsExecuter.Add(new AddStartM3ButtonInfoCommand(_activeEventsResourcesConfig, _resourcesManager, _binder, _hudView, e.SomeObject, IsButtonEnabled,
+                id => _startM3ButtonsAggregator.GetCurrentController().HandleClick(), null));
+        }
+
+        private void HandleStartM3ButtonInfoRemoved(object sender, EventArgsGeneric<EventSources> e)
+        {
+            _hudCommandsExecuter.Add(new RemoveStartM3ButtonInfoCommand(_activeEventsResourcesConfig, _binder, _hudView, e.SomeObject));
+        }
+
+        private void HandleActiveCelebrationsChanged(object sender, EventArgsGeneric<List<IImprovedCelebration>> e)
+        {
+            var active = e.SomeObject.Select(c => c.Type).ToList();
+            foreach (var type in active.Where(t => !_activeEvents.Contains(t)))
+            {
+                _hudCommandsExecuter.Add(new CheckEventStartedHudCommand(_hudView, type));
+            }
+            foreach (var type in _activeEvents.Where(t => !active.Contains(t)))
+            {
+                _hudCommandsExecuter.Add(new CheckEventFinishedHudCommand(_hudView, type));
+            }
+            _activeEvents.Clear();
+            _activeEvents.UnionWith(active);
+        }
+
         private void UpdateCurrencies()
         {
+            var celebrationCurrency = _currencyBindings.GetCurrencyByGroup(CurrencyGroups.Celebration);
+            _hudCommandsExecuter.Add(new SetCasualStateHudCommand(_hudView, celebrationCurrency == CurrencyItemType.Snowflakes2019,
+                celebrationCurrency == CurrencyItemType.Hearts || celebrationCurrency == CurrencyItemType.Hearts2019,
+                celebrationCurrency == CurrencyItemType.DinoEggs, celebrationCurrency == CurrencyItemType.Bats));
             _hudCommandsExecuter.Add(new SetLifeHudCommand(_hudView, _playerWallet.GetLivesAmount().ToString(), _livesManager.UnlimitedEnergyStatus, null));
             _hudCommandsExecuter.Add(new SetMoneyHudCommand(_hudView, _visualMoneyValueHolder, _playerWallet.GetAmountByCurrency(CurrencyItemType.Coins)));
             _hudCommandsExecuter.Add(new SetCasualHudCommand(_currencyBindings, _playerWallet, _hudView));

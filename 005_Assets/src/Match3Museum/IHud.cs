@@ -34,5 +34,15 @@ namespace Match3Museum
         void SetActionTimerTexts(List<ActionInProgress> actions);
         void SetPictures(HUDPictureItemDescription[] pictures);
         void SetCurrentPictureIndex(int index);
+        List<IEventUI> EventList { get; }
+        void AddCelebrationEventInfo(EventSources eventSources, Assets.External.Match3.scripts._api.Celebrations.CelebrationType celebrationType, GameObject resource);
+        void RemoveCelebrationEventInfo(EventSources eventSources, string resourceName);
+        void AddCelebrationCurrencyInfo(EventSources eventSources, GameObject resource);
+        void RemoveCelebrationCurrencyInfo(string resourceName);
+        void AddCelebrationStartM3Info(EventSources eventSources, List<EventSources> additionalEventSources, GameObject resource);
+        void RemoveCelebrationStartM3Info(EventSources eventSources, string resourceName);
+        void CheckEventStarted(Assets.External.Match3.scripts._api.Celebrations.CelebrationType celebrationType);
+        void CheckEventFinished(Assets.External.Match3.scripts._api.Celebrations.CelebrationType celebrationType);
+        void SetCasualState(bool snowflakes, bool heart, bool dino, bool bats);
     }
 }
