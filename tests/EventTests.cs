@@ -176,6 +176,7 @@ namespace Match3Museum.Tests
             _container = Game.Start(_folder).Container;
             _levelManager = _container.Resolve<IMatch3LevelManager>();
             _levelManager.BeforeMetaGameFinished += (sender, e) => _result = e.SomeFirstObject;
+            _result = null;
             return _container.Resolve<IImprovedCelebrationsManager>().Celebrations.First(c => c.EventId == eventId);
         }
 
@@ -193,7 +194,7 @@ namespace Match3Museum.Tests
         }
 
         [Fact]
-        public void Valentine2019RunsInItsDatesPaysItsHeartsOnAWinAndEndsAfterThem()
+        public void Valentine2019RunsInItsDatesWithItsHudPartsPaysItsHeartsOnAWinAndEndsAfterThemPayingNoMore()
         {
             var valentine = StartDuring("valentine2019", 1928448000);
             var timer = _container.Resolve<IImprovedCelebrationsManager>().GetCelebrationTimer(valentine);
@@ -219,6 +220,11 @@ namespace Match3Museum.Tests
             Assert.Equal(CelebrationStates.Inactive, valentine.CurrentState);
             Assert.Null(HudEventButton(EventSources.HUD_OPEN_VALENTINE2019));
             Assert.Null(Hud("_celebrationCurrenciesRoot/Valentine2019Currency"));
+            wallet = _container.Resolve<IPlayerWallet>();
+            var hearts = wallet.GetAmountByCurrency(CurrencyItemType.Hearts2019);
+            PlayLevel(1);
+            Assert.Equal(GameResultType.Win, _result);
+            Assert.Equal(hearts, wallet.GetAmountByCurrency(CurrencyItemType.Hearts2019));
         }
 
         [Fact]
