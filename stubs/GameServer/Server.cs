@@ -33,6 +33,9 @@ namespace GameServer
         /// <summary>How far the server's clock runs ahead of the real one (the host and tests move it).</summary>
         public TimeSpan ClockOffset { get; set; }
 
+        /// <summary>The league (level) every leaderboard answers with (tests move it).</summary>
+        public int League { get; set; }
+
         /// <summary>Starts listening; started again after Stop, it listens at the same address.</summary>
         public void Start()
         {
@@ -189,7 +192,7 @@ namespace GameServer
                     [uid] = new Dictionary<string, object>
                     {
                         ["name"] = uid,
-                        ["level"] = 0,
+                        ["level"] = League,
                         ["players_names"] = rows.Select(p => p.Key).ToList(),
                         ["players_scores"] = rows.Select(p => p.Value).ToList(),
                         ["position"] = position,

@@ -3,6 +3,7 @@ namespace Common {
 		/// <summary>
 		/// Pinned to 0 explicitly.
 		/// </summary>
-		GDPR = 0
+		GDPR = 0,
+		DontGiveUp
 	}
 }

@@ -25,14 +25,18 @@ namespace Match3Museum
         private readonly IWorkersManager _workersManager;
         private readonly IGUILayerHolder _layerHolder;
         private readonly IM3Reward _m3Reward;
+        private readonly IEscapeEventsManager _escapeEventsManager;
+        private readonly IGameLoop _gameLoop;
         private readonly Dictionary<DontGiveUpType, bool> _states = new Dictionary<DontGiveUpType, bool>();
         private readonly HashSet<DontGiveUpType> _externalItems = new HashSet<DontGiveUpType>();
         private DontGiveUpWindow _window;
 
         public OutOfMovesHelper(IMatch3LevelManager levelManager, IMatch3ObjectivesManager objectivesManager, ILevelConfig levelConfig,
             IFieldManager fieldManager, IPlayerWallet playerWallet, Match3.IInputManager inputManager, IPoolManager poolManager,
-            IWorkersManager workersManager, IGUILayerHolder layerHolder, IM3Reward m3Reward)
+            IWorkersManager workersManager, IGUILayerHolder layerHolder, IM3Reward m3Reward, IEscapeEventsManager escapeEventsManager, IGameLoop gameLoop)
         {
+            _escapeEventsManager = escapeEventsManager;
+            _gameLoop = gameLoop;
             _m3Reward = m3Reward;
             _levelManager = levelManager;
             _objectivesManager = objectivesManager;
@@ -90,6 +94,17 @@ namespace Match3Museum
             _window.SetShowDontGiveUpState(_states.Values.Any(s => s));
             _window.ContinueClick += HandleContinueClick;
             _window.CloseClick += HandleCloseClick;
+            // The window is not on the UI manager's stack: its Escape is held there and taken here.
+            _escapeEventsManager.AddBlocker(EscapeEventsBlocker.DontGiveUp);
+            _gameLoop.Tick += HandleTick;
+        }
+
+        private void HandleTick(object sender, EventArgs e)
+        {
+            if (Input.GetKeyDown(KeyCode.Escape))
+            {
+                HandleCloseClick(this, EventArgs.Empty);
+            }
         }
 
         private T Create<T>(string prefabName) where T : DontGiveUpWindow
@@ -120,6 +135,8 @@ namespace Match3Museum
 
         private void CloseWindow()
         {
+            _gameLoop.Tick -= HandleTick;
+            _escapeEventsManager.RemoveBlocker(EscapeEventsBlocker.DontGiveUp);
             UnityEngine.Object.Destroy(_window.gameObject);
             _window = null;
         }

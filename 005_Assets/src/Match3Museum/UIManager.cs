@@ -24,12 +24,21 @@ namespace Match3Museum
         private static readonly Dictionary<LogicAtomWindow, Type> Controllers = new Dictionary<LogicAtomWindow, Type>
         {
             { LogicAtomWindow.ADD_BATS_WINDOW, typeof(AddBatsWindowController) },
+            { LogicAtomWindow.ADD_DINO_CURRENCY_WINDOW, typeof(AddEventCurrencyWindowController) },
+            { LogicAtomWindow.ADD_HEARTS_2019_WINDOW, typeof(AddEventCurrencyWindowController) },
+            { LogicAtomWindow.ADD_HEARTS_WINDOW, typeof(AddEventCurrencyWindowController) },
+            { LogicAtomWindow.ADD_SNOWFLAKES2019_WINDOW, typeof(AddEventCurrencyWindowController) },
+            { LogicAtomWindow.ADD_SNOWFLAKES_WINDOW, typeof(AddEventCurrencyWindowController) },
+            { LogicAtomWindow.ADD_STARS_WINDOW, typeof(AddEventCurrencyWindowController) },
             { LogicAtomWindow.CHARACTERS_INFO_WINDOW, typeof(CharactersInfoWindowController) },
             { LogicAtomWindow.FACEBOOK_COMMUNITY_WINDOW, typeof(FacebookCommunityWindowController) },
             { LogicAtomWindow.FOUND_ARTEFACTS_WINDOW, typeof(Common.FoundArtifactsWindowController) },
+            { LogicAtomWindow.GALLERY_COMING_SOON_WINDOW, typeof(GalleryComingSoonWindowController) },
             { LogicAtomWindow.GALLERY_FLOOR_CLOSED_WINDOW, typeof(GalleryFloorClosedWindowController) },
             { LogicAtomWindow.GALLERY_LEADERBOARD, typeof(GalleryLeaderboardWindowController) },
+            { LogicAtomWindow.GALLERY_LEADERBOARD_INFO, typeof(InfoWindowController) },
             { LogicAtomWindow.GALLERY_LEADERBOARD_NAME, typeof(GalleryLeaderboardNameWindowController) },
+            { LogicAtomWindow.GALLERY_PROMOTION_WINDOW, typeof(GalleryPromotionWindowController) },
             { LogicAtomWindow.GALLERY_WELCOME, typeof(GalleryWelcomeWindowController) },
             { LogicAtomWindow.GLOBAL_NOTIFICATIONS_WINDOW, typeof(GlobalNotificationsWindowController) },
             { LogicAtomWindow.HUD, typeof(HudWindowController) },
@@ -37,6 +46,8 @@ namespace Match3Museum
             { LogicAtomWindow.INVITE_FRIENDS_WINDOW, typeof(InviteFriendsWindowController) },
             { LogicAtomWindow.INVITE_FRIENDS_REWARD_WINDOW, typeof(InviteFriendsRewardWindowController) },
             { LogicAtomWindow.INVITED_FRIEND_REWARD_WINDOW, typeof(InvitedFriendRewardWindowController) },
+            { LogicAtomWindow.JURASSIC_HALL_START_WINDOW, typeof(InfoWindowController) },
+            { LogicAtomWindow.JURASSIC_HALL_END_WINDOW, typeof(InfoWindowController) },
             { LogicAtomWindow.HALLOWEEN_EVENT_START_WINDOW, typeof(HalloweenStartWindowController) },
             { LogicAtomWindow.HALLOWEEN_EVENT_END_WINDOW, typeof(HalloweenEndWindowController) },
             { LogicAtomWindow.OPEN_CHEST_WINDOW, typeof(OpenChestWindowController) },
@@ -47,11 +58,32 @@ namespace Match3Museum
             { LogicAtomWindow.POSEIDON_RESTORATION_WINDOW, typeof(RestorationWindowController) },
             { LogicAtomWindow.RESTORATION_FINISHED_WINDOW, typeof(RestorationFinishedWindowController) },
             { LogicAtomWindow.RESTART_FIRST_CHAPTER_PROGRESS_REVERTED_WINDOW, typeof(RestartFirstChapterProgressRevertedWindowController) },
+            { LogicAtomWindow.REWARD_WINDOW, typeof(RewardWindowController) },
             { LogicAtomWindow.THANKS_FOR_WATCHING_WINDOW, typeof(ThanksForWatchingWindowController) },
             { LogicAtomWindow.VALENTINE_2019_WINDOW, typeof(Valentine2019WindowController) },
             { LogicAtomWindow.VALENTINE_2019_START_WINDOW, typeof(Valentine2019StartWindowController) },
             { LogicAtomWindow.VALENTINE_2019_END_WINDOW, typeof(Valentine2019EndWindowController) },
+            { LogicAtomWindow.VALENTINE_INTRO_WINDOW, typeof(InfoWindowController) },
+            { LogicAtomWindow.VALENTINE_END_WINDOW, typeof(InfoWindowController) },
             { LogicAtomWindow.WARNING_EXIT_WINDOW, typeof(WarningExitWindowController) },
+        };
+
+        /// <summary>
+        /// The construction arguments after the atom, for the controllers that serve several windows.
+        /// </summary>
+        private static readonly Dictionary<LogicAtomWindow, object[]> Arguments = new Dictionary<LogicAtomWindow, object[]>
+        {
+            { LogicAtomWindow.ADD_DINO_CURRENCY_WINDOW, new object[] { "AddStarsWindowDino" } },
+            { LogicAtomWindow.ADD_HEARTS_2019_WINDOW, new object[] { "AddStarsWindowHearts2019" } },
+            { LogicAtomWindow.ADD_HEARTS_WINDOW, new object[] { "AddStarsWindowHearts" } },
+            { LogicAtomWindow.ADD_SNOWFLAKES2019_WINDOW, new object[] { "AddStarsWindowSnowflakes2019" } },
+            { LogicAtomWindow.ADD_SNOWFLAKES_WINDOW, new object[] { "AddStarsWindowSnowflakes" } },
+            { LogicAtomWindow.ADD_STARS_WINDOW, new object[] { "AddStarsWindow" } },
+            { LogicAtomWindow.GALLERY_LEADERBOARD_INFO, new object[] { "gallery_leaderboard_info_title", "gallery_leaderboard_info_text" } },
+            { LogicAtomWindow.JURASSIC_HALL_START_WINDOW, new object[] { "jurassic_hall_start_title", "jurassic_hall_start_text" } },
+            { LogicAtomWindow.JURASSIC_HALL_END_WINDOW, new object[] { "jurassic_hall_end_title", "jurassic_hall_end_text" } },
+            { LogicAtomWindow.VALENTINE_INTRO_WINDOW, new object[] { "valentine_intro_title", "valentine_intro_text" } },
+            { LogicAtomWindow.VALENTINE_END_WINDOW, new object[] { "valentine_end_title", "valentine_end_text" } },
         };
 
         private readonly IPoolManager _poolManager;
@@ -92,7 +124,9 @@ namespace Match3Museum
         public IWindow CreateWindow(LogicAtomWindow type, Dictionary<TypeOfParam, object> args = null, int id = 0, bool isModal = false)
         {
             Type controller;
-            var window = (Window)_poolManager.Create(Controllers.TryGetValue(type, out controller) ? controller : typeof(EmptyWindowController), type);
+            object[] arguments;
+            var window = (Window)_poolManager.Create(Controllers.TryGetValue(type, out controller) ? controller : typeof(EmptyWindowController),
+                new object[] { type }.Concat(Arguments.TryGetValue(type, out arguments) ? arguments : new object[0]).ToArray());
             window.SetType(type);
             window.UIManager = this;
             window.Id = id;

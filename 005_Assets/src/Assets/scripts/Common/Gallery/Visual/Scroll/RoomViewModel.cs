@@ -131,7 +131,7 @@ namespace Assets.scripts.Common.Gallery.Visual.Scroll
                 // When the player can't afford it, opens the window configured for the price's
                 // currency, if any.
                 var windowToOpenForBuyPicture = _carouselConfig.GetWindowByCurrency(Picture.Price.CurrencyType);
-                if (windowToOpenForBuyPicture != LogicAtomWindow.None)
+                if (windowToOpenForBuyPicture != LogicAtomWindow.Undefined)
                     _uiManager.CreateWindow(windowToOpenForBuyPicture, UIManager.EmptyArgs, 0, false);
             }
         }

@@ -1,0 +1,113 @@
+using System.Linq;
+using Assets.External.Match3.scripts._api.Celebrations;
+using Assets.External.Match3.scripts._impl.CelebrationsManager;
+using Assets.scripts.Common.Gallery;
+using Assets.scripts.Common.Gallery.Configs;
+using Assets.scripts.Common.M3StartButtons;
+using Assets.scripts.Common.States;
+using Assets.scripts.Common.States.Narrative;
+using Common;
+using Match3Museum.Popup;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using Zenject;
+using Object = UnityEngine.Object;
+
+namespace Match3Museum.Tests
+{
+    public class PopupTests : IClassFixture<ServerFixture>
+    {
+        private readonly ServerFixture _server;
+        private readonly DiContainer _container;
+        private readonly IUIManager _uiManager;
+
+        public PopupTests(ServerFixture server)
+        {
+            _server = server;
+            _container = Game.Start(Game.NewSaveFolder()).Container;
+            _uiManager = _container.Resolve<IUIManager>();
+        }
+
+        private static void Click(Component view, string button)
+        {
+            view.GetComponentsInChildren<Button>(true).First(b => b.name == button).onClick.Invoke();
+        }
+
+        private static string Text(Component view, string name)
+        {
+            return view.GetComponentsInChildren<TextMeshProUGUI>(true).First(t => t.name == name).text;
+        }
+
+        [Fact]
+        public void ALeaderboardPrizeShowsItsRewardsThenTheNewLeagueAndReachesTheWalletWhenThatCloses()
+        {
+            _server.Server.League = 2;
+            var wallet = _container.Resolve<IPlayerWallet>();
+            var coins = wallet.GetAmountByCurrency(CurrencyItemType.Coins);
+            _uiManager.CreateWindow(LogicAtomWindow.GALLERY_LEADERBOARD);
+            var nameView = Object.FindObjectOfType<GalleryLeaderboardNameWindow>();
+            nameView.GetComponentInChildren<InputField>().text = "Ann";
+            nameView.GetComponentInChildren<Button>().onClick.Invoke();
+            Program.RunUntil(() => Object.FindObjectOfType<RewardWindow>() != null, Program.FrameLimit);
+
+            var rewards = Object.FindObjectOfType<RewardWindow>();
+            Assert.Equal("100 Coins", Text(rewards, "_rewardsText"));
+            Assert.Equal("Silver league", Text(rewards, "_leagueNameText"));
+            Click(rewards, "_closeButton");
+            var promotion = Object.FindObjectOfType<GalleryPromotionWindow>();
+            Assert.Equal("Gold league", Text(promotion, "_leagueNameText"));
+            Assert.Equal(coins, wallet.GetAmountByCurrency(CurrencyItemType.Coins));
+            Click(promotion, "_closeButton");
+
+            Assert.Equal(coins + 100, wallet.GetAmountByCurrency(CurrencyItemType.Coins));
+            Assert.Null(_uiManager.GetWindow(LogicAtomWindow.GALLERY_PROMOTION_WINDOW));
+        }
+
+        [Fact]
+        public void TheComingSoonWindowOfAFinishedGalleryContinuesInTheGalleryOrGoesBackToTheMuseum()
+        {
+            var states = _container.Resolve<IStatesManager<GameStateTypes>>();
+            var narrative = _container.Resolve<INarrativeStatesController>();
+            states.SetState(GameStateTypes.Gallery);
+            Program.RunUntil(() => !narrative.IsInProgress, Program.FrameLimit);
+            var objectives = _container.Resolve<IObjectivesManager>();
+            objectives.GetCurrentObjective("gallery_open_the_first_hall").FinishCurrentStage();
+            objectives.GetCurrentObjective("gallery_open_the_second_hall").FinishCurrentStage();
+            _container.Resolve<IPlayerGalleryPicturesController>().AddPicture(1, 0);
+            _container.Resolve<IPlayerGalleryPicturesController>().AddPicture(1, 1);
+            _container.Resolve<IGalleryFloorHolder>().CurrentFloor = 1;
+            var start = _container.Resolve<IStartM3ButtonsAggregator>().GetCurrentController();
+
+            start.HandleClick();
+            Click(Object.FindObjectOfType<GalleryComingSoonWindow>(), "_continueGalleryButton");
+            Assert.Null(_uiManager.GetWindow(LogicAtomWindow.GALLERY_COMING_SOON_WINDOW));
+            Assert.Equal(GameStateTypes.Gallery, states.CurrentState);
+            start.HandleClick();
+            Click(Object.FindObjectOfType<GalleryComingSoonWindow>(), "_backToMuseumButton");
+
+            Assert.Null(_uiManager.GetWindow(LogicAtomWindow.GALLERY_COMING_SOON_WINDOW));
+            Assert.Equal(GameStateTypes.Story, states.CurrentState);
+        }
+
+        [Fact]
+        public void AnEventWindowsBuyButtonShortOfTheCurrencyOpensItsAddCurrencyWindowWhichCloses()
+        {
+            var valentine = new CelebrationTypeInfo(CelebrationType.Valentine2019, string.Empty);
+            _container.Resolve<IPlayerProgress>().SetCurrentTask("objective_turn_on_the_lights", StoryChainType.Main);
+            _container.Resolve<IPoolManager>().Create<ActivatePurchasableItemsCommand>(StoryChainType.Main, valentine, "", "", CurrencyItemType.Stars).Do();
+            _uiManager.CreateWindow(LogicAtomWindow.VALENTINE_2019_WINDOW);
+
+            Click(Object.FindObjectOfType<Valentine2019Window>(), "_buyItemButton");
+            var add = Object.FindObjectOfType<AddEventCurrencyWindow>();
+            Assert.Equal(LogicAtomWindow.ADD_HEARTS_2019_WINDOW, _uiManager.GetTopWindow().TypeWindow);
+            Assert.StartsWith("AddStarsWindowHearts2019", add.name);
+            Click(add, "_closeButton");
+            Program.RunUntil(() => _uiManager.GetWindow(LogicAtomWindow.ADD_HEARTS_2019_WINDOW) == null, 120);
+
+            Assert.Null(_uiManager.GetWindow(LogicAtomWindow.ADD_HEARTS_2019_WINDOW));
+            Assert.False(add);
+        }
+    }
+}
