@@ -7,6 +7,7 @@ using Assets.scripts.Common.M3StartButtons;
 using Assets.scripts.Common.States;
 using Assets.scripts.Common.States.Narrative;
 using Common;
+using Match3;
 using Match3Museum.Popup;
 using TMPro;
 using UnityEngine;
@@ -108,6 +109,28 @@ namespace Match3Museum.Tests
 
             Assert.Null(_uiManager.GetWindow(LogicAtomWindow.ADD_HEARTS_2019_WINDOW));
             Assert.False(add);
+        }
+
+        [Fact]
+        public void EscapeDuringTheDontGiveUpWindowGivesUpThroughItAndNotByClosingTheLevelsWindow()
+        {
+            var levelManager = _container.Resolve<IMatch3LevelManager>();
+            GameResultType? result = null;
+            levelManager.BeforeMetaGameFinished += (sender, e) => result = e.SomeFirstObject;
+            UnityEngine.Random.InitState(14);
+            Game.ClickStart<DefaultM3StartButtonController>(_container);
+            while (Object.FindObjectOfType<DontGiveUpWindow>() == null)
+            {
+                var hint = _container.Resolve<ITurnFinder>().FindMoves().DataHelp;
+                _container.Resolve<ISwapItemsManager>().ProcessSwap(hint.from.Index, hint.to.Index);
+                Program.RunUntil(() => !_container.Resolve<IWorkersManager>().IsBusy && !_container.Resolve<IFieldManager>().LastMovedState, Program.FrameLimit);
+            }
+
+            Input.PressKey(KeyCode.Escape);
+            Program.RunUntil(() => result != null, 120);
+
+            Assert.Null(Object.FindObjectOfType<DontGiveUpWindow>());
+            Assert.Equal(GameResultType.OutOfMoves, result);
         }
     }
 }
