@@ -53,7 +53,7 @@ namespace Common
 
         public bool BlockEscape { get; set; }
 
-        public bool IsClosed { get; private set; }
+        public bool IsClosed { get; internal set; }
 
         public bool IsHidden { get; private set; }
 

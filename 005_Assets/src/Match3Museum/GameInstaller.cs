@@ -115,7 +115,7 @@ namespace Match3Museum
             Container.BindInterfacesTo<MusicController>().AsSingle().NonLazy();
             Container.BindInterfacesTo<NewItemsManager>().AsSingle().NonLazy();
             Container.BindInterfacesTo<NewItemsModifierFactory>().AsSingle();
-            Container.Bind<List<NewItemsModifierTypes>>().FromInstance(new List<NewItemsModifierTypes> { NewItemsModifierTypes.Puzzle });
+            Container.Bind<List<NewItemsModifierTypes>>().FromInstance(new List<NewItemsModifierTypes> { NewItemsModifierTypes.CharacterCustomization, NewItemsModifierTypes.Puzzle });
             Container.BindInterfacesTo<NewItemsModifierController>().AsSingle().NonLazy();
             Container.BindInterfacesTo<NecessaryBundlesStorage>().AsSingle().NonLazy();
             Container.BindInterfacesTo<CelebrationGuids>().AsSingle().NonLazy();

@@ -7,8 +7,7 @@ namespace Match3Museum
 {
     /// <summary>
     /// Keeps the current objectives per story chain and the finished ones, saved under
-    /// objectives_data (current_quests and finished_quests per chain). A completed story level
-    /// finishes the current stage of the main chain's objective.
+    /// objectives_data (current_quests and finished_quests per chain).
     /// </summary>
     public class ObjectivesManager : IObjectivesManager
     {
@@ -16,9 +15,8 @@ namespace Match3Museum
         private readonly Dictionary<StoryChainType, List<string>> _finishedObjectives = new Dictionary<StoryChainType, List<string>>();
         private readonly IProgressConfig _progressConfig;
 
-        public ObjectivesManager(ISaveManager saveManager, IGameInitializator gameInitializator, IProgressConfig progressConfig, IPlayerProgress playerProgress)
+        public ObjectivesManager(ISaveManager saveManager, IGameInitializator gameInitializator, IProgressConfig progressConfig)
         {
-            playerProgress.LevelChanged += HandleLevelChanged;
             _progressConfig = progressConfig;
             saveManager.BeforeSavingToRepository += HandleSave;
             gameInitializator.UpdateGameStateFromRepository += HandleLoad;
@@ -67,15 +65,6 @@ namespace Match3Museum
             foreach (var finished in _finishedObjectives.Values)
             {
                 finished.Remove(objectiveType);
-            }
-        }
-
-        private void HandleLevelChanged(object sender, EventArgs e)
-        {
-            List<IObjective> objectives;
-            if (_currentObjectives.TryGetValue(StoryChainType.Main, out objectives) && objectives.Count > 0)
-            {
-                objectives[0].FinishCurrentStage();
             }
         }
 

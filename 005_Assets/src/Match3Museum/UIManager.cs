@@ -39,6 +39,7 @@ namespace Match3Museum
             { LogicAtomWindow.INVITED_FRIEND_REWARD_WINDOW, typeof(InvitedFriendRewardWindowController) },
             { LogicAtomWindow.HALLOWEEN_EVENT_START_WINDOW, typeof(HalloweenStartWindowController) },
             { LogicAtomWindow.HALLOWEEN_EVENT_END_WINDOW, typeof(HalloweenEndWindowController) },
+            { LogicAtomWindow.OBJECTIVE_WINDOW, typeof(ObjectiveWindowController) },
             { LogicAtomWindow.OPEN_CHEST_WINDOW, typeof(OpenChestWindowController) },
             { LogicAtomWindow.NEWYEAR2019_EVENT_WINDOW, typeof(Assets.scripts._ipml.UI.NewYear2019WindowController) },
             { LogicAtomWindow.NEWYEAR2019_EVENT_START_WINDOW, typeof(NewYear2019StartWindowController) },
@@ -48,12 +49,21 @@ namespace Match3Museum
             { LogicAtomWindow.RESTORATION_FINISHED_WINDOW, typeof(RestorationFinishedWindowController) },
             { LogicAtomWindow.RESTART_FIRST_CHAPTER_PROGRESS_REVERTED_WINDOW, typeof(RestartFirstChapterProgressRevertedWindowController) },
             { LogicAtomWindow.THANKS_FOR_WATCHING_WINDOW, typeof(ThanksForWatchingWindowController) },
+            { LogicAtomWindow.TUTORIAL_WINDOW, typeof(TutorialWindowController) },
             { LogicAtomWindow.VALENTINE_2019_WINDOW, typeof(Valentine2019WindowController) },
             { LogicAtomWindow.VALENTINE_2019_START_WINDOW, typeof(Valentine2019StartWindowController) },
             { LogicAtomWindow.VALENTINE_2019_END_WINDOW, typeof(Valentine2019EndWindowController) },
             { LogicAtomWindow.WARNING_EXIT_WINDOW, typeof(WarningExitWindowController) },
         };
 
+        /// <summary>
+        /// Windows whose controller is made once, as the UI manager starts, and shown again at each
+        /// opening: others hold it before it opens (the wardrobe's badges follow the objective
+        /// window's tabs).
+        /// </summary>
+        private static readonly LogicAtomWindow[] KeptWindows = { LogicAtomWindow.OBJECTIVE_WINDOW };
+
+        private readonly Dictionary<LogicAtomWindow, Window> _keptWindows = new Dictionary<LogicAtomWindow, Window>();
         private readonly IPoolManager _poolManager;
         private readonly ILocalizationManager _localizationManager;
         private readonly IGameLoop _gameLoop;
@@ -85,16 +95,27 @@ namespace Match3Museum
         public void Initialize()
         {
             _gameLoop.Tick += HandleTick;
+            foreach (var type in KeptWindows)
+            {
+                _keptWindows[type] = NewWindow(type);
+                _keptWindows[type].IsClosed = true;
+            }
             IsInitialized = true;
             Initialized?.Invoke(this, EventArgs.Empty);
         }
 
         public IWindow CreateWindow(LogicAtomWindow type, Dictionary<TypeOfParam, object> args = null, int id = 0, bool isModal = false)
         {
-            Type controller;
-            var window = (Window)_poolManager.Create(Controllers.TryGetValue(type, out controller) ? controller : typeof(EmptyWindowController), type);
-            window.SetType(type);
-            window.UIManager = this;
+            Window window;
+            if (_keptWindows.TryGetValue(type, out window))
+            {
+                window.Close();
+                window.IsClosed = false;
+            }
+            else
+            {
+                window = NewWindow(type);
+            }
             window.Id = id;
             window.Modal = isModal || window.IsModal;
             var binder = new UIBinder<EventSources>(RaisePreEvent, RaiseEvent);
@@ -110,6 +131,15 @@ namespace Match3Museum
                 OpenWindowEvent?.Invoke(this, new EventArgsGeneric<IWindow>(window));
                 UpdateTopWindow();
             }
+            return window;
+        }
+
+        private Window NewWindow(LogicAtomWindow type)
+        {
+            Type controller;
+            var window = (Window)_poolManager.Create(Controllers.TryGetValue(type, out controller) ? controller : typeof(EmptyWindowController), type);
+            window.SetType(type);
+            window.UIManager = this;
             return window;
         }
 
@@ -138,7 +168,8 @@ namespace Match3Museum
 
         public IWindow GetWindow(LogicAtomWindow type)
         {
-            return _windows.LastOrDefault(w => w.TypeWindow == type);
+            Window kept;
+            return _windows.LastOrDefault(w => w.TypeWindow == type) ?? (_keptWindows.TryGetValue(type, out kept) ? kept : null);
         }
 
         public IWindow GetActiveWindow(LogicAtomWindow type)
