@@ -5,26 +5,34 @@ using Assets.scripts.Common.Scenarios.Tutorial;
 using Assets.scripts.Common.Tutorial;
 using Common;
 using Match3Museum.Popup;
+using TMPro;
+using UnityEngine.UI;
 using Xunit;
 using Zenject;
+using Object = UnityEngine.Object;
 
 namespace Match3Museum.Tests
 {
     public class TutorialTests : IClassFixture<ServerFixture>
     {
-        private static readonly LogicAtomWindow[] Steps = { LogicAtomWindow.GALLERY_FLOOR_CLOSED_WINDOW, LogicAtomWindow.RESTART_FIRST_CHAPTER_PROGRESS_REVERTED_WINDOW };
+        private static readonly TutorialStepData[] Steps =
+        {
+            new TutorialStepData { stepText = "tutorial_step_3" },
+            new TutorialStepData { stepText = "tutorial_step_4", isCloseWindowByTap = true }
+        };
 
         /// <summary>
-        /// Each step shows a window and is done when the player closes it.
+        /// Each step points at the HUD and waits for the tutorial window's close button; the
+        /// second one also closes on a tap.
         /// </summary>
         private static void RunTutorial(DiContainer container)
         {
             var poolManager = container.Resolve<IPoolManager>();
             var scenarios = new List<IExtendedScenario>();
-            foreach (var window in Steps)
+            foreach (var step in Steps)
             {
-                var command = poolManager.Create<ShowWindowScenarioCommand>(window, new Dictionary<TypeOfParam, object>(), false);
-                scenarios.Add(new ExtendedScenario(new TutorialCompositeScenario(new ScenarioId("tutorial_" + window), new List<IScenarioCommand> { command })));
+                var command = poolManager.Create<PrePointOnUIElementScenarioCommand>(step, 0, LogicAtomWindow.HUD, EventSources.WND_TUTORIAL_BTN_CLOSE, new List<EventSources>());
+                scenarios.Add(new ExtendedScenario(new TutorialCompositeScenario(new ScenarioId("tutorial_" + step.stepText), new List<IScenarioCommand> { command })));
             }
             var description = new TutorialDescription(new Tag("first_steps"), TutorialTypes.Story, scenarios);
             var aggregator = container.Resolve<ITutorialsAggregator>();
@@ -32,8 +40,13 @@ namespace Match3Museum.Tests
             aggregator.RunTutorial(description.Tag);
         }
 
+        private static void Click(string button)
+        {
+            Object.FindObjectOfType<TutorialWindow>().transform.Find(button).GetComponent<Button>().onClick.Invoke();
+        }
+
         [Fact]
-        public void ATutorialRunsItsStepsIsSavedAsFinishedAndDoesNotRunAgainAfterARestart()
+        public void ATutorialsStepsCloseByTheirButtonOrATapAreSavedAsFinishedAndDoNotRunAgainAfterARestart()
         {
             var folder = Game.NewSaveFolder();
             var container = Game.Start(folder).Container;
@@ -41,19 +54,18 @@ namespace Match3Museum.Tests
             var uiManager = container.Resolve<IUIManager>();
 
             RunTutorial(container);
-            foreach (var window in Steps)
-            {
-                Assert.Equal(window, uiManager.GetTopWindow().TypeWindow);
-                uiManager.CloseWindow(window);
-            }
+            Click("_tapArea");
+            Assert.Equal("Tap the tasks button to see what the museum needs", Object.FindObjectOfType<TutorialWindow>().transform.Find("_text").GetComponent<TextMeshProUGUI>().text);
+            Click("_closeButton");
+            Assert.Equal(LogicAtomWindow.TUTORIAL_WINDOW, uiManager.GetTopWindow().TypeWindow);
+            Click("_tapArea");
             Assert.Equal(LogicAtomWindow.HUD, uiManager.GetTopWindow().TypeWindow);
-            Assert.True(container.Resolve<IFinishedTutorialsManager>().IsFinished(new ScenarioId("tutorial_" + Steps[1])));
+            Assert.True(container.Resolve<IFinishedTutorialsManager>().IsFinished(new ScenarioId("tutorial_tutorial_step_4")));
 
             container = Game.Start(folder).Container;
             RunTutorial(container);
 
             Assert.Equal(LogicAtomWindow.HUD, container.Resolve<IUIManager>().GetTopWindow().TypeWindow);
-            Assert.True(container.Resolve<IFinishedTutorialsManager>().IsFinished(new ScenarioId("tutorial_" + Steps[0])));
         }
 
         [Fact]
