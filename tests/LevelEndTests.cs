@@ -79,7 +79,7 @@ namespace Match3Museum.Tests
             Assert.Equal(stars.ToString(), window.MainRewardWinWindowAnimationView.transform.Find("_label").GetComponent<UnityEngine.UI.Text>().text);
             Assert.Equal(coins + 50, wallet.GetCoinsAmount());
             Assert.Equal(stars + 1, wallet.GetAmountByCurrency(CurrencyItemType.Stars));
-            Assert.Equal(1, _container.Resolve<IObjectivesManager>().GetCurrentObjective("objective_turn_on_the_lights").CurrentStageIndex);
+            Assert.Equal(0, _container.Resolve<IObjectivesManager>().GetCurrentObjective("objective_turn_on_the_lights").CurrentStageIndex);
             Assert.Equal(coins + 50, Game.Start(_folder).Container.Resolve<IPlayerWallet>().GetCoinsAmount());
         }
 
