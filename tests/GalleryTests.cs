@@ -53,7 +53,11 @@ namespace Match3Museum.Tests
             var objectives = _container.Resolve<IObjectivesManager>();
             Assert.Null(objectives.GetCurrentObjective("gallery_open_the_second_hall"));
 
-            objectives.GetCurrentObjective("gallery_open_the_first_hall").FinishCurrentStage();
+            _container.Resolve<IPlayerWallet>().Add(CurrencyPack.FromItem(CurrencyItemType.Stars, 1));
+            _container.Resolve<IPlayerProgress>().PlayerLevel = 1;
+            Game.ClickHud("_openGalleryButton");
+            Program.RunUntil(() => !_container.Resolve<INarrativeStatesController>().IsInProgress, Program.FrameLimit);
+            Game.DoFirstTask();
 
             Assert.True(_container.Resolve<IGalleryInteractivesController>().IsEnabled(0, "gallery_lamp"));
             Assert.NotNull(objectives.GetCurrentObjective("gallery_open_the_second_hall"));

@@ -54,6 +54,15 @@ namespace Match3Museum.Tests
         }
 
         /// <summary>
+        /// Opens the objective window by the HUD's button and clicks its first task's "do task".
+        /// </summary>
+        public static void DoFirstTask()
+        {
+            ClickHud("_openObjectiveButton");
+            UnityEngine.Object.FindObjectOfType<ObjectiveWindowItem>().transform.Find("_doTaskButton").GetComponent<Button>().onClick.Invoke();
+        }
+
+        /// <summary>
         /// Clicks the HUD's play button and runs the frames OpenMatch3's loader takes to load the level.
         /// </summary>
         public static void ClickStart(DiContainer container)

@@ -50,9 +50,8 @@ namespace Match3Museum.Tests
             Program.RunUntil(() => false, 30);
             Assert.False(levelManager.LevelStarted);
 
-            Game.ClickHud("_openObjectiveButton");
-            Assert.NotNull(ui.GetWindow(LogicAtomWindow.OBJECTIVE_WINDOW));
-            ui.CloseWindow(LogicAtomWindow.TUTORIAL_WINDOW);
+            Game.DoFirstTask();
+            Assert.Equal(LogicAtomWindow.OBJECTIVE_WINDOW, ui.GetTopWindow().TypeWindow);
             ui.CloseWindow(LogicAtomWindow.OBJECTIVE_WINDOW);
             Game.ClickHud("_openGalleryButton");
             Assert.Equal(GameStateTypes.Story, states.CurrentState);

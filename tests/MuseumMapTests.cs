@@ -1,7 +1,10 @@
+using System.Collections.Generic;
 using System.Linq;
+using Assets.scripts.Common.NewItemsNotifications;
 using Assets.scripts.Common.Scenarios.Global.Commands;
 using Common;
 using Fungus;
+using Match3Museum.Popup;
 using UnityEngine;
 using Xunit;
 
@@ -91,20 +94,31 @@ namespace Match3Museum.Tests
             Assert.Equal(new Vector3(4f, 3.5f), camera.position);
         }
 
+        /// <summary>
+        /// The objective window's wardrobe tab: its opening clears the wardrobe's new-item marks,
+        /// and an outfit's toggle dresses grace once the outfit is owned.
+        /// </summary>
         [Fact]
-        public void AnOutfitTheStoryMadeAvailableDressesGraceOnceOwnedAndChosen()
+        public void AnOutfitTheStoryMadeAvailableDressesGraceOnceOwnedAndChosenInTheWardrobe()
         {
             var container = Game.Start(Game.NewSaveFolder()).Container;
             Program.RunUntil(container.Resolve<IFlowchart>().IsInRestingState, Program.FrameLimit);
             var wardrobe = container.Resolve<ICharactersCustomizationManager>();
             var grace = (EntityController)container.Resolve<ICharactersManager>().GetCharacterByName("grace");
-            Assert.Equal("grace", grace.Skin.name);
-            Assert.True(wardrobe.IsAppearanceAvailable("grace_explorer"));
+            var newItems = container.Resolve<INewItemsManager>();
+            var tabs = new List<ObjectiveTabsType>();
+            ((IObjectiveWindowController)container.Resolve<IUIManager>().GetWindow(LogicAtomWindow.OBJECTIVE_WINDOW)).TabChanged += (s, e) => tabs.Add(e.SomeObject.To);
+            Assert.Contains("grace_explorer", newItems.GetItems(NewItemTypes.Customization).Select(i => i.Id));
 
-            wardrobe.ChooseAppearance("grace_explorer");
+            Game.ClickHud("_openObjectiveButton");
+            Object.FindObjectOfType<ObjectiveWindow>().Tabs[1].ToggleTabData.Toggle.OnPointerClick(null);
+            Assert.Equal(new[] { ObjectiveTabsType.Tasks, ObjectiveTabsType.Wardrobe }, tabs);
+            Assert.Empty(newItems.GetItems(NewItemTypes.Customization));
+            var explorer = Object.FindObjectsOfType<CustomizationObjectiveVisual>().Single(v => v.Id == 1).GetComponentInChildren<DisabledToggle>();
+            explorer.OnPointerClick(null);
             Assert.Equal("grace", grace.Skin.name);
             wardrobe.MarkAsOwned("grace_explorer", true);
-            wardrobe.ChooseAppearance("grace_explorer");
+            explorer.OnPointerClick(null);
             Assert.Equal("grace_explorer", grace.Skin.name);
         }
 

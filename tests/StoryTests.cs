@@ -57,24 +57,31 @@ namespace Match3Museum.Tests
             Assert.Equal(3, ((IntegerVariable)container.Resolve<IFlowchart>().GetVariable("fountainscore")).Value);
         }
 
+        /// <summary>
+        /// Two won levels' stars (given here) pay the first objective's two stages.
+        /// </summary>
         [Fact]
-        public void EachWonLevelFinishesAStageTheLastFinishesTheObjectiveAndTheStartButtonOpensTheNextLevel()
+        public void EachDoneTaskPaysAndFinishesAStageTheLastFinishesTheObjectiveAndTheStartButtonOpensTheNextLevel()
         {
             var folder = Game.NewSaveFolder();
-            WinLevel(Game.Start(folder).Container);
-
             var container = Game.Start(folder).Container;
+            container.Resolve<IPlayerWallet>().Add(CurrencyPack.FromItem(CurrencyItemType.Stars, 2));
+            Game.DoFirstTask();
+            WinLevel(container);
+
+            container = Game.Start(folder).Container;
             var objectives = container.Resolve<IObjectivesManager>();
             var completed = container.Resolve<IPoolManager>().Create<ObjectiveCompletedCondition>(FirstObjective);
             completed.StartListen();
             Assert.Equal(1, objectives.GetCurrentObjective(FirstObjective).CurrentStageIndex);
             Assert.False(completed.CanExecute);
-            Game.ClickStart(container);
-            Assert.Equal(ItemType.item_01, container.Resolve<ILevelConfig>().GetItem(4, 0));
-
-            WinLevel(container);
+            Game.DoFirstTask();
             Assert.True(completed.CanExecute);
             Assert.Null(objectives.GetCurrentObjective(FirstObjective));
+            Assert.Equal(0, container.Resolve<IPlayerWallet>().GetAmountByCurrency(CurrencyItemType.Stars));
+            Game.ClickStart(container);
+            Assert.Equal(ItemType.item_01, container.Resolve<ILevelConfig>().GetItem(4, 0));
+            WinLevel(container);
 
             container = Game.Start(folder).Container;
             Assert.Equal(new[] { FirstObjective }, container.Resolve<IObjectivesManager>().GetFinishedObjectives());

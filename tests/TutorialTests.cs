@@ -98,22 +98,22 @@ namespace Match3Museum.Tests
 
         /// <summary>
         /// The story's first block gives the objective and the story state, which start the
-        /// objectives tutorial. The objective window has no controller yet, so the test closes each
-        /// step's tutorial window, as the step does when its button is pressed.
+        /// objectives tutorial: it points at the HUD's objectives button, then at the first task's
+        /// "do task", which a new player without stars clicks for nothing.
         /// </summary>
         [Fact]
-        public void TheStoryTutorialRunsBothStepsIsSavedAsFinishedAndDoesNotRunAgainAfterARestart()
+        public void TheStoryTutorialLeadsANewPlayerToTheFirstTaskIsSavedAsFinishedAndDoesNotRunAgain()
         {
             var folder = Game.NewSaveFolder(true);
             var container = Game.Start(folder).Container;
-
             var uiManager = container.Resolve<IUIManager>();
-            for (var step = 0; step < 2; step++)
-            {
-                Assert.Equal(LogicAtomWindow.TUTORIAL_WINDOW, uiManager.GetTopWindow().TypeWindow);
-                uiManager.CloseWindow(LogicAtomWindow.TUTORIAL_WINDOW);
-            }
-            Assert.Equal(LogicAtomWindow.HUD, uiManager.GetTopWindow().TypeWindow);
+            var objective = container.Resolve<IObjectivesManager>().GetCurrentObjective("objective_turn_on_the_lights");
+
+            Assert.Equal("Tap the tasks button to see what the museum needs", Object.FindObjectOfType<TutorialWindow>().transform.Find("_text").GetComponent<TextMeshProUGUI>().text);
+            Game.DoFirstTask();
+
+            Assert.Equal(0, objective.CurrentStageIndex);
+            Assert.Equal(LogicAtomWindow.OBJECTIVE_WINDOW, uiManager.GetTopWindow().TypeWindow);
             Assert.True(container.Resolve<IFinishedTutorialsManager>().IsFinished(new ScenarioId("story_objectives_tutorial_scenario")));
 
             uiManager = Game.Start(folder).Container.Resolve<IUIManager>();
