@@ -24,21 +24,27 @@ namespace Match3Museum.Tests
         }
 
         [Fact]
-        public void AWallNextToMatchesLosesHpBreaksAndHoldsTheItemsAboveUntilThen()
+        public void AWallNextToMatchesShowsItsHpLosesItBreaksAndHoldsTheItemsAboveUntilThen()
         {
             LoadLevel("gd_level_0011");
             var borders = _container.Resolve<IBordersManager>();
             var above = Slot(1, 1).Item;
+            var wall = ((Slot)Slot(1, 1)).View.Find("border_bottom");
+            Assert.True(wall.GetChild(2).gameObject.activeInHierarchy);
 
             Swap(2, 0, 3, 0);
 
             Assert.Same(above, Slot(1, 1).Item);
             Assert.True(borders.ContainsBorder(Slot(1, 1).Index, ItemType.border_bottom));
+            Assert.True(wall.GetChild(1).gameObject.activeInHierarchy);
+            Assert.False(wall.GetChild(2).gameObject.activeSelf);
 
             Swap(2, 0, 2, 1);
 
             Assert.False(borders.ContainsBorder(Slot(1, 1).Index, ItemType.border_bottom));
             Assert.NotSame(above, Slot(1, 1).Item);
+            Assert.False(wall.gameObject.activeSelf);
+            Assert.Equal(MoveResult.Success, borders.CanSwap(Slot(1, 1), Slot(1, 0)));
         }
 
         [Fact]

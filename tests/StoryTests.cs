@@ -41,6 +41,35 @@ namespace Match3Museum.Tests
         }
 
         [Fact]
+        public void AStorySetsGracesIdleWhichPlaysEachPeriodWhileTheStoryRests()
+        {
+            var container = Game.Start(Game.NewSaveFolder()).Container;
+            var flowchart = (Flowchart)container.Resolve<IFlowchart>();
+            Program.RunUntil(flowchart.IsInRestingState, Program.FrameLimit);
+            var grace = (EntityController)container.Resolve<ICharactersManager>().GetCharacterByName("grace");
+            var idles = new[] { "idle_look_around", "idle_stretch" };
+            var idle = new GameObject("idle").AddComponent<Block>();
+            JsonUtility.FromJsonOverwrite("{\"_characterName\": \"grace\", \"_idleUniqueId\": \"grace_waits\"}", idle.gameObject.AddComponent<UpdateIdleAnimationState>());
+            idle.gameObject.AddComponent<NeverEndsCommand>();
+            idle.FlowChart = flowchart;
+
+            flowchart.ExecuteBlock(idle);
+
+            Assert.InRange(Program.RunUntil(() => idles.Contains(grace.Animation), 120), 55, 65);
+            grace.SetAnimation("walk", true);
+            Assert.InRange(Program.RunUntil(() => idles.Contains(grace.Animation), 120), 55, 65);
+
+            var wait = new GameObject("wait").AddComponent<Block>();
+            JsonUtility.FromJsonOverwrite("{\"_duration\": 5}", wait.gameObject.AddComponent<Wait>());
+            wait.FlowChart = flowchart;
+            flowchart.ExecuteBlock(wait);
+            grace.SetAnimation("walk", true);
+            Program.RunUntil(() => false, 120);
+
+            Assert.Equal("walk", grace.Animation);
+        }
+
+        [Fact]
         public void TheSavedFlowchartStateHoldsTheRestingBlockAndCommandAndItsVariablesComeBack()
         {
             var folder = Game.NewSaveFolder();

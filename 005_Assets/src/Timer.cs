@@ -55,6 +55,11 @@ public class Timer : ITimer
         Elapsed?.Invoke(this, new EventArgsGeneric<float>(elapsedTime));
     }
 
+    public void Start()
+    {
+        Enabled = true;
+    }
+
     public void Stop()
     {
         Enabled = false;

@@ -79,6 +79,7 @@ namespace Match3
                 var slot = new Slot(index, indices, _slotPositionCalculate.GetPosition(indices));
                 var background = Object.Instantiate(Resources.Load<GameObject>("Match3/SlotBackground"), _fieldVisual.Transform).GetComponent<SlotBackgroundVisual>();
                 background.transform.localPosition = slot.Position;
+                slot.View = background.transform;
                 bool left = indices.x > 0, right = indices.x < size.x - 1, bottom = indices.y > 0, top = indices.y < size.y - 1;
                 background.SetBackgroundState(new SlotLayoutData(true, left, right, top, bottom, left && top, left && bottom, right && top, right && bottom));
                 CreateItem(slot, _spawnStrategy.GetItem(indices, false), slot.Position);

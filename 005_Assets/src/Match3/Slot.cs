@@ -7,6 +7,8 @@ namespace Match3
 {
     public class Slot : ISlot
     {
+        private readonly Dictionary<ItemType, DestroyableItemPrefabController> _walls = new Dictionary<ItemType, DestroyableItemPrefabController>();
+
         public Slot(int index, Vector2Int slotIndices, Vector3 position)
         {
             Index = index;
@@ -22,6 +24,11 @@ namespace Match3
 
         public Vector3 Position { get; private set; }
 
+        /// <summary>
+        /// The slot's background; its walls stand on it.
+        /// </summary>
+        public Transform View { get; set; }
+
         public IItem Item { get; set; }
 
         public ItemType Layer2Item => Item != null ? Item.Type : ItemType.undefined;
@@ -30,7 +37,15 @@ namespace Match3
 
         public void SetSpecialLayerHp(int hp, int maxHp, Border border)
         {
-            // The board draws no walls yet.
+            DestroyableItemPrefabController wall;
+            if (!_walls.TryGetValue(border.border, out wall))
+            {
+                wall = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Match3/Wall"), View).GetComponent<DestroyableItemPrefabController>();
+                wall.name = border.border.ToString();
+                _walls[border.border] = wall;
+            }
+            wall.gameObject.SetActive(hp > 0);
+            wall.SetHp(hp, maxHp);
         }
 
         public void SetDamage(int damage, TypeDamage typeDamage, List<SlotDamageData> damageData)

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Common;
+using Fungus;
 using IsoTools;
 using UnityEngine;
 
@@ -10,6 +11,7 @@ namespace Match3Museum
     /// Saves the characters of each map under "characters" and creates the loaded map's ones at
     /// their saved places, dressed in the prefab the wardrobe puts in place of theirs. A character
     /// of the models config that the story names and the map lacks joins the map (and the save).
+    /// Each placed character has an idle controller with its idles from the idle config.
     /// </summary>
     public class CharactersManager : ICharactersManager
     {
@@ -19,13 +21,20 @@ namespace Match3Museum
         private readonly IResourcesManager _resourcesManager;
         private readonly ICharactersCustomizationManager _customizationManager;
         private readonly ICharacterModels _characterModels;
+        private readonly ICharactersIdleAnimationsConfig _idleAnimationsConfig;
+        private readonly ITimersManager _timersManager;
+        private readonly IFlowchart _flowchart;
         private readonly List<Dictionary<string, object>> _saved = new List<Dictionary<string, object>>();
         private readonly List<EntityController> _characters = new List<EntityController>();
+        private readonly Dictionary<EntityController, IIdleActionsController> _idleControllers = new Dictionary<EntityController, IIdleActionsController>();
 
         public CharactersManager(ILocationMap locationMap, IResourcesManager resourcesManager,
             ICharactersCustomizationManager customizationManager, ICharacterModels characterModels, ISaveManager saveManager,
-            IGameInitializator gameInitializator)
+            IGameInitializator gameInitializator, ICharactersIdleAnimationsConfig idleAnimationsConfig, ITimersManager timersManager, IFlowchart flowchart)
         {
+            _idleAnimationsConfig = idleAnimationsConfig;
+            _timersManager = timersManager;
+            _flowchart = flowchart;
             _characterModels = characterModels;
             _locationMap = locationMap;
             _resourcesManager = resourcesManager;
@@ -34,6 +43,7 @@ namespace Match3Museum
             _locationMap.MapDestroyed += (sender, e) =>
             {
                 KeepPlaces(e.SomeSecondObject);
+                StopIdles(_characters);
                 _characters.Clear();
             };
             _customizationManager.CustomizationChanged += (sender, e) => _characters.ForEach(Dress);
@@ -52,7 +62,7 @@ namespace Match3Museum
 
         public IIdleActionsController GetIdleController(string characterName)
         {
-            return null;
+            return _idleControllers.Where(p => p.Key.CharacterName == characterName).Select(p => p.Value).FirstOrDefault();
         }
 
         public void Remove(int id)
@@ -66,6 +76,7 @@ namespace Match3Museum
         public void RemoveAll()
         {
             _saved.Clear();
+            StopIdles(_characters);
             _characters.ForEach(c => Object.Destroy(c.gameObject));
             _characters.Clear();
         }
@@ -93,6 +104,7 @@ namespace Match3Museum
             {
                 foreach (var character in _characters.Where(c => c.CharacterName == characterName).ToList())
                 {
+                    StopIdles(new[] { character });
                     _characters.Remove(character);
                     Object.Destroy(character.gameObject);
                 }
@@ -101,6 +113,7 @@ namespace Match3Museum
 
         private void SpawnSaved(MapNames map)
         {
+            StopIdles(_characters);
             _characters.Clear();
             foreach (var data in _saved.Where(d => (string)d["map"] == map.ToString()))
             {
@@ -121,6 +134,19 @@ namespace Match3Museum
             character.Rotate((CharacterDirection)System.Convert.ToInt32(data["direction"]), false);
             Dress(character);
             _characters.Add(character);
+            var idleController = new IdleActionsController(_idleAnimationsConfig.GetIdleAnimations(character.CharacterName), character, _timersManager, _flowchart);
+            _idleControllers[character] = idleController;
+            idleController.StartGenerateActions();
+            idleController.IdleUniqueId = (string)data["idle"];
+        }
+
+        private void StopIdles(IEnumerable<EntityController> characters)
+        {
+            foreach (var character in characters.Where(_idleControllers.ContainsKey).ToList())
+            {
+                _idleControllers[character].Stop();
+                _idleControllers.Remove(character);
+            }
         }
 
         private void Dress(EntityController character)

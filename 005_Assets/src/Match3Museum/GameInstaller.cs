@@ -266,6 +266,7 @@ namespace Match3Museum
             Container.BindInterfacesTo<DynamicTilesController>().AsSingle().NonLazy();
             Container.BindInterfacesTo<TilesWalkable>().AsSingle();
             Container.BindInterfacesTo<CharactersManager>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<CharactersIdleAnimationsConfig>().FromInstance(Resources.Load<CharactersIdleAnimationsConfig>("configs/CharactersIdleAnimationsConfig"));
             Container.BindInterfacesTo<CharacterMoveManager>().AsSingle();
             Container.BindInterfacesTo<GhostsManager>().AsSingle().NonLazy();
             Container.BindInterfacesTo<IsoGroupManager>().AsSingle();
@@ -284,6 +285,7 @@ namespace Match3Museum
             Container.BindInterfacesTo<ShopItemsDownloader>().AsSingle();
             Container.BindInterfacesTo<ShopValidator>().AsSingle();
             Container.BindInterfacesTo<ShopManager>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<TemporaryFixOfUnusedShopItems>().AsSingle().NonLazy();
 
             Container.BindInterfacesTo<CelebrationsConfig>().AsSingle();
             Container.BindInterfacesTo<ComplexTimersStorage>().AsSingle().NonLazy();

@@ -1,3 +1,4 @@
+using System;
 using Assets.scripts.Common;
 
 namespace Match3Museum
@@ -7,6 +8,8 @@ namespace Match3Museum
     /// </summary>
     public abstract class ShopItemBase : IShopItem, ISerializableToRepository
     {
+        private Func<IShopItem, bool> _canShowFilter;
+
         public string ID { get; private set; }
         public float InitialPrice { get; private set; }
         public string AnalyticsType { get; protected set; }
@@ -25,6 +28,14 @@ namespace Match3Museum
 
         public virtual void SetMostPopularEnabled()
         {
+        }
+
+        /// <summary>
+        /// Keeps the filter that tells whether the item may be shown.
+        /// </summary>
+        public void SetCanShowFilter(Func<IShopItem, bool> canShowFilter)
+        {
+            _canShowFilter = canShowFilter;
         }
 
         public void Serialize(IDataRepository rep)

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Common;
 using Fungus;
+using EventHandler = System.EventHandler;
 
 namespace Match3Museum
 {
