@@ -44,6 +44,7 @@ namespace Match3Museum.Tests
             wallet.Add(CurrencyItemsHelper.FromCoins(1));
             Program.RunUntil(() => opened > 0, Program.FrameLimit);
             Assert.Equal(1, opened);
+            Assert.Equal("You have plenty of coins! Spend them on restoring the museum.", Object.FindObjectOfType<GlobalNotificationsWindow>().transform.Find("_description").GetComponent<Text>().text);
             Object.FindObjectOfType<GlobalNotificationsWindow>().transform.Find("_okButton").GetComponent<Button>().onClick.Invoke();
             Assert.True(container.Resolve<IPlayerProgress>().IsNotificationsEnabled);
 

@@ -1,5 +1,5 @@
 using Common;
-using TMPro;
+using LocalizationSystem;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -11,8 +11,8 @@ namespace Match3Museum
     /// </summary>
     public class GlobalNotificationsWindow : BaseView, IGlobalNotificationsWindow
     {
-        [SerializeField] private TextMeshProUGUI _description;
-        [SerializeField] private TextMeshProUGUI _tip;
+        [SerializeField] private ComponentLocalizator _description;
+        [SerializeField] private ComponentLocalizator _tip;
         [SerializeField] private Button _notNowButton;
         [SerializeField] private Button _okButton;
         [SerializeField] private Button _playButton;
@@ -20,8 +20,8 @@ namespace Match3Museum
 
         public void Init(NotificationViewType notificationViewType, string descriptionKey, string tipKey, bool notifocationsEnabled)
         {
-            _description.text = descriptionKey;
-            _tip.text = tipKey;
+            _description.SetKey(descriptionKey);
+            _tip.SetKey(tipKey);
             _notNowButton.gameObject.SetActive(notificationViewType == NotificationViewType.NotNowAndOk);
             _okButton.gameObject.SetActive(notificationViewType == NotificationViewType.NotNowAndOk);
             _playButton.gameObject.SetActive(notificationViewType == NotificationViewType.PlayAndNotify);
