@@ -53,7 +53,11 @@ namespace Match3Museum.Tests
             var objectives = _container.Resolve<IObjectivesManager>();
             Assert.Null(objectives.GetCurrentObjective("gallery_open_the_second_hall"));
 
-            objectives.GetCurrentObjective("gallery_open_the_first_hall").FinishCurrentStage();
+            _container.Resolve<IPlayerWallet>().Add(CurrencyPack.FromItem(CurrencyItemType.Stars, 1));
+            _container.Resolve<IPlayerProgress>().PlayerLevel = 1;
+            Game.ClickHud("_openGalleryButton");
+            Program.RunUntil(() => !_container.Resolve<INarrativeStatesController>().IsInProgress, Program.FrameLimit);
+            Game.DoFirstTask();
 
             Assert.True(_container.Resolve<IGalleryInteractivesController>().IsEnabled(0, "gallery_lamp"));
             Assert.NotNull(objectives.GetCurrentObjective("gallery_open_the_second_hall"));
@@ -87,7 +91,7 @@ namespace Match3Museum.Tests
             _container.Resolve<IGalleryM3ScoreMechanics>().Enable();
 
             UnityEngine.Random.InitState(1);
-            Game.ClickStart<GalleryM3StartButtonController>(_container);
+            Game.ClickStart(_container);
             Assert.Equal("gd_level_0001", loaded);
             Assert.False(unlocked.GetIsUnlocked(1));
             var turns = _container.Resolve<ITurnFinder>();
@@ -97,6 +101,9 @@ namespace Match3Museum.Tests
                 _container.Resolve<ISwapItemsManager>().ProcessSwap(hint.from.Index, hint.to.Index);
                 Program.RunUntil(() => !_container.Resolve<IWorkersManager>().IsBusy && !_container.Resolve<IFieldManager>().LastMovedState, Program.FrameLimit);
             }
+            var chest = Object.FindObjectOfType<Match3ChestUi>();
+            Assert.Equal(UnityEngine.Animator.StringToHash("Base Layer.gallery_rewards_close_fly"), chest.GetComponentInChildren<UnityEngine.Animator>().GetCurrentAnimatorStateInfo(0).fullPathHash);
+            Assert.Single(chest.GetComponentsInChildren<UnityEngine.Transform>(), t => t.name == "_gameObject");
             Program.RunUntil(() => Object.FindObjectOfType<OpenChestWindow>() != null, Program.FrameLimit);
 
             Assert.NotNull(Object.FindObjectOfType<OpenChestWindow>());

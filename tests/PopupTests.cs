@@ -3,7 +3,6 @@ using Assets.External.Match3.scripts._api.Celebrations;
 using Assets.External.Match3.scripts._impl.CelebrationsManager;
 using Assets.scripts.Common.Gallery;
 using Assets.scripts.Common.Gallery.Configs;
-using Assets.scripts.Common.M3StartButtons;
 using Assets.scripts.Common.States;
 using Assets.scripts.Common.States.Narrative;
 using Common;
@@ -47,7 +46,7 @@ namespace Match3Museum.Tests
             _server.Server.League = 2;
             var wallet = _container.Resolve<IPlayerWallet>();
             var coins = wallet.GetAmountByCurrency(CurrencyItemType.Coins);
-            _uiManager.CreateWindow(LogicAtomWindow.GALLERY_LEADERBOARD);
+            Game.ClickHud("_openLeaderboardButton");
             var nameView = Object.FindObjectOfType<GalleryLeaderboardNameWindow>();
             nameView.GetComponentInChildren<InputField>().text = "Ann";
             nameView.GetComponentInChildren<Button>().onClick.Invoke();
@@ -55,10 +54,10 @@ namespace Match3Museum.Tests
 
             var rewards = Object.FindObjectOfType<RewardWindow>();
             Assert.Equal("100 Coins", Text(rewards, "_rewardsText"));
-            Assert.Equal("Silver league", Text(rewards, "_leagueNameText"));
+            Assert.Equal("Second league", Text(rewards, "_leagueNameText"));
             Click(rewards, "_closeButton");
             var promotion = Object.FindObjectOfType<GalleryPromotionWindow>();
-            Assert.Equal("Gold league", Text(promotion, "_leagueNameText"));
+            Assert.Equal("Third league", Text(promotion, "_leagueNameText"));
             Assert.Equal(coins, wallet.GetAmountByCurrency(CurrencyItemType.Coins));
             Click(promotion, "_closeButton");
 
@@ -70,22 +69,21 @@ namespace Match3Museum.Tests
         public void TheComingSoonWindowOfAFinishedGalleryContinuesInTheGalleryOrGoesBackToTheMuseum()
         {
             var states = _container.Resolve<IStatesManager<GameStateTypes>>();
-            var narrative = _container.Resolve<INarrativeStatesController>();
-            states.SetState(GameStateTypes.Gallery);
-            Program.RunUntil(() => !narrative.IsInProgress, Program.FrameLimit);
+            _container.Resolve<IPlayerProgress>().PlayerLevel = 1;
+            Game.ClickHud("_openGalleryButton");
+            Program.RunUntil(() => !_container.Resolve<INarrativeStatesController>().IsInProgress, Program.FrameLimit);
             var objectives = _container.Resolve<IObjectivesManager>();
             objectives.GetCurrentObjective("gallery_open_the_first_hall").FinishCurrentStage();
             objectives.GetCurrentObjective("gallery_open_the_second_hall").FinishCurrentStage();
             _container.Resolve<IPlayerGalleryPicturesController>().AddPicture(1, 0);
             _container.Resolve<IPlayerGalleryPicturesController>().AddPicture(1, 1);
             _container.Resolve<IGalleryFloorHolder>().CurrentFloor = 1;
-            var start = _container.Resolve<IStartM3ButtonsAggregator>().GetCurrentController();
 
-            start.HandleClick();
+            Game.ClickHud("_startMatch3Button");
             Click(Object.FindObjectOfType<GalleryComingSoonWindow>(), "_continueGalleryButton");
             Assert.Null(_uiManager.GetWindow(LogicAtomWindow.GALLERY_COMING_SOON_WINDOW));
             Assert.Equal(GameStateTypes.Gallery, states.CurrentState);
-            start.HandleClick();
+            Game.ClickHud("_startMatch3Button");
             Click(Object.FindObjectOfType<GalleryComingSoonWindow>(), "_backToMuseumButton");
 
             Assert.Null(_uiManager.GetWindow(LogicAtomWindow.GALLERY_COMING_SOON_WINDOW));
@@ -118,7 +116,7 @@ namespace Match3Museum.Tests
             GameResultType? result = null;
             levelManager.BeforeMetaGameFinished += (sender, e) => result = e.SomeFirstObject;
             UnityEngine.Random.InitState(14);
-            Game.ClickStart<DefaultM3StartButtonController>(_container);
+            Game.ClickStart(_container);
             while (Object.FindObjectOfType<DontGiveUpWindow>() == null)
             {
                 var hint = _container.Resolve<ITurnFinder>().FindMoves().DataHelp;

@@ -53,9 +53,11 @@ namespace Common
 
         public bool BlockEscape { get; set; }
 
-        public bool IsClosed { get; private set; }
+        public bool IsClosed { get; internal set; }
 
         public bool IsHidden { get; private set; }
+
+        internal Dictionary<TypeOfParam, object> Args { get; private set; }
 
         internal void SetType(LogicAtomWindow typeWindow)
         {
@@ -65,6 +67,7 @@ namespace Common
         public virtual void Show(UIBinder<EventSources> binder, ILocalizationManager localizationManager, Dictionary<TypeOfParam, object> args)
         {
             _localizationManager = localizationManager;
+            Args = args;
             OnBindAction(binder);
         }
 

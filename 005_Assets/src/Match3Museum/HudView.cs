@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Assets.scripts.Common.HUD;
 using Common;
 using TMPro;
@@ -38,8 +39,19 @@ namespace Match3Museum
         [SerializeField] private Button _startMatch3Button;
         [SerializeField] private Button _openGalleryButton;
         [SerializeField] private Button _openStoryButton;
+        [SerializeField] private Button _openLeaderboardButton;
+        [SerializeField] private Button _openObjectiveButton;
+        [SerializeField] private NotificationInRandomLevelHudComponent _notificationInRandomLevel;
+        [SerializeField] private BaseM3StartButtonView _m3StartButtonView;
+        [SerializeField] private TextMeshProUGUI _actionTimersText;
+        [SerializeField] private Transform _picturesRoot;
+        [SerializeField] private TextMeshProUGUI _currentPictureText;
+        private readonly List<Button> _pictureButtons = new List<Button>();
+        private IUIBinder<EventSources> _binder;
         [SerializeField] private List<HudGroupSerializeItem> _groups = new List<HudGroupSerializeItem>();
 
+
+        public BaseM3StartButtonView M3StartButtonView => _m3StartButtonView;
 
         public void SetLife(string text, bool unlimitedLivesStatus, Sprite icon)
         {
@@ -105,11 +117,41 @@ namespace Match3Museum
 
         public void SetActions(List<ActionInProgress> actions) => _actionsText.text = actions.Count.ToString();
 
+        public void SetActionTimerTexts(List<ActionInProgress> actions) => _actionTimersText.text = string.Join("\n", actions.Select(a => a.GetID()));
+
+        /// <summary>
+        /// A choose button per picture, bound under the picture's index; a locked picture's button
+        /// takes no click.
+        /// </summary>
+        public void SetPictures(HUDPictureItemDescription[] pictures)
+        {
+            for (var i = 0; i < _pictureButtons.Count; i++)
+            {
+                _binder.Release(EventSources.HUD_GALLERY_CHOOSE_PICTURE_BUTTON, i);
+                Destroy(_pictureButtons[i].gameObject);
+            }
+            _pictureButtons.Clear();
+            for (var i = 0; i < pictures.Length; i++)
+            {
+                var button = new GameObject("picture_" + i).AddComponent<Button>();
+                button.transform.SetParent(_picturesRoot, false);
+                button.interactable = !pictures[i].IsLocked;
+                _binder.BindSource(EventSources.HUD_GALLERY_CHOOSE_PICTURE_BUTTON, new ButtonEventSource(button), i);
+                _pictureButtons.Add(button);
+            }
+        }
+
+        public void SetCurrentPictureIndex(int index) => _currentPictureText.text = index.ToString();
+
         public override void BindInteractiveUIElements(IUIBinder<EventSources> binder, int id = 0)
         {
+            _binder = binder;
             binder.BindSource(EventSources.HUD_START_MATCH3, new ButtonEventSource(_startMatch3Button));
             binder.BindSource(EventSources.HUD_OPEN_GALLERY_BUTTON, new ButtonEventSource(_openGalleryButton));
             binder.BindSource(EventSources.HUD_OPEN_STORY_BUTTON, new ButtonEventSource(_openStoryButton));
+            binder.BindSource(EventSources.HUD_OPEN_LEADERBOARD, new ButtonEventSource(_openLeaderboardButton));
+            binder.BindSource(EventSources.HUD_OPEN_OBJECTIVE, new ButtonEventSource(_openObjectiveButton));
+            _notificationInRandomLevel.BindInteractiveUIElements(binder);
         }
 
         public override void RegisterManagedUIElements(IWindow owner) { }
