@@ -41,6 +41,35 @@ namespace Match3Museum.Tests
         }
 
         [Fact]
+        public void AStorySetsGracesIdleWhichPlaysEachPeriodWhileTheStoryRests()
+        {
+            var container = Game.Start(Game.NewSaveFolder()).Container;
+            var flowchart = (Flowchart)container.Resolve<IFlowchart>();
+            Program.RunUntil(flowchart.IsInRestingState, Program.FrameLimit);
+            var grace = (EntityController)container.Resolve<ICharactersManager>().GetCharacterByName("grace");
+            var idles = new[] { "idle_look_around", "idle_stretch" };
+            var idle = new GameObject("idle").AddComponent<Block>();
+            JsonUtility.FromJsonOverwrite("{\"_characterName\": \"grace\", \"_idleUniqueId\": \"grace_waits\"}", idle.gameObject.AddComponent<UpdateIdleAnimationState>());
+            idle.gameObject.AddComponent<NeverEndsCommand>();
+            idle.FlowChart = flowchart;
+
+            flowchart.ExecuteBlock(idle);
+
+            Assert.InRange(Program.RunUntil(() => idles.Contains(grace.Animation), 120), 55, 65);
+            grace.SetAnimation("walk", true);
+            Assert.InRange(Program.RunUntil(() => idles.Contains(grace.Animation), 120), 55, 65);
+
+            var wait = new GameObject("wait").AddComponent<Block>();
+            JsonUtility.FromJsonOverwrite("{\"_duration\": 5}", wait.gameObject.AddComponent<Wait>());
+            wait.FlowChart = flowchart;
+            flowchart.ExecuteBlock(wait);
+            grace.SetAnimation("walk", true);
+            Program.RunUntil(() => false, 120);
+
+            Assert.Equal("walk", grace.Animation);
+        }
+
+        [Fact]
         public void TheSavedFlowchartStateHoldsTheRestingBlockAndCommandAndItsVariablesComeBack()
         {
             var folder = Game.NewSaveFolder();
@@ -57,24 +86,31 @@ namespace Match3Museum.Tests
             Assert.Equal(3, ((IntegerVariable)container.Resolve<IFlowchart>().GetVariable("fountainscore")).Value);
         }
 
+        /// <summary>
+        /// Two won levels' stars (given here) pay the first objective's two stages.
+        /// </summary>
         [Fact]
-        public void EachWonLevelFinishesAStageTheLastFinishesTheObjectiveAndTheStartButtonOpensTheNextLevel()
+        public void EachDoneTaskPaysAndFinishesAStageTheLastFinishesTheObjectiveAndTheStartButtonOpensTheNextLevel()
         {
             var folder = Game.NewSaveFolder();
-            WinLevel(Game.Start(folder).Container);
-
             var container = Game.Start(folder).Container;
+            container.Resolve<IPlayerWallet>().Add(CurrencyPack.FromItem(CurrencyItemType.Stars, 2));
+            Game.DoFirstTask();
+            WinLevel(container);
+
+            container = Game.Start(folder).Container;
             var objectives = container.Resolve<IObjectivesManager>();
             var completed = container.Resolve<IPoolManager>().Create<ObjectiveCompletedCondition>(FirstObjective);
             completed.StartListen();
             Assert.Equal(1, objectives.GetCurrentObjective(FirstObjective).CurrentStageIndex);
             Assert.False(completed.CanExecute);
-            Game.ClickStart(container);
-            Assert.Equal(ItemType.item_01, container.Resolve<ILevelConfig>().GetItem(4, 0));
-
-            WinLevel(container);
+            Game.DoFirstTask();
             Assert.True(completed.CanExecute);
             Assert.Null(objectives.GetCurrentObjective(FirstObjective));
+            Assert.Equal(0, container.Resolve<IPlayerWallet>().GetAmountByCurrency(CurrencyItemType.Stars));
+            Game.ClickStart(container);
+            Assert.Equal(ItemType.item_01, container.Resolve<ILevelConfig>().GetItem(4, 0));
+            WinLevel(container);
 
             container = Game.Start(folder).Container;
             Assert.Equal(new[] { FirstObjective }, container.Resolve<IObjectivesManager>().GetFinishedObjectives());

@@ -117,7 +117,7 @@ namespace Match3Museum
             Container.BindInterfacesTo<MusicController>().AsSingle().NonLazy();
             Container.BindInterfacesTo<NewItemsManager>().AsSingle().NonLazy();
             Container.BindInterfacesTo<NewItemsModifierFactory>().AsSingle();
-            Container.Bind<List<NewItemsModifierTypes>>().FromInstance(new List<NewItemsModifierTypes> { NewItemsModifierTypes.Puzzle });
+            Container.Bind<List<NewItemsModifierTypes>>().FromInstance(new List<NewItemsModifierTypes> { NewItemsModifierTypes.CharacterCustomization, NewItemsModifierTypes.Puzzle });
             Container.BindInterfacesTo<NewItemsModifierController>().AsSingle().NonLazy();
             Container.BindInterfacesTo<NecessaryBundlesStorage>().AsSingle().NonLazy();
             Container.BindInterfacesTo<CelebrationGuids>().AsSingle().NonLazy();
@@ -268,6 +268,7 @@ namespace Match3Museum
             Container.BindInterfacesTo<DynamicTilesController>().AsSingle().NonLazy();
             Container.BindInterfacesTo<TilesWalkable>().AsSingle();
             Container.BindInterfacesTo<CharactersManager>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<CharactersIdleAnimationsConfig>().FromInstance(Resources.Load<CharactersIdleAnimationsConfig>("configs/CharactersIdleAnimationsConfig"));
             Container.BindInterfacesTo<CharacterMoveManager>().AsSingle();
             Container.BindInterfacesTo<GhostsManager>().AsSingle().NonLazy();
             Container.BindInterfacesTo<IsoGroupManager>().AsSingle();
@@ -286,6 +287,7 @@ namespace Match3Museum
             Container.BindInterfacesTo<ShopItemsDownloader>().AsSingle();
             Container.BindInterfacesTo<ShopValidator>().AsSingle();
             Container.BindInterfacesTo<ShopManager>().AsSingle().NonLazy();
+            Container.BindInterfacesTo<TemporaryFixOfUnusedShopItems>().AsSingle().NonLazy();
 
             Container.BindInterfacesTo<CelebrationsConfig>().AsSingle();
             Container.BindInterfacesTo<ComplexTimersStorage>().AsSingle().NonLazy();

@@ -24,12 +24,21 @@ namespace Match3Museum
         private static readonly Dictionary<LogicAtomWindow, Type> Controllers = new Dictionary<LogicAtomWindow, Type>
         {
             { LogicAtomWindow.ADD_BATS_WINDOW, typeof(AddBatsWindowController) },
+            { LogicAtomWindow.ADD_DINO_CURRENCY_WINDOW, typeof(AddEventCurrencyWindowController) },
+            { LogicAtomWindow.ADD_HEARTS_2019_WINDOW, typeof(AddEventCurrencyWindowController) },
+            { LogicAtomWindow.ADD_HEARTS_WINDOW, typeof(AddEventCurrencyWindowController) },
+            { LogicAtomWindow.ADD_SNOWFLAKES2019_WINDOW, typeof(AddEventCurrencyWindowController) },
+            { LogicAtomWindow.ADD_SNOWFLAKES_WINDOW, typeof(AddEventCurrencyWindowController) },
+            { LogicAtomWindow.ADD_STARS_WINDOW, typeof(AddEventCurrencyWindowController) },
             { LogicAtomWindow.CHARACTERS_INFO_WINDOW, typeof(CharactersInfoWindowController) },
             { LogicAtomWindow.FACEBOOK_COMMUNITY_WINDOW, typeof(FacebookCommunityWindowController) },
             { LogicAtomWindow.FOUND_ARTEFACTS_WINDOW, typeof(Common.FoundArtifactsWindowController) },
+            { LogicAtomWindow.GALLERY_COMING_SOON_WINDOW, typeof(GalleryComingSoonWindowController) },
             { LogicAtomWindow.GALLERY_FLOOR_CLOSED_WINDOW, typeof(GalleryFloorClosedWindowController) },
             { LogicAtomWindow.GALLERY_LEADERBOARD, typeof(GalleryLeaderboardWindowController) },
+            { LogicAtomWindow.GALLERY_LEADERBOARD_INFO, typeof(InfoWindowController) },
             { LogicAtomWindow.GALLERY_LEADERBOARD_NAME, typeof(GalleryLeaderboardNameWindowController) },
+            { LogicAtomWindow.GALLERY_PROMOTION_WINDOW, typeof(GalleryPromotionWindowController) },
             { LogicAtomWindow.GALLERY_WELCOME, typeof(GalleryWelcomeWindowController) },
             { LogicAtomWindow.GLOBAL_NOTIFICATIONS_WINDOW, typeof(GlobalNotificationsWindowController) },
             { LogicAtomWindow.HUD, typeof(HudWindowController) },
@@ -37,9 +46,12 @@ namespace Match3Museum
             { LogicAtomWindow.INVITE_FRIENDS_WINDOW, typeof(InviteFriendsWindowController) },
             { LogicAtomWindow.INVITE_FRIENDS_REWARD_WINDOW, typeof(InviteFriendsRewardWindowController) },
             { LogicAtomWindow.INVITED_FRIEND_REWARD_WINDOW, typeof(InvitedFriendRewardWindowController) },
+            { LogicAtomWindow.JURASSIC_HALL_START_WINDOW, typeof(InfoWindowController) },
+            { LogicAtomWindow.JURASSIC_HALL_END_WINDOW, typeof(InfoWindowController) },
             { LogicAtomWindow.MATCH3_WINDOW, typeof(Match3WindowController) },
             { LogicAtomWindow.HALLOWEEN_EVENT_START_WINDOW, typeof(HalloweenStartWindowController) },
             { LogicAtomWindow.HALLOWEEN_EVENT_END_WINDOW, typeof(HalloweenEndWindowController) },
+            { LogicAtomWindow.OBJECTIVE_WINDOW, typeof(ObjectiveWindowController) },
             { LogicAtomWindow.OPEN_CHEST_WINDOW, typeof(OpenChestWindowController) },
             { LogicAtomWindow.NEWYEAR2019_EVENT_WINDOW, typeof(Assets.scripts._ipml.UI.NewYear2019WindowController) },
             { LogicAtomWindow.NEWYEAR2019_EVENT_START_WINDOW, typeof(NewYear2019StartWindowController) },
@@ -48,13 +60,43 @@ namespace Match3Museum
             { LogicAtomWindow.POSEIDON_RESTORATION_WINDOW, typeof(RestorationWindowController) },
             { LogicAtomWindow.RESTORATION_FINISHED_WINDOW, typeof(RestorationFinishedWindowController) },
             { LogicAtomWindow.RESTART_FIRST_CHAPTER_PROGRESS_REVERTED_WINDOW, typeof(RestartFirstChapterProgressRevertedWindowController) },
+            { LogicAtomWindow.REWARD_WINDOW, typeof(RewardWindowController) },
             { LogicAtomWindow.THANKS_FOR_WATCHING_WINDOW, typeof(ThanksForWatchingWindowController) },
+            { LogicAtomWindow.TUTORIAL_WINDOW, typeof(TutorialWindowController) },
             { LogicAtomWindow.VALENTINE_2019_WINDOW, typeof(Valentine2019WindowController) },
             { LogicAtomWindow.VALENTINE_2019_START_WINDOW, typeof(Valentine2019StartWindowController) },
             { LogicAtomWindow.VALENTINE_2019_END_WINDOW, typeof(Valentine2019EndWindowController) },
+            { LogicAtomWindow.VALENTINE_INTRO_WINDOW, typeof(InfoWindowController) },
+            { LogicAtomWindow.VALENTINE_END_WINDOW, typeof(InfoWindowController) },
             { LogicAtomWindow.WARNING_EXIT_WINDOW, typeof(WarningExitWindowController) },
         };
 
+        /// <summary>
+        /// The construction arguments after the atom, for the controllers that serve several windows.
+        /// </summary>
+        private static readonly Dictionary<LogicAtomWindow, object[]> Arguments = new Dictionary<LogicAtomWindow, object[]>
+        {
+            { LogicAtomWindow.ADD_DINO_CURRENCY_WINDOW, new object[] { "AddStarsWindowDino" } },
+            { LogicAtomWindow.ADD_HEARTS_2019_WINDOW, new object[] { "AddStarsWindowHearts2019" } },
+            { LogicAtomWindow.ADD_HEARTS_WINDOW, new object[] { "AddStarsWindowHearts" } },
+            { LogicAtomWindow.ADD_SNOWFLAKES2019_WINDOW, new object[] { "AddStarsWindowSnowflakes2019" } },
+            { LogicAtomWindow.ADD_SNOWFLAKES_WINDOW, new object[] { "AddStarsWindowSnowflakes" } },
+            { LogicAtomWindow.ADD_STARS_WINDOW, new object[] { "AddStarsWindow" } },
+            { LogicAtomWindow.GALLERY_LEADERBOARD_INFO, new object[] { "gallery_leaderboard_info_title", "gallery_leaderboard_info_text" } },
+            { LogicAtomWindow.JURASSIC_HALL_START_WINDOW, new object[] { "jurassic_hall_start_title", "jurassic_hall_start_text" } },
+            { LogicAtomWindow.JURASSIC_HALL_END_WINDOW, new object[] { "jurassic_hall_end_title", "jurassic_hall_end_text" } },
+            { LogicAtomWindow.VALENTINE_INTRO_WINDOW, new object[] { "valentine_intro_title", "valentine_intro_text" } },
+            { LogicAtomWindow.VALENTINE_END_WINDOW, new object[] { "valentine_end_title", "valentine_end_text" } },
+        };
+
+        /// <summary>
+        /// Windows whose controller is made once, as the UI manager starts, and shown again at each
+        /// opening: others hold it before it opens (the wardrobe's badges follow the objective
+        /// window's tabs).
+        /// </summary>
+        private static readonly LogicAtomWindow[] KeptWindows = { LogicAtomWindow.OBJECTIVE_WINDOW };
+
+        private readonly Dictionary<LogicAtomWindow, Window> _keptWindows = new Dictionary<LogicAtomWindow, Window>();
         private readonly IPoolManager _poolManager;
         private readonly ILocalizationManager _localizationManager;
         private readonly IGameLoop _gameLoop;
@@ -86,16 +128,27 @@ namespace Match3Museum
         public void Initialize()
         {
             _gameLoop.Tick += HandleTick;
+            foreach (var type in KeptWindows)
+            {
+                _keptWindows[type] = NewWindow(type);
+                _keptWindows[type].IsClosed = true;
+            }
             IsInitialized = true;
             Initialized?.Invoke(this, EventArgs.Empty);
         }
 
         public IWindow CreateWindow(LogicAtomWindow type, Dictionary<TypeOfParam, object> args = null, int id = 0, bool isModal = false)
         {
-            Type controller;
-            var window = (Window)_poolManager.Create(Controllers.TryGetValue(type, out controller) ? controller : typeof(EmptyWindowController), type);
-            window.SetType(type);
-            window.UIManager = this;
+            Window window;
+            if (_keptWindows.TryGetValue(type, out window))
+            {
+                window.Close();
+                window.IsClosed = false;
+            }
+            else
+            {
+                window = NewWindow(type);
+            }
             window.Id = id;
             window.Modal = isModal || window.IsModal;
             var binder = new UIBinder<EventSources>(RaisePreEvent, RaiseEvent);
@@ -111,6 +164,17 @@ namespace Match3Museum
                 OpenWindowEvent?.Invoke(this, new EventArgsGeneric<IWindow>(window));
                 UpdateTopWindow();
             }
+            return window;
+        }
+
+        private Window NewWindow(LogicAtomWindow type)
+        {
+            Type controller;
+            object[] arguments;
+            var window = (Window)_poolManager.Create(Controllers.TryGetValue(type, out controller) ? controller : typeof(EmptyWindowController),
+                new object[] { type }.Concat(Arguments.TryGetValue(type, out arguments) ? arguments : new object[0]).ToArray());
+            window.SetType(type);
+            window.UIManager = this;
             return window;
         }
 
@@ -139,7 +203,8 @@ namespace Match3Museum
 
         public IWindow GetWindow(LogicAtomWindow type)
         {
-            return _windows.LastOrDefault(w => w.TypeWindow == type);
+            Window kept;
+            return _windows.LastOrDefault(w => w.TypeWindow == type) ?? (_keptWindows.TryGetValue(type, out kept) ? kept : null);
         }
 
         public IWindow GetActiveWindow(LogicAtomWindow type)
