@@ -290,6 +290,8 @@ namespace Match3Museum.Tests
             Assert.NotNull(Hud("_celebrationCurrenciesRoot/ValentineCurrency"));
             HudEventButton(EventSources.HUD_OPEN_VALENTINE).Button.onClick.Invoke();
             Assert.NotNull(_container.Resolve<IUIManager>().GetWindow(LogicAtomWindow.VALENTINE_WINDOW));
+            Object.FindObjectOfType<BaseCelebrationWindow>().GetComponentsInChildren<UnityEngine.UI.Button>(true).First(b => b.name == "_currencyButton").onClick.Invoke();
+            Assert.NotNull(_container.Resolve<IUIManager>().GetWindow(LogicAtomWindow.ADD_HEARTS_WINDOW));
         }
     }
 }

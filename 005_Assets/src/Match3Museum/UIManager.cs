@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Assets.External.Match3.scripts._api.Celebrations;
 using Assets.scripts._ipml.UI;
 using Assets.scripts._ipml.UI.NewYear2019;
 using Assets.scripts.Common.Gallery.Visual.Windows;
@@ -48,6 +49,7 @@ namespace Match3Museum
             { LogicAtomWindow.INVITED_FRIEND_REWARD_WINDOW, typeof(InvitedFriendRewardWindowController) },
             { LogicAtomWindow.JURASSIC_HALL_START_WINDOW, typeof(InfoWindowController) },
             { LogicAtomWindow.JURASSIC_HALL_END_WINDOW, typeof(InfoWindowController) },
+            { LogicAtomWindow.JURASSIC_HALL_EVENT_WINDOW, typeof(CelebrationWindowController) },
             { LogicAtomWindow.MATCH3_WINDOW, typeof(Match3WindowController) },
             { LogicAtomWindow.HALLOWEEN_EVENT_START_WINDOW, typeof(HalloweenStartWindowController) },
             { LogicAtomWindow.HALLOWEEN_EVENT_END_WINDOW, typeof(HalloweenEndWindowController) },
@@ -68,6 +70,7 @@ namespace Match3Museum
             { LogicAtomWindow.VALENTINE_2019_END_WINDOW, typeof(Valentine2019EndWindowController) },
             { LogicAtomWindow.VALENTINE_INTRO_WINDOW, typeof(InfoWindowController) },
             { LogicAtomWindow.VALENTINE_END_WINDOW, typeof(InfoWindowController) },
+            { LogicAtomWindow.VALENTINE_WINDOW, typeof(CelebrationWindowController) },
             { LogicAtomWindow.WARNING_EXIT_WINDOW, typeof(WarningExitWindowController) },
         };
 
@@ -85,8 +88,10 @@ namespace Match3Museum
             { LogicAtomWindow.GALLERY_LEADERBOARD_INFO, new object[] { "gallery_leaderboard_info_title", "gallery_leaderboard_info_text" } },
             { LogicAtomWindow.JURASSIC_HALL_START_WINDOW, new object[] { "jurassic_hall_start_title", "jurassic_hall_start_text" } },
             { LogicAtomWindow.JURASSIC_HALL_END_WINDOW, new object[] { "jurassic_hall_end_title", "jurassic_hall_end_text" } },
+            { LogicAtomWindow.JURASSIC_HALL_EVENT_WINDOW, new object[] { CelebrationType.JurassicHall, CurrencyItemType.DinoEggs, LogicAtomWindow.ADD_DINO_CURRENCY_WINDOW, "JurassicHallWindow" } },
             { LogicAtomWindow.VALENTINE_INTRO_WINDOW, new object[] { "valentine_intro_title", "valentine_intro_text" } },
             { LogicAtomWindow.VALENTINE_END_WINDOW, new object[] { "valentine_end_title", "valentine_end_text" } },
+            { LogicAtomWindow.VALENTINE_WINDOW, new object[] { CelebrationType.Valentine, CurrencyItemType.Hearts, LogicAtomWindow.ADD_HEARTS_WINDOW, "ValentineWindow" } },
         };
 
         /// <summary>
