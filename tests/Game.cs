@@ -17,16 +17,18 @@ namespace Match3Museum.Tests
     internal static class Game
     {
         /// <summary>
-        /// A save folder for a player who has seen the story's first tutorial, so the story's
-        /// start leaves the game quiet; for a new player it is empty.
+        /// A save folder for a player who has seen the story's first tutorial and the gallery's
+        /// (unless the gallery's is still to come), so the game stays quiet; for a new player it is
+        /// empty.
         /// </summary>
-        public static string NewSaveFolder(bool newPlayer = false)
+        public static string NewSaveFolder(bool newPlayer = false, bool galleryTutorialSeen = true)
         {
             var folder = Path.Combine(Path.GetTempPath(), "match3museum-tests", Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             if (!newPlayer)
             {
-                File.WriteAllText(Path.Combine(folder, "save.json"), "{\"tutorial_finished_scenarios\": [\"story_objectives_tutorial_scenario\"]}");
+                var gallery = galleryTutorialSeen ? ", \"first_gallery_scenario\", \"second_gallery_scenario\", \"third_gallery_scenario\"" : "";
+                File.WriteAllText(Path.Combine(folder, "save.json"), "{\"tutorial_finished_scenarios\": [\"story_objectives_tutorial_scenario\"" + gallery + "]}");
             }
             return folder;
         }

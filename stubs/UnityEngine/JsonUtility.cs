@@ -158,7 +158,8 @@ namespace UnityEngine
         }
 
         // On a JSON prefab the owner is the object whose component is read: an object reference given as {"Namespace.Component": {fields}, ...}
-        // is the blank child the field names (made when the field is empty), carrying those components.
+        // is the blank child the field names (made when the field is empty), carrying those components; one given as "a/b" is the owner's
+        // child at that path (its component of the field's type).
         internal static void Populate(JsonElement json, object target, int depth, GameObject owner = null)
         {
             if (json.ValueKind != JsonValueKind.Object)
@@ -186,6 +187,11 @@ namespace UnityEngine
             if (owner != null && kind == JsonValueKind.Object && (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)))
             {
                 return ReadChild(json, type, current as Object, depth, owner, name);
+            }
+            if (owner != null && kind == JsonValueKind.String && (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)))
+            {
+                Transform child = owner.transform.Find(json.GetString());
+                return child == null ? current : type == typeof(GameObject) ? child.gameObject : (object)child.GetComponent(type);
             }
             if (kind == JsonValueKind.Null || typeof(Object).IsAssignableFrom(type))
             {

@@ -11,6 +11,7 @@ using Assets.scripts.Common.UnlockableContent;
 using Assets.scripts.Common.States.Narrative;
 using Common;
 using UnityEngine;
+using NarrativeStateCondition = Assets.scripts.Common.Scenarios.Global.Conditions.NarrativeStateCondition;
 
 namespace Match3Museum
 {

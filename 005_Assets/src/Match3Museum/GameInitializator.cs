@@ -10,7 +10,7 @@ namespace Match3Museum
     /// Runs the boot list through the loader. Its load step reads the save (a new game when there
     /// is none) and raises the state events once every pending operation has finished.
     /// </summary>
-    public class GameInitializator : IGameInitializator, IInitializable
+    public class GameInitializator : IGameInitializator, ISyncState, IInitializable
     {
         private readonly IPoolManager _poolManager;
         private readonly ILoaderManager _loaderManager;
@@ -35,8 +35,11 @@ namespace Match3Museum
         public event EventHandler<EventArgsGeneric<Dictionary<string, object>>> UpdateGameState;
         public event EventHandler<EventArgsGeneric<bool>> AfterOverwriteGameState;
         public event EventHandler GameInitialized;
+        public event EventHandler<EventArgsGeneric<bool>> SyncStateChanged;
 
         public bool IsUpdateInProgress { get; private set; }
+
+        public bool InProgress => IsUpdateInProgress;
 
         public void Initialize()
         {
@@ -87,6 +90,7 @@ namespace Match3Museum
         private void LoadGameState(Action done)
         {
             IsUpdateInProgress = true;
+            Raise(SyncStateChanged, new EventArgsGeneric<bool>(true));
             _loadDone = done;
             _repository = _saveManager.Load() ?? new DataRepository();
             _pendingOperations = new PendingOperationsContainer();
@@ -111,6 +115,7 @@ namespace Match3Museum
             Raise(UpdateGameState, new EventArgsGeneric<Dictionary<string, object>>(_repository.GetRawDictionary()));
             IsUpdateInProgress = false;
             Raise(AfterOverwriteGameState, new EventArgsGeneric<bool>(false));
+            Raise(SyncStateChanged, new EventArgsGeneric<bool>(false));
 
             var loadDone = _loadDone;
             _loadDone = null;

@@ -142,6 +142,7 @@ namespace Match3Museum
             Container.BindInterfacesTo<TutorialsAggregator>().AsSingle();
             Container.BindInterfacesTo<TutorialManager>().AsSingle();
             Container.BindInterfacesTo<StoryTutorialManager>().AsSingle();
+            Container.BindInterfacesTo<GalleryTutorialManager>().AsSingle().NonLazy();
             Container.BindInterfacesTo<ProgressConfig>().FromInstance(Resources.Load<ProgressConfig>("configs/ProgressConfig"));
             Container.BindInterfacesTo<ObjectivesManager>().AsSingle().NonLazy();
             Container.BindInterfacesTo<LoadedResourcesStorage>().AsSingle();

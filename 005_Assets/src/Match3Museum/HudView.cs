@@ -57,6 +57,7 @@ namespace Match3Museum
         private readonly List<IEventUI> _eventList = new List<IEventUI>();
         private readonly HashSet<Assets.External.Match3.scripts._api.Celebrations.CelebrationType> _runningEvents = new HashSet<Assets.External.Match3.scripts._api.Celebrations.CelebrationType>();
         private IUIBinder<EventSources> _binder;
+        private IWindow _owner;
         [SerializeField] private List<HudGroupSerializeItem> _groups = new List<HudGroupSerializeItem>();
 
 
@@ -88,6 +89,11 @@ namespace Match3Museum
             foreach (var group in _groups.FindAll(g => g.Type == type))
             {
                 group.GroupComponent.SetEnabledStatus(visible);
+            }
+            if (type == HudGroupTypes.Gallery)
+            {
+                _binder.Release(visible ? EventSources.HUD_START_MATCH3 : EventSources.HUD_START_MATCH3_GALLERY);
+                _binder.BindSource(visible ? EventSources.HUD_START_MATCH3_GALLERY : EventSources.HUD_START_MATCH3, new ButtonEventSource(_startMatch3Button));
             }
         }
 
@@ -156,7 +162,9 @@ namespace Match3Museum
 
         public void AddCelebrationEventInfo(EventSources eventSources, Assets.External.Match3.scripts._api.Celebrations.CelebrationType celebrationType, GameObject resource)
         {
-            _eventList.Add(AddInfo(resource, _eventsRoot).GetComponent<EventUI>());
+            var info = AddInfo(resource, _eventsRoot);
+            _eventList.Add(info.GetComponent<EventUI>());
+            _owner.RegisterManagedUIElement(eventSources, info.transform, 0);
         }
 
         public void RemoveCelebrationEventInfo(EventSources eventSources, string resourceName)
@@ -175,7 +183,12 @@ namespace Match3Museum
 
         public void AddCelebrationStartM3Info(EventSources eventSources, List<EventSources> additionalEventSources, GameObject resource)
         {
-            _binder.BindSource(eventSources, new ButtonEventSource(AddInfo(resource, _startM3ButtonsRoot).GetComponent<Button>()));
+            var info = AddInfo(resource, _startM3ButtonsRoot);
+            _binder.BindSource(eventSources, new ButtonEventSource(info.GetComponent<Button>()));
+            foreach (var source in additionalEventSources.Prepend(eventSources))
+            {
+                _owner.RegisterManagedUIElement(source, info.transform, 0);
+            }
         }
 
         public void RemoveCelebrationStartM3Info(EventSources eventSources, string resourceName) => RemoveInfo(_startM3ButtonsRoot, resourceName);
@@ -230,6 +243,15 @@ namespace Match3Museum
             _notificationInRandomLevel.BindInteractiveUIElements(binder);
         }
 
-        public override void RegisterManagedUIElements(IWindow owner) { }
+        public override void RegisterManagedUIElements(IWindow owner)
+        {
+            _owner = owner;
+            owner.RegisterManagedUIElement(EventSources.HUD_START_MATCH3, _startMatch3Button.transform, 0);
+            owner.RegisterManagedUIElement(EventSources.HUD_START_MATCH3_GALLERY, _startMatch3Button.transform, 0);
+            owner.RegisterManagedUIElement(EventSources.HUD_OPEN_GALLERY_BUTTON, _openGalleryButton.transform, 0);
+            owner.RegisterManagedUIElement(EventSources.HUD_OPEN_STORY_BUTTON, _openStoryButton.transform, 0);
+            owner.RegisterManagedUIElement(EventSources.HUD_OPEN_LEADERBOARD, _openLeaderboardButton.transform, 0);
+            owner.RegisterManagedUIElement(EventSources.HUD_OPEN_OBJECTIVE, _openObjectiveButton.transform, 0);
+        }
     }
 }

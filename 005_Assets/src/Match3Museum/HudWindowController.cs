@@ -52,6 +52,7 @@ namespace Match3Museum
         private readonly IResourcesManager _resourcesManager;
         private readonly IImprovedCelebrationsManager _celebrationsManager;
         private readonly ICarouselConfig _carouselConfig;
+        private readonly IHudModel _hudModel;
         private readonly Dictionary<EventSources, ICelebrationButtonController> _eventButtons = new Dictionary<EventSources, ICelebrationButtonController>();
         private readonly HashSet<CelebrationType> _activeEvents = new HashSet<CelebrationType>();
         private UIBinder<EventSources> _binder;
@@ -65,7 +66,7 @@ namespace Match3Museum
             IGalleryLocationController galleryLocationController, IGalleryPictureModel galleryPictureModel, IGalleryFloorHolder galleryFloorHolder,
             IUnlockedFloorsStorage unlockedFloorsStorage, INewItemsManager newItemsManager, IActiveEventsResourcesManager activeEventsResourcesManager,
             IActiveEventsResourcesConfig activeEventsResourcesConfig, IResourcesManager resourcesManager, IImprovedCelebrationsManager celebrationsManager,
-            ICarouselConfig carouselConfig) : base(windowType)
+            ICarouselConfig carouselConfig, IHudModel hudModel) : base(windowType)
         {
             _hudCommandsExecuter = hudCommandsExecuter;
             _visualMoneyValueHolder = visualMoneyValueHolder;
@@ -91,6 +92,7 @@ namespace Match3Museum
             _resourcesManager = resourcesManager;
             _celebrationsManager = celebrationsManager;
             _carouselConfig = carouselConfig;
+            _hudModel = hudModel;
         }
 
         public override void Show(UIBinder<EventSources> binder, LocalizationSystem.ILocalizationManager localizationManager, Dictionary<TypeOfParam, object> args)
@@ -122,6 +124,11 @@ namespace Match3Museum
             _activeEventsResourcesManager.StartM3ButtonInfoAdded += HandleStartM3ButtonInfoAdded;
             _activeEventsResourcesManager.StartM3ButtonInfoRemoved += HandleStartM3ButtonInfoRemoved;
             _celebrationsManager.ActiveCelebrationsChanged += HandleActiveCelebrationsChanged;
+            _hudModel.VisibleChanged += HandleGroupVisibleChanged;
+            foreach (HudGroupTypes type in Enum.GetValues(typeof(HudGroupTypes)))
+            {
+                _hudCommandsExecuter.Add(new SetGroupVisibleHudCommand(_hudView, type, _hudModel.IsVisible(type)));
+            }
             UpdateCurrencies();
             SetTimeTillNextLife(_livesManager.TimeBeforeNextEnergy);
             HandleUnlockStateChanged(this, null);
@@ -131,6 +138,7 @@ namespace Match3Museum
         protected override void OnBindAction(UIBinder<EventSources> binder)
         {
             binder.BindAction(EventSources.HUD_START_MATCH3, IsButtonEnabled, id => _startM3ButtonsAggregator.GetCurrentController().HandleClick(), 0, null);
+            binder.BindAction(EventSources.HUD_START_MATCH3_GALLERY, IsButtonEnabled, id => _startM3ButtonsAggregator.GetCurrentController().HandleClick(), 0, null);
             binder.BindAction(EventSources.HUD_OPEN_GALLERY_BUTTON, IsButtonEnabled, id => OpenGallery(), 0, null);
             binder.BindAction(EventSources.HUD_OPEN_STORY_BUTTON, IsButtonEnabled, id => _poolManager.Create<SwitchGameStateCommand>(GameStateTypes.Story).Do(), 0, null);
             binder.BindAction(EventSources.HUD_OPEN_LEADERBOARD, IsButtonEnabled, id => _uiManager.CreateWindow(LogicAtomWindow.GALLERY_LEADERBOARD), 0, null);
@@ -196,6 +204,7 @@ namespace Match3Museum
             _activeEventsResourcesManager.StartM3ButtonInfoAdded -= HandleStartM3ButtonInfoAdded;
             _activeEventsResourcesManager.StartM3ButtonInfoRemoved -= HandleStartM3ButtonInfoRemoved;
             _celebrationsManager.ActiveCelebrationsChanged -= HandleActiveCelebrationsChanged;
+            _hudModel.VisibleChanged -= HandleGroupVisibleChanged;
         }
 
         private void HandleCurrencyChanged(object sender, EventArgs e)
@@ -206,6 +215,11 @@ namespace Match3Museum
         private void HandleLivesTimerChanged(object sender, EventArgsGeneric<TimeSpan> e)
         {
             SetTimeTillNextLife(_livesManager.TimeBeforeNextEnergy);
+        }
+
+        private void HandleGroupVisibleChanged(object sender, EventArgsGeneric<HudGroupTypes, bool> e)
+        {
+            _hudCommandsExecuter.Add(new SetGroupVisibleHudCommand(_hudView, e.SomeFirstObject, e.SomeSecondObject));
         }
 
         private void HandleLifeLost(object sender, EventArgsGeneric<int> e)
