@@ -293,5 +293,15 @@ namespace Match3Museum.Tests
             Object.FindObjectOfType<BaseCelebrationWindow>().GetComponentsInChildren<UnityEngine.UI.Button>(true).First(b => b.name == "_currencyButton").onClick.Invoke();
             Assert.NotNull(_container.Resolve<IUIManager>().GetWindow(LogicAtomWindow.ADD_HEARTS_WINDOW));
         }
+
+        [Fact]
+        public void ValentineRestartedAfterItsDatesEndsThroughItsEndWindowsCloseButton()
+        {
+            StartDuring("valentine_day", 1896912000);
+            var valentine = StartDuring("valentine_day", 1896912000, 24 * 8);
+            Object.FindObjectOfType<InfoWindow>().GetComponentsInChildren<UnityEngine.UI.Button>(true).First(b => b.name == "_closeButton").onClick.Invoke();
+            Program.RunUntil(() => valentine.CurrentState == CelebrationStates.Inactive, 300);
+            Assert.Equal(CelebrationStates.Inactive, valentine.CurrentState);
+        }
     }
 }
