@@ -76,8 +76,7 @@ namespace Match3Museum.Tests
 
         private static IRestorationCounter AddRestoration(DiContainer container)
         {
-            var counter = container.Resolve<global::Common.RestorableInteractives.IRestorationsAggregator>().GetRestorationByTag(new Tag(RestorationId)).Counter;
-            return counter;
+            return container.Resolve<global::Common.RestorableInteractives.IRestorationsAggregator>().GetRestorationByTag(new Tag(RestorationId)).Counter;
         }
 
         [Theory]
@@ -205,7 +204,7 @@ namespace Match3Museum.Tests
             Assert.NotNull(Hud("_celebrationCurrenciesRoot/Valentine2019Currency"));
             button.Button.onClick.Invoke();
             Assert.NotNull(_container.Resolve<IUIManager>().GetWindow(LogicAtomWindow.VALENTINE_2019_WINDOW));
-            Object.FindObjectOfType<Valentine2019Window>().transform.Find("_continueButton").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+            Game.Click(Object.FindObjectOfType<Valentine2019Window>(), "_continueButton");
 
             PlayLevel(1);
 
@@ -215,7 +214,7 @@ namespace Match3Museum.Tests
             Assert.Equal("10", Hud("_casualText").GetComponent<TMPro.TextMeshProUGUI>().text);
             Assert.Equal(CelebrationStates.Run, StartDuring("valentine2019", 1928448000, 24).CurrentState);
             valentine = StartDuring("valentine2019", 1928448000, 24 * 8);
-            Object.FindObjectOfType<Valentine2019EndWindow>().GetComponentsInChildren<UnityEngine.UI.Button>(true).First(b => b.name == "_closeButton").onClick.Invoke();
+            Game.Click(Object.FindObjectOfType<Valentine2019EndWindow>(), "_closeButton");
             Program.RunUntil(() => valentine.CurrentState == CelebrationStates.Inactive, 300);
             Assert.Equal(CelebrationStates.Inactive, valentine.CurrentState);
             Assert.Null(HudEventButton(EventSources.HUD_OPEN_VALENTINE2019));
@@ -238,7 +237,7 @@ namespace Match3Museum.Tests
             Assert.False(manager.GetCelebrationTimer(jurassic).WasAlreadyStartedBefore);
             Hud("_celebrationCurrenciesRoot/HalloweenCurrency").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
             Assert.NotNull(_container.Resolve<IUIManager>().GetWindow(LogicAtomWindow.ADD_BATS_WINDOW));
-            Object.FindObjectOfType<AddEventCurrencyWindow>().GetComponentsInChildren<UnityEngine.UI.Button>(true).First(b => b.name == "_closeButton").onClick.Invoke();
+            Game.Click(Object.FindObjectOfType<AddEventCurrencyWindow>(), "_closeButton");
             IMatch3Objective bats = null;
             _levelManager.MetaGameStarted += (sender, e) => bats = _container.Resolve<IMatch3ObjectivesManager>().GetObjectives().First(o => o.ItemType == ItemType.m3_bat);
 
@@ -275,7 +274,7 @@ namespace Match3Museum.Tests
             var counter = AddRestoration(_container);
             Assert.NotNull(HudEventButton(EventSources.HUD_OPEN_RESTORATION));
 
-            PlayLevel(1, () => Object.FindObjectOfType<RestorationCelebrationWindow>().GetComponentsInChildren<UnityEngine.UI.Button>(true).First(b => b.name == "_playButton").onClick.Invoke());
+            PlayLevel(1, () => Game.Click(Object.FindObjectOfType<RestorationCelebrationWindow>(), "_playButton"));
 
             Assert.Equal(GameResultType.Win, _result);
             Program.RunUntil(() => counter.CurrentProgress == 1, 600);
@@ -290,7 +289,7 @@ namespace Match3Museum.Tests
             Assert.NotNull(Hud("_celebrationCurrenciesRoot/ValentineCurrency"));
             HudEventButton(EventSources.HUD_OPEN_VALENTINE).Button.onClick.Invoke();
             Assert.NotNull(_container.Resolve<IUIManager>().GetWindow(LogicAtomWindow.VALENTINE_WINDOW));
-            Object.FindObjectOfType<BaseCelebrationWindow>().GetComponentsInChildren<UnityEngine.UI.Button>(true).First(b => b.name == "_currencyButton").onClick.Invoke();
+            Game.Click(Object.FindObjectOfType<BaseCelebrationWindow>(), "_currencyButton");
             Assert.NotNull(_container.Resolve<IUIManager>().GetWindow(LogicAtomWindow.ADD_HEARTS_WINDOW));
         }
 
@@ -299,7 +298,7 @@ namespace Match3Museum.Tests
         {
             StartDuring("valentine_day", 1896912000);
             var valentine = StartDuring("valentine_day", 1896912000, 24 * 8);
-            Object.FindObjectOfType<InfoWindow>().GetComponentsInChildren<UnityEngine.UI.Button>(true).First(b => b.name == "_closeButton").onClick.Invoke();
+            Game.Click(Object.FindObjectOfType<InfoWindow>(), "_closeButton");
             Program.RunUntil(() => valentine.CurrentState == CelebrationStates.Inactive, 300);
             Assert.Equal(CelebrationStates.Inactive, valentine.CurrentState);
         }

@@ -1,4 +1,3 @@
-using System.Linq;
 using Assets.scripts.Common.Scenarios.Global;
 using Assets.scripts.Common.Scenarios.Tutorial;
 using Assets.scripts.Common.States;
@@ -6,29 +5,14 @@ using Assets.scripts.Common.States.Narrative;
 using Common;
 using Match3;
 using Match3Museum.Popup;
-using TMPro;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
-using Zenject;
 using Object = UnityEngine.Object;
 
 namespace Match3Museum.Tests
 {
     public class GalleryTutorialTests : IClassFixture<ServerFixture>
     {
-        private static void Click<T>(string button) where T : Component
-        {
-            Object.FindObjectOfType<T>().GetComponentsInChildren<Button>(true).First(b => b.name == button).onClick.Invoke();
-        }
-
-        private static void Swap(DiContainer container)
-        {
-            var hint = container.Resolve<ITurnFinder>().FindMoves().DataHelp;
-            container.Resolve<ISwapItemsManager>().ProcessSwap(hint.from.Index, hint.to.Index);
-            Program.RunUntil(() => !container.Resolve<IWorkersManager>().IsBusy && !container.Resolve<IFieldManager>().LastMovedState, Program.FrameLimit);
-        }
-
         /// <summary>
         /// The gallery button's place stands for the HUD prefab's layout (blank views sit at the
         /// origin); the step's arrow is there plus the step's offset.
@@ -44,15 +28,15 @@ namespace Match3Museum.Tests
             Game.ClickStart(container);
             while (!container.Resolve<IMatch3ObjectivesManager>().IsAllObjectivesDone)
             {
-                Swap(container);
+                Game.PlayHint(container);
             }
             Program.RunUntil(() => Object.FindObjectOfType<WinWindow>()?.transform.Find("_continueButton").gameObject.activeSelf == true, Program.FrameLimit);
-            Click<WinWindow>("_continueButton");
+            Game.Click(Object.FindObjectOfType<WinWindow>(), "_continueButton");
             Program.RunUntil(() => Object.FindObjectOfType<GalleryWelcomeWindow>() != null, Program.FrameLimit);
 
             Assert.Equal(0, wallet.GetAmountByCurrency(CurrencyItemType.GalleryLives));
             hud.Find("_openGalleryButton").position = new Vector3(3f, 2f, 0f);
-            Click<GalleryWelcomeWindow>("_playButton");
+            Game.Click(Object.FindObjectOfType<GalleryWelcomeWindow>(), "_playButton");
             Assert.Equal(new Vector3(2.5f, 2.5f, 0f), Object.FindObjectOfType<TutorialWindow>().transform.Find("_arrow").position);
             Game.ClickHud("_openGalleryButton");
             Program.RunUntil(() => !container.Resolve<INarrativeStatesController>().IsInProgress && Object.FindObjectOfType<TutorialWindow>() != null, Program.FrameLimit);
@@ -60,33 +44,12 @@ namespace Match3Museum.Tests
             Assert.Equal(GameStateTypes.Gallery, container.Resolve<IStatesManager<GameStateTypes>>().CurrentState);
             Assert.Equal(5, wallet.GetAmountByCurrency(CurrencyItemType.GalleryLives));
             Game.ClickStart(container);
-            Swap(container);
+            Game.PlayHint(container);
             Assert.Equal(1, container.Resolve<IM3Reward>().AdditionalReward.GetCount(CurrencyItemType.GalleryM3ChestWood));
             Assert.True(container.Resolve<IFinishedTutorialsManager>().IsFinished(new ScenarioId("first_gallery_scenario")));
 
             container = Game.Start(folder).Container;
             Assert.Equal(LogicAtomWindow.HUD, container.Resolve<IUIManager>().GetTopWindow().TypeWindow);
-        }
-
-        [Fact]
-        public void TheHudShowsTheStoryGroupInTheStoryAndTheGalleryGroupInTheGalleryAndTheTasksText()
-        {
-            var container = Game.Start(Game.NewSaveFolder()).Container;
-            var narrative = container.Resolve<INarrativeStatesController>();
-            var hud = Object.FindObjectOfType<HudView>().transform;
-            string[] Shown() => new[] { "_openGalleryButton", "_openStoryButton", "_picturesRoot" }.Where(b => hud.Find(b).gameObject.activeSelf).ToArray();
-            Assert.Equal(new[] { "_openGalleryButton" }, Shown());
-
-            container.Resolve<IPlayerProgress>().PlayerLevel = 1;
-            Game.ClickHud("_openGalleryButton");
-            Program.RunUntil(() => !narrative.IsInProgress, Program.FrameLimit);
-            Assert.Equal(new[] { "_openStoryButton", "_picturesRoot" }, Shown());
-            Game.ClickHud("_openStoryButton");
-            Program.RunUntil(() => !narrative.IsInProgress, Program.FrameLimit);
-            Assert.Equal(new[] { "_openGalleryButton" }, Shown());
-
-            Game.ClickHud("_openObjectiveButton");
-            Assert.Equal("Turn on the lights", Object.FindObjectOfType<ObjectiveWindowItem>().transform.Find("_description").GetComponent<TextMeshProUGUI>().text);
         }
     }
 }

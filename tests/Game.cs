@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Common;
 using Match3;
 using UnityEngine;
@@ -56,12 +57,20 @@ namespace Match3Museum.Tests
         }
 
         /// <summary>
+        /// Clicks the button of the given name in a view, as a player does.
+        /// </summary>
+        public static void Click(Component view, string button)
+        {
+            view.GetComponentsInChildren<Button>(true).First(b => b.name == button).onClick.Invoke();
+        }
+
+        /// <summary>
         /// Opens the objective window by the HUD's button and clicks its first task's "do task".
         /// </summary>
         public static void DoFirstTask()
         {
             ClickHud("_openObjectiveButton");
-            UnityEngine.Object.FindObjectOfType<ObjectiveWindowItem>().transform.Find("_doTaskButton").GetComponent<Button>().onClick.Invoke();
+            Click(UnityEngine.Object.FindObjectOfType<ObjectiveWindowItem>(), "_doTaskButton");
         }
 
         /// <summary>
@@ -71,6 +80,16 @@ namespace Match3Museum.Tests
         {
             ClickHud("_startMatch3Button");
             Program.RunUntil(() => container.Resolve<IMatch3LevelManager>().LevelStarted, Program.FrameLimit);
+        }
+
+        /// <summary>
+        /// Makes the move the board's hint shows and runs the frames until the board is still.
+        /// </summary>
+        public static void PlayHint(DiContainer container)
+        {
+            var hint = container.Resolve<ITurnFinder>().FindMoves().DataHelp;
+            container.Resolve<ISwapItemsManager>().ProcessSwap(hint.from.Index, hint.to.Index);
+            Program.RunUntil(() => !container.Resolve<IWorkersManager>().IsBusy && !container.Resolve<IFieldManager>().LastMovedState, Program.FrameLimit);
         }
     }
 }

@@ -1,3 +1,4 @@
+using System.Linq;
 using Assets.scripts.Common.M3StartButtons;
 using Assets.scripts.Common.States;
 using Assets.scripts.Common.States.Narrative;
@@ -5,6 +6,7 @@ using Common;
 using Match3;
 using Match3Museum.Popup;
 using TMPro;
+using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
@@ -36,7 +38,7 @@ namespace Match3Museum.Tests
         /// <summary>
         /// A new player's objectives tutorial points at the objectives button: the play button
         /// does nothing until the step is done. The gallery button does nothing while the gallery
-        /// is locked.
+        /// is locked. The HUD shows the story group in the story and the gallery group in the gallery.
         /// </summary>
         [Fact]
         public void TheHudsButtonsStartTheLevelSwitchTheModeAndOpenTheirWindowsUnlessATutorialBlocksThem()
@@ -46,13 +48,18 @@ namespace Match3Museum.Tests
             var levelManager = container.Resolve<IMatch3LevelManager>();
             var states = container.Resolve<IStatesManager<GameStateTypes>>();
             var narrative = container.Resolve<INarrativeStatesController>();
+            var hud = Object.FindObjectOfType<HudView>().transform;
+            string[] Shown() => new[] { "_openGalleryButton", "_openStoryButton", "_picturesRoot" }.Where(b => hud.Find(b).gameObject.activeSelf).ToArray();
+            Assert.Equal(new[] { "_openGalleryButton" }, Shown());
             Game.ClickHud("_startMatch3Button");
             Program.RunUntil(() => false, 30);
             Assert.False(levelManager.LevelStarted);
 
             Game.DoFirstTask();
             Assert.Equal(LogicAtomWindow.OBJECTIVE_WINDOW, ui.GetTopWindow().TypeWindow);
-            ui.CloseWindow(LogicAtomWindow.OBJECTIVE_WINDOW);
+            Assert.Equal("Turn on the lights", Object.FindObjectOfType<ObjectiveWindowItem>().transform.Find("_description").GetComponent<TextMeshProUGUI>().text);
+            Input.PressKey(KeyCode.Escape);
+            EngineLoop.Frame();
             Game.ClickHud("_openGalleryButton");
             Assert.Equal(GameStateTypes.Story, states.CurrentState);
 
@@ -60,14 +67,17 @@ namespace Match3Museum.Tests
             Game.ClickHud("_openGalleryButton");
             Program.RunUntil(() => !narrative.IsInProgress, Program.FrameLimit);
             Assert.Equal(GameStateTypes.Gallery, states.CurrentState);
+            Assert.Equal(new[] { "_openStoryButton", "_picturesRoot" }, Shown());
             Game.ClickHud("_openLeaderboardButton");
             Assert.NotNull(ui.GetWindow(LogicAtomWindow.GALLERY_LEADERBOARD));
-            ui.CloseWindow(LogicAtomWindow.GALLERY_LEADERBOARD_NAME);
-            ui.CloseWindow(LogicAtomWindow.GALLERY_LEADERBOARD);
+            Object.FindObjectOfType<GalleryLeaderboardNameWindow>().GetComponentInChildren<UnityEngine.UI.InputField>().text = "Ann";
+            Game.Click(Object.FindObjectOfType<GalleryLeaderboardNameWindow>(), "_joinButton");
+            Game.Click(Object.FindObjectOfType<GalleryLeaderboardWindow>(), "_closeButton");
 
             Game.ClickHud("_openStoryButton");
             Program.RunUntil(() => !narrative.IsInProgress, Program.FrameLimit);
             Assert.Equal(GameStateTypes.Story, states.CurrentState);
+            Assert.Equal(new[] { "_openGalleryButton" }, Shown());
             Game.ClickHud("_openGalleryButton");
             Program.RunUntil(() => !narrative.IsInProgress, Program.FrameLimit);
             Game.ClickStart(container);
@@ -91,13 +101,9 @@ namespace Match3Museum.Tests
 
             UnityEngine.Random.InitState(1);
             Game.ClickStart(container);
-            var turns = container.Resolve<ITurnFinder>();
-            var workers = container.Resolve<IWorkersManager>();
             while (levelManager.LevelStarted && !container.Resolve<IMatch3ObjectivesManager>().IsAllObjectivesDone)
             {
-                var hint = turns.FindMoves().DataHelp;
-                container.Resolve<ISwapItemsManager>().ProcessSwap(hint.from.Index, hint.to.Index);
-                Program.RunUntil(() => !workers.IsBusy && !container.Resolve<IFieldManager>().LastMovedState, Program.FrameLimit);
+                Game.PlayHint(container);
             }
             Program.RunUntil(() => !hud.Find("_galleryLock").gameObject.activeSelf && hud.Find("_starsText").GetComponent<TextMeshProUGUI>().text == "1", Program.FrameLimit);
 

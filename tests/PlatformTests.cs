@@ -1,5 +1,4 @@
 using System.Linq;
-using Common;
 using Match3Museum.Popup;
 using Melteria.DeviceId;
 using Melteria.Gdpr;

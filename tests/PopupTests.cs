@@ -30,11 +30,6 @@ namespace Match3Museum.Tests
             _uiManager = _container.Resolve<IUIManager>();
         }
 
-        private static void Click(Component view, string button)
-        {
-            view.GetComponentsInChildren<Button>(true).First(b => b.name == button).onClick.Invoke();
-        }
-
         private static string Text(Component view, string name)
         {
             return view.GetComponentsInChildren<TextMeshProUGUI>(true).First(t => t.name == name).text;
@@ -49,17 +44,17 @@ namespace Match3Museum.Tests
             Game.ClickHud("_openLeaderboardButton");
             var nameView = Object.FindObjectOfType<GalleryLeaderboardNameWindow>();
             nameView.GetComponentInChildren<InputField>().text = "Ann";
-            nameView.GetComponentInChildren<Button>().onClick.Invoke();
+            Game.Click(nameView, "_joinButton");
             Program.RunUntil(() => Object.FindObjectOfType<RewardWindow>() != null, Program.FrameLimit);
 
             var rewards = Object.FindObjectOfType<RewardWindow>();
             Assert.Equal("100 Coins", Text(rewards, "_rewardsText"));
             Assert.Equal("Second league", Text(rewards, "_leagueNameText"));
-            Click(rewards, "_closeButton");
+            Game.Click(rewards, "_closeButton");
             var promotion = Object.FindObjectOfType<GalleryPromotionWindow>();
             Assert.Equal("Third league", Text(promotion, "_leagueNameText"));
             Assert.Equal(coins, wallet.GetAmountByCurrency(CurrencyItemType.Coins));
-            Click(promotion, "_closeButton");
+            Game.Click(promotion, "_closeButton");
 
             Assert.Equal(coins + 100, wallet.GetAmountByCurrency(CurrencyItemType.Coins));
             Assert.Null(_uiManager.GetWindow(LogicAtomWindow.GALLERY_PROMOTION_WINDOW));
@@ -80,11 +75,11 @@ namespace Match3Museum.Tests
             _container.Resolve<IGalleryFloorHolder>().CurrentFloor = 1;
 
             Game.ClickHud("_startMatch3Button");
-            Click(Object.FindObjectOfType<GalleryComingSoonWindow>(), "_continueGalleryButton");
+            Game.Click(Object.FindObjectOfType<GalleryComingSoonWindow>(), "_continueGalleryButton");
             Assert.Null(_uiManager.GetWindow(LogicAtomWindow.GALLERY_COMING_SOON_WINDOW));
             Assert.Equal(GameStateTypes.Gallery, states.CurrentState);
             Game.ClickHud("_startMatch3Button");
-            Click(Object.FindObjectOfType<GalleryComingSoonWindow>(), "_backToMuseumButton");
+            Game.Click(Object.FindObjectOfType<GalleryComingSoonWindow>(), "_backToMuseumButton");
 
             Assert.Null(_uiManager.GetWindow(LogicAtomWindow.GALLERY_COMING_SOON_WINDOW));
             Assert.Equal(GameStateTypes.Story, states.CurrentState);
@@ -98,11 +93,11 @@ namespace Match3Museum.Tests
             _container.Resolve<IPoolManager>().Create<ActivatePurchasableItemsCommand>(StoryChainType.Main, valentine, "", "", CurrencyItemType.Stars).Do();
             _uiManager.CreateWindow(LogicAtomWindow.VALENTINE_2019_WINDOW);
 
-            Click(Object.FindObjectOfType<Valentine2019Window>(), "_buyItemButton");
+            Game.Click(Object.FindObjectOfType<Valentine2019Window>(), "_buyItemButton");
             var add = Object.FindObjectOfType<AddEventCurrencyWindow>();
             Assert.Equal(LogicAtomWindow.ADD_HEARTS_2019_WINDOW, _uiManager.GetTopWindow().TypeWindow);
             Assert.StartsWith("AddStarsWindowHearts2019", add.name);
-            Click(add, "_closeButton");
+            Game.Click(add, "_closeButton");
             Program.RunUntil(() => _uiManager.GetWindow(LogicAtomWindow.ADD_HEARTS_2019_WINDOW) == null, 120);
 
             Assert.Null(_uiManager.GetWindow(LogicAtomWindow.ADD_HEARTS_2019_WINDOW));
@@ -119,9 +114,7 @@ namespace Match3Museum.Tests
             Game.ClickStart(_container);
             while (Object.FindObjectOfType<DontGiveUpWindow>() == null)
             {
-                var hint = _container.Resolve<ITurnFinder>().FindMoves().DataHelp;
-                _container.Resolve<ISwapItemsManager>().ProcessSwap(hint.from.Index, hint.to.Index);
-                Program.RunUntil(() => !_container.Resolve<IWorkersManager>().IsBusy && !_container.Resolve<IFieldManager>().LastMovedState, Program.FrameLimit);
+                Game.PlayHint(_container);
             }
 
             Input.PressKey(KeyCode.Escape);

@@ -1,9 +1,7 @@
 using System;
 using System.IO;
-using Common;
 using GetSocialSdk.Core;
 using Match3Museum.Popup;
-using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;

@@ -6,7 +6,6 @@ using Assets.scripts.Common.Tutorial;
 using Common;
 using Match3Museum.Popup;
 using TMPro;
-using UnityEngine.UI;
 using Xunit;
 using Zenject;
 using Object = UnityEngine.Object;
@@ -42,7 +41,7 @@ namespace Match3Museum.Tests
 
         private static void Click(string button)
         {
-            Object.FindObjectOfType<TutorialWindow>().transform.Find(button).GetComponent<Button>().onClick.Invoke();
+            Game.Click(Object.FindObjectOfType<TutorialWindow>(), button);
         }
 
         [Fact]
