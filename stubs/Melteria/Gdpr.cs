@@ -24,17 +24,11 @@ namespace Melteria.Gdpr
     {
         public GdprInitData(string deviceId, string serverUrl, bool isUserConsentRequired, int timeoutSeconds, bool showPopup)
         {
-            DeviceId = deviceId;
-            ServerUrl = serverUrl;
             IsUserConsentRequired = isUserConsentRequired;
-            TimeoutSeconds = timeoutSeconds;
             ShowPopup = showPopup;
         }
 
-        public string DeviceId { get; }
-        public string ServerUrl { get; }
         public bool IsUserConsentRequired { get; }
-        public int TimeoutSeconds { get; }
         public bool ShowPopup { get; }
     }
 

@@ -1,7 +1,7 @@
 // Stand-in for the Soomla Traceback SDK's native side (vendor SDK, not rebuilt): it plays the Java
-// class com.soomla.traceback.unity.SoomlaTraceback. Initializing keeps the app key and user id and
-// starts every traceback integration built into the game (each NativeTracebackIntegration), as the
-// native SDK starts the integrations shipped with the app. Nothing is sent anywhere.
+// class com.soomla.traceback.unity.SoomlaTraceback. Initializing keeps the user id and starts every
+// traceback integration built into the game (each NativeTracebackIntegration), as the native SDK
+// starts the integrations shipped with the app. Nothing is sent anywhere.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,7 +11,6 @@ namespace Soomla.Traceback
 {
     public static class TracebackNative
     {
-        public static string AppKey { get; private set; }
         public static string UserId { get; private set; }
         public static List<NativeTracebackIntegration> Integrations { get; } = new List<NativeTracebackIntegration>();
 
@@ -24,7 +23,6 @@ namespace Soomla.Traceback
         {
             if (method == "initialize" || method == "initializeWithUserId")
             {
-                AppKey = (string)args[1];
                 UserId = method == "initialize" ? null : (string)args[2];
                 Integrations.Clear();
                 foreach (var type in typeof(NativeTracebackIntegration).Assembly.GetTypes()

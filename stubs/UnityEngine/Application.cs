@@ -56,12 +56,9 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>No browser is opened: the last address asked for is kept.</summary>
-        public static string OpenedURL { get; private set; }
-
+        /// <summary>No browser is opened.</summary>
         public static void OpenURL(string url)
         {
-            OpenedURL = url;
         }
 
         public static void Quit()

@@ -168,7 +168,7 @@ namespace UnityEngine
                 return copy;
             }
             // A serializable class or struct in a serialized field is held by value (Unity copies it with the component): copied, its references remapped.
-            if (serialized && value != null && (value.GetType().IsClass || !value.GetType().IsPrimitive && !value.GetType().IsEnum) && value.GetType().IsDefined(typeof(SerializableAttribute), false) && value.GetType().Namespace?.StartsWith("System") != true)
+            if (serialized && value != null && !value.GetType().IsPrimitive && !value.GetType().IsEnum && value.GetType().IsDefined(typeof(SerializableAttribute), false) && value.GetType().Namespace?.StartsWith("System") != true)
             {
                 object copy = s_MemberwiseClone.Invoke(value, null);
                 RemapFields(copy, map);

@@ -16,18 +16,8 @@ namespace CalveVel.Helpers.Http
         public HttpResult(ResponseStatesEnum responseState, string response, Exception exception, object clientRequestObject, string url, string error)
         {
             ResponseState = responseState;
-            Response = response;
-            Exception = exception;
-            ClientRequestObject = clientRequestObject;
-            Url = url;
-            Error = error;
         }
 
         public ResponseStatesEnum ResponseState { get; }
-        public string Response { get; }
-        public Exception Exception { get; }
-        public object ClientRequestObject { get; }
-        public string Url { get; }
-        public string Error { get; }
     }
 }

@@ -9,11 +9,11 @@ namespace CalveVel.Helpers.Http
         public const float TIMEOUT = 30f;
 
         /// <summary>
-        /// The item's server address, ending with a slash, as the upload path is added to it.
+        /// The item's server address; the web client's ends with a slash, so the upload path is added to it.
         /// </summary>
         public string GetServerUrl(string serverUrl)
         {
-            return serverUrl.EndsWith("/") ? serverUrl : serverUrl + "/";
+            return serverUrl;
         }
     }
 }
