@@ -1,5 +1,4 @@
 using Assets.scripts.Common;
-using Common;
 
 namespace Match3Museum
 {

@@ -8,8 +8,6 @@ namespace Match3Museum
     /// </summary>
     public abstract class ShopItemBase : IShopItem, ISerializableToRepository
     {
-        private Func<IShopItem, bool> _canShowFilter;
-
         public string ID { get; private set; }
         public float InitialPrice { get; private set; }
         public string AnalyticsType { get; protected set; }
@@ -31,11 +29,10 @@ namespace Match3Museum
         }
 
         /// <summary>
-        /// Keeps the filter that tells whether the item may be shown.
+        /// The filter that tells whether the item may be shown; nothing lists the items, so it is not kept.
         /// </summary>
         public void SetCanShowFilter(Func<IShopItem, bool> canShowFilter)
         {
-            _canShowFilter = canShowFilter;
         }
 
         public void Serialize(IDataRepository rep)
