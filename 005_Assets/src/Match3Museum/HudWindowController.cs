@@ -137,8 +137,8 @@ namespace Match3Museum
 
         protected override void OnBindAction(UIBinder<EventSources> binder)
         {
-            binder.BindAction(EventSources.HUD_START_MATCH3, IsButtonEnabled, id => _startM3ButtonsAggregator.GetCurrentController().HandleClick(), 0, null);
-            binder.BindAction(EventSources.HUD_START_MATCH3_GALLERY, IsButtonEnabled, id => _startM3ButtonsAggregator.GetCurrentController().HandleClick(), 0, null);
+            binder.BindAction(EventSources.HUD_START_MATCH3, IsButtonEnabled, HandleStartClick, 0, null);
+            binder.BindAction(EventSources.HUD_START_MATCH3_GALLERY, IsButtonEnabled, HandleStartClick, 0, null);
             binder.BindAction(EventSources.HUD_OPEN_GALLERY_BUTTON, IsButtonEnabled, id => OpenGallery(), 0, null);
             binder.BindAction(EventSources.HUD_OPEN_STORY_BUTTON, IsButtonEnabled, id => _poolManager.Create<SwitchGameStateCommand>(GameStateTypes.Story).Do(), 0, null);
             binder.BindAction(EventSources.HUD_OPEN_LEADERBOARD, IsButtonEnabled, id => _uiManager.CreateWindow(LogicAtomWindow.GALLERY_LEADERBOARD), 0, null);
@@ -152,15 +152,18 @@ namespace Match3Museum
         /// </summary>
         private bool IsButtonEnabled(string source, string id)
         {
-            var tutorial = _uiManager.GetWindow(LogicAtomWindow.TUTORIAL_WINDOW) as Window;
-            object data;
-            if (tutorial == null || !tutorial.Args.TryGetValue(TypeOfParam.Object, out data) || !(data is TutorialStepData))
+            var step = (_uiManager.GetWindow(LogicAtomWindow.TUTORIAL_WINDOW) as Window)?.Args[TypeOfParam.Object] as TutorialStepData;
+            if (step == null)
             {
                 return true;
             }
-            var step = (TutorialStepData)data;
             return new[] { step.EnabledButton }.Concat(step.AdditionalEnabledButtons)
                 .Any(b => b != null && b.EventSource.ToString() == source && b.Id.ToString() == id);
+        }
+
+        private void HandleStartClick(int id)
+        {
+            _startM3ButtonsAggregator.GetCurrentController().HandleClick();
         }
 
         private void OpenGallery()
@@ -345,7 +348,7 @@ namespace Match3Museum
         private void HandleStartM3ButtonInfoAdded(object sender, EventArgsGeneric<EventSources> e)
         {
             _hudCommandsExecuter.Add(new AddStartM3ButtonInfoCommand(_activeEventsResourcesConfig, _resourcesManager, _binder, _hudView, e.SomeObject, IsButtonEnabled,
-                id => _startM3ButtonsAggregator.GetCurrentController().HandleClick(), null));
+                HandleStartClick, null));
         }
 
         private void HandleStartM3ButtonInfoRemoved(object sender, EventArgsGeneric<EventSources> e)

@@ -21,9 +21,7 @@ namespace Match3Museum
         {
             base.Show(binder, localizationManager, args);
 
-            object league;
-            args.TryGetValue(TypeOfParam.AdditionalItem, out league);
-            CreateView<RewardWindow>(binder, "RewardWindow", GUILayer.Popups).Init((List<CelebrationRewardInfo>)args[TypeOfParam.Item], league as GalleryLeagueDescription);
+            CreateView<RewardWindow>(binder, "RewardWindow", GUILayer.Popups).Init((List<CelebrationRewardInfo>)args[TypeOfParam.Item], (GalleryLeagueDescription)args[TypeOfParam.AdditionalItem]);
         }
 
         protected override void OnBindAction(UIBinder<EventSources> binder)

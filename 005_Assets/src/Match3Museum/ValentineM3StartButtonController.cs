@@ -7,7 +7,7 @@ namespace Match3Museum
     /// The start button of an event with a bonus chain: it shows the event's bonus level while one
     /// is offered, else the level of the active chain, and opens it.
     /// </summary>
-    public class ValentineM3StartButtonController : BaseM3StartButtonController, IM3StartButtonController
+    public class ValentineM3StartButtonController : BaseM3StartButtonController
     {
         private readonly ILevelInfoHolder _levelInfoHolder;
         private readonly IEventMechanics _eventMechanics;
