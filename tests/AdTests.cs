@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Assets.External.Match3.scripts._api.Celebrations;
 using Assets.scripts._ipml.Ads;
 using Assets.scripts.Common.Chains;
 using Common;

@@ -1,5 +1,4 @@
 using System.Linq;
-using Assets.scripts.Common.Scenarios.Global;
 using Common;
 using Fungus;
 using Match3;
