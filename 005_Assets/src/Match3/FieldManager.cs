@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Common;
+using Common.M3Backgrounds;
 using DG.Tweening;
 using UnityEngine;
 
@@ -21,12 +22,14 @@ namespace Match3
         private readonly IResourcesManager _resourcesManager;
         private readonly IEffectsManager _effectsManager;
         private readonly IM3TransactionsHolder _m3TransactionsHolder;
+        private readonly IM3BackgroundsHolder _backgroundsHolder;
         private readonly M3Transaction _fieldMoved = new M3Transaction(M3TransactionTypes.FieldMoved);
         private FieldVisual _fieldVisual;
         private bool _lastMovedState;
 
         public FieldManager(ILevelConfig levelConfig, IIndicesHelper indicesHelper, ISlotPositionCalculate slotPositionCalculate, ISlotsManager slotsManager, ISpawnStrategy spawnStrategy,
-            IBordersManager bordersManager, IResourcesManager resourcesManager, IEffectsManager effectsManager, IM3TransactionsHolder m3TransactionsHolder)
+            IBordersManager bordersManager, IResourcesManager resourcesManager, IEffectsManager effectsManager, IM3TransactionsHolder m3TransactionsHolder,
+            IM3BackgroundsHolder backgroundsHolder)
         {
             _levelConfig = levelConfig;
             _indicesHelper = indicesHelper;
@@ -37,6 +40,7 @@ namespace Match3
             _resourcesManager = resourcesManager;
             _effectsManager = effectsManager;
             _m3TransactionsHolder = m3TransactionsHolder;
+            _backgroundsHolder = backgroundsHolder;
         }
 
         public event System.EventHandler<EventArgsGeneric<bool>> LastMovedStateChanged;
@@ -69,6 +73,7 @@ namespace Match3
                 Object.Destroy(_fieldVisual.gameObject);
             }
             _fieldVisual = Object.Instantiate(Resources.Load<GameObject>("Match3/FieldVisual")).GetComponent<FieldVisual>();
+            _fieldVisual.SetBackground(_resourcesManager.LoadResource<Sprite>(_backgroundsHolder.GetBackground().Id));
             _slotPositionCalculate.Calculate();
 
             var size = _levelConfig.FieldSize;
