@@ -35,6 +35,22 @@ namespace Match3Museum.Tests
             Assert.NotEqual(time, Text("_timeTillNextLifeText"));
         }
 
+        [Fact]
+        public void TheCommunityButtonOpensTheCommunityWindowWhoseOkOpensThePageAndWhoseNotNowOnlyCloses()
+        {
+            var ui = Game.Start(Game.NewSaveFolder()).Container.Resolve<IUIManager>();
+
+            Game.ClickHud("_fbCommunityButton");
+            Game.Click(Object.FindObjectOfType<FacebookCommunityWindow>(), "_notNowButton");
+            Assert.Null(ui.GetWindow(LogicAtomWindow.FACEBOOK_COMMUNITY_WINDOW));
+            Assert.Null(Application.OpenedURL);
+
+            Game.ClickHud("_fbCommunityButton");
+            Game.Click(Object.FindObjectOfType<FacebookCommunityWindow>(), "_okButton");
+            Assert.Null(ui.GetWindow(LogicAtomWindow.FACEBOOK_COMMUNITY_WINDOW));
+            Assert.Equal("https://community.example/match3museum", Application.OpenedURL);
+        }
+
         /// <summary>
         /// A new player's objectives tutorial points at the objectives button: the play button
         /// does nothing until the step is done. The gallery button does nothing while the gallery

@@ -56,9 +56,12 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>No browser is opened.</summary>
+        /// <summary>No browser is opened; the last URL asked for is kept until the engine is reset.</summary>
+        public static string OpenedURL { get; private set; }
+
         public static void OpenURL(string url)
         {
+            OpenedURL = url;
         }
 
         public static void Quit()
@@ -94,6 +97,7 @@ namespace UnityEngine
         {
             logMessageReceived = null;
             quitting = null;
+            OpenedURL = null;
         }
     }
 

@@ -240,6 +240,7 @@ namespace Match3Museum
             binder.BindSource(EventSources.HUD_OPEN_STORY_BUTTON, new ButtonEventSource(_openStoryButton));
             binder.BindSource(EventSources.HUD_OPEN_LEADERBOARD, new ButtonEventSource(_openLeaderboardButton));
             binder.BindSource(EventSources.HUD_OPEN_OBJECTIVE, new ButtonEventSource(_openObjectiveButton));
+            binder.BindSource(EventSources.HUD_OPEN_FB_COMMUNITY, new ButtonEventSource(_fbCommunityButton.GetComponent<Button>()));
             _notificationInRandomLevel.BindInteractiveUIElements(binder);
         }
 

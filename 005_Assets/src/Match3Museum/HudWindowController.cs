@@ -143,6 +143,7 @@ namespace Match3Museum
             binder.BindAction(EventSources.HUD_OPEN_STORY_BUTTON, IsButtonEnabled, id => _poolManager.Create<SwitchGameStateCommand>(GameStateTypes.Story).Do(), 0, null);
             binder.BindAction(EventSources.HUD_OPEN_LEADERBOARD, IsButtonEnabled, id => _uiManager.CreateWindow(LogicAtomWindow.GALLERY_LEADERBOARD), 0, null);
             binder.BindAction(EventSources.HUD_OPEN_OBJECTIVE, IsButtonEnabled, id => _uiManager.CreateWindow(LogicAtomWindow.OBJECTIVE_WINDOW), 0, null);
+            binder.BindAction(EventSources.HUD_OPEN_FB_COMMUNITY, IsButtonEnabled, id => _uiManager.CreateWindow(LogicAtomWindow.FACEBOOK_COMMUNITY_WINDOW), 0, null);
             binder.BindAction(EventSources.HUD_ENABLE_NOTIFICATIONS_ACTION, IsButtonEnabled, id => _notificationOfferManager.EnableNotifications(), 0, null);
         }
 
