@@ -104,6 +104,10 @@ namespace Match3Museum.Tests
             var chest = Object.FindObjectOfType<Match3ChestUi>();
             Assert.Equal(UnityEngine.Animator.StringToHash("Base Layer.gallery_rewards_close_fly"), chest.GetComponentInChildren<UnityEngine.Animator>().GetCurrentAnimatorStateInfo(0).fullPathHash);
             Assert.Single(chest.GetComponentsInChildren<UnityEngine.Transform>(), t => t.name == "_gameObject");
+            Program.RunUntil(() => Object.FindObjectOfType<WinWindow>()?.transform.Find("_continueButton").gameObject.activeSelf == true, Program.FrameLimit);
+            Program.RunUntil(() => false, 60);
+            Assert.Null(Object.FindObjectOfType<OpenChestWindow>());
+            Game.Click(Object.FindObjectOfType<WinWindow>(), "_continueButton");
             Program.RunUntil(() => Object.FindObjectOfType<OpenChestWindow>() != null, Program.FrameLimit);
 
             Assert.NotNull(Object.FindObjectOfType<OpenChestWindow>());

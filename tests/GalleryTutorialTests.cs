@@ -31,6 +31,9 @@ namespace Match3Museum.Tests
                 Game.PlayHint(container);
             }
             Program.RunUntil(() => Object.FindObjectOfType<WinWindow>()?.transform.Find("_continueButton").gameObject.activeSelf == true, Program.FrameLimit);
+            Program.RunUntil(() => false, 60);
+            Assert.Equal(LogicAtomWindow.MATCH3_WINDOW, container.Resolve<IUIManager>().GetTopWindow().TypeWindow);
+            Assert.Null(Object.FindObjectOfType<GalleryWelcomeWindow>());
             Game.Click(Object.FindObjectOfType<WinWindow>(), "_continueButton");
             Program.RunUntil(() => Object.FindObjectOfType<GalleryWelcomeWindow>() != null, Program.FrameLimit);
 

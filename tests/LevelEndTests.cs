@@ -102,6 +102,13 @@ namespace Match3Museum.Tests
 
                 Assert.Equal(coins + 100, wallet.GetCoinsAmount());
                 Assert.Equal("100", window.AdditionalRewardListWinWindowAnimationView.transform.Find("_additionalRewardComponent/_text").GetComponent<UnityEngine.UI.Text>().text);
+                Game.Click(window, "_continueButton");
+                var total = window.AdditionalRewardListWinWindowAnimationView.transform.Find("_additionalRewardInfoParentComponent/_text").GetComponent<UnityEngine.UI.Text>();
+                Program.RunUntil(() => total.text == (coins + 100).ToString(), Program.FrameLimit);
+
+                Assert.Equal((coins + 100).ToString(), total.text);
+                Game.Click(window, "_continueButton");
+                Assert.Equal(LogicAtomWindow.HUD, _container.Resolve<IUIManager>().GetTopWindow().TypeWindow);
             }
             finally
             {

@@ -26,6 +26,7 @@ namespace Match3
         private readonly IAdManager _adManager;
         private readonly Queue<Command> _commands = new Queue<Command>();
         private WinWindow _winWindow;
+        private AdditionalRewardListWinWindowAnimationController _rewardList;
         private bool _finishing;
 
         public event EventHandler End;
@@ -104,9 +105,11 @@ namespace Match3
             Debug.Log("All objectives done");
         }
 
+        /// <summary>
+        /// The level's window stays the top window while the win window shows; CloseMatch3 closes it.
+        /// </summary>
         public void HidePanel()
         {
-            _uiManager.HideWindow(LogicAtomWindow.MATCH3_WINDOW);
         }
 
         public void BeforeShowWinWindow()
@@ -141,7 +144,7 @@ namespace Match3
             {
                 var coins = new AdditionalRewardWinWindowAnimationWithCurrencyController(_winWindow, _coroutine, _animationMoveHolderManager, _winWindowConfig,
                     CurrencyItemType.Coins, _playerWallet.GetCoinsAmount(), _levelConfig.Coins);
-                var list = new AdditionalRewardListWinWindowAnimationController(_winWindow, new List<AdditionalRewardWinWindowAnimationWithCurrencyController> { coins }, _adManager, _coroutine, true);
+                var list = _rewardList = new AdditionalRewardListWinWindowAnimationController(_winWindow, new List<AdditionalRewardWinWindowAnimationWithCurrencyController> { coins }, _adManager, _coroutine, true);
                 if (_adManager.IsDoubleRewardAvailable())
                 {
                     EventHandler<EventArgsGeneric<bool>> chosen = null;
@@ -200,8 +203,16 @@ namespace Match3
             _playerWallet.Add(reward, new CurrencyDiffMetaData(WinMetaData), true);
         }
 
+        /// <summary>
+        /// After a doubled reward the button first plays the list's flight into its total.
+        /// </summary>
         private void HandleWinWindowContinue(object sender, EventArgs e)
         {
+            if (_rewardList != null && !_rewardList.MainAnimationsStarted)
+            {
+                _rewardList.ContinueAnimation();
+                return;
+            }
             _winWindow.Continue -= HandleWinWindowContinue;
             _adManager.ProcessRVComplete -= HandleProcessRVComplete;
             UnityEngine.Object.Destroy(_winWindow.gameObject);
