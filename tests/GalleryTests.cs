@@ -22,9 +22,11 @@ namespace Match3Museum.Tests
     {
         private readonly string _folder = Game.NewSaveFolder();
         private readonly DiContainer _container;
+        private readonly ServerFixture _server;
 
-        public GalleryTests()
+        public GalleryTests(ServerFixture server)
         {
+            _server = server;
             _container = Game.Start(_folder).Container;
         }
 
@@ -151,6 +153,36 @@ namespace Match3Museum.Tests
         }
 
         [Fact]
+        public void OnlyTheLeaderboardRowsOfPlacesWithAPrizeShowThePrizeButtonWhichShowsThatPrize()
+        {
+            Game.ClickHud("_openLeaderboardButton");
+            Object.FindObjectOfType<GalleryLeaderboardNameWindow>().GetComponentInChildren<InputField>().text = "Ada";
+            Game.Click(Object.FindObjectOfType<GalleryLeaderboardNameWindow>(), "_joinButton");
+            Program.RunUntil(() => PlankTexts().Contains("Ada"), Program.FrameLimit);
+            Assert.Contains("Ada", PlankTexts());
+            Assert.Empty(PrizeButtons());
+            Game.Click(Object.FindObjectOfType<GalleryLeaderboardWindow>(), "_closeButton");
+
+            _server.Server.League = 1;
+            try
+            {
+                Game.ClickHud("_openLeaderboardButton");
+                Program.RunUntil(() => PrizeButtons().Length > 0, Program.FrameLimit);
+                Assert.NotEmpty(PrizeButtons());
+                Assert.All(PrizeButtons(), b =>
+                {
+                    Assert.Equal("1", b.transform.parent.GetComponentInChildren<GalleryLeaderboardPlaceComponent>().GetComponentInChildren<TextMeshProUGUI>().text);
+                    b.onClick.Invoke();
+                    Assert.Equal("Coins x100\n", Object.FindObjectOfType<RewardTipsComponent>().GetComponentInChildren<TextMeshProUGUI>().text);
+                });
+            }
+            finally
+            {
+                _server.Server.League = 0;
+            }
+        }
+
+        [Fact]
         public void ALeaderboardCallForAUidReachesThatUidsBoard()
         {
             _container.Resolve<ISaveManager>().StartTransaction(new EmptyTransactionHolder());
@@ -168,6 +200,11 @@ namespace Match3Museum.Tests
             Assert.Equal(9, leaderboards.GetLeaderboardData("second").Score);
             Assert.Equal(new[] { "Bob" }, leaderboards.GetLeaderboardData("second").CreateRecordsList().Select(r => r.Name));
             Assert.Equal(0, leaderboards.GetLeaderboardData("first").RecordsCount);
+        }
+
+        private static Button[] PrizeButtons()
+        {
+            return Object.FindObjectsOfType<Button>().Where(b => b.name == "_showRewardButton" && b.transform.parent.name != "_prototypePlank").ToArray();
         }
 
         private static string[] PlankTexts()
