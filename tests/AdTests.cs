@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Match3Museum.Tests
 {
-    public class AdTests : IClassFixture<ServerFixture>
+    public class AdTests : IClassFixture<ServerFixture>, IDisposable
     {
         private readonly ServerFixture _server;
 
@@ -83,6 +83,11 @@ namespace Match3Museum.Tests
             var answered = false;
             serverTime.GetServerTime(time => answered = true);
             Program.RunUntil(() => answered, Program.FrameLimit);
+        }
+
+        public void Dispose()
+        {
+            IronSource.Agent.SetRewardedVideoAvailable(false);
         }
     }
 }
