@@ -351,11 +351,12 @@ namespace Assets.External.Match3.scripts._impl.CelebrationsManager
         {
             if(!force)
             {
-                // Both flags are raised before anything is queued, so IsEndingInProgress is true
+                // The popup flag, and the flowchart flag when a story chain exists, are raised before
+                // anything is queued, so IsEndingInProgress is true
                 // from this point. A forced stop skips the ending scene and the popup and leaves
                 // both flags untouched.
                 _isEndingPopupInProgress = true;
-                _isFlowchartEndingInProgress = true;
+                _isFlowchartEndingInProgress = ChainType.HasValue;
                 if (ChainType.HasValue)
                     _flowchart.SoftStopStoryChain(ChainType.Value, EndingEventBlockName);
                 var analyticsType = string.Format("{0}_{1}_finished_window", CelebrationType, CelebrationSubType).ToUpper();
