@@ -112,6 +112,11 @@ namespace Assets.scripts.Common.Carousel
                 return;
             }
 
+            if (model.IsShown)
+            {
+                return;
+            }
+
             // The offer is marked shown before the reward is granted and the game saved. The save
             // then stores both the flag and the wallet change, so the reward is granted once per
             // shown state.
