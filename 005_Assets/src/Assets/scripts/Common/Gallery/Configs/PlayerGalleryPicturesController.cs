@@ -66,9 +66,8 @@ namespace Assets.scripts.Common.Gallery.Configs
         }
 
         /// <summary>
-        /// A null floor matches the first controller in the list rather than summing all floors, so
-        /// the count covers floor 0 only. Example: with floors 0 and 1,
-        /// GetCollectedPiecesCount(null, null) returns floor 0's count.
+        /// A null floor sums the counts of all floors. Example: with floors 0 and 1,
+        /// GetCollectedPiecesCount(null, null) returns the sum of both floors' counts.
         /// </summary>
         public int GetCollectedPiecesCount(int? floor, int? room)
         {
@@ -77,15 +76,14 @@ namespace Assets.scripts.Common.Gallery.Configs
             
             if (playerFloorController != null)
             {
-                return playerFloorController.GetCollectedPiecesCount(room);
+                return floor.HasValue ? playerFloorController.GetCollectedPiecesCount(room) : _playerGalleryPicturesControllers.Sum(c => c.GetCollectedPiecesCount(room));
             }
 
             return 0;
         }
 
         /// <summary>
-        /// Same floor matching as GetCollectedPiecesCount: a null floor resolves to the first
-        /// controller only.
+        /// Same floor matching as GetCollectedPiecesCount: a null floor sums all floors.
         /// </summary>
         public int GetTotalPiecesCount(int? floor, int? room)
         {
@@ -93,7 +91,7 @@ namespace Assets.scripts.Common.Gallery.Configs
                 _playerGalleryPicturesControllers.FirstOrDefault(c => !floor.HasValue || c.Floor == floor && floor.HasValue);
             if (playerFloorController != null)
             {
-                return playerFloorController.GetTotalPiecesCount(room);
+                return floor.HasValue ? playerFloorController.GetTotalPiecesCount(room) : _playerGalleryPicturesControllers.Sum(c => c.GetTotalPiecesCount(room));
             }
 
             return 0;
