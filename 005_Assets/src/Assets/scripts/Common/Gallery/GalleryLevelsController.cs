@@ -94,20 +94,20 @@ namespace Assets.scripts.Common.Gallery
         e.SomeObject.GetArray<GalleryFloorLevelsPlayerData>("gallery_levels_data");
       IDataRepository tempRepository = new DataRepository();
 
-      // Indexes _playerDatas by floor number, so this assumes one entry per floor in order; floors
+      // Matches each configured floor's player data to the saved entry by floor number; floors
       // absent from the save are reset to a fresh start.
-      for (int i = 0; i < _floorHolder.FloorsCount; i++)
+      foreach (IGalleryFloorLevelsPlayerData playerData in _playerDatas)
       {
-        if (loadedPlayerDatas.Any(d => d.Floor == i))
+        if (loadedPlayerDatas.Any(d => d.Floor == playerData.Floor))
         {
           // The scratch repository is cleared before each copy so no keys leak from the previous
           // floor.
           tempRepository.Reset();
-          loadedPlayerDatas.First(d => d.Floor == i).Serialize(tempRepository);
-          _playerDatas[i].DeSerialize(tempRepository);
+          loadedPlayerDatas.First(d => d.Floor == playerData.Floor).Serialize(tempRepository);
+          playerData.DeSerialize(tempRepository);
         }
         else
-          _playerDatas[i].Reset();
+          playerData.Reset();
       }
 
       tempRepository.Reset();
