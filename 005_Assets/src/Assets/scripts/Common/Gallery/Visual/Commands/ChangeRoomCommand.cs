@@ -22,8 +22,8 @@ namespace Assets.scripts.Common.Gallery.Visual.Commands
         {
             if (_galleryPictureModel.CurrentPictureNumber != _targetRoom)
             {
-                // The handler is never removed, so every later end-of-change event from the model
-                // calls OnDone again.
+                // The handler removes itself on the first end-of-change event, so later events from
+                // the model do not call OnDone again.
                 _galleryPictureModel.TargetPictureEndChanged += HandleTargetPictureEndChanged;
                 _galleryPictureModel.TargetPictureNumber = _targetRoom;
             }
@@ -35,6 +35,7 @@ namespace Assets.scripts.Common.Gallery.Visual.Commands
 
         private void HandleTargetPictureEndChanged(object sender, EventArgs e)
         {
+            _galleryPictureModel.TargetPictureEndChanged -= HandleTargetPictureEndChanged;
             OnDone();
         }
     }
