@@ -69,8 +69,8 @@ namespace Assets.scripts.Common.Gallery.Visual {
 		public void Hide() {
 			IsShown = false;
 
-			if (_fxWhenHideObject.Count > 0 && gameObject.activeSelf) {
-				// Needs Init to have run, since the coroutine runner is used without a null check.
+			if (_fxWhenHideObject.Count > 0 && gameObject.activeSelf && _coroutine != null) {
+				// Effects need Init to have run, since they use the coroutine runner.
 				_coroutine.StartCoroutine(HideWithFx());
 			} else {
 				gameObject.SetActive(false);
@@ -98,9 +98,12 @@ namespace Assets.scripts.Common.Gallery.Visual {
 
 			yield return new WaitForSeconds(_waitTimeBeforeActivation);
 
-			// The object may be destroyed during the wait; Shown still fires so listeners are not
-			// left waiting.
+			// The object may be destroyed or hidden during the wait; Shown still fires so listeners
+			// are not left waiting.
 			if (this.IsNull()) {
+				OnShown();
+			} else if (!IsShown) {
+				_fxWhenShowObject.ForEach(x => { x.gameObject.SetActive(false); });
 				OnShown();
 			} else {
 				gameObject.SetActive(true);
