@@ -91,7 +91,12 @@ namespace Assets.scripts.Common.Gallery.Visual.Picture
             _spriteRenderer.sprite = sprite;
             _spriteRenderer.size = new Vector2(width, height);
 
-            // Only adds missing pieces; existing ones are reused and any extra ones are kept.
+            // Extra pieces are disposed and missing ones added; existing ones are reused.
+            for (var i = _picturePieceVisuals.Count - 1; i >= columnsCount * rowsCount; --i)
+            {
+                _picturePieceVisuals[i].Dispose();
+                _picturePieceVisuals.RemoveAt(i);
+            }
             var piecesCount = columnsCount * rowsCount - _picturePieceVisuals.Count;
 
             for (var i = 0; i < piecesCount; ++i)
