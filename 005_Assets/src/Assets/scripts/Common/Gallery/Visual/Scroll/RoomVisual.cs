@@ -151,13 +151,14 @@ namespace Assets.scripts.Common.Gallery.Visual.Scroll
                 if (visual.InteractiveName.Equals(interactiveId))
                 {
                     IGalleryInteractiveObjectVisual shownVisual = visual;
+                    IRoomViewModel shownRoomViewModel = _roomViewModel;
                     EventHandler shown = null;
                     // The handler removes itself on the first Shown, so the room changes finish
                     // only once per show.
                     shown = (sender, args) =>
                     {
                         shownVisual.Shown -= shown;
-                        _roomViewModel.FinishRoomChanges(shownVisual.InteractiveName);
+                        shownRoomViewModel.FinishRoomChanges(shownVisual.InteractiveName);
                     };
                     shownVisual.Shown += shown;
                     // StartRoomChanges is called before Show so the model is told first even if
@@ -176,12 +177,13 @@ namespace Assets.scripts.Common.Gallery.Visual.Scroll
                 if (visual.InteractiveName.Equals(interactiveId))
                 {
                     IGalleryInteractiveObjectVisual hiddenVisual = visual;
+                    IRoomViewModel hiddenRoomViewModel = _roomViewModel;
                     EventHandler hidden = null;
                     // Same single-use pattern as ShowInteractive, using Hidden.
                     hidden = (sender, args) =>
                     {
                         hiddenVisual.Hidden -= hidden;
-                        _roomViewModel.FinishRoomChanges(hiddenVisual.InteractiveName);
+                        hiddenRoomViewModel.FinishRoomChanges(hiddenVisual.InteractiveName);
                     };
                     hiddenVisual.Hidden += hidden;
                     _roomViewModel.StartRoomChanges(hiddenVisual.InteractiveName);
