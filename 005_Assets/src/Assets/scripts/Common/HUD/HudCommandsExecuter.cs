@@ -37,8 +37,8 @@ namespace Assets.scripts.Common.HUD
         }
 
         /// <summary>
-        /// Commands run in the order they were added, and the queue is cleared only after all of
-        /// them have run.
+        /// Commands run in the order they were added, each leaves the queue as it runs, and running
+        /// stops while the HUD model is busy.
         /// </summary>
         private void TryToExecuteCommands()
         {
@@ -47,13 +47,13 @@ namespace Assets.scripts.Common.HUD
                 return;
             }
 
-            foreach (var command in _commands)
+            while (_commands.Count > 0 && !_hudModel.BusyState)
             {
+                var command = _commands[0];
+                _commands.RemoveAt(0);
                 command.Do();
             }
-            // If a command throws, the clear is skipped and the whole queue stays, including
-            // commands that already ran.
-            _commands.Clear();
+            // If a command throws, the commands after it stay queued.
         }
     }
 }
