@@ -41,7 +41,7 @@ namespace Assets.scripts.Common.Leaderboards
         {
             // Only the first result for a level is kept; later calls for a level already stored
             // are ignored.
-            if (_results.Count > level)
+            if (_results.Count > level && _results[level] != 0)
                 return;
 
             // Missing earlier slots are padded with 0, e.g. SetResult(3, 7) on an empty list gives
