@@ -36,6 +36,7 @@ namespace Assets.scripts.Common.Leaderboards
             _objectivesManager = objectivesManager;
             _galleryLevelResults = galleryLevelResults;
             _galleryPicturesController.PieceAdded += HandlePieceAdded;
+            _galleryPicturesController.Changed += HandlePicturesStateChanged;
             _galleryLevelResults.Changed += HandleGalleryChanged;
 
         }
