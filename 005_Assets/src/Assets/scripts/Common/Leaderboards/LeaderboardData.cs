@@ -100,9 +100,8 @@ namespace Assets.scripts.Common.Leaderboards
 		/// </summary>
 		public string GetPlayerName(int index)
 		{
-			// Index 0 and the last index both return empty, so only entries strictly between them
-			// are returned.
-			if (_playerNames == null || index <= 0 || index >= _playerNames.Count - 1)
+			// An index outside the list returns empty, so every stored entry can be returned.
+			if (_playerNames == null || index < 0 || index >= _playerNames.Count)
 			{
 				return string.Empty;
 			}
@@ -114,7 +113,7 @@ namespace Assets.scripts.Common.Leaderboards
 		/// </summary>
 		public int GetPlayerScore(int index)
 		{
-			if (_playerScores == null || index <= 0 || index >= _playerScores.Count - 1)
+			if (_playerScores == null || index < 0 || index >= _playerScores.Count)
 			{
 				return 0;
 			}
