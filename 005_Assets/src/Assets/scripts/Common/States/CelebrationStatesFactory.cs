@@ -45,6 +45,14 @@ namespace Assets.scripts.Common.States
                 {
                     return _poolManager.Create<EmptyCelebrationState>(type, context);
                 }
+                case CelebrationStates.Reset:
+                {
+                    return _poolManager.Create<EmptyCelebrationState>(type, context);
+                }
+                case CelebrationStates.Launch:
+                {
+                    return _poolManager.Create<EmptyCelebrationState>(type, context);
+                }
                 default:
                 {
                     return null;
