@@ -22,7 +22,7 @@ namespace Assets.scripts.Common.States
 
         public override void Enter()
         {
-            foreach (var command in _commands)
+            foreach (var command in _commands.ToArray())
             {
                 // Subscribes before queuing, so a scenario that finishes while it is being added
                 // is still caught.
@@ -34,15 +34,15 @@ namespace Assets.scripts.Common.States
         }
 
         /// <summary>
-        /// Assumes the sender is the IExtendedScenario itself; any other sender makes the cast null
-        /// and throws.
+        /// The sender is the scenario that finished; its entry is found by that scenario.
         /// </summary>
         private void HandleScenarioFinished(object sender, EventArgs e)
         {
-            (sender as IExtendedScenario).Scenario.Finished -= HandleScenarioFinished;
+            var scenario = (IScenario) sender;
+            scenario.Finished -= HandleScenarioFinished;
 
             // Finished scenarios leave the list so Exit does not remove them from the queue again.
-            _commands.Remove(sender as IExtendedScenario);
+            _commands.RemoveAll(c => c.Scenario == scenario);
         }
 
         public override void Exit()
