@@ -35,6 +35,7 @@ namespace Assets.scripts._api.InteractiveObject.Loader
             }
 
             _interactives.Add(new ShowInteractiveInfo(interactive, force));
+            UpdateNecessaryObjectsLoadedStatus();
             // Marked before the command starts, since the item may wait in the queue for a while.
             interactive.MarkAsReadyToShow();
             TryToExecuteNextCommand();
@@ -71,6 +72,10 @@ namespace Assets.scripts._api.InteractiveObject.Loader
         /// </summary>
         public void Reset()
         {
+            if (_interactives.Count > 0 || _currentCommands.Count > 0) {
+                _transactionsHolder.RemoveTransaction(this);
+            }
+
             _interactives.Clear();
             UpdateNecessaryObjectsLoadedStatus();
             foreach (var command in _currentCommands) {
