@@ -105,6 +105,7 @@ namespace Assets.scripts._ipml.Audio.Music
 	        {
 		        _coroutine.StopCoroutine(_switchMusicCoroutine);
 	        }
+	        _currentAudioSource?.Stop();
 	        _currentMusic = null;
 	        _currentAudioSource = null;
 			if (music != null)
