@@ -45,18 +45,16 @@ public class AutoStretchSprite : MonoBehaviour {
     
 	  if (keepAspect)
 	  {
-		 Vector2 spriteAspectRatio = new Vector2(width/height, height/width);
-        
 		  // Set scale of sprite object in order to fit screen, based checking whether next step ends up with the same aspect ratio of sprite.
 		  if (worldScreenWidth / width > worldScreenHeight / height)
 		  {
 			  spriteScale.x = worldScreenWidth / width;
-			  spriteScale.y = spriteScale.x * spriteAspectRatio.y;
+			  spriteScale.y = spriteScale.x;
 		  }
 		  else
 		  {
 			  spriteScale.y = worldScreenHeight / height;
-			  spriteScale.x = spriteScale.y * spriteAspectRatio.x;
+			  spriteScale.x = spriteScale.y;
 		  }
 	  }
 	  else
