@@ -325,7 +325,7 @@ namespace CalveVel.Helpers.Http
                             : new XSFHttpResultException(XSFHttpResultException.XSFHttpResultExceptionType.HttpException,
                                 _errorResponse);
 
-                        result = new HttpResult(HttpResult.ResponseStatesEnum.Error, _serverResponse, exception, _currentItem.ClientRequestObject, string.Empty, _currentRequest.error);
+                        result = new HttpResult(HttpResult.ResponseStatesEnum.Error, _serverResponse, exception, _currentItem.ClientRequestObject, string.Empty, _currentRequest != null ? _currentRequest.error : string.Empty);
                     }
                     else
                     {
@@ -427,7 +427,7 @@ namespace CalveVel.Helpers.Http
         {
             float currentRequestProgress = 0f;
             _currentRequest = new WWW(url, postData, headers);
-            SetDisposeTimer(false);
+            SetDisposeTimer(true);
             while (!_currentRequest.isDone)
             {
                 if (_fileProgressCallback != null)
@@ -497,16 +497,18 @@ namespace CalveVel.Helpers.Http
         private IEnumerator DisposeCurrentRequest(float timeout)
         {
             _isDisposeRunning = true;
+            // Each request has its own watchdog, which ends once a later request replaces it.
+            var request = _currentRequest;
             var timeoutCounter = 0f;
             // The elapsed time is counted in steps of WWW_WHILE_TIMEOUT rather than measured, so
             // the real wait can be slightly longer than the timeout.
-            while (!_stopDisposeRunning && timeoutCounter < timeout)
+            while (!_stopDisposeRunning && request == _currentRequest && timeoutCounter < timeout)
             {
                 timeoutCounter += XSFHttpConsts.WWW_WHILE_TIMEOUT;
                 yield return new WaitForSeconds(XSFHttpConsts.WWW_WHILE_TIMEOUT);
             }
 
-            if (_stopDisposeRunning)
+            if (_stopDisposeRunning || request != _currentRequest)
             {
                 yield break;
             }
