@@ -44,10 +44,10 @@ public class CameraShake : MonoBehaviour {
 			offset = Vector3.SmoothDamp(offset, new Vector3(x, y, 0), ref _currentVelocity, Time.deltaTime * _smooth);
 
 			// The -1 z scale matches view space, which looks down negative z.
-			var shakeMatrix = Matrix4x4.TRS(
-				-main.transform.localPosition - offset,
+			var shakeMatrix = Matrix4x4.Scale(new Vector3(1, 1, -1)) * Matrix4x4.TRS(
+				main.transform.position + main.transform.rotation * offset,
 				main.transform.rotation,
-				new Vector3(1, 1, -1));
+				Vector3.one).inverse;
 			Camera.main.worldToCameraMatrix = shakeMatrix;
 			
 			time += Time.deltaTime;	
