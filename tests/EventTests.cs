@@ -96,6 +96,24 @@ namespace Match3Museum.Tests
         }
 
         [Fact]
+        public void ARunningEventKeepsItsStateAndTimerWhenTheMigrationRunsAgainForAnotherEventsOldSave()
+        {
+            StartDuring("halloween", 1919116800);
+            // Halloween was migrated before: its old flag stays and its old params are empty.
+            var path = System.IO.Path.Combine(_folder, "save.json");
+            var save = (System.Collections.Generic.Dictionary<string, object>)MiniJSON.jsonDecode(System.IO.File.ReadAllText(path));
+            save["halloween_2018_already_started"] = true;
+            save["halloween_2018_stored_params"] = new System.Collections.Generic.Dictionary<string, object>();
+            save[RestorationId + "_stored_params"] = new System.Collections.Generic.Dictionary<string, object> { { "levels_count", 5 } };
+            System.IO.File.WriteAllText(path, MiniJSON.jsonEncode(save));
+
+            var halloween = StartDuring("halloween", 1919116800);
+
+            Assert.Equal(CelebrationStates.Run, halloween.CurrentState);
+            Assert.True(_container.Resolve<IImprovedCelebrationsManager>().GetCelebrationTimer(halloween).TimeLeft > 0);
+        }
+
+        [Fact]
         public void TheRestorationsEndWindowTellsWhetherTheObjectWasRestored()
         {
             var counter = AddRestoration(_container);

@@ -79,7 +79,7 @@ namespace Common
 
                 // Only celebrations with leftover old-format data are migrated. Others are left
                 // untouched.
-                if (data.HasKey(storedParams) || startDate != DateTime.MinValue || stopDate != DateTime.MinValue)
+                if (data.GetNestedRepository(storedParams).Keys.Any() || startDate != DateTime.MinValue || stopDate != DateTime.MinValue)
                 {
                     bool alreadyStarted = data.Get(eventId + "_already_started", false);
                     bool alreadyStopped = data.Get(eventId + "_already_stopped", false);
