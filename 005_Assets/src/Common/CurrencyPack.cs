@@ -182,7 +182,7 @@ namespace Common
                 var toRemove = _items.Where(t => t.Amount == 0).ToList();
                 foreach (var currencyItem in toRemove)
                 {
-                    this.RemoveItem(currencyItem.CurrencyType);
+                    _items.Remove(currencyItem);
                 }
             }
         }
