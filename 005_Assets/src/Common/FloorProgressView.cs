@@ -106,6 +106,12 @@ namespace Common
         {
             if (immediately)
             {
+                if (_currentAnimationTweener != null)
+                {
+                    _currentAnimationTweener.Kill();
+                    _currentAnimationTweener = null;
+                }
+
                 _canvasGroup.alpha = 1;
             }
             else
