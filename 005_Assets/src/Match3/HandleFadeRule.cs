@@ -138,7 +138,8 @@ namespace Match3
             if (slot.Layer1Locker == null || 
                 slot.Layer1Locker.HP <= 0 || 
                 slot.Layer1Locker.Properties == null || 
-                slot.Layer1Locker.Properties.ItemType != _fadeItemType) return;
+                (slot.Layer1Locker.Properties.ItemType != _fadeItemType &&
+                 slot.Layer1Locker.Properties.ItemType != _fadeItemProperties.ItemType)) return;
             // Deals damage equal to the current HP, which takes the fade to zero in one hit.
             slot.Layer1Locker.SetDamage(slot.Layer1Locker.HP, true);
             var slotDamageData = new List<SlotDamageData>();
