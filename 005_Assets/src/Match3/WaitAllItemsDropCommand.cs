@@ -19,10 +19,6 @@ namespace Match3
            _coroutine = coroutine;
            _animationsHolder = animationsHolder;
            _fieldManager = fieldManager;
-
-           // Subscribing at construction means a move that finishes before Do runs still completes
-           // this command.
-           _fieldManager.ItemsMoveFinished += OnItemsMoveFinished;
        }
 
        private void OnItemsMoveFinished(object sender, System.EventArgs e)
@@ -39,7 +35,10 @@ namespace Match3
            if (!_fieldManager.LastMovedState)
            {
                OnDone();
+               return;
            }
+
+           _fieldManager.ItemsMoveFinished += OnItemsMoveFinished;
        }
     }
 }
