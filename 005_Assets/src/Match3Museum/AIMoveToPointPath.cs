@@ -21,7 +21,7 @@ namespace Match3Museum
     protected override void DoAction()
     {
       // Points are appended, so _path keeps leftovers if the action is reused.
-      _path.AddRange((List<Point>)ActionParams[TypeOfParam.Path]);
+      _path.AddRange((List<Point>)ActionParams[TypeOfParam.Path] ?? new List<Point>());
 
       if (_path.IsNullOrEmpty())
       {
