@@ -60,7 +60,7 @@ namespace Match3Museum
             string jsonValue = e.SomeObject.Get(REVIEW_SETTINGS_KEY, string.Empty);
             var jsonResult = (System.Collections.Generic.Dictionary<string, object>)Common.MiniJSON.jsonDecode(jsonValue);
             
-            if (jsonResult.ContainsKey(platformName))
+            if (jsonResult != null && jsonResult.ContainsKey(platformName))
             {
                 var versionList = jsonResult[platformName] as System.Collections.Generic.Dictionary<string, object>;
                 if (versionList != null && versionList.ContainsKey(version))
