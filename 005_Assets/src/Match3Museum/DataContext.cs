@@ -57,6 +57,7 @@ namespace Match3Museum
 
         public void Load(Action callbackDone)
         {
+            bool pendingFallback = false;
             Action<object> tmpAction = delegate (object dt)
            {
                // A null resource means nothing was loaded, so the object feeds its current state
@@ -92,6 +93,7 @@ namespace Match3Museum
                // instead.
                if (!res)
                {
+                   pendingFallback = true;
                    _ResourcesManager.GetResource("~" + GetType().Name.ToLower(), delegate (object data)
                    {
                        string error = string.Empty;
@@ -115,16 +117,18 @@ namespace Match3Museum
                        res = FromJson(json);
                        if (!res)
                            UnityEngine.Debug.LogError("load " + GetType().Name.ToLower() + "fail : " + error);
+                       if (callbackDone != null)
+                           callbackDone();
                    });
                }
            };
 
-            // The main key has no "~" prefix. callbackDone is optional and runs once tmpAction
-            // returns.
+            // The main key has no "~" prefix. callbackDone is optional and runs once the data, or
+            // the "~" copy, has been applied.
             _ResourcesManager.GetResource(GetType().Name.ToLower(), (resource) => {
                 tmpAction(resource);
 
-                if(callbackDone != null)
+                if(callbackDone != null && !pendingFallback)
                 {
                     callbackDone();
                 }
