@@ -261,9 +261,9 @@ namespace Match3Museum
             int timeToNextEnergy = TimeToNextEnergy;
             if (_prevTimeToNextEnergy != timeToNextEnergy)
             {
-                // The event carries the accumulation start time, not the remaining time. Listeners
-                // receive a value that is raised only when the countdown changes.
-                OnTimerChanged(TimeSpan.FromSeconds(_accumulationStartTime));
+                // The event carries the remaining time and is raised only when the countdown
+                // changes.
+                OnTimerChanged(TimeSpan.FromSeconds(timeToNextEnergy));
                 _prevTimeToNextEnergy = timeToNextEnergy;
             }
 
