@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Common;
 using UnityEngine;
@@ -151,7 +152,7 @@ namespace Match3Museum
                                 InternalCreateCharacter(mapName,
                                     new FlowchartCharacterInfo(command.Parameters[0], command.Parameters[1]) { PointName = command.Parameters[2],
                                         Direction = (CharacterDirection)int.Parse(command.Parameters[3]),
-                                        Scale = float.Parse(command.Parameters[4]), Speed = float.Parse(command.Parameters[5]),
+                                        Scale = float.Parse(command.Parameters[4], CultureInfo.InvariantCulture), Speed = float.Parse(command.Parameters[5], CultureInfo.InvariantCulture),
                                         IdleStateKey = string.Empty});
                                 break;
                             case FlowchartCommandInfoType.CharacterCommand:
