@@ -33,9 +33,9 @@ namespace Match3Museum
 		
 		public void Initialize(int countX, int countY, int size, Vector3 offset)
 		{
-			// The countX and countY arguments are ignored; the texture is always 300x300.
-			_countX = 300;
-			_countY = 300;
+			// The texture has one pixel per board cell.
+			_countX = countX;
+			_countY = countY;
 
 
 			_texture = new Texture2D(_countX, _countY, TextureFormat.ARGB32, false);
