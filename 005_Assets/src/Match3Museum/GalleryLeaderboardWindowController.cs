@@ -172,7 +172,7 @@ namespace Match3Museum
             _leaderboardData = _leaderboardsController.GetLeaderboardData(_leaderboardId);
             _leagueInfo = _galleryLeaderboardConfig.GetLeagueById(_leaderboardData.Level);
 
-            var leagueDescription = _galleryLeagueHelper.GetLeagueDescription(_leaderboardData.Level, _leaderboardData.CurGroupPlace);
+            var leagueDescription = _galleryLeagueHelper.GetLeagueDescription(_leaderboardData.Level, _leaderboardData.CurGroupPlace + 1);
 
             // Without a league description there is nothing to show, so the window closes.
             if (leagueDescription == null)
