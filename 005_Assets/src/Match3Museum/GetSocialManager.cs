@@ -405,7 +405,10 @@ namespace Match3Museum
 				}
 			}
 
-			_lastReferralUsersCheckDate = maxDate;
+			if (maxDate > _lastReferralUsersCheckDate)
+			{
+				_lastReferralUsersCheckDate = maxDate;
+			}
 			
 			CheckNewItems();
 			_saveManager.Save(false);
