@@ -28,7 +28,7 @@ namespace Match3Museum
             _matchingHandler = matchingHandler;
             _levelManager = levelManager;
             // Subscribed in the constructor, so the step can be queued before OnStart runs;
-            // nothing shown here unsubscribes it.
+            // it is unsubscribed once the step has been queued.
             _levelManager.ItemsCollected += OnItemsCollected;
             _playerData = playerData;
             _match3ObjectivesManager = match3ObjectivesManager;
@@ -70,6 +70,7 @@ namespace Match3Museum
             // data, so collections on other levels are ignored.
             if (_playerData.PlayerLevel == _data.playerLevel)
             {
+                _levelManager.ItemsCollected -= OnItemsCollected;
                 _TutorialManager.AddCommand(this);
             }
         }
