@@ -24,12 +24,12 @@ namespace Common
 
         public void Do(Dictionary<string, object> save)
         {
-            var nekr = new DataRepository();
-            nekr.SetRawDictionary(save);
+            var repository = new DataRepository();
+            repository.SetRawDictionary(save);
 
             var allHumanInteractivesData = new Dictionary<string, Dictionary<InteractiveObjectsNames, PlayerInteractiveObjectData>>();
 
-            var optimizedOld = nekr.GetNestedRepository("interactives").GetRawDictionary();
+            var optimizedOld = repository.GetNestedRepository("interactives").GetRawDictionary();
             // Each entry here is one owner whose value maps object names to object data.
             foreach (var kv in optimizedOld)
             {
@@ -123,11 +123,11 @@ namespace Common
                 }
 
                 // Replaces any earlier optimized data wholesale rather than merging with it.
-                nekr.Remove("interactives_optimized");
-                nekr.Put("interactives_optimized", newDataRepositoryOld);
+                repository.Remove("interactives_optimized");
+                repository.Put("interactives_optimized", newDataRepositoryOld);
 
                 // Removing the source key makes IsMigrationNeeded false on the next check.
-                nekr.Remove("interactives");
+                repository.Remove("interactives");
 
                 OnDone(new EventArgsGeneric<Dictionary<string, object>>(save));
             }
@@ -135,9 +135,9 @@ namespace Common
 
         public bool IsMigrationNeeded(Dictionary<string, object> save)
         {
-            var nekr = new DataRepository();
-            nekr.SetRawDictionary(save);
-            var interactives = nekr.GetNestedRepository("interactives");
+            var repository = new DataRepository();
+            repository.SetRawDictionary(save);
+            var interactives = repository.GetNestedRepository("interactives");
 
             // Only a non-empty "interactives" section triggers the migration.
             return null != interactives && 
