@@ -74,18 +74,18 @@ namespace Assets.External.Match3.scripts._impl.CelebrationsManager
             {
                 // An empty pack is still set on other chains, replacing a bonus left from an
                 // earlier eligible level.
-                CurrencyPack anaratekPack = new CurrencyPack();
+                CurrencyPack bonusPack = new CurrencyPack();
                 
                 if (_levelInfoHolder.LevelChainType == LevelChainType.Main || _levelInfoHolder.LevelChainType == LevelChainType.Random)
                 {
                     _isAppropriateLevel = true;
                     // Hard levels use the larger hard pack; all others use the usual pack.
-                    anaratekPack = _bonusMechanicsConfig.GetCurrencyPack(_levelConfig.IsHardLevel
+                    bonusPack = _bonusMechanicsConfig.GetCurrencyPack(_levelConfig.IsHardLevel
                         ? LevelType.HARD
                         : LevelType.USUAL);
                 }
                 
-                _m3Reward.SetAdditionalReward(this._rewardName, anaratekPack);
+                _m3Reward.SetAdditionalReward(this._rewardName, bonusPack);
             }
         }
 
