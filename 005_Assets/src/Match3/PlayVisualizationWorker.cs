@@ -14,7 +14,7 @@ namespace Match3
         /// Stays true until the loop below finishes, so callers that honour WaitFinish wait for
         /// this worker.
         /// </summary>
-        public override bool WaitFinish => dcr;
+        public override bool WaitFinish => _waitingForFinish;
 
         public override void Initialize(params object[] args)
         {
@@ -40,7 +40,7 @@ namespace Match3
 
             // Cleared before OnEndWork so WaitFinish already reads false when the end of work is
             // reported.
-            dcr = false;
+            _waitingForFinish = false;
 
             OnEndWork(null);
         }

@@ -26,7 +26,7 @@ namespace Match3
 
         public override void Initialize(params object[] args)
         {
-            dcr = (bool)args[0];
+            _waitingForFinish = (bool)args[0];
             _removedData = (List<RemovedItemData>)args[1];
         
             Debug.Log(">>>> RemoveItemWorker");

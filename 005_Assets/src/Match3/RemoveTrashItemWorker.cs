@@ -39,7 +39,7 @@ namespace Match3
 
             _item.MarkAsDeleted();
 
-            dcr = false;
+            _waitingForFinish = false;
             OnEndWork(null);
             yield break;
         }

@@ -17,7 +17,7 @@ namespace Match3
         /// Stays true until the matching effect finishes, so the worker is waited on until the
         /// shovel lands.
         /// </summary>
-        public override bool WaitFinish => dcr;
+        public override bool WaitFinish => _waitingForFinish;
 
         public SpawnShovelWorker(ISlot slot, IEffectsManager effectsManager, INotificationsManager<M3GameNotifications> notificationManager)
         {
@@ -45,7 +45,7 @@ namespace Match3
             {
                 _notificationManager.RaiseEvent(M3GameNotifications.pike_hit);
                 _effectsManager.PlayEffectFinish -= OnPlayEffectFinish;
-                dcr = false;
+                _waitingForFinish = false;
                 OnEndWork(null);
             }
         }

@@ -9,7 +9,7 @@ namespace Common
     /// </summary>
     public abstract class Worker
     {
-        protected bool dcr = true;
+        protected bool _waitingForFinish = true;
         protected bool _wait = true;
 
         protected bool _waitFinish = true;
