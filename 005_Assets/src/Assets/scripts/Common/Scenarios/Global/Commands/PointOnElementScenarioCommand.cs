@@ -15,7 +15,7 @@ namespace Assets.scripts.Common.Scenarios.Global.Commands
         protected readonly IUIManager _uiManager;
         protected readonly IPositionConverter _positionConverter;
         protected List<IMaskShape> _shapes = new List<IMaskShape>();
-        protected readonly TutorialStepData jso;
+        protected readonly TutorialStepData _stepData;
         protected bool _isDone;
 
         protected abstract Vector3 Point { get; }
@@ -30,7 +30,7 @@ namespace Assets.scripts.Common.Scenarios.Global.Commands
             _maskUIController = maskUiController;
             _uiManager = uiManager;
             _positionConverter = positionConverter;
-            jso = tutorialStepData;
+            _stepData = tutorialStepData;
         }
 
         protected IMaskShape GetMaskShape(TypeOfShape type)
@@ -75,7 +75,7 @@ namespace Assets.scripts.Common.Scenarios.Global.Commands
         {
             _isDone = false;
             var prms = new Dictionary<TypeOfParam, object>();
-            prms[TypeOfParam.Object] = jso;
+            prms[TypeOfParam.Object] = _stepData;
             prms[TypeOfParam.Position] = (Vector3) arrowPosition;
             // Subclasses may add or overwrite parameters before the window is created.
             AddParamsToTutorialWindow(prms);
@@ -104,9 +104,9 @@ namespace Assets.scripts.Common.Scenarios.Global.Commands
         protected virtual void ExecuteInternal()
         {
             _maskUIController.Show();
-            IMaskShape shape = GetMaskShape(jso.TypeOfShape);
+            IMaskShape shape = GetMaskShape(_stepData.TypeOfShape);
             // The area scale is truncated to whole units; 2.9 becomes 2.
-            shape.SetSize((int)jso.areaScale.x, (int)jso.areaScale.y);
+            shape.SetSize((int)_stepData.areaScale.x, (int)_stepData.areaScale.y);
             shape.SetPosition(PointMask);
             ShowWindow(Point);
         }
