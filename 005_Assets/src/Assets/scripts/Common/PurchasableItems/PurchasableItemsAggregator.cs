@@ -321,13 +321,13 @@ namespace Assets.scripts.Common.PurchasableItems
         {
             // Skips every current objective whose level is in the item's chain and is the bought
             // item's objective.
-            var uns = this._objectivesManager.GetCurrentObjectives().Where(
+            var objectivesToSkip = this._objectivesManager.GetCurrentObjectives().Where(
                 o => this._progressConfig.GetLevelProgressInfo(o.ObjectiveType) != null && 
                   this._progressConfig.GetLevelProgressInfo(o.ObjectiveType).ChainType == item.CelebrationPurchasableItem.StoryChainType &&
                   this._progressConfig.GetLevelProgressInfo(o.ObjectiveType).ObjectiveType == item.CelebrationPurchasableItem.Id);
-            foreach (var celebration in uns)
+            foreach (var objective in objectivesToSkip)
             {
-                celebration.Skip();
+                objective.Skip();
             }
             
             this._lastBoughtItemId = item.CelebrationPurchasableItem.Id;
