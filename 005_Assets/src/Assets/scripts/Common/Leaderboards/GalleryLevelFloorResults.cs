@@ -40,7 +40,7 @@ namespace Assets.scripts.Common.Leaderboards
         public void SetResult(int level, int result)
         {
             // Only the first result for a level is kept; later calls for a level already stored
-            // are ignored.
+            // are ignored, except on a slot still padded with 0.
             if (_results.Count > level && _results[level] != 0)
                 return;
 
