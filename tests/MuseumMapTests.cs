@@ -32,6 +32,21 @@ namespace Match3Museum.Tests
         }
 
         [Fact]
+        public void AMapsDynamicTileStaysLockedUntilUnlocked()
+        {
+            var container = Game.Start(Game.NewSaveFolder()).Container;
+            var map = container.Resolve<ILocationMap>();
+            var tiles = container.Resolve<IDynamicTiles>();
+            container.Resolve<ILocationsConfig>().GetLocationByName(MapNames.general_museum).dynamicTiles.Add(2);
+
+            map.LoadMap(MapNames.general_museum);
+            Assert.True(tiles.IsTileLocked(2));
+            tiles.UnlockTile(MapNames.general_museum, 2);
+            map.LoadMap(MapNames.general_museum);
+            Assert.False(tiles.IsTileLocked(2));
+        }
+
+        [Fact]
         public void ASecondStartLoadsTheSavedLocationAndResumesTheSavedBlock()
         {
             var folder = Game.NewSaveFolder();

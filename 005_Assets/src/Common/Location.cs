@@ -7,8 +7,9 @@ namespace Common
 {
     /// <summary>
     /// One map of the locations config: its tile grid (offset in units, tile size in pixels at
-    /// pixelsPerUnit), the tiles walled off, the named character points, and the places of its
-    /// interactive objects and ghost points (their name is the object or the hall).
+    /// pixelsPerUnit), the tiles walled off, the tiles locked until unlocked, the named character
+    /// points, and the places of its interactive objects and ghost points (their name is the object
+    /// or the hall).
     /// </summary>
     [Serializable]
     public class Location
@@ -21,6 +22,7 @@ namespace Common
         public int countTilesY;
         public float pixelsPerUnit = 100f;
         public List<int> walls = new List<int>();
+        public List<int> dynamicTiles = new List<int>();
         public List<SpawnPoint> spawnPoints = new List<SpawnPoint>();
         public List<SpawnPoint> interactives = new List<SpawnPoint>();
         public List<SpawnPoint> ghostPoints = new List<SpawnPoint>();

@@ -159,6 +159,13 @@ namespace Match3Museum
             // value before any unlock or load.
             HashSet<int> unlockedList = _unlocked[_currentMap];
             _currentSettiles = _tiles[_currentMap];
+            foreach (var index in map.dynamicTiles)
+            {
+                if (!unlockedList.Contains(index))
+                {
+                    AddLockedTile(index);
+                }
+            }
         }
 
         private void AddLockedTile(int index)
