@@ -48,12 +48,11 @@ namespace Match3Museum
 
         public override void Play()
         {
-            _view.ShowMainReward();
-
-            // Without a current reward there is nothing to time or fly, so the animation ends here
-            // to keep the win sequence from stalling.
+            // Without a current reward there is nothing to show, time or fly, so the animation ends
+            // here to keep the win sequence from stalling.
             if (_view.CurrentReward != null)
             {
+                _view.ShowMainReward();
                 Coroutine.StartCoroutine(ShowMainReward());
             }
             else
