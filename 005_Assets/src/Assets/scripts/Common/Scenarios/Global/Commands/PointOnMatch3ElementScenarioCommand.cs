@@ -60,7 +60,7 @@ namespace Assets.scripts.Common.Scenarios.Global.Commands {
         
         protected override Vector3 Point {
             get {
-                Vector3 point = _positionConverter.ConvertPositionFromGameToUIMaskWorld(PointGame);
+                Vector3 point = _positionConverter.ConvertPositionFromGameToUIWorld(PointGame);
                 // z is zeroed so the marker lies in the UI plane whatever depth the conversion
                 // returns.
                 point.z = 0;
